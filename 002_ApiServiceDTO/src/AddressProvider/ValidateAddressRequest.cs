@@ -1,0 +1,13 @@
+using ApiService.DTO.Enums;
+
+namespace ApiService.DTO.AddressProvider
+{
+    public class ValidateAddressRequest
+    {
+        /// <summary>
+        /// If Provider is never set it is None, the zero member of AddressProviderType.
+        /// </summary>
+        public AddressProviderType Provider { get; set; }
+        public string AddressId { get; set; }
+    }
+}

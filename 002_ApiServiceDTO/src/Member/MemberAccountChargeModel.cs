@@ -1,0 +1,10 @@
+namespace ApiService.DTO.Member;
+
+/// <summary>
+/// Balance before the charge and the amount charged.
+/// </summary>
+public class MemberAccountChargeModel
+{
+    public decimal CurrentBalance { get; set; }
+    public decimal ChargeAmount { get; set; }
+}

@@ -1,0 +1,12 @@
+#pragma warning disable 1591
+
+namespace LorbeBex.Droid {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+    public partial class Resource {
+        
+        static Resource() {
+            Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+    }
+}
+#pragma warning restore 1591

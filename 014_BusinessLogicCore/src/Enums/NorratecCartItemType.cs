@@ -1,0 +1,12 @@
+namespace BusinessLogic.Core.Enums
+{
+    /// <summary>
+    /// Kind of entry held in the cart.
+    /// </summary>
+    public enum NorratecCartItemType
+    {
+        Product,
+        MenuFlow,
+        MenuFlowReward
+    }
+}

@@ -1,0 +1,3 @@
+namespace SelmeTra.Maui;
+
+public class Resource : _Microsoft.Android.Resource.Designer.ResourceConstant;

@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+
+namespace NORRATEC.Mvvm.Interfaces
+{
+    /// <summary>
+    /// Initialize view model
+    /// </summary>
+    public interface IInitialize
+    {
+        /// <summary>
+        /// Initialize
+        /// </summary>
+        Task InitializeAsync();
+    }
+}

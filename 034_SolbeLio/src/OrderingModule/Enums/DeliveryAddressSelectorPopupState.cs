@@ -1,0 +1,12 @@
+namespace SolbeLio.OrderingModule.Enums;
+
+/// <summary>
+/// CheckNewAddress precedes the two radius results, one of which follows.
+/// </summary>
+public enum DeliveryAddressSelectorPopupState
+{
+    AddressEditor,
+    CheckNewAddress,
+    AddressWithinDeliveryRadius,
+    AddressOutOfDeliveryRadius
+}

@@ -1,0 +1,11 @@
+namespace SolbeLio.OrderingModule.Enums;
+
+/// <summary>
+/// LocationNotSet means no store is chosen, so no menu can be loaded.
+/// </summary>
+public enum OrderPageMode
+{
+    Loading,
+    Menu,
+    LocationNotSet
+}

@@ -1,0 +1,10 @@
+namespace SolbeLio.OrderingModule.Enums;
+
+/// <summary>
+/// Main list versus item details on the order page.
+/// </summary>
+public enum OrderPageState
+{
+    Main,
+    Details
+}

@@ -1,0 +1,13 @@
+namespace SolbeLio.OrderingModule.Enums
+{
+    /// <summary>
+    /// Outcome of reordering a past order.
+    /// </summary>
+    public enum ReorderingResult
+    {
+        NoItemsReordered,
+        NavigateToStores,
+        Success,
+        Canceled
+    }
+}

@@ -1,0 +1,739 @@
+using MITAREL.Core.Toolbox;
+
+namespace SolbeLio.Maui.CoreModule.Toolbox
+{
+    public abstract partial record Styles
+    {
+        /// <summary>
+        /// Each value in this catalogue has two halves. The protected virtual Inner member holds
+        /// the value, and a derived record overrides it to restyle one element without touching the
+        /// rest. This member and the other expression-bodied Inner members that return a stored
+        /// value hand back lcv, lcw and so on as they stand.
+        /// </summary>
+        protected virtual Microsoft.Maui.Controls.Style LinkLargeInner => lcv;
+        /// <summary>
+        /// The static accessors read through _current, the active instance. The null-forgiving
+        /// operator only silences the compiler. If _current is still null, reading any accessor
+        /// throws NullReferenceException, so none of them may be read before _current is assigned.
+        /// </summary>
+        public static Microsoft.Maui.Controls.Style LinkSmall => _current!.LinkSmallInner;
+        protected virtual Microsoft.Maui.Controls.Style LinkSmallInner => lcw;
+        public static Microsoft.Maui.Controls.Style TinyLabelBold => _current!.TinyLabelBoldInner;
+        protected virtual Microsoft.Maui.Controls.Style TinyLabelBoldInner => lcx;
+        public static Microsoft.Maui.Controls.Style NavSelected => _current!.NavSelectedInner;
+        protected virtual Microsoft.Maui.Controls.Style NavSelectedInner => lcy;
+        public static Microsoft.Maui.Controls.Style DietaryTag => _current!.DietaryTagInner;
+        protected virtual Microsoft.Maui.Controls.Style DietaryTagInner => lcz;
+        /// <summary>
+        /// The shadow levels are shared by many styles. Most component styles below take
+        /// Styles.Shadow1, so overriding Shadow1Inner on the active instance changes every one of
+        /// those tiles and cards the next time their style is read.
+        /// </summary>
+        public static Microsoft.Maui.Controls.Shadow NoShadow => _current!.NoShadowInner;
+        protected virtual Microsoft.Maui.Controls.Shadow NoShadowInner => lda;
+        public static Microsoft.Maui.Controls.Shadow Shadow1 => _current!.Shadow1Inner;
+        protected virtual Microsoft.Maui.Controls.Shadow Shadow1Inner => ldb;
+        public static Microsoft.Maui.Controls.Shadow Shadow2 => _current!.Shadow2Inner;
+        protected virtual Microsoft.Maui.Controls.Shadow Shadow2Inner => ldc;
+        public static Microsoft.Maui.Controls.Shadow Shadow3 => _current!.Shadow3Inner;
+        protected virtual Microsoft.Maui.Controls.Shadow Shadow3Inner => ldd;
+        public static Microsoft.Maui.Controls.Shadow PopupShadow => _current!.PopupShadowInner;
+        protected virtual Microsoft.Maui.Controls.Shadow PopupShadowInner => lde;
+        public static Styles.PlaceholderEntryStyle PlaceholderEntry => _current!.PlaceholderEntryInner;
+        /// <summary>
+        /// A getter with a body builds a new style object on every read, so two reads never return
+        /// the same object. A caller that keeps the result keeps the values from that moment.
+        /// Styles-qualified names are static lookups that go through _current rather than through
+        /// this instance, so they follow the active instance's overrides.
+        /// </summary>
+        protected virtual Styles.PlaceholderEntryStyle PlaceholderEntryInner
+        {
+            get
+            {
+                // The label and the entry take their fonts from different styles. Changing
+                // SecondarySmallBodyEntry restyles the typed text here but not the label.
+                return new Styles.PlaceholderEntryStyle(labelContent: SecondaryBodyText,
+                                                        labelPlaceholder: TinyLabel,
+                                                        labelPlaceholderColorFocused: Colors.TextDark,
+                                                        entryContent: Styles.SecondarySmallBodyEntry,
+                                                        entryTextColor: Colors.TextPrimary,
+                                                        entryPlaceholderColor: Colors.TextMedium,
+                                                        entryPlaceholderFont: SecondarySmallBody,
+                                                        entryPlaceholderColorFocused: Colors.TextPrimary);
+            }
+        }
+        public static Styles.SimpleEntryStyle SimpleEntry => _current!.SimpleEntryInner;
+        protected virtual Styles.SimpleEntryStyle SimpleEntryInner
+        {
+            get
+            {
+                return new Styles.SimpleEntryStyle(viewBorderColorFocused: Colors.BorderPrimary,
+                                                   viewBorderColorNotFocused: Colors.BorderLight);
+            }
+        }
+        public static Styles.PasswordEntryStyle PasswordEntry => _current!.PasswordEntryInner;
+        protected virtual Styles.PasswordEntryStyle PasswordEntryInner
+        {
+            get
+            {
+                return new Styles.PasswordEntryStyle(viewBorderColorNotFocused: Colors.BorderLight,
+                                                     viewBorderColorFocused: Colors.BorderPrimary,
+                                                     viewBorderColorError: Colors.BorderError,
+                                                     eyeButtonColorError: Colors.TextError,
+                                                     errorLabelContent: TinyLabel);
+            }
+        }
+        public static Styles.MainEntryStyle MainEntry => _current!.MainEntryInner;
+        protected virtual Styles.MainEntryStyle MainEntryInner
+        {
+            get
+            {
+                return new Styles.MainEntryStyle(viewBorderColorNotFocused: Colors.BorderLight,
+                                                 viewBorderColorFocused: Colors.BorderPrimary,
+                                                 viewBorderColorError: Colors.BorderError,
+                                                 viewBorderColorSuccess: Colors.BorderSuccess,
+                                                 viewBackgroundColor: Colors.SurfacePrimary,
+                                                 eyeButtonColor: Colors.TextMedium,
+                                                 labelMessageContent: TinyLabel,
+                                                 labelMessageErrorColors: Colors.TextError,
+                                                 labelMessageErrorContents: TinyLabel);
+            }
+        }
+        public static Styles.CheckBoxStyle CheckBox => _current!.CheckBoxInner;
+        protected virtual Styles.CheckBoxStyle CheckBoxInner
+        {
+            get
+            {
+                // The arguments are positional, and several in a row share a type (colour, then
+                // label style). A reorder still compiles but moves a colour or font onto a
+                // different element. Thickness.Zero gives 0 on all four sides.
+                return new Styles.CheckBoxStyle(Colors.TextPrimary,
+                                                SecondarySmallBodyBold,
+                                                Colors.TextDark,
+                                                TinyLabel,
+                                                Colors.TextError,
+                                                TinyLabel,
+                                                Microsoft.Maui.Thickness.Zero);
+            }
+        }
+        public static Styles.MobileNumberEntryStyle MobileNumberEntry => _current!.MobileNumberEntryInner;
+        protected virtual Styles.MobileNumberEntryStyle MobileNumberEntryInner
+        {
+            get
+            {
+                // GridLength(32d) is an absolute width of 32 device-independent units, not a
+                // proportional star share of the space.
+                return new Styles.MobileNumberEntryStyle(dropDownTextColor: Colors.TextDark,
+                                                         dropDownLeftIndicatorColor: Colors.TextDark,
+                                                         dropDownMultiColumnFontAttributes: SecondaryBodyText,
+                                                         dropDownColumnFontAttributes: TinyLabel,
+                                                         dropDownPlaceholderColorFocused: Colors.TextMedium,
+                                                         dropDownPlaceholderColor: Colors.TextMedium,
+                                                         dropDownPlaceholderFontAttributes: SecondarySmallBodyPicker,
+                                                         dropDownIndicatorSystemImageWidth: new Microsoft.Maui.GridLength(32d),
+                                                         dropDownIndicatorImageColor: Colors.TextMedium,
+                                                         dropDownLabelMessageContent: TinyLabel,
+                                                         dropDownLabelMessageErrorColors: Colors.TextError,
+                                                         dropDownLabelMessageErrorContents: TinyLabel,
+                                                         numberEntryTextColor: Colors.TextPrimary,
+                                                         numberEntryPlaceholderColor: Colors.TextMedium,
+                                                         numberEntryPlaceholderFont: SecondarySmallBodyEntry,
+                                                         viewBackgroundColor: Colors.SurfacePrimary);
+            }
+        }
+        public static Styles.SolbeLioDatePickerStyle SolbeLioDatePicker => _current!.SolbeLioDatePickerInner;
+        protected virtual Styles.SolbeLioDatePickerStyle SolbeLioDatePickerInner
+        {
+            get
+            {
+                // "d" is the .NET standard short-date format string. Its layout comes from the
+                // culture used when formatting, not from a fixed pattern.
+                return new Styles.SolbeLioDatePickerStyle(stringFormat: "d",
+                                                            textColor: Colors.TextDark,
+                                                            backgroundColor: Colors.TextPrimary,
+                                                            pickerPlaceholderColorFocused: Colors.TextMedium,
+                                                            placeHolderColor: Colors.TextDark,
+                                                            viewBorderColorNotFocused: Colors.BorderLight,
+                                                            viewBorderColorFocused: Colors.BorderPrimary,
+                                                            viewBorderColorError: Colors.BorderError,
+                                                            viewBorderColorSuccess: Colors.BorderSuccess,
+                                                            eyeButtonColor: Colors.TextMedium,
+                                                            pickerPlaceholderFontAttributes: SecondarySmallBodyDatePicker,
+                                                            dateFontAttributes: SecondarySmallBody,
+                                                            pickerLabelLabelContent: TinyLabel,
+                                                            pickerLabelMessageContent: TinyLabel,
+                                                            labelMessageContent: TinyLabel,
+                                                            labelMessageErrorColors: Colors.TextError,
+                                                            labelMessageErrorContents: TinyLabel);
+            }
+        }
+        public static Styles.SolbeLioPickerStyle SolbeLioPicker => _current!.SolbeLioPickerInner;
+        protected virtual Styles.SolbeLioPickerStyle SolbeLioPickerInner
+        {
+            get
+            {
+                return new Styles.SolbeLioPickerStyle(titleColor: Colors.TextDark,
+                                                        titleFontAttributes: TinyLabel,
+                                                        textColor: Colors.TextPrimary,
+                                                        placeholderColor: Colors.TextMedium,
+                                                        placeholderFontAttributes: SecondarySmallBodyPicker,
+                                                        colorNotFocused: Colors.BorderLight,
+                                                        colorFocused: Colors.BorderPrimary);
+            }
+        }
+        public static Styles.SolbeLioSimpleEditorStyle SolbeLioSimpleEditor => _current!.SolbeLioSimpleEditorInner;
+        protected virtual Styles.SolbeLioSimpleEditorStyle SolbeLioSimpleEditorInner
+        {
+            get
+            {
+                return new Styles.SolbeLioSimpleEditorStyle(titleColor: Colors.TextDark,
+                                                              titleFontAttributes: SecondarySmallBody,
+                                                              titleErrorFontAttributes: TinyLabel,
+                                                              textFontAttributes: SecondarySmallBodyEditor,
+                                                              textColor: Colors.TextPrimary,
+                                                              colorNotFocused: Colors.BorderLight,
+                                                              colorFocused: Colors.BorderPrimary);
+            }
+        }
+        public static Styles.ProfilePageMemberHeaderComponentStyle ProfilePageMemberHeaderComponent => _current!.ProfilePageMemberHeaderComponentInner;
+        protected virtual Styles.ProfilePageMemberHeaderComponentStyle ProfilePageMemberHeaderComponentInner
+        {
+            get
+            {
+                return new Styles.ProfilePageMemberHeaderComponentStyle(viewBackgroundColor: Colors.SurfaceBrandSecondary,
+                                                                        memberNameLabelContent: XLargeDisplayHeading,
+                                                                        memberNameLabelColor: Colors.TextInvert,
+                                                                        memberTierNameLabelContent: Styles.SecondarySmallBody,
+                                                                        memberTierColorNameLabel: Colors.TextInvert);
+            }
+        }
+        public static Styles.OrderSummaryHeaderComponentStyle OrderSummaryHeaderComponent => _current!.OrderSummaryHeaderComponentInner;
+        protected virtual Styles.OrderSummaryHeaderComponentStyle OrderSummaryHeaderComponentInner
+        {
+            get
+            {
+                return new Styles.OrderSummaryHeaderComponentStyle(grid1BackgroundColor: Colors.SurfaceBrandSecondary,
+                                                                    grid2BackgroundColor: Colors.SurfaceBrandSecondaryLight,
+                                                                    locationFromLabelFont: Styles.SecondarySmallBody,
+                                                                    locationFromLabelColor: Colors.TextPrimary,
+                                                                    locationFromButtonBackgroundColor: Colors.IconBrandSecondary,
+                                                                    locationFromButtonPressedColor: Colors.IconDisabled,
+                                                                    dateLabelFont: TinyLabelBold,
+                                                                    weekDayStartLabelFont: Colors.TextInvert,
+                                                                    weekDayEndLabelFont: Colors.TextInvert,
+                                                                    weekDayMonthDayLabelFont: Colors.TextInvert,
+                                                                    timeHourLabelFont: XLargeDisplayHeading,
+                                                                    timeHourLabelFontColor: Colors.TextInvert,
+                                                                    timeAMPMLabelFont: SubHeading,
+                                                                    timeAMPMLabelFontColor: Colors.TextInvert,
+                                                                    contactUsLabelFont: SecondaryBodyText,
+                                                                    contactUsLabelFontColor: Colors.TextInvert,
+                                                                    orderTypeButtonIconBackgroundColor: Colors.TextInvert,
+                                                                    orderTypeButtonContentFontColor: Colors.TextInvert,
+                                                                    orderTypeButtonTextFont: XLargeDisplayHeading,
+                                                                    orderTypeButtonTextFontColor: Colors.TextInvert,
+                                                                    orderTypeButtonChangeLabelFontColor: Colors.TextInvert,
+                                                                    arrowColor: new Microsoft.Maui.Thickness(14, 0),
+                                                                    arrowBackgroundColor: Colors.TextInvert,
+                                                                    arrowBorderColor: Colors.BrandSecondary,
+                                                                    arrowImageColor: Colors.BrandSecondary,
+                                                                    orderTypeButtonDescriptionLabelFont: SecondarySmallBody);
+            }
+        }
+        /// <summary>
+        /// This registers the app-wide implicit styles. Application.Current must already exist, or
+        /// the null-forgiving operator lets a NullReferenceException through.
+        /// ResourceDictionary.Add(Style) keys each style by its target type, or by its Class when
+        /// one is set. So this must run at most once per application, and no style under the same
+        /// key may already be present. A duplicate throws ArgumentException, and the styles added
+        /// before the failing line stay registered.
+        /// </summary>
+        private void InitializeImplicitStyles()
+        {
+            // These lines read the Inner members of this instance directly, not through _current.
+            // The instance that runs this method therefore decides which implicit styles are
+            // registered.
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(StackLayoutStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(GridStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(ScrollViewStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(CollectionViewStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(CarouselViewStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(ButtonStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(SliderStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(SolbeLioShellStyleInner);
+            Microsoft.Maui.Controls.Application.Current!.Resources.Add(ExtendedTimePickerStyleInner);
+        }
+        /// <summary>
+        /// These implicit styles have no public static accessor and reach the app only through
+        /// InitializeImplicitStyles. An override of one of them takes effect only if it is in place
+        /// on the instance when that method runs.
+        /// </summary>
+        protected virtual Microsoft.Maui.Controls.Style StackLayoutStyleInner => ldf;
+        protected virtual Microsoft.Maui.Controls.Style GridStyleInner => ldg;
+        protected virtual Microsoft.Maui.Controls.Style ScrollViewStyleInner => ldh;
+        protected virtual Microsoft.Maui.Controls.Style CollectionViewStyleInner => ldi;
+        protected virtual Microsoft.Maui.Controls.Style CarouselViewStyleInner => ldj;
+        protected virtual Microsoft.Maui.Controls.Style ButtonStyleInner => ldk;
+        protected virtual Microsoft.Maui.Controls.Style SliderStyleInner => ldl;
+        protected virtual Microsoft.Maui.Controls.Style SolbeLioShellStyleInner => ldm;
+        protected virtual Microsoft.Maui.Controls.Style ExtendedTimePickerStyleInner => ldn;
+        public static Styles.MenuFlowProductTileStyle MenuFlowProductTile => _current!.MenuFlowProductTileInner;
+        protected virtual Styles.MenuFlowProductTileStyle MenuFlowProductTileInner
+        {
+            get
+            {
+                // The eleven arguments are positional, with colours and label styles mixed. The
+                // constructor's parameter order alone decides which element gets which value.
+                return new Styles.MenuFlowProductTileStyle(Colors.SurfaceMinimal,
+                                                           Styles.Shadow1,
+                                                           Colors.BorderLight,
+                                                           Colors.BorderLight,
+                                                           Colors.ComponentSurfacePrimary,
+                                                           Colors.TextPrimary,
+                                                           Styles.SecondarySmallBody,
+                                                           Colors.TextDark,
+                                                           Styles.TinyLabel,
+                                                           Colors.TextMedium,
+                                                           Styles.TinyLabel);
+            }
+        }
+        /// <summary>
+        /// This uses the same arguments as MenuFlowProductTile but is its own virtual member. A
+        /// derived record can restyle this tile without changing the other one.
+        /// </summary>
+        public static Styles.MenuFlowProductTileStyle MenuFlowProductGridTile => _current!.MenuFlowProductGridTileInner;
+        protected virtual Styles.MenuFlowProductTileStyle MenuFlowProductGridTileInner
+        {
+            get
+            {
+                return new Styles.MenuFlowProductTileStyle(Colors.SurfaceMinimal, Styles.Shadow1, Colors.BorderLight,
+                                                           Colors.BorderLight,
+                                                           Colors.ComponentSurfacePrimary,
+                                                           Colors.TextPrimary,
+                                                           Styles.SecondarySmallBody,
+                                                           Colors.TextDark,
+                                                           Styles.TinyLabel,
+                                                           Colors.TextMedium,
+                                                           Styles.TinyLabel);
+            }
+        }
+        public static Styles.MenuFlowProductListNoPicComponentStyle MenuFlowProductListNoPicComponent => _current!.MenuFlowProductListNoPicComponentInner;
+        protected virtual Styles.MenuFlowProductListNoPicComponentStyle MenuFlowProductListNoPicComponentInner
+        {
+            get
+            {
+                return new Styles.MenuFlowProductListNoPicComponentStyle(labelDoublePriceAmount1Style: Styles.SecondarySmallBody,
+                                                                         labelDoublePriceAmount1ColorStyle: Colors.TextDark,
+                                                                         labelDoublePriceAmount2Style: Styles.SecondarySmallBody,
+                                                                         labelDoublePriceAmount2ColorStyle: Colors.TextDark,
+                                                                         imageSelection1Color: Colors.IconPrimary,
+                                                                         imageButtonSelection1ShadowStyle: Styles.Shadow1,
+                                                                         imageSelection2Color: Colors.IconInvert,
+                                                                         labelDoubleBuyQuantityAmount1Style: Styles.TinyLabel,
+                                                                         labelDoubleBuyQuantityAmount1ColorStyle: Colors.TextPrimary,
+                                                                         viewDoubleCartItemDividerStyle: Colors.BorderXLight);
+            }
+        }
+        public static Styles.MenuFlowPageContainerStyle MenuFlowPageContainer => _current!.MenuFlowPageContainerInner;
+        protected virtual Styles.MenuFlowPageContainerStyle MenuFlowPageContainerInner
+        {
+            get
+            {
+                return new Styles.MenuFlowPageContainerStyle(viewNavBackgroundColorStyle: Colors.ComponentPrimaryBackground,
+                                                             viewNavActiveBorderColorStyle: Colors.IconSuccess,
+                                                             navItem1Font: Styles.MenuHeader,
+                                                             navItemLabelsTextColor2: Colors.ComponentPrimaryText,
+                                                             navItem2Font: Styles.SubHeading,
+                                                             navItemLabelsTextColor1: Colors.TextPrimary,
+                                                             navItem3Font: Styles.SubHeading,
+                                                             navItemLabelsTextColor3: Colors.TextPrimary,
+                                                             navItem4Font: Styles.SecondarySmallBody,
+                                                             navItemLabelsTextColor4: Colors.TextPrimary,
+                                                             viewCountBackgroundBackgroundColorStyle: Colors.ComponentPrimaryBackground,
+                                                             viewCountBackgroundTextFontStyle: Styles.TinyLabelBold,
+                                                             textCountBackgroundTextColorStyle: Colors.ComponentPrimaryText,
+                                                             viewActiveCountBackgroundBackgroundColorStyle: Colors.ComponentPrimaryText,
+                                                             viewActiveCountBackgroundTextColorStyle: Colors.ComponentPrimaryBackground,
+                                                             viewActiveCountBackgroundBorderColorStyle: Colors.IconSuccess,
+                                                             viewActiveCountBackgroundTextStyle: Styles.SubHeading,
+                                                             textActiveCountBackgroundTextColorStyle: Colors.TextPrimary,
+                                                             tabBarItemStyle: Styles.TinyLabel,
+                                                             tabBarItemColor: Colors.TextDark,
+                                                             viewIndicatorColorStyle: Colors.IconBrandPrimary,
+                                                             viewIndicatorNewChildColorStyle: Colors.IconSuccess,
+                                                             imageViewNewTabImageColorStyle: Styles.NavSelected,
+                                                             backgroundHeaderFormsBackgroundColor: Colors.SurfacePrimary,
+                                                             headerBackgroundTabBorderColor: Colors.SurfacePrimary,
+                                                             imageHeaderTitleImageColor: Colors.IconDark,
+                                                             pageShadow: Styles.Shadow1,
+                                                             backgroundButtonLineFooterMenuFlowOverlayStyle: Colors.BorderXLight);
+            }
+        }
+        public static Styles.ProductMenuFlowHeaderComponentStyle ProductMenuFlowHeaderComponent => _current!.ProductMenuFlowHeaderComponentInner;
+        protected virtual Styles.ProductMenuFlowHeaderComponentStyle ProductMenuFlowHeaderComponentInner
+        {
+            get
+            {
+                return new Styles.ProductMenuFlowHeaderComponentStyle(labelHeaderStyle: Styles.LargeHeading,
+                                                                      labelHeaderColorStyle: Colors.TextDark,
+                                                                      labelSubHeaderStyle: Styles.SecondarySmallBody,
+                                                                      labelSubHeaderColorStyle: Colors.TextDark,
+                                                                      labelViewMoreStyle: Styles.TinyLabel,
+                                                                      imageViewMoreColorStyle: Colors.TextDark,
+                                                                      viewDividerColorStyle: Colors.BorderXLight);
+            }
+        }
+        /// <summary>
+        /// The static name and the virtual name differ. To change TabBarBadge, override
+        /// TabBarBadgeTextStyleInner.
+        /// </summary>
+        public static Styles.TabBarBadgeStyle TabBarBadge => _current!.TabBarBadgeTextStyleInner;
+        protected virtual Styles.TabBarBadgeStyle TabBarBadgeTextStyleInner => ldo;
+        public static Styles.TextStyle TabBarSelectedTextStyle => _current!.TabBarSelectedTextStyleInner;
+        protected virtual Styles.TextStyle TabBarSelectedTextStyleInner => ldp;
+        public static Styles.TextStyle TabBarUnselectedTextStyle => _current!.TabBarUnselectedTextStyleInner;
+        protected virtual Styles.TextStyle TabBarUnselectedTextStyleInner => ldq;
+        public static Styles.OnlineMenuItemComponentStyle OnlineMenuItemComponent => _current!.OnlineMenuItemComponentInner;
+        protected virtual Styles.OnlineMenuItemComponentStyle OnlineMenuItemComponentInner
+        {
+            get
+            {
+                // Each read builds a new component style, so an override of Shadow1Inner or
+                // TinyLabel on the active instance shows up on the next read, not on objects
+                // already handed out.
+                return new Styles.OnlineMenuItemComponentStyle(viewColorStyle: Colors.SurfaceMinimal, viewShadowStyle: Styles.Shadow1, productNameLabelFont: Styles.TinyLabel,
+                                                               productNameLabelColorFontColor: Colors.TextPrimary, productDescriptionLabelFont: Styles.SecondarySmallBody,
+                                                               productDescriptionLabelColorFontColor: Colors.TextPrimary, productPriceLabelFont: Styles.MenuHeader,
+                                                               productPriceLabelColorFontColor: Colors.ComponentSecondaryText, imageButtonRemoveFavouriteProductImageColor: Colors.IconError);
+            }
+        }
+        public static Styles.SmallRewardTileStyle SmallRewardTile => _current!.SmallRewardTileInner;
+        protected virtual Styles.SmallRewardTileStyle SmallRewardTileInner
+        {
+            get
+            {
+                return new Styles.SmallRewardTileStyle(viewBackgroundStyle: Colors.SurfaceMinimal,
+                                                       viewBackgroundGridStyle: Styles.Shadow1,
+                                                       labelCheckBeforeSpendLabelContentStyle: Styles.NavText,
+                                                       labelCheckBeforeSpendLabelColorStyle: Colors.TextMedium,
+                                                       labelName1LabelContent: Styles.SecondarySmallBody,
+                                                       labelName1LabelColorStyle: Colors.TextPrimary);
+            }
+        }
+        public static Styles.MasterPageOnlineMenuCategoryTileStyle MasterPageOnlineMenuCategoryTile => _current!.MasterPageOnlineMenuCategoryTileInner;
+        protected virtual Styles.MasterPageOnlineMenuCategoryTileStyle MasterPageOnlineMenuCategoryTileInner
+        {
+            get
+            {
+                return new Styles.MasterPageOnlineMenuCategoryTileStyle(viewBackgroundStyle: Colors.SurfaceMinimal, viewShadowStyle: Styles.Shadow1, labelLabelNameColorStyle: Colors.TextPrimary, labelLabelFontStyle: Styles.MenuHeader);
+            }
+        }
+        public static Styles.OfferTileStyle OfferTile => _current!.OfferTileInner;
+        protected virtual Styles.OfferTileStyle OfferTileInner
+        {
+            get
+            {
+                return new Styles.OfferTileStyle(viewBackgroundColorStyle: Colors.SurfaceMinimal,
+                                                 viewShadowStyle: Styles.Shadow1,
+                                                 gridOfferInternalBackgroundColorStyle: Colors.ComponentSurfacePrimary,
+                                                 labelTitleOfferLabelColorStyle: Colors.TextPrimary,
+                                                 labelTitleOfferLabelFontStyle: Styles.TinyLabelBold,
+                                                 labelMessageOfferLabelColorStyle: Colors.TextDark,
+                                                 labelMessageOfferLabelFontAttributesStyle: Styles.TinyLabel,
+                                                 buttonActivarOfferButtonBackgroundColorStyle: Colors.ComponentPrimaryBackground,
+                                                 buttonActivarOfferButtonTextColorStyle: Colors.ComponentPrimaryText,
+                                                 buttonActivarOfferButtonButtonTextFontAttributesStyle: Styles.TinyLabelBold);
+            }
+        }
+        public static Styles.PastOrderComponentStyle PastOrderComponent => _current!.PastOrderComponentInner;
+        protected virtual Styles.PastOrderComponentStyle PastOrderComponentInner
+        {
+            get
+            {
+                return new Styles.PastOrderComponentStyle(labelDateLabelColorStyle: Colors.TextPrimary, labelDateLabelFontStyle: Styles.LargeHeading, labelTimeLabelColorStyle: Colors.TextPrimary,
+                                                          labelTimeLabelFontStyle: Styles.LargeHeading, viewBackgroundBackgroundColorStyle: Colors.SurfaceMinimal, viewLocationImageColorStyle: Colors.TextDark,
+                                                          labelPickupLabelFontStyle: Styles.TinyLabel, labelPickupLabelColorStyle: Colors.TextPrimary, labelListItemLabelFontStyle: Styles.MenuHeader,
+                                                          labelListItemLabelColorStyle: Colors.TextPrimary, labelPriceLabelFontStyle: Styles.TinyLabel, viewListItemSeparatorColorStyle: Colors.BorderMedium);
+            }
+        }
+        public static Styles.CheckoutOrderConfigTileStyle CheckoutOrderConfigTile => _current!.CheckoutOrderConfigTileInner;
+        protected virtual Styles.CheckoutOrderConfigTileStyle CheckoutOrderConfigTileInner
+        {
+            get
+            {
+                return new Styles.CheckoutOrderConfigTileStyle(viewWrapperBackgroundStyle: Colors.SurfaceMinimal, viewwrapperShadowStyle: Styles.Shadow1, labelMethodLabelFontStyle: Styles.TinyLabel,
+                                                               labelMethodLabelColorStyle: Colors.TextDark, labelAddressLabelFontStyle: Styles.MenuHeader, labelAddressLabelColorStyle: Colors.TextPrimary,
+                                                               labelDateLabelFontStyle: Styles.TinyLabel, labelDateLabelColorStyle: Colors.TextPrimary, viewDividerColorStyle: Colors.BorderMedium, labelLocationLabelFontStyle: Styles.TinyLabel,
+                                                               labelLocationLabelColorStyle: Colors.TextPrimary, labelTimeLabelFontStyle: Styles.TinyLabel, labelChangeButtonLabelFontStyle: Styles.TinyLabelBold);
+            }
+        }
+        public static Styles.LoyaltyPointsCountTileStyle LoyaltyPointsCountTile => _current!.LoyaltyPointsCountTileInner;
+        /// <summary>
+        /// This is expression-bodied but still builds a new LoyaltyPointsCountTileStyle on every
+        /// read, as LocationTileInner does below.
+        /// </summary>
+        protected virtual Styles.LoyaltyPointsCountTileStyle LoyaltyPointsCountTileInner => new Styles.LoyaltyPointsCountTileStyle(XLargeDisplayHeading, Colors.TextPrimary);
+        public static Styles.SmallRewardsStatusComponentStyle SmallRewardsStatusComponent => _current!.SmallRewardsStatusComponentInner;
+        protected virtual Styles.SmallRewardsStatusComponentStyle SmallRewardsStatusComponentInner
+        {
+            get
+            {
+                // Thickness(12d) pads 12 units on all four sides.
+                return new Styles.SmallRewardsStatusComponentStyle(backgroundColorStyle: Colors.SurfacePrimary, backgroundShadowStyle: Styles.Shadow1, backgroundPaddingStyle: new Microsoft.Maui.Thickness(12d),
+                                                                   labelPointsMessageLabelFontStyle: Styles.MenuHeader, labelPointsMessageLabelColorStyle: Colors.TextPrimary,
+                                                                   labelPointsMessageNameLabelFontStyle: Styles.NavSelected, labelPointsMessageNameLabelColorStyle: Colors.TextDark,
+                                                                   gridIconRewardBackgroundColorStyle: Colors.BrandRewards, labelIconRewardLabelFontStyle: Styles.TinyLabelBold, labelIconRewardLabelColorStyle: Colors.TextInvert,
+                                                                   labelExpiringMessageLabelContentStyle: 0d);
+            }
+        }
+        public static Styles.MemberPointsTileStyle MemberPointsTile => _current!.MemberPointsTileInner;
+        protected virtual Styles.MemberPointsTileStyle MemberPointsTileInner
+        {
+            get
+            {
+                // Thickness(16d, 12d) means 16 on the left and right and 12 on the top and bottom.
+                return new Styles.MemberPointsTileStyle(gridRewardPageMemberBackgroundColorStyle: Colors.SurfacePrimary, gridRewardPageMemberShadowStyle: Styles.Shadow1,
+                                                        gridRewardPageMemberBackgroundPaddingStyle: new Microsoft.Maui.Thickness(16d, 12d), labelRewardPageMemberMessageLabelFontStyle: Styles.MenuHeader,
+                                                        labelRewardPageMemberMessageLabelColorStyle: Colors.TextPrimary, labelRewardPageMemberLabelBalancePointsLabelFontStyle: Styles.XLargeDisplayHeading,
+                                                        labelRewardPageMemberLabelBalancePointsLabelColorStyle: Colors.TextBrandRewards, labelRewardPageMemberLabelPointsTextLabelFont: Styles.MenuHeader,
+                                                        labelPageMemberLabelPointsTextLabelColorStyle: Colors.TextBrandRewards,
+                                                        labelRewardPageMemberLabelMemberSinceLabelFontStyle: Styles.TinyLabel, labelRewardPageMemberLabelMemberSinceLabelColorStyle: Colors.TextMedium);
+            }
+        }
+        public static Styles.LocationTileStyle LocationTile => _current!.LocationTileInner;
+        protected virtual Styles.LocationTileStyle LocationTileInner => new Styles.LocationTileStyle(Colors.SurfaceBrandPrimaryLight);
+        public static Styles.ValidationPendingComponentStyle ValidationPendingComponent => _current!.ValidationPendingComponentInner;
+        protected virtual Styles.ValidationPendingComponentStyle ValidationPendingComponentInner
+        {
+            get
+            {
+                return new Styles.ValidationPendingComponentStyle(contentBackgroundColorStyle: Colors.SurfaceMinimal, contentBackgroundShadowStyle: Styles.Shadow1, messageLabelFontStyle: Styles.TinyLabelBold,
+                                                                  messageLabelColorStyle: Colors.TextDark, messageSecondLabelFontStyle: Styles.TinyLabel,
+                                                                  messageSecondLabelColorStyle: Colors.TextDark, itemName1LabelFontStyle: Styles.TinyLabel, itemName1LabelColorStyle: Colors.TextDark,
+                                                                  itemValue1LabelFontStyle: Styles.TinyLabel, itemValue1LabelColorStyle: Colors.TextDark, itemName2Label: Styles.TinyLabel,
+                                                                  itemName2LabelColorStyle: Colors.TextDark);
+            }
+        }
+        public static Styles.CheckoutPaymentsComponentStyle CheckoutPaymentsComponent => _current!.CheckoutPaymentsComponentInner;
+        protected virtual Styles.CheckoutPaymentsComponentStyle CheckoutPaymentsComponentInner
+        {
+            get
+            {
+                return new Styles.CheckoutPaymentsComponentStyle(viewWrapperBackgroundStyle: Colors.SurfacePrimary, viewWrapperShadowStyle: Styles.Shadow1, buttonTitleFontAttributesStyle: Styles.SubHeading,
+                                                                 buttonTitleTextColorStyle: Colors.TextPrimary);
+            }
+        }
+        public static Styles.OrderSummaryCartPriceDetailsComponentStyle OrderSummaryCartPriceDetailsComponent => _current!.OrderSummaryCartPriceDetailsComponentInner;
+        protected virtual OrderSummaryCartPriceDetailsComponentStyle OrderSummaryCartPriceDetailsComponentInner
+        {
+            get
+            {
+                // These are seventeen positional arguments with long runs of the same colour. The
+                // constructor's parameter order alone decides which element gets which value, and
+                // a swap compiles without warning.
+                return new Styles.OrderSummaryCartPriceDetailsComponentStyle(Colors.SurfaceBrandSecondaryLight, Colors.TextPrimary, Styles.SecondarySmallBodyBold,
+                                                                             Colors.TextPrimary, Styles.SecondarySmallBody, Colors.TextPrimary,
+                                                                             Colors.TextPrimary, Colors.TextPrimary, Colors.TextPrimary,
+                                                                             Colors.TextSuccess, Styles.SecondaryBodyText,
+                                                                             Colors.TextPrimary, Styles.SecondaryBodyText,
+                                                                             Colors.TextPrimary, Styles.SecondaryBodyTextBold,
+                                                                             Styles.SecondaryBodyText, Colors.TextPrimary);
+            }
+        }
+        public static Styles.ProfileTabListElementComponentStyle ProfileTabListElementComponent => _current!.ProfileTabListElementComponentInner;
+        protected virtual Styles.ProfileTabListElementComponentStyle ProfileTabListElementComponentInner
+        {
+            get
+            {
+                return new Styles.ProfileTabListElementComponentStyle(textColorStyle: Colors.TextPrimary, textLabelFontStyle: Styles.MenuHeader);
+            }
+        }
+        public static Styles.OrderSummaryCartEmptyViewStyle OrderSummaryCartEmptyView => _current!.OrderSummaryCartEmptyViewInner;
+        protected virtual Styles.OrderSummaryCartEmptyViewStyle OrderSummaryCartEmptyViewInner
+        {
+            get
+            {
+                // Thickness(62d, 0d) gives 62 units on the left and right and none on the top and
+                // bottom.
+                return new Styles.OrderSummaryCartEmptyViewStyle(imagen1ContentStyle: new Microsoft.Maui.Thickness(62d, 0d), iconFontColorStyle: Colors.TextDark, title1FontAttributesStyle: Heading,
+                                                                 title1ColorStyle: Colors.TextDark, description1FontAttributesStyle: Styles.SecondarySmallBody);
+            }
+        }
+        /// <summary>
+        /// The static accessor, its type and its virtual member all have different names. To change
+        /// this value, override SignUpTypeComponentInner.
+        /// </summary>
+        public static Styles.SignInSignUpTypeComponentStyle SignUpTypeComponentStyle => _current!.SignUpTypeComponentInner;
+        protected virtual Styles.SignInSignUpTypeComponentStyle SignUpTypeComponentInner
+        {
+            get
+            {
+                // Thickness(0d, 21.75) gives 21.75 on the top and bottom, 43.5 in total, and none
+                // at the sides.
+                return new Styles.SignInSignUpTypeComponentStyle(newCustomerBackgroundBackgroundColorStyle: Colors.SurfacePrimary, newCustomerBackgroundStrokeStyle: Colors.BorderLight,
+                                                                 newCustomerTextLabelFontStyle: Styles.MenuHeader, newCustomerTextLabelColorStyle: Colors.TextPrimary, growWrappedButtonMarginStyle: new Microsoft.Maui.Thickness(0d, 21.75));
+            }
+        }
+        public static Styles.LogInSignUpTabComponentStyle LogInSignUpTabComponent => _current!.LogInSignUpTabComponentInner;
+        protected virtual Styles.LogInSignUpTabComponentStyle LogInSignUpTabComponentInner
+        {
+            get
+            {
+                return new Styles.LogInSignUpTabComponentStyle(tabBackgroundStyle: Colors.SurfacePrimary, tabShadowStyle: Styles.Shadow1, buttonLabelFontStyle: Styles.SecondaryBodyText,
+                                                               buttonLabelColorStyle: Colors.TextDark, buttonLabelSelectedFontStyle: Styles.SubHeading, buttonLabelSelectedColorStyle: Colors.TextBrandPrimary,
+                                                               tabPageBackgroundSelectedStyle: Colors.BorderBrandPrimary, tabPageRoundRectangleCornerRadiusSelectedStyle: -1d);
+            }
+        }
+        public static Styles.SearchBarComponentStyle SearchBarComponent => _current!.SearchBarComponentInner;
+        protected virtual Styles.SearchBarComponentStyle SearchBarComponentInner
+        {
+            get
+            {
+                return new Styles.SearchBarComponentStyle(boxSearchTextStyle: Styles.LargeHeading, boxSearchTextColorStyle: Colors.TextPrimary, boxSearchPlaceholderColorStyle: Colors.TextLight,
+                                                          iconButtonColorStyle: Colors.IconPrimary, iconMapPinButtonColorStyle: ModHeaderEntry);
+            }
+        }
+        public static Styles.AddressSearchBarComponentStyle AddressSearchBarComponent => _current!.AddressSearchBarComponentInner;
+        protected virtual AddressSearchBarComponentStyle AddressSearchBarComponentInner
+        {
+            get
+            {
+                return new Styles.AddressSearchBarComponentStyle(suggestionsFontStyle: Styles.SecondaryBodyText, suggestionsColorStyle: Colors.TextPrimary, suggestionsSystemImageNamePlaceholderColor: Colors.TextLight,
+                                                                 suggestionsColorStyleIcon: Styles.SecondaryBodyText);
+            }
+        }
+        public static Styles.CartItemTileStyle CartItemTile => _current!.CartItemTileInner;
+        protected virtual Styles.CartItemTileStyle CartItemTileInner
+        {
+            get
+            {
+                // Colors in this file means the app's own palette, which carries names such as
+                // TextPrimary. The full name is how this line reaches the MAUI Transparent colour.
+                // The remaining sixteen arguments are positional, so their order must match the
+                // constructor's.
+                return new Styles.CartItemTileStyle(Microsoft.Maui.Graphics.Colors.Transparent,
+                                                    Styles.SecondaryBodyTextBold, Colors.TextPrimary,
+                                                    Styles.SecondaryBodyTextBold, Colors.TextBrandRewards,
+                                                    Colors.TextPrimary, Styles.SecondarySmallBody,
+                                                    Colors.TextDark, Colors.SurfaceBrandSecondaryLight,
+                                                    Colors.IconDark, Styles.SecondarySmallBodyBold,
+                                                    Colors.TextPrimary, Styles.SecondarySmallBody, Colors.TextPrimary,
+                                                    Styles.TinyLabel, Colors.TextPrimary,
+                                                    Colors.BorderXLight);
+            }
+        }
+        /// <summary>
+        /// The type is named CardRewardItemTile, while the accessor and the virtual member use
+        /// Cart. Override CartRewardItemTileInner to change this value.
+        /// </summary>
+        public static Styles.CardRewardItemTile CartRewardItemTile => _current!.CartRewardItemTileInner;
+        protected virtual Styles.CardRewardItemTile CartRewardItemTileInner
+        {
+            get
+            {
+                return new Styles.CardRewardItemTile(labelProductNameLabelStyleFontAttributesStyle: Styles.SecondaryBodyTextBold,
+                                                     labelProductNameLabelStyleColorStyle: Colors.TextPrimary, labelOrderTypeLabelStyleFontAttributesStyle: Styles.SecondaryBodyTextBold,
+                                                     labelOrderTypeLabelStyleColorStyle: Colors.TextPrimary, labelOrderTypeLabelStyleBackgroundColorStyle: Colors.TextBrandRewards,
+                                                     imagePlusButtonStyleImageColorStyle: Styles.SecondarySmallBody, imagePlusButtonStyleBorderColorStyle: Colors.TextDark,
+                                                     imagePlusButtonStyleBackgroundColorStyle: Colors.SurfaceBrandRewards, imagePlusButtonStyleMarginStyle: Styles.SecondarySmallBodyBold,
+                                                     labelPriceLabelStyleLabelStyleColorStyle: Colors.TextDark,
+                                                     labelPriceLabelStyleLabelStyleFontAttributesStyle: Styles.SecondarySmallBody, viewSeparatorStyleColorStyle: Colors.TextDark,
+                                                     labelProductInfoLabelStyleFontAttributesStyle: Styles.TinyLabel, labelProductInfoLabelStyleColorStyle: Colors.TextPrimary,
+                                                     viewSeparatorStyleBorderColorStyle: Colors.BorderXLight);
+            }
+        }
+        public static Styles.OrderDetailsComponentStyle OrderDetailsComponent => _current!.OrderDetailsComponentInner;
+        protected virtual Styles.OrderDetailsComponentStyle OrderDetailsComponentInner
+        {
+            get
+            {
+                return new Styles.OrderDetailsComponentStyle(viewBackgroundColorStyle: Colors.ComponentSurfacePrimary, viewShadowStyle: Styles.Shadow1, labelCategoryItemNameFontAttributesStyle: Styles.SubHeading,
+                                                             labelCategoryItemNameColorStyle: Colors.TextPrimary, borderCategoryItemNameColorStyle: Colors.BorderXLight, labelProductNameLabelFontAttributesStyle: Styles.SecondarySmallBody,
+                                                             labelProductNameLabelColorStyle: Colors.TextSuccess, labelProductInfoLabelFontAttributesStyle: Styles.SecondarySmallBody,
+                                                             labelProductInfoLabelColorStyle: Colors.TextMedium, labelProductPriceLabelFontAttributesStyle: Styles.SecondarySmallBody,
+                                                             labelProductPriceLabelColorStyle: Colors.TextMedium, labelProductExtrasLabelFontAttributesStyle: Styles.SecondarySmallBody,
+                                                             labelProductExtrasLabelColorStyle: Colors.TextBrandSecondary, labelPaymentLabelFontAttributesStyle: Styles.SecondarySmallBody,
+                                                             labelPaymentLabelColorStyle: Colors.TextMedium, labelPaymentMethodLabelFontAttributesStyle: Styles.SecondarySmallBodyBold,
+                                                             labelPaymentMethodLabelColorStyle: Colors.TextPrimary, labelPaymentMethodColorStylel: Styles.SecondarySmallBodyBold,
+                                                             labelPaymentMethodStyle3Color: Colors.TextPrimary,
+                                                             labelMessageLabelColorStyle: Colors.TextError, labelTotalLabelFontAttributesStyle: Styles.SecondarySmallBody,
+                                                             labelTotalLabelColorStyle: Colors.TextMedium, labelTotalPriceFontAttributesStyle: Styles.SecondarySmallBody,
+                                                             labelTotalPriceColorStyle: Colors.TextMedium);
+            }
+        }
+        public static Styles.OrderDetailsMenuFlowActivationTileStyle OrderDetailsMenuFlowActivationTile => _current!.OrderDetailsMenuFlowActivationTileInner;
+        protected virtual Styles.OrderDetailsMenuFlowActivationTileStyle OrderDetailsMenuFlowActivationTileInner
+        {
+            get
+            {
+                // The arguments are positional. This list has one colour fewer than the item tile
+                // below, so the two lists cannot be copied into each other as they stand.
+                return new Styles.OrderDetailsMenuFlowActivationTileStyle(Colors.BorderXLight, Styles.SecondarySmallBodyBold,
+                                                                          Colors.TextPrimary, Colors.TextError, Styles.SecondarySmallBodyBold,
+                                                                          Colors.TextDark, Colors.TextBrandRewards,
+                                                                          Colors.TextError, Styles.SecondarySmallBody,
+                                                                          Colors.TextMedium);
+            }
+        }
+        public static Styles.OrderDetailsItemTileStyle OrderDetailsItemTile => _current!.OrderDetailsItemTileInner;
+        protected virtual Styles.OrderDetailsItemTileStyle OrderDetailsItemTileInner
+        {
+            get
+            {
+                // This list has one more colour than the activation tile above: TextPrimary sits
+                // before the final TextMedium.
+                return new Styles.OrderDetailsItemTileStyle(Colors.BorderXLight, Styles.SecondarySmallBodyBold,
+                                                            Colors.TextPrimary, Colors.TextError, Styles.SecondarySmallBodyBold,
+                                                            Colors.TextDark, Colors.TextBrandRewards,
+                                                            Colors.TextError, Styles.SecondarySmallBody,
+                                                            Colors.TextPrimary,
+                                                            Colors.TextMedium);
+            }
+        }
+        public static Styles.PaymentMethodTileStyle PaymentMethodTile => _current!.PaymentMethodTileInner;
+        protected virtual Styles.PaymentMethodTileStyle PaymentMethodTileInner
+        {
+            get
+            {
+                // This tile uses Shadow3, so it follows Shadow3Inner, not the Shadow1 that most
+                // other tiles share.
+                return new Styles.PaymentMethodTileStyle(labelProductNameLabelFontAttributesStyle: Styles.SecondaryBodyTextBold, labelProductNameLabelColorStyle: Colors.TextPrimary,
+                                                         borderCardBorderColorStyle: Colors.BorderLight, viewCardBackgroundImageBackgroundStyle: Colors.SurfacePrimary,
+                                                         viewCardBackgroundImageBackgroundShadowStyle: Styles.Shadow3, labelCardNumberLabelFontAttributesStyle: Styles.TinyLabel,
+                                                         labelCardNumberLabelColorStyle: Colors.TextMedium, labelCardDateLabelFontAttributesStyle: Styles.TinyLabel,
+                                                         labelCardDateLabelColorStyle: Colors.TextError, viewColorSetDefaultStyle: Colors.BorderError, viewBackgroundColorForwardStyle: Colors.SurfaceErrorLight);
+            }
+        }
+        public static Styles.PaymentMethodsStyle PaymentMethods => _current!.PaymentMethodsInner;
+        protected virtual Styles.PaymentMethodsStyle PaymentMethodsInner
+        {
+            get
+            {
+                return new Styles.PaymentMethodsStyle(labelPaymentMethodFontAttributesStyle: Styles.SecondaryBodyTextBold, labelPaymentMethodColorStyle: Colors.TextPrimary);
+            }
+        }
+        public static Styles.OpeningHoursTileComponentStyle OpeningHoursTileComponent => _current!.OpeningHoursTileComponentInner;
+        protected virtual Styles.OpeningHoursTileComponentStyle OpeningHoursTileComponentInner
+        {
+            get
+            {
+                return new Styles.OpeningHoursTileComponentStyle(labelDayLabelContentStyle: Styles.TinyLabel, labelDayLabelColorStyle: Colors.TextPrimary, labelHourLabelContentStyle: Styles.TinyLabelBold);
+            }
+        }
+        public static Styles.LastOrderCardComponentStyle LastOrderCardComponent => _current!.LastOrderCardComponentInner;
+        protected virtual Styles.LastOrderCardComponentStyle LastOrderCardComponentInner
+        {
+            get
+            {
+                return new Styles.LastOrderCardComponentStyle(backgroundColorStyle: Colors.ComponentSurfacePrimary, backgroundShadowStyle: Styles.Shadow1, backgroundStrokeStyle: Colors.BorderLight,
+                                                              infoLabelContentStyle: Styles.TinyLabel, infoLabelColorStyle: Colors.TextDark, infoSecondLabelContentStyle: Styles.TinyLabel,
+                                                              infoStackLayoutColorStyle: Colors.TextDark, labelItem1LabelContentStyle: Styles.MenuHeader, labelItem1LabelColorStyle: Colors.TextPrimary,
+                                                              labelItem2LabelContentStyle: Styles.TinyLabel, viewArrowGlyphStyle: Colors.TextPrimary);
+            }
+        }
+        /// <summary>
+        /// Like the others, this reads through _current, so it throws while _current is null.
+        /// </summary>
+        public static Styles.PastOrderCardComponentStyle PastOrderCardComponent => _current!.PastOrderCardComponentInner;
+    }
+}

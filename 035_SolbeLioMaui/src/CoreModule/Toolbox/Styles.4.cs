@@ -1,0 +1,528 @@
+using NORRATEC.Mvvm.Maui.Controls;
+
+namespace SolbeLio.Maui.CoreModule.Toolbox;
+
+public abstract partial record Styles
+{
+    #region ProgressBar Style
+    public partial record ProgressBarStyle(Color FilledColor, Color RewardFilledColor, Color EmptyColor, Color ThumbColor, Shadow Shadow, Style IconStyle);
+    #endregion
+
+    #region Copy Constructor
+    /// <summary>
+    /// Records use this copy constructor for `with` expressions and clones. Every field must be
+    /// copied here: a field left out keeps its default in the copy, so add each new field both here
+    /// and in the base constructor.
+    /// </summary>
+    protected Styles(Styles original)
+    {
+        lby = original.lby;
+        lbz = original.lbz;
+        lca = original.lca;
+        lcb = original.lcb;
+        lcc = original.lcc;
+        lcd = original.lcd;
+        lce = original.lce;
+        lcf = original.lcf;
+        lcg = original.lcg;
+        lch = original.lch;
+        lci = original.lci;
+        lcj = original.lcj;
+        lck = original.lck;
+        lcl = original.lcl;
+        lcm = original.lcm;
+        lcn = original.lcn;
+        lco = original.lco;
+        lcp = original.lcp;
+        lcq = original.lcq;
+        lcr = original.lcr;
+        lcs = original.lcs;
+        lct = original.lct;
+        lcu = original.lcu;
+        lcv = original.lcv;
+        lcw = original.lcw;
+        lcx = original.lcx;
+        lcy = original.lcy;
+        lcz = original.lcz;
+        lda = original.lda;
+        ldb = original.ldb;
+        ldc = original.ldc;
+        ldd = original.ldd;
+        lde = original.lde;
+        ldf = original.ldf;
+        ldg = original.ldg;
+        ldh = original.ldh;
+        ldi = original.ldi;
+        ldj = original.ldj;
+        ldk = original.ldk;
+        ldl = original.ldl;
+        ldm = original.ldm;
+        ldn = original.ldn;
+        ldo = original.ldo;
+        ldp = original.ldp;
+        ldq = original.ldq;
+    }
+    #endregion
+
+    #region Base Constructor
+    /// <summary>
+    /// Builds the default set. Each field is a separate instance, so changing one style never
+    /// affects another, even where their setters match.
+    /// </summary>
+    protected Styles()
+    {
+        #region Widgets Styles
+        #region Image Style
+        // Centred in both directions with a uniform margin of 4 on every side.
+        lby = new Style(typeof(Image))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Image.AspectProperty, Value = Aspect.AspectFit },
+                new Setter { Property = Image.HorizontalOptionsProperty, Value = LayoutOptions.Center },
+                new Setter { Property = Image.VerticalOptionsProperty, Value = LayoutOptions.Center },
+                new Setter { Property = Image.MarginProperty, Value = 4 }
+            }
+        };
+
+        // Without ApplyToDerivedTypes this style, like lca, matches only plain Image when applied
+        // implicitly, never a subclass.
+        lbz = new Style(typeof(Image))
+        {
+            Setters =
+            {
+                new Setter { Property = Image.AspectProperty, Value = Aspect.AspectFit },
+                new Setter { Property = Image.MarginProperty, Value = new Thickness(0, 0, 0, 20) },
+                new Setter { Property = Image.HeightRequestProperty, Value = 25 }
+            }
+        };
+
+        // The fixed 145 by 15 box with AspectFit scales the image to fit inside while keeping its
+        // ratio. The top margin of 45 pushes it down from the element above.
+        lca = new Style(typeof(Image))
+        {
+            Setters =
+            {
+                new Setter { Property = Image.HeightRequestProperty, Value   = 15 },
+                new Setter { Property = Image.WidthRequestProperty, Value    = 145 },
+                new Setter { Property = Image.AspectProperty, Value          = Aspect.AspectFit },
+                new Setter { Property = Image.MarginProperty, Value          = new Thickness(0, 45, 0, 0) }
+            }
+        };
+
+        // The request is 223 by 60. AspectFit can leave empty bands if the image ratio differs.
+        lcb = new Style(typeof(Image))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Image.WidthRequestProperty, Value  = 223 },
+                new Setter { Property = Image.HeightRequestProperty, Value = 60 },
+                new Setter { Property = Image.AspectProperty, Value        = Aspect.AspectFit }
+            }
+        };
+        #endregion
+        #region Label Styles
+        // The primary-font label styles cover sizes 40, 24, 22, 20, 16 and 14. The secondary-font
+        // ones cover 18, 16, 14, 12 and 11.
+        lcg = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontPrimaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 16 }
+            }
+        };
+
+        lch = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontPrimaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 14 }
+            }
+        };
+
+        lcc = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontPrimaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 40 }
+            }
+        };
+
+        lcd = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontPrimaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 24 }
+            }
+        };
+
+        lce = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontPrimaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 22 }
+            }
+        };
+
+        lcf = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontPrimaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 20 }
+            }
+        };
+        lci = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 18 }
+            }
+        };
+        lcj = new Style(typeof(TimePicker))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 18 }
+            }
+        };
+        lck = new Style(typeof(Entry))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 18 }
+            }
+        };
+        lcl = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 16 }
+            }
+        };
+        lcm = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 14 }
+            }
+        };
+        lcn = new Style(typeof(Entry))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 14 }
+            }
+        };
+        lco = new Style(typeof(Editor))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Editor.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
+            }
+        };
+        lcp = new Style(typeof(Picker))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Editor.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
+            }
+        };
+        lcq = new Style(typeof(DatePicker))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Editor.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
+            }
+        };
+        lcr = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 12 }
+            }
+        };
+        lcs = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 11 }
+            }
+        };
+        lct = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAltAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 16 }
+            }
+        };
+
+        // The same font and size as lct plus an underline, for text that reads as a link.
+        lcv = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value       = FontSecondaryAltAlias },
+                new Setter { Property = Label.FontSizeProperty, Value         = 16 },
+                new Setter { Property = Label.TextDecorationsProperty, Value  = TextDecorations.Underline }
+            }
+        };
+
+        // The underlined variant at 14, matching lcu without the decoration.
+        lcw = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value       = FontSecondaryAltAlias },
+                new Setter { Property = Label.FontSizeProperty, Value         = 14 },
+                new Setter { Property = Label.TextDecorationsProperty, Value  = TextDecorations.Underline }
+            }
+        };
+        lcu = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAltAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 14 }
+            }
+        };
+        lcx = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAltAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 12 }
+            }
+        };
+        lcy = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAltAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 12 }
+            }
+        };
+        lcz = new Style(typeof(Label))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Label.FontFamilyProperty, Value = FontSecondaryAltAlias },
+                new Setter { Property = Label.FontSizeProperty, Value   = 12 }
+            }
+        };
+        #endregion
+        #region Shadow Styles
+        // This level has zero radius, zero opacity and a transparent brush, so setting it gives no
+        // visible shadow. It still gives the control a real Shadow value instead of none at all.
+        lda = new Shadow
+                     {
+                         Radius  = 0.0f,
+                         Opacity = 0,
+                         Offset  = new Point(0, 0),
+                         Brush   = Brush.Transparent
+                     };
+
+        // Three levels differ only in opacity (0.08, 0.1, 0.14) with the same radius and offset,
+        // so they read as one graded scale.
+        ldb = new Shadow
+                         {
+                             Radius  = 10.0f,
+                             Opacity = 0.08f,
+                             Offset  = new Point(0, 3),
+                             Brush   = Microsoft.Maui.Graphics.Colors.Black
+                         };
+
+        ldc = new Shadow
+                            {
+                                Radius  = 10.0f,
+                                Opacity = 0.14f,
+                                Offset  = new Point(0, 3),
+                                Brush   = Microsoft.Maui.Graphics.Colors.Black
+                            };
+
+        ldd = new Shadow
+                           {
+                               Radius  = 10.0f,
+                               Opacity = 0.1f,
+                               Offset  = new Point(0, 3),
+                               Brush   = Microsoft.Maui.Graphics.Colors.Black
+                           };
+        // The negative Y offset throws the shadow 3 units above the element instead of below it,
+        // unlike the 0, 3 offsets of the other levels.
+        lde = new Shadow
+                                  {
+                                      Radius  = 10.0f,
+                                      Opacity = 0.1f,
+                                      Offset  = new Point(0, -3),
+                                      Brush   = Color.FromArgb("#000000")
+                                  };
+        #endregion
+        #region Layouts
+        // Zero spacing on every stack, derived ones included. Any gap between children must then
+        // be set in the layout or through child margins.
+        ldf = new Style(typeof(StackBase))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = StackBase.SpacingProperty, Value = 0 }
+            }
+        };
+
+        // Row and column spacing are both zeroed, for the same reason as stacks: gaps are set per
+        // layout, never inherited from here.
+        ldg = new Style(typeof(Grid))
+        {
+            ApplyToDerivedTypes = true,
+            Setters             =
+            {
+                new Setter { Property = Grid.RowSpacingProperty,    Value = 0 },
+                new Setter { Property = Grid.ColumnSpacingProperty, Value = 0 }
+            }
+        };
+        #endregion
+        #region Collection Viewes
+        // Scroll bars are hidden in both directions. Content still scrolls; only the indicator is
+        // gone.
+        ldh = new Style(typeof(ScrollView))
+        {
+            ApplyToDerivedTypes = true,
+            Setters =
+            {
+                new Setter { Property = ScrollView.VerticalScrollBarVisibilityProperty, Value   = ScrollBarVisibility.Never },
+                new Setter { Property = ScrollView.HorizontalScrollBarVisibilityProperty, Value = ScrollBarVisibility.Never }
+            }
+        };
+
+        // CollectionView and CarouselView share the ItemsView properties, so the same two setters
+        // work for both.
+        ldi = new Style(typeof(CollectionView))
+        {
+            ApplyToDerivedTypes = true,
+            Setters =
+            {
+                new Setter { Property = ItemsView.VerticalScrollBarVisibilityProperty, Value   = ScrollBarVisibility.Never },
+                new Setter { Property = ItemsView.HorizontalScrollBarVisibilityProperty, Value = ScrollBarVisibility.Never }
+            }
+        };
+
+        ldj = new Style(typeof(CarouselView))
+        {
+            ApplyToDerivedTypes = true,
+            Setters =
+            {
+                new Setter { Property = ItemsView.VerticalScrollBarVisibilityProperty, Value   = ScrollBarVisibility.Never },
+                new Setter { Property = ItemsView.HorizontalScrollBarVisibilityProperty, Value = ScrollBarVisibility.Never }
+            }
+        };
+        #endregion
+        #region Buttons
+        // A transparent background lets a button take the look of whatever is behind it or set on
+        // it directly.
+        ldk = new Style(typeof(Button))
+        {
+            ApplyToDerivedTypes = true,
+            Setters =
+            {
+                new Setter { Property = Button.BackgroundColorProperty, Value = Microsoft.Maui.Graphics.Colors.Transparent }
+            }
+        };
+        #endregion
+        #region Sliders
+        // The track left of the thumb uses the brand colour and the track to its right the minimal
+        // surface colour, so the filled part stands out.
+        ldl = new Style(typeof(Slider))
+                               {
+                                   ApplyToDerivedTypes = true,
+                                   Setters = {
+                                                 new Setter { Property = Microsoft.Maui.Controls.Slider.MinimumTrackColorProperty, Value = Colors.BrandPrimary },
+                                                 new Setter { Property = Microsoft.Maui.Controls.Slider.MaximumTrackColorProperty, Value = Colors.SurfaceMinimal }
+                                             }
+                               };
+        #endregion
+        #region Shell Styles
+        // No ApplyToDerivedTypes here, so this style matches SolbeLioShell exactly and no subclass
+        // of it.
+        ldm = new Style(typeof(SolbeLioShell))
+        {
+            Setters =
+            {
+                new Setter { Property = Shell.TabBarBackgroundColorProperty, Value = Colors.SurfacePrimary },
+                new Setter { Property = Shell.TabBarTitleColorProperty, Value      = Colors.TextBrandPrimary },
+                new Setter { Property = Shell.TabBarUnselectedColorProperty, Value = Colors.TextPrimary }
+            }
+        };
+        #endregion
+        #endregion
+        #region Existing Widgates Configuration
+        // These arguments are positional. Keep their order as the constructors of TabBarBadgeStyle
+        // and TextStyle expect: size, font, colours, then the flag.
+        ldo = new TabBarBadgeStyle(11, FontPrimaryAlias, Colors.TextInvert, Colors.BrandPrimary, false);
+        ldp = new TextStyle(11, FontPrimaryAlias, Colors.TextBrandPrimary, false);
+        ldq = new TextStyle(10, FontSecondaryAlias, Colors.TextPrimary, false);
+        #endregion
+        #region ExtendedTimePicker
+        // No ApplyToDerivedTypes, so it matches ExtendedTimePicker exactly. The padding adds 16 +
+        // 16 = 32 units across and 12 + 12 = 24 units down around the text.
+        ldn = new Style(typeof(ExtendedTimePicker))
+        {
+            Setters = {
+                          new Setter { Property = TimePicker.FontFamilyProperty, Value          = FontPrimaryAlias },
+                          new Setter { Property = TimePicker.FontSizeProperty, Value            = 24 },
+                          new Setter { Property = ExtendedTimePicker.AmPmFontSizeProperty, Value= 16 },
+                          new Setter { Property = TimePicker.CharacterSpacingProperty, Value    = 0.04 },
+                          new Setter { Property = ExtendedTimePicker.PaddingProperty, Value     = new Thickness(16, 12, 16, 12) },
+                          new Setter { Property = ExtendedTimePicker.BorderFocusedColorProperty, Value = Colors.BorderBrandPrimary },
+                          new Setter { Property = ExtendedTimePicker.BorderThicknessProperty, Value = 1 },
+                          new Setter { Property = VisualElement.BackgroundColorProperty, Value  = Colors.SurfaceMinimal },
+                          new Setter { Property = ExtendedTimePicker.CornerRadiusProperty, Value= 5 },
+                          new Setter { Property = TimePicker.TextColorProperty, Value           = Colors.TextPrimary }
+                      }
+        };
+        #endregion
+    }
+    #endregion
+}

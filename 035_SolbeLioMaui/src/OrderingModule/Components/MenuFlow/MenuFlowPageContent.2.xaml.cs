@@ -1,0 +1,105 @@
+using System.Windows.Input;
+using CommunityToolkit.Maui.Behaviors;
+using NORRATEC.Mvvm.Maui.Extensions;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Layouts;
+using PageModels.Base;
+using PageModels.MenuFlow.Base;
+using BusinessLogic.Core.Models.MenuFlow;
+using SolbeLio.OrderingModule.Models.MenuFlow;
+using SolbeLio.CoreModule.Toolbox;
+using Microsoft.Maui.Graphics;
+using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using SolbeLio.Maui.CommonModule.Components;
+
+namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
+{
+    public partial class MenuFlowPageContent : ContentView
+    {
+        /// <summary>
+        /// Page model the content reads from; bindings below reach it through the path
+        /// "PageModel.", so renaming this property breaks them silently.
+        /// </summary>
+        public static readonly BindableProperty PageModelProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, SolbeLioMenuFlowPageModel>(
+            host => host.PageModel,
+            defaultValue: default(SolbeLioMenuFlowPageModel),
+            bindingMode: BindingMode.OneWay);
+
+        /// <summary>
+        /// Command for when a product widget is tapped.
+        /// </summary>
+        public static readonly BindableProperty ProductTappedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
+            host => host.ProductTappedCommand,
+            defaultValue: default(ICommand),
+            bindingMode: BindingMode.OneWay);
+
+        /// <summary>
+        /// Command for add more button funct3ion
+        /// </summary>
+        public static readonly BindableProperty AddMoreCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
+            host => host.AddMoreCommand,
+            defaultValue: default(ICommand),
+            bindingMode: BindingMode.OneWay);
+        
+        /// <summary>
+        /// Command for remove button functionality
+        /// </summary>
+        public static readonly BindableProperty RemoveButtonCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
+            host => host.RemoveButtonCommand,
+            defaultValue: default(ICommand),
+            bindingMode: BindingMode.OneWay);
+                
+        /// <summary>
+        /// Command for when a user attempts to select a product.
+        /// </summary>
+        public static readonly BindableProperty ProductSelectedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
+            host => host.ProductSelectedCommand,
+            defaultValue: default(ICommand),
+            bindingMode: BindingMode.OneWay);
+
+        /// <summary>
+        /// Command for when a section header is tapped.
+        /// </summary>
+        public static readonly BindableProperty HeaderTappedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
+            host => host.HeaderTappedCommand,
+            defaultValue: default(ICommand),
+            bindingMode: BindingMode.OneWay);
+
+        /// <summary>
+        /// Builds the fixed-height horizontal row of available products.
+        /// </summary>
+        private View CreateAvailableProductsView()
+        {
+            var style = SolbeLio.Maui.CoreModule.Toolbox.Styles.MenuFlowPageContent;
+
+            // Horizontal list with 8 between tiles; the 20 side padding lets the first and last
+            // tile sit inset while the row scrolls edge to edge, and the bottom margin of 20
+            // separates it from the content below.
+            var productsView = new CustomCollectionView
+            {
+                Margin = new Thickness(0, 0, 0, 20),
+                Padding = new Thickness(20, 0),
+                ItemsLayout = new LinearItemsLayout(ItemsLayoutOrientation.Horizontal)
+                {
+                    ItemSpacing = 8
+                },
+                ItemTemplate = new DataTemplate(CreateAvailableProductTemplate)
+            };
+
+            // OneTime reads the tile height from the style once; later changes to the style value
+            // are not picked up, so the row keeps the height it had when this view was built.
+            productsView.SetBinding(
+                VisualElement.HeightRequestProperty,
+                new Binding("NarrowTilesWithPicSingleRowTileHeight", BindingMode.OneTime, source: style));
+            // The binding path is resolved against this view, so it follows PageModel: setting a
+            // new page model, or its AvailableProducts changing with notification, refreshes the
+            // row without rebinding.
+            productsView.SetBinding(
+                ItemsView.ItemsSourceProperty,
+                new Binding("PageModel.AvailableProducts", source: this));
+
+            return productsView;
+        }
+    }
+}

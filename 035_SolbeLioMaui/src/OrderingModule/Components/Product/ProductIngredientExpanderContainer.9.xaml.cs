@@ -1,0 +1,48 @@
+using Microsoft.Maui.Controls.Xaml;
+using StrongInject;
+using System;
+
+
+using BusinessLogic.Core.ExpressionManager;
+using NORRATEC.Core.BusinessLogic;
+using NORRATEC.Core.PresentationModels;
+using ApiService.DTO.Common;
+using ApiService.DTO.Response;
+using BusinessLogic.Core.Models.Product;
+using ApiService.DTO.Request;
+using NORRATEC.Core.BusinessLogic.ViewModels;
+using SolbeLio.ApiService.Interfaces;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Layouts;
+using SolbeLio.OrderingModule.Models.Product;
+
+
+namespace SolbeLio.Maui.OrderingModule.Components.Product
+{
+    public partial class ProductIngredientExpanderContainer : ContentView, IDisposable
+    {
+        private View CreateIngredientsLayout()
+        {
+            // Items stack top to bottom and wrap into a new column when height runs out; the
+            // 17-unit left margin gives the indent.
+            var ingredientsLayout = new FlexLayout
+            {
+                Margin = new Thickness(17, 0, 0, 0),
+                AlignContent = FlexAlignContent.End,
+                AlignItems = FlexAlignItems.Start,
+                Direction = FlexDirection.Column,
+                JustifyContent = FlexJustify.End,
+                Wrap = FlexWrap.Wrap
+            };
+
+            // Reads Ingredients from the inherited BindingContext, which must be a
+            // SolbeLioProductSection for any items to appear.
+            ingredientsLayout.SetBinding(BindableLayout.ItemsSourceProperty, static (SolbeLioProductSection section) => section.Ingredients);
+            // Each ingredient gets a fresh view from CreateIngredientItemView.
+            BindableLayout.SetItemTemplate(ingredientsLayout, new DataTemplate(CreateIngredientItemView));
+
+            return ingredientsLayout;
+        }
+    }
+}

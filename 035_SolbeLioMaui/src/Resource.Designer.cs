@@ -1,0 +1,4 @@
+namespace SolbeLio.Maui
+{
+    public partial class Resource : _Microsoft.Android.Resource.Designer.Resource { }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace SolbeLio.Xamarin.Forms.CoreModule.Interfaces
+{
+    public interface IBrandOverriddenItemsProvider
+    {
+        /// <summary>
+        /// Gives the brand-specific view used as the splash screen animation.
+        /// </summary>
+        ContentView GetSplashScreenAnimationView();
+    }
+}

@@ -1,0 +1,163 @@
+using CacheService.Abstraction;
+using NORRATEC.Interfaces;
+using NORRATEC.Mvvm.Interfaces;
+using NORRATEC.Mvvm.Interfaces.Xamarin;
+using NORRATEC.Services.Xamarin;
+using StrongInject;
+using SolbeLio.CoreModule.ApiServices;
+using SolbeLio.CoreModule.Assignments;
+using SolbeLio.CoreModule.BackgroundManagers;
+using SolbeLio.CoreModule.Helpers;
+using SolbeLio.CoreModule.Interfaces;
+using SolbeLio.CoreModule.Interfaces.Services;
+using SolbeLio.CoreModule.Services;
+using SolbeLio.CoreModule.Subjects;
+using SolbeLio.CoreModule.Validators;
+using SolbeLio.CoreModule.ViewModels;
+using SolbeLio.CoreModule.Workers;
+using SolbeLio.Xamarin.Forms.CoreModule.Popups;
+using SolbeLio.Xamarin.Forms.CoreModule.Services;
+using SolbeLio.Xamarin.Forms.CoreModule.Workers;
+using Xamarin.Forms;
+
+namespace SolbeLio.Xamarin.Forms.CoreModule.Modules
+{
+
+    // Registrations without Scope.SingleInstance use the StrongInject default, a new instance per
+    // resolution, so services, view models and popups hold no shared state between screens.
+    // Subjects and workers are single instances so every consumer sees the same cached data and
+    // each worker runs once.
+    [RegisterModule(typeof(NorratecDependenciesModule))]
+    [Register(typeof(SolbeLioAppSettingsService), typeof(ISolbeLioAppSettingsService))]
+    [Register(typeof(SolbeLioAuthService), typeof(ISolbeLioAuthService))]
+    [Register(typeof(SolbeLioLoyaltyAppService), typeof(ISolbeLioLoyaltyAppService))]
+    [Register(typeof(SolbeLioMemberService), typeof(ISolbeLioMemberService))]
+    [Register(typeof(SolbeLioLogInService), typeof(ISolbeLioLogInService))]
+    [Register(typeof(SolbeLioSignUpService), typeof(ISolbeLioSignUpService))]
+    [Register(typeof(SolbeLioPaymentService), typeof(ISolbeLioPaymentService))]
+    [Register(typeof(SolbeLioPromotionService), typeof(ISolbeLioPromotionService))]
+    [Register(typeof(SolbeLioImageService), typeof(ISolbeLioImageService))]
+    [Register(typeof(GenericPopupService), Scope.SingleInstance, typeof(IGenericPopupService))]
+    [Register(typeof(SolbeLioNavigationService), Scope.SingleInstance, typeof(IAppNavigationService))]
+    [Register(typeof(PageResolver), Scope.SingleInstance, typeof(IPageResolver))]
+    [Register(typeof(OrderConfigHelper), typeof(IOrderConfigHelper))]
+    [RegisterModule(typeof(SolbeLioHomeModule))]
+    [RegisterModule(typeof(SolbeLioOrderingModule))]
+    [RegisterModule(typeof(SolbeLioRewardsModule))]
+    [RegisterModule(typeof(SolbeLioProfileModule))]
+    [RegisterModule(typeof(SolbeLioStoresModule))]
+    [Register(typeof(SolbeLioShellViewModel))]
+    [Register(typeof(SplashScreenViewModel))]
+
+    [Register(typeof(GenericPopup))]
+    [Register(typeof(GenericPopupViewModel))]
+
+    [Register(typeof(OrderFeedbackPopup))]
+    [Register(typeof(OrderFeedbackViewModel))]
+
+    [Register(typeof(NotificationToasterManager), typeof(INotificationToasterManager))]
+    [Register(typeof(CameraPermissionService), typeof(ICameraPermissionService))]
+    [Register(typeof(TableOrderingService), typeof(ITableOrderingService))]
+    [Register(typeof(MobileNumberValidator))]
+    [Register(typeof(PasswordValidator))]
+
+    [Register(typeof(ToasterPopup))]
+    [Register(typeof(ToasterViewModel))]
+
+    [Register(typeof(InternalBrowserPopup))]
+    [Register(typeof(InternalBrowserViewModel))]
+
+    //Subjects
+    [Register(typeof(SolbeLioPaymentMethodsSubject), Scope.SingleInstance)]
+    [Register(typeof(SolbeLioOrderingService), typeof(ISolbeLioOrderingService))]
+    [Register(typeof(SolbeLioSignWithAppleService), typeof(ISolbeLioSignWithAppleService))]
+
+    [Register(typeof(SolbeLioAccountChargeService), typeof(ISolbeLioAccountChargeService))]
+    [Register(typeof(ForceUpdateViewModel))]
+    [Register(typeof(ForceUpdatePopup))]
+    [Register(typeof(CartExpiredViewModel))]
+    [Register(typeof(CartExpiredPopup))]
+    [Register(typeof(SelectedVirtualBrandSubject), Scope.SingleInstance)]
+
+    [Register(typeof(CurrentlyPlacedOrderSubject), Scope.SingleInstance,
+         typeof(CurrentlyPlacedOrderSubject), typeof(IClearCache))]
+
+    [Register(typeof(DefaultPaymentMethodTypeSubject), Scope.SingleInstance,
+        typeof(DefaultPaymentMethodTypeSubject), typeof(IClearCache))]
+
+    [Register(typeof(SolbeLioAppSettingsSubject), Scope.SingleInstance,
+       typeof(SolbeLioAppSettingsSubject))]
+
+    [Register(typeof(SolbeLioMemberSubject), Scope.SingleInstance,
+        typeof(SolbeLioMemberSubject), typeof(IClearCache))]
+
+    [Register(typeof(SolbeLioPromotionsSubject), Scope.SingleInstance,
+         typeof(SolbeLioPromotionsSubject), typeof(IClearCache))]
+
+    [Register(typeof(PastOrdersSubject), Scope.SingleInstance,
+         typeof(PastOrdersSubject), typeof(IClearCache))]
+
+    [Register(typeof(SolbeLioVirtualBrandsSubject), Scope.SingleInstance,
+         typeof(SolbeLioVirtualBrandsSubject), typeof(IClearCache))]
+
+    [Register(typeof(SolbeLioLoyaltyProgramsSubject), Scope.SingleInstance,
+         typeof(SolbeLioLoyaltyProgramsSubject), typeof(IClearCache))]
+
+    [Register(typeof(SolbeLioRedeemablePointsSubject), Scope.SingleInstance,
+        typeof(SolbeLioRedeemablePointsSubject), typeof(IClearCache))]
+
+    [Register(typeof(SolbeLioMemberDiscountDollarsSubject), Scope.SingleInstance,
+        typeof(SolbeLioMemberDiscountDollarsSubject), typeof(IClearCache))]
+
+    [Register(typeof(LatestOrderSubject), Scope.SingleInstance,
+        typeof(LatestOrderSubject), typeof(IClearCache))]
+
+    [Register(typeof(PreselectedOnlineMenuSubject), Scope.SingleInstance,
+        typeof(PreselectedOnlineMenuSubject))]
+
+    [Register(typeof(SolbeLioNutritionalPreferencesSubject), Scope.SingleInstance,
+        typeof(SolbeLioNutritionalPreferencesSubject), typeof(IClearCache))]
+    [Register(typeof(ContactReasonsSubject), Scope.SingleInstance,
+        typeof(ContactReasonsSubject))]
+    [Register(typeof(SolbeLioSurveyService), typeof(ISolbeLioSurveyService))]
+
+    //Assignments
+    [Register(typeof(LatestOrderAssignment))]
+    [Register(typeof(LoyaltyProgramsAssignment))]
+    [Register(typeof(SolbeLioRedeemablePointsAssignment))]
+    [Register(typeof(SolbeLioMemberDiscountDollarsAssignment))]
+
+    [Register(typeof(MemberAssignment))]
+    [Register(typeof(PastOrdersAssignment), Scope.SingleInstance)]
+    [Register(typeof(PromotionAssignment))]
+    [Register(typeof(SolbeLioNutritionalPreferencesAssignment))]
+    [Register(typeof(VirtualBrandAssignment))]
+    [Register(typeof(ContactReasonsAssignment))]
+
+    //Workers
+    [Register(typeof(CurrentOrderTimeoutBackgroundWorker), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(ForceUpdateBackgroundWorker), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(CurrentOrderStoreClosedBackgroundWorker), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(CustomerSurveyBackgroundWorker), Scope.SingleInstance, typeof(IBackgroundWorker))]
+
+    [Register(typeof(LocationsBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(MemberBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(CurrentlyPlacedOrderBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(PastOrdersBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(AnalyticsEventsBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(PromotionsBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(SolbeLioOrderQueueService), typeof(ISolbeLioOrderQueueService))]
+    public class SolbeLioCoreModule : NorratecDependenciesModule
+    {
+        // A single instance, so the platform lookup runs at most once per container and every
+        // consumer gets the same handler.
+        [Factory(Scope.SingleInstance)]
+        public static ILiveActivityHandler LiveActivityHandlerFactory()
+        {
+            // Resolved through the Xamarin.Forms DependencyService rather than StrongInject, so
+            // the implementation comes from the platform project; if none is registered there,
+            // this factory's result is whatever DependencyService.Get returns.
+            return DependencyService.Get<ILiveActivityHandler>();
+        }
+    }
+}

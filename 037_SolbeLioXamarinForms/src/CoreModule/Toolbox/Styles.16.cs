@@ -1,0 +1,24 @@
+using Xamarin.Forms;
+using Xamarin.Forms.PancakeView;
+
+namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
+
+public abstract partial record Styles
+{
+    public partial record CardRewardItemTile(Style? ItemTextStyle, Color ItemTextColor,
+        Style? PriceTextStyle, Color PriceTextColor, Color FreeProductPriceTextColor,
+        Style? DescriptionTextStyle, Color DescriptionTextColor,
+        Color RedeemedRewardsBackgroundColor, Style? RedeemedRewardsTextStyle, Color RedeemedRewardsTextColor, Style? RedeemedRewardsItemTextStyle, Color RedeemedRewardsItemTextColor, Style? ItemQuantityTextStyle, Color ItemQuantityTextColor, Color BorderColor);
+
+    public partial record OrderDetailsComponentStyle(Color BackgroundColor, DropShadow Shadow,
+        Style? TitleTextStyle, Color TitleTextColor, Color BorderColor,
+        Style? DiscountTextStyle, Color DiscountTextColor,
+        Style? SubtotalTextStyle, Color SubtotalTextColor,
+        Style? TipTextStyle, Color TipTextColor,
+        Style? PointsRedeemedTextStyle, Color PointsRedeemedTextColor,
+        Style? TotalTextStyle, Color TotalTextColor,
+        Style? TotalPointsTextStyle, Color TotalPointsTextColor, Color TotalPointsErrorTextColor,
+        Style? TotalToPayTextStyle, Color TotalToPayTextColor, Color TotalToPayErrorTextColor,
+        Style? PaidWithTextStyle, Color PaidWithTextColor,
+        Style? SurchargeTextStyle, Color SurchargeTextColor);
+}
