@@ -8,6 +8,7 @@ namespace ApiService.DTO.Enums
         Pending,
         Success,
         Failed,
-        Ambigious
+        Ambigious,
+        Unknown
     }
 }

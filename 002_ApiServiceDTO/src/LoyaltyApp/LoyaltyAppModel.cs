@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ApiService.DTO.CallOut;
 using ApiService.DTO.Enums;
 using ApiService.DTO.NutritionalPreferences;
-using ApiService.DTO.RewardSettings;
 
 
 namespace ApiService.DTO.LoyaltyApp

@@ -1,0 +1,8 @@
+namespace BusinessLogic.Shared.MemberBusinessLogic.Enums;
+
+public enum RegisterMemberResultStatus
+{
+    Success,
+    CardNumberTaken,
+    GeneralError
+}
