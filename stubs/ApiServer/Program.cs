@@ -116,9 +116,10 @@ api.MapPost("auth/member/signup", async (HttpRequest request) =>
 api.MapPost("auth/refreshToken/{refreshToken:guid}", (Guid refreshToken) =>
 {
     // An unknown refresh token answers 440, which the app does not retry on this path; it then logs in again.
-    if (!store.RefreshTokens.Remove(refreshToken, out var memberId) || !store.Members.TryGetValue(memberId, out var member))
+    if (!store.RefreshTokens.Remove(refreshToken, out var pair) || !store.Members.TryGetValue(pair.MemberId, out var member))
         throw new ApiError(440, "Unknown refresh token");
-    foreach (var token in store.AccessTokens.Where(entry => entry.Value.MemberId == memberId).Select(entry => entry.Key).ToList()) store.AccessTokens.Remove(token);
+    // The access token issued with it ends; the member's other sessions go on.
+    store.AccessTokens.Remove(pair.AccessToken);
     return new JsonAnswer(store.IssueTokens(member), 201);
 });
 
@@ -357,7 +358,7 @@ api.MapDelete("members/my/personalData", (HttpRequest request) =>
     var member = store.Caller(request, true)!;
     store.Members.Remove(member.Id);
     foreach (var token in store.AccessTokens.Where(entry => entry.Value.MemberId == member.Id).Select(entry => entry.Key).ToList()) store.AccessTokens.Remove(token);
-    foreach (var token in store.RefreshTokens.Where(entry => entry.Value == member.Id).Select(entry => entry.Key).ToList()) store.RefreshTokens.Remove(token);
+    foreach (var token in store.RefreshTokens.Where(entry => entry.Value.MemberId == member.Id).Select(entry => entry.Key).ToList()) store.RefreshTokens.Remove(token);
     Console.WriteLine($"[members] deleted member {member.Id}");
     return new JsonAnswer(true);
 });

@@ -219,7 +219,7 @@ public sealed class Store
     public Seed Data { get; }
     public readonly Dictionary<long, MemberRecord> Members = [];
     public readonly Dictionary<string, (long MemberId, DateTime Expires, Guid TokenId)> AccessTokens = [];
-    public readonly Dictionary<Guid, long> RefreshTokens = [];
+    public readonly Dictionary<Guid, (long MemberId, string AccessToken)> RefreshTokens = [];
     public readonly Dictionary<string, string> PhoneCodes = [];
     public readonly Dictionary<long, OrderRecord> Orders = [];
     public readonly Dictionary<Guid, Payment> Transactions = [];
@@ -264,7 +264,7 @@ public sealed class Store
     {
         var response = new MemberLoginResponse { AccessToken = Convert.ToHexString(RandomNumberGenerator.GetBytes(24)), RefreshToken = Guid.NewGuid() };
         AccessTokens[response.AccessToken] = (member.Id, DateTime.UtcNow.AddMinutes(Data.AccessTokenMinutes), Guid.NewGuid());
-        RefreshTokens[response.RefreshToken] = member.Id;
+        RefreshTokens[response.RefreshToken] = (member.Id, response.AccessToken);
         return response;
     }
 
