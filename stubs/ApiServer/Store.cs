@@ -784,6 +784,7 @@ public sealed class Store
         if (record.Canceled) return OnlineOrderStatus.Canceled;
         if (record.PaidAt is null) return OnlineOrderStatus.Created;
         var pickUp = record.Model.DesiredPickUpDate > record.Model.PickUpDate ? record.Model.DesiredPickUpDate : record.Model.PickUpDate;
+        if (pickUp == default) pickUp = record.PaidAt.Value.AddMinutes(record.Model.EstimatedPreparationTimeInMinutes ?? 10);
         var now = DateTime.Now;
         if (now >= pickUp) return OnlineOrderStatus.Finalized;
         return now >= pickUp.AddMinutes(-(record.Model.EstimatedPreparationTimeInMinutes ?? 10)) ? OnlineOrderStatus.SentToKitchen : OnlineOrderStatus.Validated;
