@@ -1021,7 +1021,7 @@ api.MapPost("addressProvider/reverseGeocoding", async (HttpRequest request) =>
     var point = (await Json.BodyAsync<ReverseGeocodingRequest>(request)).Geolocation ?? throw new ApiError(400, "Geolocation is required");
     return new JsonAnswer(new AddressSuggestionsModel
     {
-        AddressSuggestions = store.Data.Addresses.Select(address => (address, km: Kilometres(point.Latitude, point.Longitude, address.StructuredAddress.Geolocation.Latitude, address.StructuredAddress.Geolocation.Longitude)))
+        AddressSuggestions = store.Data.Addresses.Where(address => address.StructuredAddress?.Geolocation is not null).Select(address => (address, km: Kilometres(point.Latitude, point.Longitude, address.StructuredAddress.Geolocation.Latitude, address.StructuredAddress.Geolocation.Longitude)))
             .Where(near => near.km <= 2).OrderBy(near => near.km).Take(3).Select(near => near.address).ToList()
     });
 });
