@@ -1,0 +1,48 @@
+namespace MITAREL.Core.Abstractions.Enums;
+
+/// <summary>
+/// How a fire-and-forget job runs. Callers name the same few ways in several words, so the
+/// synonyms share one value: Default runs on the thread pool without the caller's context,
+/// MainThread runs on the main (UI) context, Synchronous starts on the calling thread and
+/// CapturedContext continues on the caller's context.
+/// </summary>
+public enum AsyncMode
+{
+    Default = 0,
+    None = Default,
+    Automatic = Default,
+    FireAndForget = Default,
+    ThreadPool = Default,
+    Background = Default,
+    NewTask = Default,
+    Parallel = Default,
+    ShortRunning = Default,
+    Operational = Default,
+    ExecuteAsync = Default,
+    HandleExceptions = Default,
+    ExceptionLogging = Default,
+    Safe = Default,
+    OnlyOneActionAllowed = Default,
+    AwaitedOnNewThread = Default,
+    ConfigureAwaitFalse = Default,
+    NoContext = Default,
+    NoContextNoAwait = Default,
+    NoSynchronizationContext = Default,
+    SkipMarshalling = Default,
+    Raw = Default,
+
+    MainThread = 1,
+    ApplicationDispatcher = MainThread,
+    UiConstrained = MainThread,
+    ByScreenRefreshOperations = MainThread,
+    Primary = MainThread,
+
+    Synchronous = 2,
+    AwaitInCurrentThread = Synchronous,
+    AwaitedOnCurrentThread = Synchronous,
+
+    CapturedContext = 3,
+    ContinueOnCapturedContext = CapturedContext,
+    ConfigureAwaitTrue = CapturedContext,
+    ReturnToCallingContext = CapturedContext,
+}

@@ -1,0 +1,12 @@
+namespace MITAREL.Core.Abstractions.Interfaces;
+
+/// <summary>
+/// Tells which pages the user is entering and leaving; services that report on the user's way
+/// through the app depend on it.
+/// </summary>
+public interface INavigationFlowSubject
+{
+    void Push(Type pageType);
+
+    void Pop(Type pageType);
+}
