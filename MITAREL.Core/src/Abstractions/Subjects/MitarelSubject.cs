@@ -62,7 +62,13 @@ public class MitarelSubject<T> : IMitarelSubject<T>, IDisposable
         }
     }
 
-    public virtual void Dispose()
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+
+    protected virtual void Dispose(bool disposing)
     {
         lock (_syncRoot)
         {
@@ -72,7 +78,10 @@ public class MitarelSubject<T> : IMitarelSubject<T>, IDisposable
             }
 
             _isDisposed = true;
-            (_subject as IDisposable)?.Dispose();
+            if (disposing)
+            {
+                (_subject as IDisposable)?.Dispose();
+            }
         }
     }
 }

@@ -1,0 +1,6 @@
+namespace MITAREL.Common.Abstractions.Interfaces;
+
+public interface IDeviceHelper
+{
+    bool HasInternet { get; }
+}
