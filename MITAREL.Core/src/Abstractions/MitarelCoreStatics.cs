@@ -12,5 +12,9 @@ public abstract class MitarelCoreStatics : StaticsBase
 {
     private static readonly Lazy<IAsyncHelper> DefaultAsyncHelper = new(() => new AsyncHelper());
 
+    private static readonly Lazy<IMitarelDispatcher> DefaultDispatcher = new(() => new MitarelDispatcher());
+
     public static IAsyncHelper AsyncHelper => Get<IAsyncHelper>(null, () => DefaultAsyncHelper.Value);
+
+    public static IMitarelDispatcher Dispatcher => Get<IMitarelDispatcher>(null, () => DefaultDispatcher.Value);
 }

@@ -36,14 +36,6 @@ public static class ObjectExtensions
     }
 
     /// <summary>
-    /// Wraps one item as a sequence with exactly one element.
-    /// </summary>
-    public static IEnumerable<T> Yield<T>(this T item)
-    {
-        yield return item;
-    }
-
-    /// <summary>
     /// Null, an empty string and a sequence without elements are empty; any other value is not.
     /// </summary>
     public static bool IsNullOrEmpty<T>(this T? data)

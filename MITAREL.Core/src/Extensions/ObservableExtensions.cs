@@ -1,0 +1,97 @@
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Reactive;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using MITAREL.Core.Collections.Concurrent;
+
+namespace MITAREL.Core.Extensions;
+
+public static class ObservableExtensions
+{
+    /// <summary>
+    /// Runs the job for every value; a new value cancels the job still running for the previous
+    /// one. A failing job is traced and does not end the subscription.
+    /// </summary>
+    public static IDisposable SubscribeTask<T>(this IObservable<T> source, Func<T, CancellationToken, Task> onNext,
+        CancellationToken cancellationToken = default)
+        => source.SelectTask(async (value, token) =>
+            {
+                await onNext(value, token);
+                return Unit.Default;
+            }, cancellationToken)
+            .Subscribe();
+
+    /// <summary>
+    /// Maps every value through the job and gives the job's results; a new value cancels the job
+    /// still running for the previous one, so only the latest value's result comes out.
+    /// </summary>
+    public static IObservable<TResult> SelectTask<T, TResult>(this IObservable<T> source,
+        Func<T, CancellationToken, Task<TResult>> selector, CancellationToken cancellationToken = default)
+        => source
+            .TakeWhile(_ => !cancellationToken.IsCancellationRequested)
+            .Select(value => Observable.FromAsync(async token =>
+                {
+                    using var linked = CancellationTokenSource.CreateLinkedTokenSource(token, cancellationToken);
+                    return await selector(value, linked.Token);
+                })
+                .Catch<TResult, Exception>(exception =>
+                {
+                    if (exception is not OperationCanceledException)
+                    {
+                        Trace.TraceError(exception.ToString());
+                    }
+
+                    return Observable.Empty<TResult>();
+                }))
+            .Switch();
+
+    /// <summary>
+    /// Hands every value to the job without holding up the producer; the jobs run one after
+    /// another, in the order of the values. A failing job is traced and does not end the
+    /// subscription.
+    /// </summary>
+    public static IDisposable AsyncSubscribe<T>(this IObservable<T> source, Func<T, Task> onNext)
+        => source
+            .ObserveOn(System.Reactive.Concurrency.TaskPoolScheduler.Default)
+            .Select(value => Observable.FromAsync(() => onNext(value))
+                .Catch<Unit, Exception>(exception =>
+                {
+                    Trace.TraceError(exception.ToString());
+                    return Observable.Empty<Unit>();
+                }))
+            .Concat()
+            .Subscribe();
+
+    public static IDisposable AsyncSubscribe<T>(this IObservable<T> source, Action<T> onNext)
+        => source.AsyncSubscribe(value =>
+        {
+            onNext(value);
+            return Task.CompletedTask;
+        });
+
+    /// <summary>
+    /// The first value the source gives.
+    /// </summary>
+    public static Task<T> ToTaskAsync<T>(this IObservable<T> source, CancellationToken cancellationToken = default)
+        => source.FirstAsync().ToTask(cancellationToken);
+
+    public static IObservable<T> MergeMany<T>(this IObservable<T> source, params IObservable<T>[] others)
+        => source.Merge(Observable.Merge(others));
+
+    /// <summary>
+    /// Tells each change of the named property (and changes that name no property, which stand
+    /// for all of them).
+    /// </summary>
+    public static IObservable<EventPattern<PropertyChangedEventArgs>> GetPropertyChangedObservable(
+        this INotifyPropertyChanged source, string propertyName)
+        => Observable.FromEventPattern<PropertyChangedEventHandler, PropertyChangedEventArgs>(
+                handler => source.PropertyChanged += handler,
+                handler => source.PropertyChanged -= handler)
+            .Where(change => string.IsNullOrEmpty(change.EventArgs.PropertyName) || change.EventArgs.PropertyName == propertyName);
+
+    public static IObservable<EventPattern<NotifyCollectionChangedEventArgs>> GetCollectionChangedObservable<T>(
+        this ConcurrentObservableList<T> source)
+        => source.CollectionChangedObservable;
+}
