@@ -1,4 +1,4 @@
-using MITAREL.Agnostics.Abstractions.Extensions;
+using MITAREL.Agnostics.Extensions;
 using LiteDB;
 using MITAREL.PersistentStorage.Abstractions;
 using MITAREL.PersistentStorage.Abstractions.Enums;
@@ -114,10 +114,16 @@ public sealed class CacheService : ICacheService, IDisposable
         Files().Upsert(stored);
     }
 
+    /// <summary>
+    /// Each file expires after the lifetime it was cached with.
+    /// </summary>
     public void DeleteExpiredFiles()
     {
-        var expiredBefore = DateTime.UtcNow - _fileLifetime;
-        Files().DeleteMany(file => file.CachedAt < expiredBefore);
+        var files = Files();
+        foreach (var expired in files.FindAll().Where(file => file.IsExpired).ToList())
+        {
+            files.Delete(expired.Id);
+        }
     }
 
     public void Dispose() => _database.Dispose();

@@ -34,7 +34,7 @@ public class MitarelCachedFile : IMitarelCachedFile
     public Uri Url => new(Id);
 
     [BsonIgnore]
-    public bool IsExpired => DateTime.UtcNow - CachedAt > Lifetime;
+    public bool IsExpired => DateTime.UtcNow - CachedAt.ToUniversalTime() > Lifetime;
 
     [BsonIgnore]
     public bool IsDownloading { get; set; }

@@ -1,0 +1,73 @@
+using System.Collections.Specialized;
+using MITAREL.Core.Abstractions.Subjects;
+using MITAREL.Core.Collections.Concurrent;
+
+namespace Tests.MITAREL.Core;
+
+public class SubjectAndListTests
+{
+    [Fact]
+    public void Behavior_subject_replays_its_latest_value_to_new_observers()
+    {
+        var subject = new MitarelBehaviorSubject<int>(1);
+        subject.OnNext(2);
+
+        var seen = new List<int>();
+        using var subscription = subject.Subscribe(seen.Add);
+        subject.OnNext(3);
+
+        Assert.Equal(new[] { 2, 3 }, seen);
+        Assert.Equal(3, subject.Value);
+    }
+
+    [Fact]
+    public void Plain_subject_gives_only_later_values()
+    {
+        var subject = new MitarelSubject<int>();
+        subject.OnNext(1);
+
+        var seen = new List<int>();
+        using var subscription = subject.Subscribe(seen.Add);
+        subject.OnNext(2);
+
+        Assert.Equal(new[] { 2 }, seen);
+    }
+
+    [Fact]
+    public void Disposed_behavior_subject_falls_back_to_its_default_and_ignores_values()
+    {
+        var subject = new MitarelBehaviorSubject<string>("default");
+        subject.OnNext("set");
+        subject.Dispose();
+        subject.OnNext("late");
+
+        Assert.Equal("default", subject.Value);
+    }
+
+    [Fact]
+    public void Synchronize_brings_the_list_to_the_target_order()
+    {
+        var list = new ConcurrentObservableList<string>(new[] { "a", "b", "c" });
+        var actions = new List<NotifyCollectionChangedAction>();
+        list.CollectionChanged += (_, args) => actions.Add(args.Action);
+
+        list.Synchronize(new[] { "c", "a", "d" });
+
+        Assert.Equal(new[] { "c", "a", "d" }, list);
+        Assert.Contains(NotifyCollectionChangedAction.Remove, actions);
+        Assert.Contains(NotifyCollectionChangedAction.Add, actions);
+    }
+
+    [Fact]
+    public void ReplaceWith_resets_once()
+    {
+        var list = new ConcurrentObservableList<int> { 1, 2 };
+        var actions = new List<NotifyCollectionChangedAction>();
+        list.CollectionChanged += (_, args) => actions.Add(args.Action);
+
+        list.ReplaceWith(new[] { 3 });
+
+        Assert.Equal(new[] { 3 }, list);
+        Assert.Equal(new[] { NotifyCollectionChangedAction.Reset }, actions);
+    }
+}
