@@ -1,6 +1,8 @@
 using System.Collections.Specialized;
 using MITAREL.Core.Abstractions.Subjects;
+using MITAREL.Agnostics.BaseObjects;
 using MITAREL.Core.Collections.Concurrent;
+using MITAREL.Core.Extensions;
 
 namespace Tests.MITAREL.Core;
 
@@ -69,5 +71,32 @@ public class SubjectAndListTests
 
         Assert.Equal(new[] { 3 }, list);
         Assert.Equal(new[] { NotifyCollectionChangedAction.Reset }, actions);
+    }
+
+    private sealed class Person : NotifyPropertyChanged
+    {
+        private string _name = string.Empty;
+        private int _age;
+
+        public string Name { get => _name; set => SetProperty(ref _name, value); }
+
+        public int Age { get => _age; set => SetProperty(ref _age, value); }
+    }
+
+    [Fact]
+    public void Property_changes_are_told_only_for_the_named_property_and_only_when_the_value_changes()
+    {
+        var person = new Person();
+        var nameChanges = 0;
+        var allChanges = 0;
+        using var named = person.GetPropertyChangedObservable(nameof(Person.Name)).Subscribe(_ => nameChanges++);
+        using var all = person.GetPropertyChangedObservable().Subscribe(_ => allChanges++);
+
+        person.Name = "Ada";
+        person.Name = "Ada";
+        person.Age = 36;
+
+        Assert.Equal(1, nameChanges);
+        Assert.Equal(2, allChanges);
     }
 }

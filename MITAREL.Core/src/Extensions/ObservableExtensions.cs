@@ -82,14 +82,15 @@ public static class ObservableExtensions
 
     /// <summary>
     /// Tells each change of the named property (and changes that name no property, which stand
-    /// for all of them).
+    /// for all of them); without a name, every change.
     /// </summary>
     public static IObservable<EventPattern<PropertyChangedEventArgs>> GetPropertyChangedObservable(
-        this INotifyPropertyChanged source, string propertyName)
+        this INotifyPropertyChanged source, string? propertyName = null)
         => Observable.FromEventPattern<PropertyChangedEventHandler, PropertyChangedEventArgs>(
                 handler => source.PropertyChanged += handler,
                 handler => source.PropertyChanged -= handler)
-            .Where(change => string.IsNullOrEmpty(change.EventArgs.PropertyName) || change.EventArgs.PropertyName == propertyName);
+            .Where(change => propertyName is null || string.IsNullOrEmpty(change.EventArgs.PropertyName)
+                || change.EventArgs.PropertyName == propertyName);
 
     public static IObservable<EventPattern<NotifyCollectionChangedEventArgs>> GetCollectionChangedObservable<T>(
         this ConcurrentObservableList<T> source)

@@ -48,6 +48,8 @@ public class ConcurrentObservableList<T> : IList<T>, IReadOnlyList<T>, INotifyCo
 
     public bool IsReadOnly => false;
 
+    public bool IsEmpty => Count == 0;
+
     public T this[int index]
     {
         get
