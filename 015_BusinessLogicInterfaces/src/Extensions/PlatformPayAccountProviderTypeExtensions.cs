@@ -7,15 +7,15 @@ namespace BusinessLogic.Interfaces.Extensions;
 public static class PlatformPayAccountProviderTypeExtensions
 {
     /// <summary>
-    /// Only CreditCard and ApplePay map; any other value, including an undefined numeric cast,
+    /// Only TASK and Ralvefen map; any other value, including an undefined numeric cast,
     /// throws NotSupportedException.
     /// </summary>
     public static DtoAccountProviderType ToDto(this NorratecAccountProviderType norratecAccountProviderType)
     {
         return norratecAccountProviderType switch
         {
-            NorratecAccountProviderType.CreditCard => DtoAccountProviderType.CreditCard,
-            NorratecAccountProviderType.ApplePay => DtoAccountProviderType.ApplePay,
+            NorratecAccountProviderType.TASK => DtoAccountProviderType.TASK,
+            NorratecAccountProviderType.Ralvefen => DtoAccountProviderType.Ralvefen,
             _ => throw new NotSupportedException()
         };
     }
@@ -28,8 +28,8 @@ public static class PlatformPayAccountProviderTypeExtensions
     {
         return accountProviderType switch
         {
-            DtoAccountProviderType.CreditCard => NorratecAccountProviderType.CreditCard,
-            DtoAccountProviderType.ApplePay => NorratecAccountProviderType.ApplePay,
+            DtoAccountProviderType.TASK => NorratecAccountProviderType.TASK,
+            DtoAccountProviderType.Ralvefen => NorratecAccountProviderType.Ralvefen,
             _ => throw new NotSupportedException()
         };
     }
