@@ -14,15 +14,15 @@ namespace BusinessLogic.Core.Extensions
             decimal newPrice;
             switch (priceChangeMode)
             {
-                case PriceChangeMode.Discount:
+                case PriceChangeMode.Amount:
                     // A null change value counts as zero, so the price stays unchanged.
                     newPrice = toRecalculate - priceChangeValue.GetValueOrDefault();
                     break;
-                case PriceChangeMode.Set:
+                case PriceChangeMode.SetPrice:
                     // A null change value sets the price to zero here, unlike the discount modes.
                     newPrice = priceChangeValue.GetValueOrDefault();
                     break;
-                case PriceChangeMode.DiscountPercentage:
+                case PriceChangeMode.Percentage:
                     // Example: 20 at 15 percent gives 20 - 20 * 15 / 100 = 17.
                     newPrice = toRecalculate - toRecalculate * priceChangeValue.GetValueOrDefault() / 100;
                     break;

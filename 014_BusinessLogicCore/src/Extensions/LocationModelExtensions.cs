@@ -40,7 +40,7 @@ namespace BusinessLogic.Core.Extensions
             }
             if ((currentClosingTime.Value - DateTimeProvider.Now.TimeOfDay) <= location.ClosingTimeBuffer)
             {
-                return LocationStatus.Cutoff;
+                return LocationStatus.ClosingSoon;
             }
             return LocationStatus.Open;
         }

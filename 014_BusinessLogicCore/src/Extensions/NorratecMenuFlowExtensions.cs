@@ -45,7 +45,7 @@ public static partial class NorratecMenuFlowExtensions
     /// Sets the FavouriteMenuFlow property of the menuFlow to contain
     /// the corresponding Menu Flow item from the favouriteMenuFlows list, if applicable.
     /// </summary>
-    private static void TrySetFavoriteMenuFlow(this NorratecMenuFlow menuFlow, IEnumerable<NorratecFavoriteMenuFlow> favouriteMenuFlows)
+    public static void TrySetFavoriteMenuFlow(this NorratecMenuFlow menuFlow, IEnumerable<NorratecFavoriteMenuFlow> favouriteMenuFlows)
     {
         // Several favourites can share a MenuFlowId; the first one whose contents match is used
         // and the rest are ignored.

@@ -7,7 +7,6 @@ using BusinessLogic.Core.Models.Product;
 using System.Collections.Generic;
 using System.Linq;
 using MITAREL.Agnostics.Abstractions.Extensions;
-using MITAREL.Analytics.Abstractions.Enumerators;
 using MITAREL.Analytics.Abstractions.Models;
 
 namespace BusinessLogic.Core.Extensions

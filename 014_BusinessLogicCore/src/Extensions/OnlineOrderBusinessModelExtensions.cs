@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using ApiService.Common.Extensions;
+using ApiService.DTO.Enums;
 using ApiService.DTO.OnlineOrder;
 using ApiService.DTO.Rewards;
 using BusinessLogic.Core.Models.Rewards;
@@ -224,8 +225,8 @@ namespace BusinessLogic.Core.Extensions
                 ?.FirstOrDefault();
 
             if (rewardRedemption == null ||
-                rewardRedemption.Result.Error != RewardActivationError.None ||
-                rewardRedemption.Result.DiscountType is null or RewardDiscountType.Unknown)
+                rewardRedemption.Result.Error != RewardRedemptionError.None ||
+                rewardRedemption.Result.DiscountType is null or RewardDiscountType.None)
             {
                 return null;
             }

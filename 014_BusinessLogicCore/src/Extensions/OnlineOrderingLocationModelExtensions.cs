@@ -1,7 +1,7 @@
 using System.Linq;
 using ApiService.DTO.Location;
 using MITAREL.Agnostics.Abstractions.Helpers;
-using MITAREL.Agnostics.Extensions;
+using NORRATEC.Extensions;
 
 namespace BusinessLogic.Core.Extensions
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using ApiService.DTO.Location;
 using ApiService.DTO.OnlineOrder;
 using MITAREL.Agnostics.Abstractions.Helpers;
-using MITAREL.Agnostics.Extensions;
+using NORRATEC.Extensions;
 
 namespace BusinessLogic.Core.Extensions
 {

@@ -13,7 +13,6 @@ using NORRATEC.Extensions;
 using NORRATEC.Interfaces.Models;
 using MITAREL.Agnostics.BaseObjects;
 using MITAREL.Agnostics.Extensions;
-using MITAREL.Agnostics.Abstractions.Extensions.Interop;
 
 namespace BusinessLogic.Core.Models
 {
@@ -27,7 +26,7 @@ namespace BusinessLogic.Core.Models
     
     private LocationStatus _status;
 
-    private Interfaces.Models.NorratecOpeningHoursModel _openingHours;
+    private BusinessLogic.Interfaces.Models.NorratecOpeningHoursModel _openingHours;
     private bool _isFutureOrderingAvailable;
     private bool _canOrderAhead;
 
@@ -88,10 +87,10 @@ namespace BusinessLogic.Core.Models
       get => _status;
       // CanOrderNow is recomputed only when Status changes, and requires both online ordering and
       // the location itself to be Open.
-      private set => SetProperty(ref _status, value, () => { CanOrderNow = OnlineOrderingStatus == OnlineOrderingStatus.Open && Status == LocationStatus.Open; });
+      private set => SetProperty(ref _status, value, () => { CanOrderNow = OnlineOrderingStatus == OnlineOrderingStatus.Available && Status == LocationStatus.Open; });
     }
 
-    public Interfaces.Models.NorratecOpeningHoursModel OpeningHours
+    public BusinessLogic.Interfaces.Models.NorratecOpeningHoursModel OpeningHours
     {
       get => _openingHours;
       private set => SetProperty(ref _openingHours, value);

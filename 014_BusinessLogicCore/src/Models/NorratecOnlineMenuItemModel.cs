@@ -64,12 +64,12 @@ public abstract class NorratecOnlineMenuItemModel : NotifyPropertyChanged
         Type = onlineMenuProductResponse.MenuFlowId == null ? NorratecCartItemType.Product : NorratecCartItemType.MenuFlow;
         AvailabilityState = onlineMenuProductResponse.State;
         IsMinimumPriceVisible = onlineMenuProductResponse.DisplayMinimumPrice;
-        // Only sizes marked AlwaysDisplay are kept; the projection is lazy and re-runs on each
+        // Only sizes with no limitations are kept; the projection is lazy and re-runs on each
         // enumeration.
         ProductSizeOptions =
             onlineMenuProductResponse.ProductSizeOptions?.Where(productSize =>
                     productSize.SizingOptionAvailability ==
-                    ProductSizingOptionAvailability.AlwaysDisplay)
+                    ProductSizingOptionAvailability.NoLimitations)
                 ?.Select(productSize => new NorratecOnlineMenuSizeOption(productSize)) ??
             new List<NorratecOnlineMenuSizeOption>().AsReadOnly();
         // Comes from the response flag, so it can be true even when every size was filtered out

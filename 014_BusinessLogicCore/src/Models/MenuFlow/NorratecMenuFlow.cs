@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ApiService.DTO.Dietary;
 using ApiService.DTO.Enums;
-using ApiService.DTO.RemainingQuantity;
 using BusinessLogic.Core.Enums;
 using BusinessLogic.Core.Extensions;
 using NORRATEC.Extensions;
@@ -16,9 +15,7 @@ using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Agnostics.Collections.Concurrent;
 using MITAREL.Agnostics.Extensions;
 using MITAREL.Core.Collections.Concurrent;
-using MITAREL.Core.DependencyInjection.Logging.Extensions;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Extensions.ViewModels;
 
 namespace BusinessLogic.Core.Models.MenuFlow;
 
@@ -117,7 +114,7 @@ public abstract class NorratecMenuFlow : NorratecCartItem
             : new EnergyModel
             {
                 MinEnergy = originalMenuFlowDetailsModel.Kilojoules,
-                Unit = EnergyConversionTypeEnum.Kilojoule
+                Unit = EnergyConversionTypeEnum.Kilojoules
             };
         
         // A missing override price gives a base price of 0.
@@ -165,11 +162,11 @@ public abstract class NorratecMenuFlow : NorratecCartItem
             return false;
         }
 
-        // When the page cannot take one more, single-choice pages (Combo style or a page maximum
+        // When the page cannot take one more, single-choice pages (radio-button list style or a page maximum
         // of 1) swap the current choice for the new one. Other pages refuse the selection.
         if (product.Quantity != 0 || !pageModel.CanIncreaseProductQuantity(product, 1))
         {
-            if (pageModel.DisplayStyle == DisplayGroupDisplayStyle.Combo ||
+            if (pageModel.DisplayStyle == DisplayGroupDisplayStyle.RadioButtonsList ||
                 pageModel.PageMaxQuantity == 1)
             {
                 // For some pages only 1 product can be selected.

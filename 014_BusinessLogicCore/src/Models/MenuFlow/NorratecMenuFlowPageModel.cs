@@ -269,7 +269,7 @@ public abstract class NorratecMenuFlowPageModel : NotifyPropertyChanged
         
         // For radio-button pages, picking anything clears the earlier pick first, even if the new
         // pick then fails the capacity check.
-        if (DisplayStyle == DisplayGroupDisplayStyle.RadioButton && SelectedProducts.Any())
+        if (DisplayStyle == DisplayGroupDisplayStyle.RadioButtonsList && SelectedProducts.Any())
         {
             RemoveAllSelectedProducts();
         }

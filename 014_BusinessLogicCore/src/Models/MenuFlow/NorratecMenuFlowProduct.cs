@@ -127,7 +127,7 @@ public abstract class NorratecMenuFlowProduct : NotifyPropertyChanged, INorratec
         EnergyModel = new EnergyModel()
         {
             MinEnergy = menuFlowProduct.Kilojoules,
-            Unit = EnergyConversionTypeEnum.KJ
+            Unit = EnergyConversionTypeEnum.Kilojoules
         };
         ProductExclusionState = menuFlowProduct.State;
         PriceChangeValue = priceChangeValue ?? 0;
@@ -144,7 +144,7 @@ public abstract class NorratecMenuFlowProduct : NotifyPropertyChanged, INorratec
     {
         // In percentage mode the change value is not applied to a known price: the original price
         // is returned unchanged, and a missing original price gives 0.
-        if (priceChangeMode == PriceChangeMode.PercentageChange)
+        if (priceChangeMode == PriceChangeMode.Percentage)
         {
             var originalPrice = menuFlowProduct.OriginalPrice;
             if (originalPrice is null)

@@ -117,7 +117,7 @@ namespace BusinessLogic.Core.Models.Product
             EnergyModel = sizeOption.EnergyModel ?? new EnergyModel
             {
                 MinEnergy = sizeOption.Kilojoules,
-                Unit = EnergyConversionTypeEnum.kj
+                Unit = EnergyConversionTypeEnum.Kilojoules
             };
             Size = sizeOption.ServingSizeText;
             AvailabilityState = product.ExclusionState;

@@ -13,7 +13,7 @@ namespace BusinessLogic.Core.Models.Rewards
     /// </summary>
     public class NorratecProductReward : NorratecRewardBase, INorratecCartItem
     {
-        public NorratecCartItemType Type { get; } = NorratecCartItemType.ProductReward;
+        public NorratecCartItemType Type { get; } = NorratecCartItemType.MenuFlowReward;
         public long Plu { get; }
         public long ProductId { get; }
         /// <summary>

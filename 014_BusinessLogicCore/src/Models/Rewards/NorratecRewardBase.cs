@@ -72,7 +72,7 @@ public abstract class NorratecRewardBase : NotifyPropertyChanged, INorratecRewar
         RedemptionStatus = memberBaseRewardModel.RedemptionStatus;
 
         //Images
-        DefaultImage = memberBaseRewardModel.Images?.FirstOrDefault(image => image.ImageType == ImageType.Primary)?.ImageUrl;
+        DefaultImage = memberBaseRewardModel.Images?.FirstOrDefault(image => image.ImageType == ImageType.Default)?.ImageUrl;
         // Null images leave every image null; with several images of one type, the first wins.
         ForDetailsImage = memberBaseRewardModel.Images?.FirstOrDefault(image => image.ImageType == ImageType.ForDetails)?.ImageUrl;
         ForListImage = memberBaseRewardModel.Images?.FirstOrDefault(image => image.ImageType == ImageType.ForList)?.ImageUrl;
