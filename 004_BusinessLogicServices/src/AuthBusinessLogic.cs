@@ -3,6 +3,7 @@ using ApiService.Common.DTO;
 using ApiService.DTO.Auth;
 using ApiService.Core.Authentication;
 using ApiService.Core.Authentication.Users;
+using AuthData = ApiService.Core.Authentication.AuthData;
 using ApiService.Core.Interfaces;
 using ApiService.Interfaces;
 using BusinessLogic.Interfaces;

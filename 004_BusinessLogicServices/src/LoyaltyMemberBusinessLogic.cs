@@ -83,8 +83,8 @@ namespace BusinessLogic.Services
                                 { 
                                     // Only tile and hero types are requested; any other image type
                                     // in the list is ignored.
-                                    foreach (var imageTypeModel in imageTypeModels.Where(x => x.Type is ImageType.FreeProductTile
-                                        or ImageType.FreeProductHero))
+                                    foreach (var imageTypeModel in imageTypeModels.Where(x => x.Type is ImageType.ForList
+                                        or ImageType.ForDetails))
                                     {
                                         // Images are fetched one at a time per product and per
                                         // type, so two products with two types each make four
@@ -94,13 +94,13 @@ namespace BusinessLogic.Services
 
                                         switch (imageTypeModel.Type)
                                         {
-                                            case ImageType.FreeProductTile:
+                                            case ImageType.ForList:
                                                 // image.Response is dereferenced without a check, so
                                                 // a failed image call throws here rather than
                                                 // returning a ServiceResult error.
                                                 freeProduct.TileImageUrl = image.Response.ToString();
                                                 break;
-                                            case ImageType.FreeProductHero:
+                                            case ImageType.ForDetails:
                                                 freeProduct.HeroImageUrl = image.Response.ToString();
                                                 break;
                                         }
@@ -108,7 +108,7 @@ namespace BusinessLogic.Services
                                 }
                                 else
                                 {
-                                    var image = await _imageService.GetMemberFreeProductImageAsync(freeProduct.ProductId, cancellationToken, ImageType.FreeProductHero);
+                                    var image = await _imageService.GetMemberFreeProductImageAsync(freeProduct.ProductId, cancellationToken, ImageType.ForDetails);
                                     freeProduct.HeroImageUrl = image.Response.ToString();
                                 }
 
@@ -134,7 +134,7 @@ namespace BusinessLogic.Services
                                     // (null) or positive; a stock of 0 or a missing entry means
                                     // unavailable.
                                     freeProduct.IsAvailable = freeProductAvailability is not null
-                                        && freeProductAvailability.State == ProductExclusionState.NotExcluded
+                                        && freeProductAvailability.State == ProductExclusionState.Available
                                         && (freeProductAvailability.StockAmount == null || freeProductAvailability.StockAmount > 0);
                                     _cacheService.Update(freeProduct);
                                 }   

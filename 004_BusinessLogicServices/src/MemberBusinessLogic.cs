@@ -85,7 +85,7 @@ namespace BusinessLogic.Services
 				var loginResult = await _authService.ValidateMemberLoginAsync(new ValidateLoginRequest
 				{
 					Login = newMember.CardNo.Value.ToString(),
-					LoginType = MemberLoginType.CardNumber
+					LoginType = MemberLoginType.MemberCardNumberBasedLogin
 				});
 				// The card lookup must answer Created with no exception to go on; any other code
 				// or an exception is passed back to the caller mapped to RegisterMemberResult, and
@@ -327,7 +327,7 @@ namespace BusinessLogic.Services
 			var currentMember = GetCurrentMember();
 			if (currentMember != null)
 			{
-				const BarcodeImageSymbology defaultBarcodeTypeForMobile = BarcodeImageSymbology.Qr;
+				const BarcodeImageSymbology defaultBarcodeTypeForMobile = BarcodeImageSymbology.CodeQR;
 
 				return await _imageService.GetMemberCardBarcodeUrlAsync(currentMember.MemberId, cancellationToken,
 					width, height, defaultBarcodeTypeForMobile);
@@ -377,7 +377,7 @@ namespace BusinessLogic.Services
 			{
 				Login = email,
 				Password = password,
-				LoginType = MemberLoginType.EmailAddress
+				LoginType = MemberLoginType.EmailBasedLogin
 			});
 
 			return loginResult.ResponseCode == HttpResponseStatusCode.Created && loginResult.Response != null;

@@ -15,7 +15,6 @@ using ApiService.DTO.MenuFlow;
 using ApiService.Interfaces;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Agnostics.Abstractions.Extensions;
-using MITAREL.Agnostics.Abstractions.Extensions.Interop;
 using MITAREL.Common.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Abstractions.Interfaces;

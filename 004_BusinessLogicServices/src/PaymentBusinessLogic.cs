@@ -146,7 +146,7 @@ namespace BusinessLogic.Services
             transactionIdObtainedAction?.Invoke(paymentResult.Response.TransactionId);
 
             // This calls the public wrapper, so its fallback of false applies while polling. The
-            // payment result is true only if the transaction ends as Verified.
+            // payment result is true only if the transaction ends as Success.
             var transactionStatusResult = await IsTransactionFinishedSuccessfullyAsync(paymentResult.Response.TransactionId);
 
             return new PaymentResult(transactionStatusResult);
@@ -226,9 +226,9 @@ namespace BusinessLogic.Services
 
         private async Task<bool> InternalIsTransactionFinishedSuccessfullyAsync(Guid transactionId, CancellationToken cancellationToken = default)
         {
-            // Polls every 300 ms for as long as the status stays NotVerified. A failed status call
+            // Polls every 300 ms for as long as the status stays Pending. A failed status call
             // or a cancellation returns false straight away. Any other status ends the loop, and
-            // only Verified counts as success.
+            // only Success counts as success.
             PaymentTransactionStatus? transactionStatus;
             do
             {
@@ -238,12 +238,12 @@ namespace BusinessLogic.Services
 
                 transactionStatus = statusResult.Response.Status;
 
-                if (transactionStatus == PaymentTransactionStatus.NotVerified)
+                if (transactionStatus == PaymentTransactionStatus.Pending)
                     await AsyncStatics.DelayAsync(300, cancellationToken);
 
-            } while (transactionStatus == PaymentTransactionStatus.NotVerified && !cancellationToken.IsCancellationRequested);
+            } while (transactionStatus == PaymentTransactionStatus.Pending && !cancellationToken.IsCancellationRequested);
 
-            return transactionStatus == PaymentTransactionStatus.Verified;
+            return transactionStatus == PaymentTransactionStatus.Success;
         }
 
         private async Task<Result<bool, Error>> InternalIsOrderTransactionFinishedSuccessfullyAsync(Guid accessToken, CancellationToken cancellationToken = default)
@@ -264,24 +264,24 @@ namespace BusinessLogic.Services
                     return false;
 
                 // 3.11. Check if all order transaction are verified by backend
-                if (historyResult.Response.OnlineOrderPayByPointsTransactions.All(payByPoints => payByPoints.OrderTransactionStatus == OrderTransactionStatus.Verified))
+                if (historyResult.Response.OnlineOrderPayByPointsTransactions.All(payByPoints => payByPoints.OrderTransactionStatus == OrderTransactionStatus.Success))
                     return true;
 
                 // 3.15 Stop checking if any pay by points if not verified
-                if (historyResult.Response.OnlineOrderPayByPointsTransactions.Any(payByPoints => payByPoints.OrderTransactionStatus == OrderTransactionStatus.NotVerified))
+                if (historyResult.Response.OnlineOrderPayByPointsTransactions.Any(payByPoints => payByPoints.OrderTransactionStatus == OrderTransactionStatus.Failed))
                     return false;
 
                 // Reaching this point means some transactions are in neither of the two checked
                 // states. The marker keeps the loop running until one of the returns above fires
                 // or the token is cancelled.
-                transactionStatus = PaymentTransactionStatus.NotVerified;
+                transactionStatus = PaymentTransactionStatus.Pending;
                 await AsyncStatics.DelayAsync(300, cancellationToken);
 
-            } while (transactionStatus == PaymentTransactionStatus.NotVerified && !cancellationToken.IsCancellationRequested);
+            } while (transactionStatus == PaymentTransactionStatus.Pending && !cancellationToken.IsCancellationRequested);
 
-            // This is reached only after cancellation, and the marker is never Verified, so the
+            // This is reached only after cancellation, and the marker is never Success, so the
             // value is false.
-            return new Result<bool, Error>(transactionStatus == PaymentTransactionStatus.Verified);
+            return new Result<bool, Error>(transactionStatus == PaymentTransactionStatus.Success);
         }
 
         private async Task<bool> InternalTopUpAndWaitForTransactionResultAsync(CreditCardAccountTopUpBusinessModel creditCardAccountTopUpBusinessModel)
@@ -313,7 +313,7 @@ namespace BusinessLogic.Services
             // points and the points cost are mapped into the same model. A failure again gives
             // null.
             var requestPointsRedemptionResult = await _onlineOrderService.RequestPointsRedemptionAsync(
-                new RequestPointsRedemptionRequest(order, RequestedPointsPaymentType.ApplyByValue));
+                new RequestPointsRedemptionRequest(order, RequestedPointsPaymentType.MaxPointsPayment));
             if (requestPointsRedemptionResult.IsSuccess)
             {
                 return new CalculatePointsRedmeptionModel()

@@ -7,7 +7,7 @@ using ApiService.Common.DTO;
 using ApiService.Common.Extensions;
 using ApiService.Interfaces;
 using BusinessLogic.Interfaces;
-using CacheService.Abstraction;
+using MITAREL.PersistentStorage.Abstractions;
 using LocalStorageService.DTO.Product;
 
 namespace BusinessLogic.Services

@@ -16,7 +16,6 @@ using ApiService.Core.Models;
 using MITAREL.Agnostics.Abstractions.Flow;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Common.Abstractions.Interfaces;
-using MITAREL.Core.Abstractions.Interfaces.Exceptions;
 using MITAREL.Core.Abstractions.Subjects;
 
 namespace BusinessLogic.Services.Assignments

@@ -1,10 +1,8 @@
-using ApiService.Common.Abstractions;
 using ApiService.Common.DTO;
 using ApiService.Common.Extensions;
 using ApiService.DTO.Enums;
-using ApiService.DTO.Requests;
 using ApiService.Interfaces;
-using NORRATEC.Logging.Abstractions;
+using MITAREL.Agnostics.Abstractions.Interfaces;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -14,7 +12,7 @@ namespace BusinessLogic.Services.Extensions
   public static class CreditCardServiceExtensions
   {
     [Obsolete("Please use the IsTransactionFinishedSuccessfullyAsync method instead")]
-    public static async Task<bool> EnsureTransactionStatusIsSuccessAsync(this ICreditCardService creditCardService, Guid transactionId, ILogger logger, string failedStatusMessage = null, CancellationToken cancellationToken = default)
+    public static async Task<bool> EnsureTransactionStatusIsSuccessAsync(this ICreditCardService creditCardService, Guid transactionId, IMitarelLogger logger, string failedStatusMessage = null, CancellationToken cancellationToken = default)
     {
       ServiceResult<ApiService.DTO.CreditCard.TransactionStatusResponse> transactionStatusResponse;
       PaymentTransactionStatus? transactionStatus;
@@ -33,20 +31,20 @@ namespace BusinessLogic.Services.Extensions
           await Task.Delay(300, cancellationToken);
         }
       }
-      while ((transactionStatus == null || transactionStatus == PaymentTransactionStatus.Undefined) && !cancellationToken.IsCancellationRequested);
+      while ((transactionStatus == null || transactionStatus == PaymentTransactionStatus.Unknown) && !cancellationToken.IsCancellationRequested);
 
       // A wait cancelled before Success leaves the status unknown, so it is treated as Error and
       // the method returns false.
       if (cancellationToken.IsCancellationRequested && transactionStatus != PaymentTransactionStatus.Success)
       {
-        transactionStatus = PaymentTransactionStatus.Error;
+        transactionStatus = PaymentTransactionStatus.Failed;
       }
 
       if (transactionStatus != PaymentTransactionStatus.Success)
       {
         // Logs the last polled status, not the forced Error. A null failedStatusMessage falls back
         // to a prefix that includes the transaction id.
-        logger.Log(new Exception($"{failedStatusMessage ?? $"Payment status for transaction {transactionId}:"} {transactionStatusResponse.Response.Status}"));
+        logger.Error(new Exception($"{failedStatusMessage ?? $"Payment status for transaction {transactionId}:"} {transactionStatusResponse.Response.Status}"));
         return false;
       }
 

@@ -3,7 +3,6 @@ using ApiService.Core.Abstractions;
 using ApiService.Core.Interfaces;
 using ApiService.DTO.CreditCard;
 using ApiService.DTO.Enums;
-using ApiService.DTO.Models;
 using BusinessLogic.Interfaces;
 using BusinessLogic.Interfaces.Enums;
 using BusinessLogic.Interfaces.Extensions;
@@ -25,7 +24,7 @@ public class AdyenPaymentProviderService : BaseService, IPaymentProviderService
   public PaymentProvider PaymentProvider { get; } = PaymentProvider.Adyen;
 
   /// <inheritdoc />
-  public NorratecPaymentTypes SupportedPaymentTypes { get; } = NorratecPaymentTypes.Credit;
+  public NorratecPaymentTypes SupportedPaymentTypes { get; } = NorratecPaymentTypes.Card;
 
   public AdyenPaymentProviderService(IMitarelLogger logger, IMitarelInternetConnectionHelper internetConnectionHelper, IRequestHandler requestHandler) : base(logger, internetConnectionHelper, requestHandler)
   {

@@ -32,7 +32,7 @@ public sealed class CardConnectRequirementsConfigurator : IConfigurator, IDispos
   public void Configure()
   {
     var subscription = _loyaltyAppAssignment
-      .GetLoyaltyAppObservable()
+      .GetLoyaltyAppObservable(CancellationToken.None)
       .Subscribe(loyaltyApp => { _paymentProviderRequirementsSubject.OnNext(new PaymentProviderRequirements(loyaltyApp?.AppSettings?.DefaultCardConnectSettings?.IsAvsEnabled ?? false, true)); });
 
     // Kept so Dispose ends the subscription; calling Configure twice adds a second subscription

@@ -13,7 +13,7 @@ public class StripeGooglePaymentRequestHelperService(ILoyaltyAppAssignment loyal
     {
         // Waits for the loyalty app settings first, because the key comes from its Stripe
         // settings.
-        var settings = await loyaltyAppAssignment.WaitForLoyaltyAppAsync();
+        var settings = await loyaltyAppAssignment.WaitForLoyaltyAppAsync(CancellationToken.None);
 
         var parameters = await base.GetParametersAsync(config);
         parameters["stripe:version"] = "2022-11-15";

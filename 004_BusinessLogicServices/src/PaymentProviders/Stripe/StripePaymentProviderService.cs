@@ -25,7 +25,7 @@ public class StripePaymentProviderService(IMitarelLogger logger,
     : BaseService(logger, internetConnectionHelper, requestHandler), IPaymentProviderService
 {
     public PaymentProvider PaymentProvider { get; } = PaymentProvider.Stripe;
-    public NorratecPaymentTypes SupportedPaymentTypes { get; } = NorratecPaymentTypes.PlatformPay;
+    public NorratecPaymentTypes SupportedPaymentTypes { get; } = NorratecPaymentTypes.Platform;
 
     public async Task<Result<ExecutePaymentModel, Error>> ConvertPaymentInfoToExecutePaymentModelAsync(
         PlatformPaymentPurchaseRequest paymentRequestModel, PlatformPaymentToken token)

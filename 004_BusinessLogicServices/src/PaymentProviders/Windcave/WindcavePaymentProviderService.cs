@@ -41,8 +41,8 @@ public class WindcavePaymentProviderService : BaseService, IPaymentProviderServi
         _creditCardSecureHandler = creditCardSecureHandler;
     }
 
-    public PaymentProvider PaymentProvider { get; } = PaymentProvider.Windcave;
-    public NorratecPaymentTypes SupportedPaymentTypes { get; } = NorratecPaymentTypes.Card | NorratecPaymentTypes.PlatformPay;
+    public PaymentProvider PaymentProvider { get; } = PaymentProvider.PaymentExpress;
+    public NorratecPaymentTypes SupportedPaymentTypes { get; } = NorratecPaymentTypes.Card | NorratecPaymentTypes.Platform;
 
     public async Task<Result<ExecutePaymentModel, Error>> ConvertPaymentInfoToExecutePaymentModelAsync(
         PlatformPaymentPurchaseRequest paymentRequestModel, PlatformPaymentToken token)
@@ -68,7 +68,7 @@ public class WindcavePaymentProviderService : BaseService, IPaymentProviderServi
         // is requested.
         var getWindcaveSession = locationNo.HasValue
             ? await _creditCardService.GetWindcaveSessionAsync(new WindcavePurchaseSessionRequest(locationNo))
-            : await _creditCardService.GetWindcaveSessionAsync();
+            : await _creditCardService.GetWindcaveSessionAsync(new WindcavePurchaseSessionRequest(null));
 
         // Cancellation is checked after each remote step, so a cancelled flow returns the same
         // generic error rather than throwing.

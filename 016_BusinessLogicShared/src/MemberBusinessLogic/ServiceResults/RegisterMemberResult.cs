@@ -12,7 +12,7 @@ public class RegisterMemberResult
     public RegisterMemberResultStatus Result { get; }
     public MemberModel? Model { get; }
 
-    public RegisterMemberResult(RegisterMemberResultStatus result, MemberModel? model)
+    public RegisterMemberResult(RegisterMemberResultStatus result, MemberModel? model = null)
     {
         Result = result;
         Model = model;
