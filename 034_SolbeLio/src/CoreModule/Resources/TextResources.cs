@@ -66,11 +66,7 @@ public abstract partial class TextResources
     public static string InBracketsTextFormat => Current.InBracketsTextFormatInner;
     public static string DineInTableFormat => Current.DineInTableFormatInner;
     public static string PickUpFormat => Current.PickUpFormatInner;
-    /// <summary>
-    /// This reads PickUpFormatInner, the same member as PickUpFormat just above, so both names
-    /// return identical text.
-    /// </summary>
-    public static string PickedUpFormat => Current.PickUpFormatInner;
+    public static string PickedUpFormat => Current.PickedUpFormatInner;
     public static string DeliveryFromToFormat => Current.DeliveryFromToFormatInner;
     public static string DeliveryFromFormat => Current.DeliveryFromFormatInner;
     public static string DateWithTimeText => Current.DateWithTimeTextInner;

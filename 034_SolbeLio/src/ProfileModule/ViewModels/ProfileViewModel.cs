@@ -30,6 +30,7 @@ using SolbeLio.ProfileModule.ViewModels;
 using SolbeLio.StoresModule.NavigationModels;
 using SolbeLio.StoresModule.ViewModels;
 using MITAREL.Logging.Abstractions.Interfaces;
+using MITAREL.Agnostics.Abstractions.Extensions;
 
 namespace SolbeLio.ProfileModule.ViewModels;
 
@@ -46,6 +47,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
     private readonly SolbeLioMemberSubject _solbeLioMemberSubject;
     private readonly ISolbeLioOrderingService _orderingService;
     private readonly ISolbeLioInstanceSettings _solbeLioInstanceSettings;
+    private readonly SolbeLioLoyaltyProgramsSubject _solbeLioLoyaltyProgramsSubject;
     private readonly IExternalBrowserService _externalBrowserService;
     private readonly ISerilogConfigurator _serilogConfigurator;
     private readonly IShareService _shareService;
@@ -55,6 +57,8 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
     private PastOrderModel? _latestOrder;
     private int _offerCount;
     private bool _isRefreshing;
+    private bool _hasLoyaltyPrograms;
+    private bool _showPointsTile;
     #endregion
 
     #region Properties
@@ -96,6 +100,18 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         get => _isRefreshing;
         set => SetProperty(ref _isRefreshing, value);
     }
+
+    public bool HasLoyaltyPrograms
+    {
+        get => _hasLoyaltyPrograms;
+        private set => SetProperty(ref _hasLoyaltyPrograms, value);
+    }
+
+    public bool ShowPointsTile
+    {
+        get => _showPointsTile;
+        private set => SetProperty(ref _showPointsTile, value);
+    }
     #endregion
 
     #region Commands
@@ -124,7 +140,8 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
     public ProfileViewModel(
         IAppNavigationService navigationService, IPopupService popupService, ShellViewModelCreatedSubject viewModelCreatedSubject, ISolbeLioMemberService solbeLioMemberService, 
         SolbeLioMemberSubject solbeLioMemberSubject, ISolbeLioInstanceSettings solbeLioInstanceSettings, ISolbeLioOrderingService orderingService, IExternalBrowserService externalBrowserService,
-        ISerilogConfigurator serilogConfigurator, IShareService shareService, ApiInfoSubject apiInfoSubject, IPaymentBusinessLogic paymentBusinessLogic, IOrderConfigHelper orderConfigHelper) 
+        ISerilogConfigurator serilogConfigurator, IShareService shareService, ApiInfoSubject apiInfoSubject, IPaymentBusinessLogic paymentBusinessLogic, IOrderConfigHelper orderConfigHelper,
+        SolbeLioLoyaltyProgramsSubject solbeLioLoyaltyProgramsSubject) 
                             : base(navigationService, popupService, viewModelCreatedSubject)
     {
         _solbeLioMemberService = solbeLioMemberService;
@@ -134,6 +151,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         _serilogConfigurator = serilogConfigurator;
         _shareService = shareService;
         _orderConfigHelper = orderConfigHelper;
+        _solbeLioLoyaltyProgramsSubject = solbeLioLoyaltyProgramsSubject;
 
         _solbeLioInstanceSettings = solbeLioInstanceSettings;
 
@@ -167,6 +185,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         IsWalletEnabled = _solbeLioInstanceSettings.IsWalletEnabled;
         IsContactUsEnabled = _solbeLioInstanceSettings.IsContactUsEnabled;
         BarcodeFormat = _solbeLioInstanceSettings.MemberBarcodeFormat;
+        ShowPointsTile = _solbeLioInstanceSettings.ShowPointsAccountBalance;
 
         // Read from the current value of the subject, so the tasks wallet reflects the API info
         // available when the view model is built.
@@ -225,6 +244,11 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         // new order without needing to be polled.
         _orderingService.GetLatestOrder(_cancellationToken)
             .Subscribe(latestOrder => LatestOrder = latestOrder)
+            .DisposeWith(_disposable);
+
+        // A null or empty program list hides the loyalty section. Any non-empty list shows it.
+        _solbeLioLoyaltyProgramsSubject
+            .Subscribe(loyaltyPrograms => HasLoyaltyPrograms = !loyaltyPrograms.IsNullOrEmpty())
             .DisposeWith(_disposable);
     }
 

@@ -102,7 +102,7 @@ public sealed class RewardsViewModel : ShellViewModelBase, IDisposable
         ShowPointsAccountBalance = solbeLioInstanceSettings.ShowPointsAccountBalance;
         // The API info is expected to be present when this screen is built; the null-forgiving
         // operator assumes it.
-        IsDiscountDollarsEnabled = apiInfoSubject.Value!.HasFeature(Feature.Vouchers);
+        IsDiscountDollarsEnabled = apiInfoSubject.Value!.HasFeature(Feature.DiscountDollars);
 
         SubscribeToObservables();
     }
@@ -135,7 +135,7 @@ public sealed class RewardsViewModel : ShellViewModelBase, IDisposable
             _solbeLioRedeemablePointsAssignment.GetRedeemablePointsAsync(_cancellationToken, forceRead: true)
         };
 
-        // Discount balances are only fetched when the vouchers feature is on, matching
+        // Discount balances are only fetched when the discount dollars feature is on, matching
         // IsDiscountDollarsEnabled.
         if (IsDiscountDollarsEnabled)
         {
