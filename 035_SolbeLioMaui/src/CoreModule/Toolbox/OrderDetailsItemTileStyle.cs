@@ -2,6 +2,10 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 
 public abstract partial record Styles
 {
+	/// <summary>
+	/// Name and price each carry an error colour, and price also a reward colour, beside their
+	/// normal colours.
+	/// </summary>
 	public partial record OrderDetailsItemTileStyle(
 		Color BorderColor,
 		Style NameTextStyle,

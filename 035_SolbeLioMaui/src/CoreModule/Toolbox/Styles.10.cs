@@ -5,7 +5,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 /// <summary>
 /// Container for reset styles
 /// </summary>
-public abstract record Styles
+public abstract partial record Styles
 {
     /// <summary>
     /// Represents the visual style settings for a password entry control, including colors and text styles.

@@ -6,24 +6,6 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 
 public abstract partial record Styles
 {
-    public partial record MobileNumberEntryStyle
-    {
-        /// <summary>
-        /// Color of input text in disabled state
-        /// </summary>
-        public Color DisabledInputTextColor { get; init; }
-
-        /// <summary>
-        /// Style of input text
-        /// </summary>
-        public Style InputTextStyle { get; init; }
-
-        /// <summary>
-        /// Color of the button background
-        /// </summary>
-        public Color ButtonBackgroundColor { get; init; }
-    }
-
     /// <summary>
     /// A positional record, so the parameter order is also the constructor and Deconstruct order.
     /// Inserting or reordering a parameter shifts the meaning of positional arguments that already

@@ -7,22 +7,6 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 /// </summary>
 public abstract partial record Styles
 {
-	public partial record MenuFlowProductTileStyle
-	(
-		Color ImageBackgroundColor,
-		Shadow CardShadow,
-		Color DefaultBorderColor,
-		Color SelectedBorderColor,
-		Color SurfaceColor,
-		Color ProductNameFontColor,
-		Style ProductNameFontStyle,
-		Color PriceFontColor,
-		Style PriceFontStyle,
-		Color CaloriesFontColor,
-		Style CaloriesFontStyle
-	) 
-		: Styles;
-
 	/// <summary>
 	/// Style object for product rows that show no picture, holding the name, price,
 	/// quantity-control and divider settings. The parameters are positional, so reordering them
@@ -43,42 +27,6 @@ public abstract partial record Styles
 		Style QuantityTextStyle,
 		Color QuantityTextColor,
 		Color DividerColor
-	) 
-		: Styles;
-
-	public partial record MenuFlowPageContainerStyle
-	(
-		Color CollapsedHeaderUnselectedPageIndicatorBackgroundColor,
-		Color CollapsedHeaderSelectedPageIndicatorBackgroundColor,
-		Style CollapsedHeaderPageIndicatorTextStyle,
-		Color CollapsedHeaderPageIndicatorTextColor,
-		Style CollapsedHeaderTitleTextStyle,
-		Color CollapsedHeaderTitleTextColor,
-		Style CollapsedHeaderFriendlyNameTextStyle,
-		Color CollapsedHeaderFriendlyNameTextColor,
-		Style CollapsedHeaderSelectedProductsTextStyle,
-		Color CollapsedHeaderSelectedProductsTextColor,
-
-		Color ExpandedHeaderIndicatorBackgroundColor,
-		Style ExpandedHeaderPageIndicatorTextStyle,
-		Color ExpandedHeaderPageIndicatorTextColor,
-		Color ExpandedHeaderPageIndicatorCompletedTextColor,
-		Color ExpandedHeaderPageIndicatorBackgroundColor,
-		Color ExpandedHeaderPageIndicatorCompletedBackgroundColor,
-		Style ExpandedHeaderTitleTextStyle,
-		Color ExpandedHeaderTitleTextColor,
-		Style ExpandedHeaderSelectionIndicatorTextStyle,
-		Color ExpandedHeaderSelectionIndicatorTextColor,
-		Color ExpandedHeaderSelectionIndicatorBackgroundColor,
-		Color ExpandedHeaderSelectionIndicatorCompletedBackgroundColor,
-		Style ExpandedHeaderLeftToChooseTextStyle,
-		Color ExpandedHeaderLeftToChooseTextColor,
-
-		Color AddIconButtonBackgroundColor,
-		Color AddIconButtonColor,
-		Shadow AddIconButtonShadow,
-
-		Color DividingLineColor
 	) 
 		: Styles;
 }

@@ -37,13 +37,5 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
                                                 Color AddIconButtonColor,
                                                 Shadow AddIconButtonShadow,
                                                 Color DividingLineColor);
-
-        public partial record ProductMenuFlowHeaderComponentStyle(Style TitleTextStyle,
-                                                          Color TitleTextColor,
-                                                          Style DescriptionTextStyle,
-                                                          Color DescriptionTextColor,
-                                                          Style KilojoulesTextStyle,
-                                                          Color KilojoulesTextColor,
-                                                          Color BorderColor);
     }
 }

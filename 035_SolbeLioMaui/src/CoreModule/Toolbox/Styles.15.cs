@@ -64,11 +64,4 @@ public abstract partial record Styles
         Style NameTextStyle,
         Color NameTextColor
     );
-
-    public record MasterPageOnlineMenuCategoryTileStyle(
-        Color BackgroundColor,
-        Shadow Shadow,
-        Color TextColor,
-        Style TextStyle
-    );
 }

@@ -55,17 +55,4 @@ public abstract partial record Styles {
     public record LoyaltyPointsCountTileStyle(
         Style TextStyle,
         Color TextColor);
-
-    /// <summary>
-    /// BadgeTextTranslationY is a raw offset with no unit or range enforced here.
-    /// </summary>
-    public record SmallRewardsStatusComponentStyle(
-        Color BackgroundColor,
-        Shadow Shadow,
-        Thickness Padding,
-        Style TitleTextStyle, Color TitleTextColor,
-        Style RewardsTextStyle, Color RewardsTextColor,
-        Color BadgeColor,
-        Style BadgeTextStyle, Color BadgeTextColor,
-        double BadgeTextTranslationY);
 }

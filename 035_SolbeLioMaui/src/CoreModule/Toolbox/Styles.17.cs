@@ -10,7 +10,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 /// Abstract record used only as a container for nested style records; it is never instantiated, so
 /// each nested record stands alone and inherits nothing from it.
 /// </summary>
-public abstract record Styles
+public abstract partial record Styles
 {
     /// <summary>
     /// Positional record: equality compares all eleven values, so two instances with the same
@@ -52,21 +52,5 @@ public abstract record Styles
     public record LocationTileStyle
     (
         Color SelectedBackgroundColor
-    );
-
-    public record ValidationPendingComponentStyle
-    (
-        Color BackgroundColor,
-        Shadow Shadow,
-        Style TitleTextStyle,
-        Color TitleTextColor,
-        Style DescriptionTextStyle,
-        Color DescriptionTextColor,
-        Style FirstPartTextStyle,
-        Color FirstPartTextColor,
-        Style MiddlePartTextStyle,
-        Color MiddlePartTextColor,
-        Style SupportTextStyle,
-        Color SupportTextColor
     );
 }

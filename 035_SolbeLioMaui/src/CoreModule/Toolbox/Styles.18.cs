@@ -87,13 +87,4 @@ public abstract partial record Styles
         Microsoft.Maui.Controls.Style TotalTextStyle,
         Microsoft.Maui.Controls.Style SurchargeTextStyle,
         Color SurchargeTextColor);
-
-    /// <summary>
-    /// Defines possible styles of profile tab list element component.
-    /// </summary>
-    /// <param name="BackgroundColor">Background color of the component.</param>
-    /// <param name="TabItemFirstPartStyle">Text style of the first part of the tab item.</param>
-    public record ProfileTabListElementComponentStyle(
-        Color BackgroundColor,
-        Microsoft.Maui.Controls.Style TabItemFirstPartStyle);
 }

@@ -22,6 +22,4 @@ public abstract partial record Styles
     /// down.
     /// </summary>
     public record LogInSignUpTabComponentStyle(Color BackgroundColor, Shadow Shadow, Style TextStyle, Color TextColor, Style SelectedTextStyle, Color SelectedTextColor, Color BorderColor, double AmpersandTranslationY);
-
-    public partial record SearchBarComponentStyle(Style TextStyle, Color TextColor, Color PlaceholderColor, Color CloseIconColor, Style PlaceholderStyle);
 }

@@ -52,14 +52,14 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             {
                 // The label and the entry take their fonts from different styles. Changing
                 // SecondarySmallBodyEntry restyles the typed text here but not the label.
-                return new Styles.PlaceholderEntryStyle(labelContent: SecondaryBodyText,
-                                                        labelPlaceholder: TinyLabel,
-                                                        labelPlaceholderColorFocused: Colors.TextDark,
-                                                        entryContent: Styles.SecondarySmallBodyEntry,
-                                                        entryTextColor: Colors.TextPrimary,
-                                                        entryPlaceholderColor: Colors.TextMedium,
-                                                        entryPlaceholderFont: SecondarySmallBody,
-                                                        entryPlaceholderColorFocused: Colors.TextPrimary);
+                return new Styles.PlaceholderEntryStyle(SecondaryBodyText,
+                                                        TinyLabel,
+                                                        Colors.TextDark,
+                                                        Styles.SecondarySmallBodyEntry,
+                                                        Colors.TextPrimary,
+                                                        Colors.TextMedium,
+                                                        SecondarySmallBody,
+                                                        Colors.TextPrimary);
             }
         }
         public static Styles.SimpleEntryStyle SimpleEntry => _current!.SimpleEntryInner;
@@ -67,8 +67,8 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.SimpleEntryStyle(viewBorderColorFocused: Colors.BorderPrimary,
-                                                   viewBorderColorNotFocused: Colors.BorderLight);
+                return new Styles.SimpleEntryStyle(Colors.BorderPrimary,
+                                                   Colors.BorderLight);
             }
         }
         public static Styles.PasswordEntryStyle PasswordEntry => _current!.PasswordEntryInner;
@@ -76,11 +76,11 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.PasswordEntryStyle(viewBorderColorNotFocused: Colors.BorderLight,
-                                                     viewBorderColorFocused: Colors.BorderPrimary,
-                                                     viewBorderColorError: Colors.BorderError,
-                                                     eyeButtonColorError: Colors.TextError,
-                                                     errorLabelContent: TinyLabel);
+                return new Styles.PasswordEntryStyle(Colors.BorderLight,
+                                                     Colors.BorderPrimary,
+                                                     Colors.BorderError,
+                                                     Colors.TextError,
+                                                     TinyLabel);
             }
         }
         public static Styles.MainEntryStyle MainEntry => _current!.MainEntryInner;
@@ -88,15 +88,15 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.MainEntryStyle(viewBorderColorNotFocused: Colors.BorderLight,
-                                                 viewBorderColorFocused: Colors.BorderPrimary,
-                                                 viewBorderColorError: Colors.BorderError,
-                                                 viewBorderColorSuccess: Colors.BorderSuccess,
-                                                 viewBackgroundColor: Colors.SurfacePrimary,
-                                                 eyeButtonColor: Colors.TextMedium,
-                                                 labelMessageContent: TinyLabel,
-                                                 labelMessageErrorColors: Colors.TextError,
-                                                 labelMessageErrorContents: TinyLabel);
+                return new Styles.MainEntryStyle(Colors.BorderLight,
+                                                 Colors.BorderPrimary,
+                                                 Colors.BorderError,
+                                                 Colors.BorderSuccess,
+                                                 Colors.SurfacePrimary,
+                                                 Colors.TextMedium,
+                                                 TinyLabel,
+                                                 Colors.TextError,
+                                                 TinyLabel);
             }
         }
         public static Styles.CheckBoxStyle CheckBox => _current!.CheckBoxInner;
@@ -123,22 +123,22 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             {
                 // GridLength(32d) is an absolute width of 32 device-independent units, not a
                 // proportional star share of the space.
-                return new Styles.MobileNumberEntryStyle(dropDownTextColor: Colors.TextDark,
-                                                         dropDownLeftIndicatorColor: Colors.TextDark,
-                                                         dropDownMultiColumnFontAttributes: SecondaryBodyText,
-                                                         dropDownColumnFontAttributes: TinyLabel,
-                                                         dropDownPlaceholderColorFocused: Colors.TextMedium,
-                                                         dropDownPlaceholderColor: Colors.TextMedium,
-                                                         dropDownPlaceholderFontAttributes: SecondarySmallBodyPicker,
-                                                         dropDownIndicatorSystemImageWidth: new Microsoft.Maui.GridLength(32d),
-                                                         dropDownIndicatorImageColor: Colors.TextMedium,
-                                                         dropDownLabelMessageContent: TinyLabel,
-                                                         dropDownLabelMessageErrorColors: Colors.TextError,
-                                                         dropDownLabelMessageErrorContents: TinyLabel,
-                                                         numberEntryTextColor: Colors.TextPrimary,
-                                                         numberEntryPlaceholderColor: Colors.TextMedium,
-                                                         numberEntryPlaceholderFont: SecondarySmallBodyEntry,
-                                                         viewBackgroundColor: Colors.SurfacePrimary);
+                return new Styles.MobileNumberEntryStyle(Colors.TextDark,
+                                                         Colors.TextDark,
+                                                         SecondaryBodyText,
+                                                         TinyLabel,
+                                                         Colors.TextMedium,
+                                                         Colors.TextMedium,
+                                                         SecondarySmallBodyPicker,
+                                                         new Microsoft.Maui.GridLength(32d),
+                                                         Colors.TextMedium,
+                                                         TinyLabel,
+                                                         Colors.TextError,
+                                                         TinyLabel,
+                                                         Colors.TextPrimary,
+                                                         Colors.TextMedium,
+                                                         SecondarySmallBodyEntry,
+                                                         Colors.SurfacePrimary);
             }
         }
         public static Styles.SolbeLioDatePickerStyle SolbeLioDatePicker => _current!.SolbeLioDatePickerInner;
@@ -148,23 +148,23 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             {
                 // "d" is the .NET standard short-date format string. Its layout comes from the
                 // culture used when formatting, not from a fixed pattern.
-                return new Styles.SolbeLioDatePickerStyle(stringFormat: "d",
-                                                            textColor: Colors.TextDark,
-                                                            backgroundColor: Colors.TextPrimary,
-                                                            pickerPlaceholderColorFocused: Colors.TextMedium,
-                                                            placeHolderColor: Colors.TextDark,
-                                                            viewBorderColorNotFocused: Colors.BorderLight,
-                                                            viewBorderColorFocused: Colors.BorderPrimary,
-                                                            viewBorderColorError: Colors.BorderError,
-                                                            viewBorderColorSuccess: Colors.BorderSuccess,
-                                                            eyeButtonColor: Colors.TextMedium,
-                                                            pickerPlaceholderFontAttributes: SecondarySmallBodyDatePicker,
-                                                            dateFontAttributes: SecondarySmallBody,
-                                                            pickerLabelLabelContent: TinyLabel,
-                                                            pickerLabelMessageContent: TinyLabel,
-                                                            labelMessageContent: TinyLabel,
-                                                            labelMessageErrorColors: Colors.TextError,
-                                                            labelMessageErrorContents: TinyLabel);
+                return new Styles.SolbeLioDatePickerStyle("d",
+                                                            Colors.TextDark,
+                                                            Colors.TextPrimary,
+                                                            Colors.TextMedium,
+                                                            Colors.TextDark,
+                                                            Colors.BorderLight,
+                                                            Colors.BorderPrimary,
+                                                            Colors.BorderError,
+                                                            Colors.BorderSuccess,
+                                                            Colors.TextMedium,
+                                                            SecondarySmallBodyDatePicker,
+                                                            SecondarySmallBody,
+                                                            TinyLabel,
+                                                            TinyLabel,
+                                                            TinyLabel,
+                                                            Colors.TextError,
+                                                            TinyLabel);
             }
         }
         public static Styles.SolbeLioPickerStyle SolbeLioPicker => _current!.SolbeLioPickerInner;
@@ -172,13 +172,13 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.SolbeLioPickerStyle(titleColor: Colors.TextDark,
-                                                        titleFontAttributes: TinyLabel,
-                                                        textColor: Colors.TextPrimary,
-                                                        placeholderColor: Colors.TextMedium,
-                                                        placeholderFontAttributes: SecondarySmallBodyPicker,
-                                                        colorNotFocused: Colors.BorderLight,
-                                                        colorFocused: Colors.BorderPrimary);
+                return new Styles.SolbeLioPickerStyle(Colors.TextDark,
+                                                        TinyLabel,
+                                                        Colors.TextPrimary,
+                                                        Colors.TextMedium,
+                                                        SecondarySmallBodyPicker,
+                                                        Colors.BorderLight,
+                                                        Colors.BorderPrimary);
             }
         }
         public static Styles.SolbeLioSimpleEditorStyle SolbeLioSimpleEditor => _current!.SolbeLioSimpleEditorInner;
@@ -186,13 +186,13 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.SolbeLioSimpleEditorStyle(titleColor: Colors.TextDark,
-                                                              titleFontAttributes: SecondarySmallBody,
-                                                              titleErrorFontAttributes: TinyLabel,
-                                                              textFontAttributes: SecondarySmallBodyEditor,
-                                                              textColor: Colors.TextPrimary,
-                                                              colorNotFocused: Colors.BorderLight,
-                                                              colorFocused: Colors.BorderPrimary);
+                return new Styles.SolbeLioSimpleEditorStyle(Colors.TextDark,
+                                                              SecondarySmallBody,
+                                                              TinyLabel,
+                                                              SecondarySmallBodyEditor,
+                                                              Colors.TextPrimary,
+                                                              Colors.BorderLight,
+                                                              Colors.BorderPrimary);
             }
         }
         public static Styles.ProfilePageMemberHeaderComponentStyle ProfilePageMemberHeaderComponent => _current!.ProfilePageMemberHeaderComponentInner;
@@ -200,11 +200,11 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.ProfilePageMemberHeaderComponentStyle(viewBackgroundColor: Colors.SurfaceBrandSecondary,
-                                                                        memberNameLabelContent: XLargeDisplayHeading,
-                                                                        memberNameLabelColor: Colors.TextInvert,
-                                                                        memberTierNameLabelContent: Styles.SecondarySmallBody,
-                                                                        memberTierColorNameLabel: Colors.TextInvert);
+                return new Styles.ProfilePageMemberHeaderComponentStyle(Colors.SurfaceBrandSecondary,
+                                                                        XLargeDisplayHeading,
+                                                                        Colors.TextInvert,
+                                                                        Styles.SecondarySmallBody,
+                                                                        Colors.TextInvert);
             }
         }
         public static Styles.OrderSummaryHeaderComponentStyle OrderSummaryHeaderComponent => _current!.OrderSummaryHeaderComponentInner;
@@ -212,32 +212,31 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.OrderSummaryHeaderComponentStyle(grid1BackgroundColor: Colors.SurfaceBrandSecondary,
-                                                                    grid2BackgroundColor: Colors.SurfaceBrandSecondaryLight,
-                                                                    locationFromLabelFont: Styles.SecondarySmallBody,
-                                                                    locationFromLabelColor: Colors.TextPrimary,
-                                                                    locationFromButtonBackgroundColor: Colors.IconBrandSecondary,
-                                                                    locationFromButtonPressedColor: Colors.IconDisabled,
-                                                                    dateLabelFont: TinyLabelBold,
-                                                                    weekDayStartLabelFont: Colors.TextInvert,
-                                                                    weekDayEndLabelFont: Colors.TextInvert,
-                                                                    weekDayMonthDayLabelFont: Colors.TextInvert,
-                                                                    timeHourLabelFont: XLargeDisplayHeading,
-                                                                    timeHourLabelFontColor: Colors.TextInvert,
-                                                                    timeAMPMLabelFont: SubHeading,
-                                                                    timeAMPMLabelFontColor: Colors.TextInvert,
-                                                                    contactUsLabelFont: SecondaryBodyText,
-                                                                    contactUsLabelFontColor: Colors.TextInvert,
-                                                                    orderTypeButtonIconBackgroundColor: Colors.TextInvert,
-                                                                    orderTypeButtonContentFontColor: Colors.TextInvert,
-                                                                    orderTypeButtonTextFont: XLargeDisplayHeading,
-                                                                    orderTypeButtonTextFontColor: Colors.TextInvert,
-                                                                    orderTypeButtonChangeLabelFontColor: Colors.TextInvert,
-                                                                    arrowColor: new Microsoft.Maui.Thickness(14, 0),
-                                                                    arrowBackgroundColor: Colors.TextInvert,
-                                                                    arrowBorderColor: Colors.BrandSecondary,
-                                                                    arrowImageColor: Colors.BrandSecondary,
-                                                                    orderTypeButtonDescriptionLabelFont: SecondarySmallBody);
+                return new Styles.OrderSummaryHeaderComponentStyle(Colors.SurfaceBrandSecondary,
+                                                                    Colors.SurfaceBrandSecondaryLight,
+                                                                    Styles.SecondarySmallBody,
+                                                                    Colors.TextPrimary,
+                                                                    Colors.IconBrandSecondary,
+                                                                    Colors.IconDisabled,
+                                                                    TinyLabelBold,
+                                                                    Colors.TextInvert,
+                                                                    Colors.TextInvert,
+                                                                    Colors.TextInvert,
+                                                                    XLargeDisplayHeading,
+                                                                    Colors.TextInvert,
+                                                                    SubHeading,
+                                                                    Colors.TextInvert,
+                                                                    SecondaryBodyText,
+                                                                    Colors.TextInvert,
+                                                                    Colors.TextInvert,
+                                                                    XLargeDisplayHeading,
+                                                                    Colors.TextInvert,
+                                                                    Colors.TextInvert,
+                                                                    new Microsoft.Maui.Thickness(14, 0),
+                                                                    Colors.TextInvert,
+                                                                    Colors.BrandSecondary,
+                                                                    Colors.BrandSecondary,
+                                                                    SecondarySmallBody);
             }
         }
         /// <summary>
@@ -322,16 +321,16 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.MenuFlowProductListNoPicComponentStyle(labelDoublePriceAmount1Style: Styles.SecondarySmallBody,
-                                                                         labelDoublePriceAmount1ColorStyle: Colors.TextDark,
-                                                                         labelDoublePriceAmount2Style: Styles.SecondarySmallBody,
-                                                                         labelDoublePriceAmount2ColorStyle: Colors.TextDark,
-                                                                         imageSelection1Color: Colors.IconPrimary,
-                                                                         imageButtonSelection1ShadowStyle: Styles.Shadow1,
-                                                                         imageSelection2Color: Colors.IconInvert,
-                                                                         labelDoubleBuyQuantityAmount1Style: Styles.TinyLabel,
-                                                                         labelDoubleBuyQuantityAmount1ColorStyle: Colors.TextPrimary,
-                                                                         viewDoubleCartItemDividerStyle: Colors.BorderXLight);
+                return new Styles.MenuFlowProductListNoPicComponentStyle(Styles.SecondarySmallBody,
+                                                                         Colors.TextDark,
+                                                                         Styles.SecondarySmallBody,
+                                                                         Colors.TextDark,
+                                                                         Colors.IconPrimary,
+                                                                         Styles.Shadow1,
+                                                                         Colors.IconInvert,
+                                                                         Styles.TinyLabel,
+                                                                         Colors.TextPrimary,
+                                                                         Colors.BorderXLight);
             }
         }
         public static Styles.MenuFlowPageContainerStyle MenuFlowPageContainer => _current!.MenuFlowPageContainerInner;
@@ -339,34 +338,34 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.MenuFlowPageContainerStyle(viewNavBackgroundColorStyle: Colors.ComponentPrimaryBackground,
-                                                             viewNavActiveBorderColorStyle: Colors.IconSuccess,
-                                                             navItem1Font: Styles.MenuHeader,
-                                                             navItemLabelsTextColor2: Colors.ComponentPrimaryText,
-                                                             navItem2Font: Styles.SubHeading,
-                                                             navItemLabelsTextColor1: Colors.TextPrimary,
-                                                             navItem3Font: Styles.SubHeading,
-                                                             navItemLabelsTextColor3: Colors.TextPrimary,
-                                                             navItem4Font: Styles.SecondarySmallBody,
-                                                             navItemLabelsTextColor4: Colors.TextPrimary,
-                                                             viewCountBackgroundBackgroundColorStyle: Colors.ComponentPrimaryBackground,
-                                                             viewCountBackgroundTextFontStyle: Styles.TinyLabelBold,
-                                                             textCountBackgroundTextColorStyle: Colors.ComponentPrimaryText,
-                                                             viewActiveCountBackgroundBackgroundColorStyle: Colors.ComponentPrimaryText,
-                                                             viewActiveCountBackgroundTextColorStyle: Colors.ComponentPrimaryBackground,
-                                                             viewActiveCountBackgroundBorderColorStyle: Colors.IconSuccess,
-                                                             viewActiveCountBackgroundTextStyle: Styles.SubHeading,
-                                                             textActiveCountBackgroundTextColorStyle: Colors.TextPrimary,
-                                                             tabBarItemStyle: Styles.TinyLabel,
-                                                             tabBarItemColor: Colors.TextDark,
-                                                             viewIndicatorColorStyle: Colors.IconBrandPrimary,
-                                                             viewIndicatorNewChildColorStyle: Colors.IconSuccess,
-                                                             imageViewNewTabImageColorStyle: Styles.NavSelected,
-                                                             backgroundHeaderFormsBackgroundColor: Colors.SurfacePrimary,
-                                                             headerBackgroundTabBorderColor: Colors.SurfacePrimary,
-                                                             imageHeaderTitleImageColor: Colors.IconDark,
-                                                             pageShadow: Styles.Shadow1,
-                                                             backgroundButtonLineFooterMenuFlowOverlayStyle: Colors.BorderXLight);
+                return new Styles.MenuFlowPageContainerStyle(Colors.ComponentPrimaryBackground,
+                                                             Colors.IconSuccess,
+                                                             Styles.MenuHeader,
+                                                             Colors.ComponentPrimaryText,
+                                                             Styles.SubHeading,
+                                                             Colors.TextPrimary,
+                                                             Styles.SubHeading,
+                                                             Colors.TextPrimary,
+                                                             Styles.SecondarySmallBody,
+                                                             Colors.TextPrimary,
+                                                             Colors.ComponentPrimaryBackground,
+                                                             Styles.TinyLabelBold,
+                                                             Colors.ComponentPrimaryText,
+                                                             Colors.ComponentPrimaryText,
+                                                             Colors.ComponentPrimaryBackground,
+                                                             Colors.IconSuccess,
+                                                             Styles.SubHeading,
+                                                             Colors.TextPrimary,
+                                                             Styles.TinyLabel,
+                                                             Colors.TextDark,
+                                                             Colors.IconBrandPrimary,
+                                                             Colors.IconSuccess,
+                                                             Styles.NavSelected,
+                                                             Colors.SurfacePrimary,
+                                                             Colors.SurfacePrimary,
+                                                             Colors.IconDark,
+                                                             Styles.Shadow1,
+                                                             Colors.BorderXLight);
             }
         }
         public static Styles.ProductMenuFlowHeaderComponentStyle ProductMenuFlowHeaderComponent => _current!.ProductMenuFlowHeaderComponentInner;
@@ -374,13 +373,13 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.ProductMenuFlowHeaderComponentStyle(labelHeaderStyle: Styles.LargeHeading,
-                                                                      labelHeaderColorStyle: Colors.TextDark,
-                                                                      labelSubHeaderStyle: Styles.SecondarySmallBody,
-                                                                      labelSubHeaderColorStyle: Colors.TextDark,
-                                                                      labelViewMoreStyle: Styles.TinyLabel,
-                                                                      imageViewMoreColorStyle: Colors.TextDark,
-                                                                      viewDividerColorStyle: Colors.BorderXLight);
+                return new Styles.ProductMenuFlowHeaderComponentStyle(Styles.LargeHeading,
+                                                                      Colors.TextDark,
+                                                                      Styles.SecondarySmallBody,
+                                                                      Colors.TextDark,
+                                                                      Styles.TinyLabel,
+                                                                      Colors.TextDark,
+                                                                      Colors.BorderXLight);
             }
         }
         /// <summary>
@@ -401,10 +400,10 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
                 // Each read builds a new component style, so an override of Shadow1Inner or
                 // TinyLabel on the active instance shows up on the next read, not on objects
                 // already handed out.
-                return new Styles.OnlineMenuItemComponentStyle(viewColorStyle: Colors.SurfaceMinimal, viewShadowStyle: Styles.Shadow1, productNameLabelFont: Styles.TinyLabel,
-                                                               productNameLabelColorFontColor: Colors.TextPrimary, productDescriptionLabelFont: Styles.SecondarySmallBody,
-                                                               productDescriptionLabelColorFontColor: Colors.TextPrimary, productPriceLabelFont: Styles.MenuHeader,
-                                                               productPriceLabelColorFontColor: Colors.ComponentSecondaryText, imageButtonRemoveFavouriteProductImageColor: Colors.IconError);
+                return new Styles.OnlineMenuItemComponentStyle(Colors.SurfaceMinimal, Styles.Shadow1, Styles.TinyLabel,
+                                                               Colors.TextPrimary, Styles.SecondarySmallBody,
+                                                               Colors.TextPrimary, Styles.MenuHeader,
+                                                               Colors.ComponentSecondaryText, Colors.IconError);
             }
         }
         public static Styles.SmallRewardTileStyle SmallRewardTile => _current!.SmallRewardTileInner;
@@ -412,12 +411,12 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.SmallRewardTileStyle(viewBackgroundStyle: Colors.SurfaceMinimal,
-                                                       viewBackgroundGridStyle: Styles.Shadow1,
-                                                       labelCheckBeforeSpendLabelContentStyle: Styles.NavText,
-                                                       labelCheckBeforeSpendLabelColorStyle: Colors.TextMedium,
-                                                       labelName1LabelContent: Styles.SecondarySmallBody,
-                                                       labelName1LabelColorStyle: Colors.TextPrimary);
+                return new Styles.SmallRewardTileStyle(Colors.SurfaceMinimal,
+                                                       Styles.Shadow1,
+                                                       Styles.NavText,
+                                                       Colors.TextMedium,
+                                                       Styles.SecondarySmallBody,
+                                                       Colors.TextPrimary);
             }
         }
         public static Styles.MasterPageOnlineMenuCategoryTileStyle MasterPageOnlineMenuCategoryTile => _current!.MasterPageOnlineMenuCategoryTileInner;
@@ -425,7 +424,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.MasterPageOnlineMenuCategoryTileStyle(viewBackgroundStyle: Colors.SurfaceMinimal, viewShadowStyle: Styles.Shadow1, labelLabelNameColorStyle: Colors.TextPrimary, labelLabelFontStyle: Styles.MenuHeader);
+                return new Styles.MasterPageOnlineMenuCategoryTileStyle(Colors.SurfaceMinimal, Styles.Shadow1, Colors.TextPrimary, Styles.MenuHeader);
             }
         }
         public static Styles.OfferTileStyle OfferTile => _current!.OfferTileInner;
@@ -433,16 +432,16 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.OfferTileStyle(viewBackgroundColorStyle: Colors.SurfaceMinimal,
-                                                 viewShadowStyle: Styles.Shadow1,
-                                                 gridOfferInternalBackgroundColorStyle: Colors.ComponentSurfacePrimary,
-                                                 labelTitleOfferLabelColorStyle: Colors.TextPrimary,
-                                                 labelTitleOfferLabelFontStyle: Styles.TinyLabelBold,
-                                                 labelMessageOfferLabelColorStyle: Colors.TextDark,
-                                                 labelMessageOfferLabelFontAttributesStyle: Styles.TinyLabel,
-                                                 buttonActivarOfferButtonBackgroundColorStyle: Colors.ComponentPrimaryBackground,
-                                                 buttonActivarOfferButtonTextColorStyle: Colors.ComponentPrimaryText,
-                                                 buttonActivarOfferButtonButtonTextFontAttributesStyle: Styles.TinyLabelBold);
+                return new Styles.OfferTileStyle(Colors.SurfaceMinimal,
+                                                 Styles.Shadow1,
+                                                 Colors.ComponentSurfacePrimary,
+                                                 Colors.TextPrimary,
+                                                 Styles.TinyLabelBold,
+                                                 Colors.TextDark,
+                                                 Styles.TinyLabel,
+                                                 Colors.ComponentPrimaryBackground,
+                                                 Colors.ComponentPrimaryText,
+                                                 Styles.TinyLabelBold);
             }
         }
         public static Styles.PastOrderComponentStyle PastOrderComponent => _current!.PastOrderComponentInner;
@@ -450,10 +449,10 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.PastOrderComponentStyle(labelDateLabelColorStyle: Colors.TextPrimary, labelDateLabelFontStyle: Styles.LargeHeading, labelTimeLabelColorStyle: Colors.TextPrimary,
-                                                          labelTimeLabelFontStyle: Styles.LargeHeading, viewBackgroundBackgroundColorStyle: Colors.SurfaceMinimal, viewLocationImageColorStyle: Colors.TextDark,
-                                                          labelPickupLabelFontStyle: Styles.TinyLabel, labelPickupLabelColorStyle: Colors.TextPrimary, labelListItemLabelFontStyle: Styles.MenuHeader,
-                                                          labelListItemLabelColorStyle: Colors.TextPrimary, labelPriceLabelFontStyle: Styles.TinyLabel, viewListItemSeparatorColorStyle: Colors.BorderMedium);
+                return new Styles.PastOrderComponentStyle(Colors.TextPrimary, Styles.LargeHeading, Colors.TextPrimary,
+                                                          Styles.LargeHeading, Colors.SurfaceMinimal, Colors.TextDark,
+                                                          Styles.TinyLabel, Colors.TextPrimary, Styles.MenuHeader,
+                                                          Colors.TextPrimary, Styles.TinyLabel, Colors.BorderMedium);
             }
         }
         public static Styles.CheckoutOrderConfigTileStyle CheckoutOrderConfigTile => _current!.CheckoutOrderConfigTileInner;
@@ -461,10 +460,10 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.CheckoutOrderConfigTileStyle(viewWrapperBackgroundStyle: Colors.SurfaceMinimal, viewwrapperShadowStyle: Styles.Shadow1, labelMethodLabelFontStyle: Styles.TinyLabel,
-                                                               labelMethodLabelColorStyle: Colors.TextDark, labelAddressLabelFontStyle: Styles.MenuHeader, labelAddressLabelColorStyle: Colors.TextPrimary,
-                                                               labelDateLabelFontStyle: Styles.TinyLabel, labelDateLabelColorStyle: Colors.TextPrimary, viewDividerColorStyle: Colors.BorderMedium, labelLocationLabelFontStyle: Styles.TinyLabel,
-                                                               labelLocationLabelColorStyle: Colors.TextPrimary, labelTimeLabelFontStyle: Styles.TinyLabel, labelChangeButtonLabelFontStyle: Styles.TinyLabelBold);
+                return new Styles.CheckoutOrderConfigTileStyle(Colors.SurfaceMinimal, Styles.Shadow1, Styles.TinyLabel,
+                                                               Colors.TextDark, Styles.MenuHeader, Colors.TextPrimary,
+                                                               Styles.TinyLabel, Colors.TextPrimary, Colors.BorderMedium, Styles.TinyLabel,
+                                                               Colors.TextPrimary, Styles.TinyLabel, Styles.TinyLabelBold);
             }
         }
         public static Styles.LoyaltyPointsCountTileStyle LoyaltyPointsCountTile => _current!.LoyaltyPointsCountTileInner;
@@ -479,11 +478,11 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             get
             {
                 // Thickness(12d) pads 12 units on all four sides.
-                return new Styles.SmallRewardsStatusComponentStyle(backgroundColorStyle: Colors.SurfacePrimary, backgroundShadowStyle: Styles.Shadow1, backgroundPaddingStyle: new Microsoft.Maui.Thickness(12d),
-                                                                   labelPointsMessageLabelFontStyle: Styles.MenuHeader, labelPointsMessageLabelColorStyle: Colors.TextPrimary,
-                                                                   labelPointsMessageNameLabelFontStyle: Styles.NavSelected, labelPointsMessageNameLabelColorStyle: Colors.TextDark,
-                                                                   gridIconRewardBackgroundColorStyle: Colors.BrandRewards, labelIconRewardLabelFontStyle: Styles.TinyLabelBold, labelIconRewardLabelColorStyle: Colors.TextInvert,
-                                                                   labelExpiringMessageLabelContentStyle: 0d);
+                return new Styles.SmallRewardsStatusComponentStyle(Colors.SurfacePrimary, Styles.Shadow1, new Microsoft.Maui.Thickness(12d),
+                                                                   Styles.MenuHeader, Colors.TextPrimary,
+                                                                   Styles.NavSelected, Colors.TextDark,
+                                                                   Colors.BrandRewards, Styles.TinyLabelBold, Colors.TextInvert,
+                                                                   0d);
             }
         }
         public static Styles.MemberPointsTileStyle MemberPointsTile => _current!.MemberPointsTileInner;
@@ -492,12 +491,12 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             get
             {
                 // Thickness(16d, 12d) means 16 on the left and right and 12 on the top and bottom.
-                return new Styles.MemberPointsTileStyle(gridRewardPageMemberBackgroundColorStyle: Colors.SurfacePrimary, gridRewardPageMemberShadowStyle: Styles.Shadow1,
-                                                        gridRewardPageMemberBackgroundPaddingStyle: new Microsoft.Maui.Thickness(16d, 12d), labelRewardPageMemberMessageLabelFontStyle: Styles.MenuHeader,
-                                                        labelRewardPageMemberMessageLabelColorStyle: Colors.TextPrimary, labelRewardPageMemberLabelBalancePointsLabelFontStyle: Styles.XLargeDisplayHeading,
-                                                        labelRewardPageMemberLabelBalancePointsLabelColorStyle: Colors.TextBrandRewards, labelRewardPageMemberLabelPointsTextLabelFont: Styles.MenuHeader,
-                                                        labelPageMemberLabelPointsTextLabelColorStyle: Colors.TextBrandRewards,
-                                                        labelRewardPageMemberLabelMemberSinceLabelFontStyle: Styles.TinyLabel, labelRewardPageMemberLabelMemberSinceLabelColorStyle: Colors.TextMedium);
+                return new Styles.MemberPointsTileStyle(Colors.SurfacePrimary, Styles.Shadow1,
+                                                        new Microsoft.Maui.Thickness(16d, 12d), Styles.MenuHeader,
+                                                        Colors.TextPrimary, Styles.XLargeDisplayHeading,
+                                                        Colors.TextBrandRewards, Styles.MenuHeader,
+                                                        Colors.TextBrandRewards,
+                                                        Styles.TinyLabel, Colors.TextMedium);
             }
         }
         public static Styles.LocationTileStyle LocationTile => _current!.LocationTileInner;
@@ -507,11 +506,11 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.ValidationPendingComponentStyle(contentBackgroundColorStyle: Colors.SurfaceMinimal, contentBackgroundShadowStyle: Styles.Shadow1, messageLabelFontStyle: Styles.TinyLabelBold,
-                                                                  messageLabelColorStyle: Colors.TextDark, messageSecondLabelFontStyle: Styles.TinyLabel,
-                                                                  messageSecondLabelColorStyle: Colors.TextDark, itemName1LabelFontStyle: Styles.TinyLabel, itemName1LabelColorStyle: Colors.TextDark,
-                                                                  itemValue1LabelFontStyle: Styles.TinyLabel, itemValue1LabelColorStyle: Colors.TextDark, itemName2Label: Styles.TinyLabel,
-                                                                  itemName2LabelColorStyle: Colors.TextDark);
+                return new Styles.ValidationPendingComponentStyle(Colors.SurfaceMinimal, Styles.Shadow1, Styles.TinyLabelBold,
+                                                                  Colors.TextDark, Styles.TinyLabel,
+                                                                  Colors.TextDark, Styles.TinyLabel, Colors.TextDark,
+                                                                  Styles.TinyLabel, Colors.TextDark, Styles.TinyLabel,
+                                                                  Colors.TextDark);
             }
         }
         public static Styles.CheckoutPaymentsComponentStyle CheckoutPaymentsComponent => _current!.CheckoutPaymentsComponentInner;
@@ -519,8 +518,8 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.CheckoutPaymentsComponentStyle(viewWrapperBackgroundStyle: Colors.SurfacePrimary, viewWrapperShadowStyle: Styles.Shadow1, buttonTitleFontAttributesStyle: Styles.SubHeading,
-                                                                 buttonTitleTextColorStyle: Colors.TextPrimary);
+                return new Styles.CheckoutPaymentsComponentStyle(Colors.SurfacePrimary, Styles.Shadow1, Styles.SubHeading,
+                                                                 Colors.TextPrimary);
             }
         }
         public static Styles.OrderSummaryCartPriceDetailsComponentStyle OrderSummaryCartPriceDetailsComponent => _current!.OrderSummaryCartPriceDetailsComponentInner;
@@ -545,7 +544,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.ProfileTabListElementComponentStyle(textColorStyle: Colors.TextPrimary, textLabelFontStyle: Styles.MenuHeader);
+                return new Styles.ProfileTabListElementComponentStyle(Colors.TextPrimary, Styles.MenuHeader);
             }
         }
         public static Styles.OrderSummaryCartEmptyViewStyle OrderSummaryCartEmptyView => _current!.OrderSummaryCartEmptyViewInner;
@@ -555,8 +554,8 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             {
                 // Thickness(62d, 0d) gives 62 units on the left and right and none on the top and
                 // bottom.
-                return new Styles.OrderSummaryCartEmptyViewStyle(imagen1ContentStyle: new Microsoft.Maui.Thickness(62d, 0d), iconFontColorStyle: Colors.TextDark, title1FontAttributesStyle: Heading,
-                                                                 title1ColorStyle: Colors.TextDark, description1FontAttributesStyle: Styles.SecondarySmallBody);
+                return new Styles.OrderSummaryCartEmptyViewStyle(new Microsoft.Maui.Thickness(62d, 0d), Colors.TextDark, Heading,
+                                                                 Colors.TextDark, Styles.SecondarySmallBody);
             }
         }
         /// <summary>
@@ -570,8 +569,8 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             {
                 // Thickness(0d, 21.75) gives 21.75 on the top and bottom, 43.5 in total, and none
                 // at the sides.
-                return new Styles.SignInSignUpTypeComponentStyle(newCustomerBackgroundBackgroundColorStyle: Colors.SurfacePrimary, newCustomerBackgroundStrokeStyle: Colors.BorderLight,
-                                                                 newCustomerTextLabelFontStyle: Styles.MenuHeader, newCustomerTextLabelColorStyle: Colors.TextPrimary, growWrappedButtonMarginStyle: new Microsoft.Maui.Thickness(0d, 21.75));
+                return new Styles.SignInSignUpTypeComponentStyle(Colors.SurfacePrimary, Colors.BorderLight,
+                                                                 Styles.MenuHeader, Colors.TextPrimary, new Microsoft.Maui.Thickness(0d, 21.75));
             }
         }
         public static Styles.LogInSignUpTabComponentStyle LogInSignUpTabComponent => _current!.LogInSignUpTabComponentInner;
@@ -579,9 +578,9 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.LogInSignUpTabComponentStyle(tabBackgroundStyle: Colors.SurfacePrimary, tabShadowStyle: Styles.Shadow1, buttonLabelFontStyle: Styles.SecondaryBodyText,
-                                                               buttonLabelColorStyle: Colors.TextDark, buttonLabelSelectedFontStyle: Styles.SubHeading, buttonLabelSelectedColorStyle: Colors.TextBrandPrimary,
-                                                               tabPageBackgroundSelectedStyle: Colors.BorderBrandPrimary, tabPageRoundRectangleCornerRadiusSelectedStyle: -1d);
+                return new Styles.LogInSignUpTabComponentStyle(Colors.SurfacePrimary, Styles.Shadow1, Styles.SecondaryBodyText,
+                                                               Colors.TextDark, Styles.SubHeading, Colors.TextBrandPrimary,
+                                                               Colors.BorderBrandPrimary, -1d);
             }
         }
         public static Styles.SearchBarComponentStyle SearchBarComponent => _current!.SearchBarComponentInner;
@@ -589,8 +588,8 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.SearchBarComponentStyle(boxSearchTextStyle: Styles.LargeHeading, boxSearchTextColorStyle: Colors.TextPrimary, boxSearchPlaceholderColorStyle: Colors.TextLight,
-                                                          iconButtonColorStyle: Colors.IconPrimary, iconMapPinButtonColorStyle: ModHeaderEntry);
+                return new Styles.SearchBarComponentStyle(Styles.LargeHeading, Colors.TextPrimary, Colors.TextLight,
+                                                          Colors.IconPrimary, ModHeaderEntry);
             }
         }
         public static Styles.AddressSearchBarComponentStyle AddressSearchBarComponent => _current!.AddressSearchBarComponentInner;
@@ -598,8 +597,8 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.AddressSearchBarComponentStyle(suggestionsFontStyle: Styles.SecondaryBodyText, suggestionsColorStyle: Colors.TextPrimary, suggestionsSystemImageNamePlaceholderColor: Colors.TextLight,
-                                                                 suggestionsColorStyleIcon: Styles.SecondaryBodyText);
+                return new Styles.AddressSearchBarComponentStyle(Styles.SecondaryBodyText, Colors.TextPrimary, Colors.TextLight,
+                                                                 Styles.SecondaryBodyText);
             }
         }
         public static Styles.CartItemTileStyle CartItemTile => _current!.CartItemTileInner;
@@ -631,15 +630,15 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.CardRewardItemTile(labelProductNameLabelStyleFontAttributesStyle: Styles.SecondaryBodyTextBold,
-                                                     labelProductNameLabelStyleColorStyle: Colors.TextPrimary, labelOrderTypeLabelStyleFontAttributesStyle: Styles.SecondaryBodyTextBold,
-                                                     labelOrderTypeLabelStyleColorStyle: Colors.TextPrimary, labelOrderTypeLabelStyleBackgroundColorStyle: Colors.TextBrandRewards,
-                                                     imagePlusButtonStyleImageColorStyle: Styles.SecondarySmallBody, imagePlusButtonStyleBorderColorStyle: Colors.TextDark,
-                                                     imagePlusButtonStyleBackgroundColorStyle: Colors.SurfaceBrandRewards, imagePlusButtonStyleMarginStyle: Styles.SecondarySmallBodyBold,
-                                                     labelPriceLabelStyleLabelStyleColorStyle: Colors.TextDark,
-                                                     labelPriceLabelStyleLabelStyleFontAttributesStyle: Styles.SecondarySmallBody, viewSeparatorStyleColorStyle: Colors.TextDark,
-                                                     labelProductInfoLabelStyleFontAttributesStyle: Styles.TinyLabel, labelProductInfoLabelStyleColorStyle: Colors.TextPrimary,
-                                                     viewSeparatorStyleBorderColorStyle: Colors.BorderXLight);
+                return new Styles.CardRewardItemTile(Styles.SecondaryBodyTextBold,
+                                                     Colors.TextPrimary, Styles.SecondaryBodyTextBold,
+                                                     Colors.TextPrimary, Colors.TextBrandRewards,
+                                                     Styles.SecondarySmallBody, Colors.TextDark,
+                                                     Colors.SurfaceBrandRewards, Styles.SecondarySmallBodyBold,
+                                                     Colors.TextDark,
+                                                     Styles.SecondarySmallBody, Colors.TextDark,
+                                                     Styles.TinyLabel, Colors.TextPrimary,
+                                                     Colors.BorderXLight);
             }
         }
         public static Styles.OrderDetailsComponentStyle OrderDetailsComponent => _current!.OrderDetailsComponentInner;
@@ -647,18 +646,18 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.OrderDetailsComponentStyle(viewBackgroundColorStyle: Colors.ComponentSurfacePrimary, viewShadowStyle: Styles.Shadow1, labelCategoryItemNameFontAttributesStyle: Styles.SubHeading,
-                                                             labelCategoryItemNameColorStyle: Colors.TextPrimary, borderCategoryItemNameColorStyle: Colors.BorderXLight, labelProductNameLabelFontAttributesStyle: Styles.SecondarySmallBody,
-                                                             labelProductNameLabelColorStyle: Colors.TextSuccess, labelProductInfoLabelFontAttributesStyle: Styles.SecondarySmallBody,
-                                                             labelProductInfoLabelColorStyle: Colors.TextMedium, labelProductPriceLabelFontAttributesStyle: Styles.SecondarySmallBody,
-                                                             labelProductPriceLabelColorStyle: Colors.TextMedium, labelProductExtrasLabelFontAttributesStyle: Styles.SecondarySmallBody,
-                                                             labelProductExtrasLabelColorStyle: Colors.TextBrandSecondary, labelPaymentLabelFontAttributesStyle: Styles.SecondarySmallBody,
-                                                             labelPaymentLabelColorStyle: Colors.TextMedium, labelPaymentMethodLabelFontAttributesStyle: Styles.SecondarySmallBodyBold,
-                                                             labelPaymentMethodLabelColorStyle: Colors.TextPrimary, labelPaymentMethodColorStylel: Styles.SecondarySmallBodyBold,
-                                                             labelPaymentMethodStyle3Color: Colors.TextPrimary,
-                                                             labelMessageLabelColorStyle: Colors.TextError, labelTotalLabelFontAttributesStyle: Styles.SecondarySmallBody,
-                                                             labelTotalLabelColorStyle: Colors.TextMedium, labelTotalPriceFontAttributesStyle: Styles.SecondarySmallBody,
-                                                             labelTotalPriceColorStyle: Colors.TextMedium);
+                return new Styles.OrderDetailsComponentStyle(Colors.ComponentSurfacePrimary, Styles.Shadow1, Styles.SubHeading,
+                                                             Colors.TextPrimary, Colors.BorderXLight, Styles.SecondarySmallBody,
+                                                             Colors.TextSuccess, Styles.SecondarySmallBody,
+                                                             Colors.TextMedium, Styles.SecondarySmallBody,
+                                                             Colors.TextMedium, Styles.SecondarySmallBody,
+                                                             Colors.TextBrandSecondary, Styles.SecondarySmallBody,
+                                                             Colors.TextMedium, Styles.SecondarySmallBodyBold,
+                                                             Colors.TextPrimary, Styles.SecondarySmallBodyBold,
+                                                             Colors.TextPrimary,
+                                                             Colors.TextError, Styles.SecondarySmallBody,
+                                                             Colors.TextMedium, Styles.SecondarySmallBody,
+                                                             Colors.TextMedium);
             }
         }
         public static Styles.OrderDetailsMenuFlowActivationTileStyle OrderDetailsMenuFlowActivationTile => _current!.OrderDetailsMenuFlowActivationTileInner;
@@ -697,11 +696,11 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             {
                 // This tile uses Shadow3, so it follows Shadow3Inner, not the Shadow1 that most
                 // other tiles share.
-                return new Styles.PaymentMethodTileStyle(labelProductNameLabelFontAttributesStyle: Styles.SecondaryBodyTextBold, labelProductNameLabelColorStyle: Colors.TextPrimary,
-                                                         borderCardBorderColorStyle: Colors.BorderLight, viewCardBackgroundImageBackgroundStyle: Colors.SurfacePrimary,
-                                                         viewCardBackgroundImageBackgroundShadowStyle: Styles.Shadow3, labelCardNumberLabelFontAttributesStyle: Styles.TinyLabel,
-                                                         labelCardNumberLabelColorStyle: Colors.TextMedium, labelCardDateLabelFontAttributesStyle: Styles.TinyLabel,
-                                                         labelCardDateLabelColorStyle: Colors.TextError, viewColorSetDefaultStyle: Colors.BorderError, viewBackgroundColorForwardStyle: Colors.SurfaceErrorLight);
+                return new Styles.PaymentMethodTileStyle(Styles.SecondaryBodyTextBold, Colors.TextPrimary,
+                                                         Colors.BorderLight, Colors.SurfacePrimary,
+                                                         Styles.Shadow3, Styles.TinyLabel,
+                                                         Colors.TextMedium, Styles.TinyLabel,
+                                                         Colors.TextError, Colors.BorderError, Colors.SurfaceErrorLight);
             }
         }
         public static Styles.PaymentMethodsStyle PaymentMethods => _current!.PaymentMethodsInner;
@@ -709,7 +708,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.PaymentMethodsStyle(labelPaymentMethodFontAttributesStyle: Styles.SecondaryBodyTextBold, labelPaymentMethodColorStyle: Colors.TextPrimary);
+                return new Styles.PaymentMethodsStyle(Styles.SecondaryBodyTextBold, Colors.TextPrimary);
             }
         }
         public static Styles.OpeningHoursTileComponentStyle OpeningHoursTileComponent => _current!.OpeningHoursTileComponentInner;
@@ -717,7 +716,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.OpeningHoursTileComponentStyle(labelDayLabelContentStyle: Styles.TinyLabel, labelDayLabelColorStyle: Colors.TextPrimary, labelHourLabelContentStyle: Styles.TinyLabelBold);
+                return new Styles.OpeningHoursTileComponentStyle(Styles.TinyLabel, Colors.TextPrimary, Styles.TinyLabelBold);
             }
         }
         public static Styles.LastOrderCardComponentStyle LastOrderCardComponent => _current!.LastOrderCardComponentInner;
@@ -725,10 +724,10 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         {
             get
             {
-                return new Styles.LastOrderCardComponentStyle(backgroundColorStyle: Colors.ComponentSurfacePrimary, backgroundShadowStyle: Styles.Shadow1, backgroundStrokeStyle: Colors.BorderLight,
-                                                              infoLabelContentStyle: Styles.TinyLabel, infoLabelColorStyle: Colors.TextDark, infoSecondLabelContentStyle: Styles.TinyLabel,
-                                                              infoStackLayoutColorStyle: Colors.TextDark, labelItem1LabelContentStyle: Styles.MenuHeader, labelItem1LabelColorStyle: Colors.TextPrimary,
-                                                              labelItem2LabelContentStyle: Styles.TinyLabel, viewArrowGlyphStyle: Colors.TextPrimary);
+                return new Styles.LastOrderCardComponentStyle(Colors.ComponentSurfacePrimary, Styles.Shadow1, Colors.BorderLight,
+                                                              Styles.TinyLabel, Colors.TextDark, Styles.TinyLabel,
+                                                              Colors.TextDark, Styles.MenuHeader, Colors.TextPrimary,
+                                                              Styles.TinyLabel, Colors.TextPrimary);
             }
         }
         /// <summary>

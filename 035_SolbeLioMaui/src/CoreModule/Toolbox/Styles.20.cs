@@ -32,32 +32,6 @@ public abstract partial record Styles
 		Style ItemQuantityTextStyle,
 		Color ItemQuantityTextColor,
 		Color BorderColor);
-
-	public partial record OrderDetailsComponentStyle(
-		Color BackgroundColor,
-		Shadow Shadow,
-		Style TitleTextStyle,
-		Color TitleTextColor,
-		Color BorderColor,
-		Style DiscountTextStyle,
-		Color DiscountTextColor,
-		Style SubtotalTextStyle,
-		Color SubtotalTextColor,
-		Style TipTextStyle,
-		Color TipTextColor,
-		Style PointsRedeemedTextStyle,
-		Color PointsRedeemedTextColor,
-		Style JalriLorRedeemedTextStyle,
-		Color JalriLorRedeemedTextColor,
-		Style TotalTextStyle,
-		Color TotalTextColor,
-		Style TotalToPayTextStyle,
-		Color TotalToPayTextColor,
-		Color TotalToPayErrorTextColor,
-		Style PaidWithTextStyle,
-		Color PaidWithTextColor,
-		Style SurchargeTextStyle,
-		Color SurchargeTextColor);
 }
 #pragma warning restore CS1591
 #pragma warning restore CS1573

@@ -5,7 +5,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 /// name. Being records, each style compares by value, so two styles built from equal members are
 /// equal.
 /// </summary>
-public abstract record Styles
+public abstract partial record Styles
 {
     public record PopularDishBannerComponentStyle(
         Style CaptionTextStyle,
@@ -29,24 +29,6 @@ public abstract record Styles
         Color HeaderExtraTextColor);
 
     /// <summary>
-    /// Name and price each carry an error colour, and price also a reward colour, beside their
-    /// normal colours.
-    /// </summary>
-    public record OrderDetailsItemTileStyle(
-        Color BorderColor,
-        Style NameTextStyle,
-        Color NameTextColor,
-        Color NameErrorTextColor,
-        Style PriceTextStyle,
-        Color PriceTextColor,
-        Color PriceRewardTextColor,
-        Color PriceErrorTextColor,
-        Style ExtraTextStyle,
-        Color ExtraLabelTextColor,
-        Color ExtraValueTextColor
-    );
-
-    /// <summary>
     /// The Expired members are a separate set from the normal text, border and background values,
     /// so a tile shown as expired can be styled apart from an active one.
     /// </summary>
@@ -57,18 +39,4 @@ public abstract record Styles
     public record PaymentMethodsStyle(Style TextStyle, Color TextColor);
 
     public record OpeningHoursTileComponentStyle(Style TextStyle, Color TextColor, Style SelectedTextStyle);
-
-    public record LastOrderCardComponentStyle(
-        Color BackgroundColor,
-        Shadow Shadow,
-        Color BorderColor,
-        Style TitleStyle,
-        Color TitleColor,
-        Style SubtitleStyle,
-        Color SubtitleColor,
-        Style PriceStyle,
-        Color PriceColor,
-        Style AddressStyle,
-        Color AddressColor
-    );
 }

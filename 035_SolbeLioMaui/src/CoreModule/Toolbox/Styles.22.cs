@@ -45,22 +45,5 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             Color TotalItemsTextColor
         );
 
-        public partial record CurrentlyPlacedOrderCard
-        (
-            Color BackgroundColor,
-            Shadow Shadow,
-            Style StoreNameTextStyle,
-            Color StoreNameTextColor,
-            Style ItemsTextStyle,
-            Color ItemsTextColor,
-            Style PriceTextStyle,
-            Color PriceTextColor,
-            Style OrderDateTextStyle,
-            Color OrderDateTextColor,
-            Style OrderLocationTextStyle,
-            Color OrderLocationTextColor,
-            Color SeparatorColor
-        );
-
     }
 }

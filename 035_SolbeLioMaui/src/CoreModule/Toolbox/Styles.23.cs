@@ -37,12 +37,5 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
             Color TitleTextColor,
             Microsoft.Maui.Controls.Style DescriptionTextStyle,
             Color DescriptionTextColor);
-        public partial record CurrentlyPlacedOrderStepProgressCardStyle(
-            Color BackgroundColor,
-            Shadow Shadow,
-            Microsoft.Maui.Controls.Style HeaderTextStyle,
-            Color HeaderTextColor,
-            Microsoft.Maui.Controls.Style OrderNumberTextStyle,
-            Color OrderNumberTextColor);
     }
 }

@@ -28,9 +28,4 @@ public abstract partial record Styles
         Style ButtonTextStyle, Color ButtonTextColor, Color ButtonBackgroundColor,
         Color MainDividerColor, Color ButtonDividerColor);
 
-    public record TopUpWithGiftCardTileStyle(Color BackgroundColor,
-        Style CardNumberTextStyle, Color CardNumberTextColor,
-        Style CardBalanceTextStyle, Color CardBalanceTextColor,
-        Style BalanceTextStyle, Color BalanceTextColor);
-
 }

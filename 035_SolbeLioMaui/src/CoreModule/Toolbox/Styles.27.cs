@@ -5,22 +5,6 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
 {
     public abstract partial record Styles
     {
-        public partial record CurrentlyPlacedOrderSummaryGuestTileStyle(
-            Color BackgroundColor,
-            Shadow Shadow,
-            Color HeaderLabelColor,
-            Style HeaderLabelStyle,
-            Color FirstNameLabelColor,
-            Style FirstNameLabelStyle,
-            Color MobileNumberLabelColor,
-            Style MobileNumberLabelStyle,
-            Color EmailLabelColor,
-            Style EmailLabelStyle,
-            Color DividerColor,
-            Color DetailsLabelColor,
-            Style DetailsLabelStyle
-        );
-
         /// <summary>
         /// Unlike its sibling records this one is not declared partial, so members cannot be added
         /// to it from another file. As a positional record it compares by value across every

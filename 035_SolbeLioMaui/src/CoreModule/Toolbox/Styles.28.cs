@@ -9,8 +9,6 @@ public abstract partial record Styles
     /// </summary>
     public record LocationListComponentStyle(Thickness ButtonAdditionalMargin, Thickness LabelAdditionalMargin);
 
-    public partial record ActivateVoucherComponentStyle(Color BackgroundColor, Style ComponentTextStyle, Color TextColor, Color ButtonBackgroundColor, Color ButtonIconColor);
-
     /// <summary>
     /// Each text element takes a Style and a separate Color, so a Style can be reused while only
     /// the colour changes per theme. Record equality compares these members, and Style instances
@@ -25,22 +23,4 @@ public abstract partial record Styles
         Color LocationAddressTextColor,
         Style LocationDistanceStyle,
         Color LocationDistanceTextColor);
-
-    public partial record OrderConfigOrderTypeSelectionComponentStyle(
-    Style NoLocationsHeadingStyle,
-    Color NoLocationsHeadingTextColor,
-    Style NoLocationsDescriptionStyle,
-    Color NoLocationsDescriptionTextColor,
-    Style OnlyCanOrderAheadHeadingStyle,
-    Color OnlyCanOrderAheadHeadingTextColor,
-
-    Style LocationsAvailableHeadingStyle,
-    Color LocationsAvailableHeadingTextColor,
-    Style LocationsAvailableOrderTypeDescriptionStyle,
-    Color LocationsAvailableOrderTypeDescriptionSelectedTextColor,
-    Color LocationsAvailableOrderTypeDescriptionTextColor,
-    Color LocationsAvailableOrderTypeBackgroundSelectedColor,
-    Color LocationsAvailableOrderTypeBackgroundColor,
-    Color LocationsAvailableOrderTypeBorderColor,
-    DoubleCollection LocationsAvailableOrderTypeBorderStrokeDashArray);
 }

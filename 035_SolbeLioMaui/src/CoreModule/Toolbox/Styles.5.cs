@@ -4,8 +4,6 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 
 public abstract partial record Styles
 {
-	public partial record ProgressBarStyle(Color FilledColor, Color RewardFilledColor, Color EmptyColor, Color ThumbColor, Shadow Shadow, Style IconStyle);
-
 	/// <summary>
 	/// One FontColor and TextStyle serve all three states.
 	/// </summary>
@@ -24,6 +22,4 @@ public abstract partial record Styles
 	public record NewBadgeStyle(Color BackgroundColor, Color FontColor, Style TextStyle);
 
 	public record TextBadgeStyle(Color BackgroundColor, Color FontColor, Style TextStyle);
-
-	public partial record IconBadgeStyle(Color BackgroundColor, Shadow Shadow);
 }

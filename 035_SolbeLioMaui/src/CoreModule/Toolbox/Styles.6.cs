@@ -6,16 +6,6 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
 {
     public abstract partial record Styles
     {
-        /// <summary>
-        /// Each text style is paired with its own color, so color travels beside the Style rather
-        /// than inside it.
-        /// </summary>
-        public record CurrentlyPlacedOrderStepProgressComponentStyle(
-            Microsoft.Maui.Controls.Style StatusTextStyle, Color StatusTextColor,
-            Microsoft.Maui.Controls.Style QueueDescriptionTextStyle, Color QueueDescriptionTextColor,
-            Microsoft.Maui.Controls.Style QueuePositionTextStyle, Color QueuePositionTextColor,
-            Color QueuePositionBackgroundColor);
-
         public record ExtendedPreparationTimeComponentStyle(Color BackgroundColor,
             Microsoft.Maui.Controls.Style BaseTextStyle, Color BaseTextColor,
             Microsoft.Maui.Controls.Style HighlightedTextStyle, Color HighlightedTextColor);
@@ -37,7 +27,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         /// Border defaults to null, so a pill button may be declared with no border record at all,
         /// separate from one holding a zero thickness.
         /// </summary>
-        public record PillButtonStyle(Color BackgroundColor,
+        public partial record PillButtonStyle(Color BackgroundColor,
             Color TextColor, Microsoft.Maui.Controls.Style TextStyle,
             uint ButtonHeight, IShape ButtonShape,
             Border Border = null);

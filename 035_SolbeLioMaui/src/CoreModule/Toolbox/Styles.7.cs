@@ -75,9 +75,4 @@ public abstract partial record Styles
         public double StrokeDashOffset { get; init; }
         public DoubleCollection? StrokeDashArray { get; init; }
     }
-
-    /// <summary>
-    /// Every member is required and non-nullable, unlike the pill styles.
-    /// </summary>
-    public record RectangularButtonStyle(Style LabelTextStyle, Color LabelColor, Color DashedBorderColor);
 }

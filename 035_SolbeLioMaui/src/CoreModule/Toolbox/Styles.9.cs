@@ -1,6 +1,5 @@
 using CommunityToolkit.Maui.Core.Views;
 using Microsoft.Maui.Graphics;
-using SolbeLio.Maui.FeatureModule.UserInterface.Controls.Customized;
 
 namespace SolbeLio.Maui.CoreModule.Toolbox;
 
@@ -8,20 +7,8 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 /// Only a container for the nested style records; being abstract, it is never created itself, so
 /// callers name the nested types, such as Styles.FilterButtonStyle.
 /// </summary>
-public abstract record Styles
+public abstract partial record Styles
 {
-    /// <summary>
-    /// Records compare by value, so two styles with equal colours, text styles and height are
-    /// equal.
-    /// </summary>
-    public record FilterButtonStyle(Color UnselectedBackgroundColor,
-        Color SelectedBackgroundColor,
-        Color UnselectedTextColor,
-        Color SelectedTextColor,
-        Style UnselectedTextStyle,
-        Style SelectedTextStyle,
-        uint ButtonHeight);
-
     public record RadioButtonStyle(Color UncheckedColor, Color CheckedColor, Color ErrorColor);
 
     public record TintedImageButtonStyle(Thickness IconMargin, Color IconColor);
@@ -36,10 +23,4 @@ public abstract record Styles
         Color PrefixTextColor);
 
     public record SimpleEntryStyle(Color UnfocusedUnderlineColor, Color FocusedUnderlineColor);
-
-    public record PasswordEntryStyle(Color UnfocusedUnderlineColor,
-        Color FocusedUnderlineColor,
-        Color ErrorUnderlineColor,
-        Color ErrorTextColor,
-        Style ErrorTextStyle);
 }

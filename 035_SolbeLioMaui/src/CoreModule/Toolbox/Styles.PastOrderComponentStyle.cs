@@ -11,7 +11,7 @@ public abstract partial record Styles
     /// deconstruction and copying follow this parameter order, so reordering breaks positional
     /// callers.
     /// </summary>
-    public record PastOrderComponentStyle(
+    public partial record PastOrderComponentStyle(
         Color LocationNameTextColor,
         
         Style? LocationNameTextStyle,

@@ -32,6 +32,10 @@ public abstract partial record Styles
     /// Step bar colours for the placed order: one for selected steps, one for the rest.
     /// </summary>
     public record CurrentlyPlacedOrderStepProgressBarComponentStyle(Color SelectedColor, Color UnselectedColor);
+    /// <summary>
+    /// Each text style is paired with its own color, so color travels beside the Style rather
+    /// than inside it.
+    /// </summary>
     public record CurrentlyPlacedOrderStepProgressComponentStyle(
         Style StatusTextStyle,
         Color StatusTextColor,
