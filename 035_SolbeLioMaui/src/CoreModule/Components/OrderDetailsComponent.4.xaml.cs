@@ -6,11 +6,6 @@ namespace SolbeLio.Maui.CoreModule.Components;
 
 public partial class OrderDetailsComponent : ContentView
 {
-    public OrderDetailsComponent()
-    {
-        InitializeComponent();
-    }
-
     private DataTemplate CreateMenuFlowActivationTemplate()
     {
         return new DataTemplate(() =>

@@ -13,25 +13,25 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
         /// </summary>
         private void InitializeComponent()
         {
-            var welcomeTemplate = new DataTemplate(LoadWelcomeTemplate);
+            var welcomeTemplate = CreateWelcomeTemplate();
             Resources.Add("WelcomeTemplate", welcomeTemplate);
 
-            var validationPendingTemplate = new DataTemplate(LoadValidationPendingTemplate);
+            var validationPendingTemplate = CreateValidationPendingTemplate();
             Resources.Add("ValidationPendingTemplate", validationPendingTemplate);
 
-            var paymentFailedTemplate = new DataTemplate(LoadPaymentFailedTemplate);
+            var paymentFailedTemplate = CreateOrderPaymentFailedTemplate();
             Resources.Add("PaymentFailedTemplate", paymentFailedTemplate);
 
-            var callOutTemplate = new DataTemplate(LoadCallOutTemplate);
+            var callOutTemplate = new DataTemplate(LoadLoyaltyCallOutTemplate);
             Resources.Add("CallOutTemplate", callOutTemplate);
 
-            var brandsTemplate = new DataTemplate(LoadBrandsTemplate);
+            var brandsTemplate = new DataTemplate(LoadVirtualBrandsSection);
             Resources.Add("BrandsTemplate", brandsTemplate);
 
-            var seatOrderingTemplate = new DataTemplate(LoadSeatOrderingTemplate);
+            var seatOrderingTemplate = CreateSeatOrderingTileTemplate();
             Resources.Add("SeatOrderingTemplate", seatOrderingTemplate);
 
-            var promotionsTemplate = new DataTemplate(LoadPromotionsTemplate);
+            var promotionsTemplate = CreateHomePageSectionDataTemplate();
             Resources.Add("PromotionsTemplate", promotionsTemplate);
 
             var templateSelector = new HomePageGuestViewTemplateSelector

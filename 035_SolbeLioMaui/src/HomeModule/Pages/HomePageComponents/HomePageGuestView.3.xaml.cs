@@ -20,10 +20,6 @@ using Toolbox = SolbeLio.Maui.CoreModule.Toolbox;
 namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 
 public partial class HomePageGuestView : ContentView {
-    public HomePageGuestView() {
-        InitializeComponent();
-    }
-
     /// <summary>
     /// Path is resolved against whatever HomeViewModel is the binding context.
     /// </summary>

@@ -76,10 +76,10 @@ public partial class HomePageGuestView : ContentView
             Spacing = 10d,
             Padding = new Thickness(20d, 6d, 20d, 0d),
         };
-        // Each brand becomes one card from CreateVirtualBrandCard, laid out side by side inside
+        // Each brand becomes one card from CreateVirtualBrandTemplate, laid out side by side inside
         // the horizontal scroll view.
         brandsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("VirtualBrands"));
-        BindableLayout.SetItemTemplate(brandsLayout, new DataTemplate(CreateVirtualBrandCard));
+        BindableLayout.SetItemTemplate(brandsLayout, CreateVirtualBrandTemplate());
 
         brandsScrollView.Content = brandsLayout;
         sectionContainer.SetValue(SectionContainer.ComponentProperty, brandsScrollView);

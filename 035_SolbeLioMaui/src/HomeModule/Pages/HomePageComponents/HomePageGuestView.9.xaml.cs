@@ -15,16 +15,6 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
 {
 	public partial class HomePageGuestView : ContentView
 	{
-		public HomePageGuestView()
-		{
-			InitializeComponent();
-
-			// The template is built in code and assigned after InitializeComponent, when
-			// sectionsCollectionView exists.
-			var template = CreateHomePageSectionDataTemplate();
-			sectionsCollectionView.ItemTemplate = template;
-		}
-
 		private DataTemplate CreateHomePageSectionDataTemplate()
 		{
 			var homePageSectionTemplate = new DataTemplate(() =>
@@ -38,7 +28,7 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
 				{
 					Source = new RelativeBindingSource
 					{
-						Mode = RelativeBindingSourceMode.FindAncestor,
+						Mode = RelativeBindingSourceMode.FindAncestorBindingContext,
 						AncestorType = typeof(HomeViewModel)
 					},
 					Path = "."
@@ -69,17 +59,9 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
 					Path = nameof(HomeViewModel.Promotions),
 				});
 
-				// Each promotion gets a new SolbeLioPromotionView whose context is the promotion
-				// item from Promotions.
-				var promotionTemplate = new DataTemplate(() =>
-				{
-					var promotionView = new SolbeLioPromotionView
-					{
-
-					};
-
-					return promotionView;
-				});
+				// Each promotion gets a PromotionTile whose context is the promotion item from
+				// Promotions.
+				var promotionTemplate = CreatePromotionTemplate();
 
 				promotionsCollectionView.SetValue(BindableLayout.ItemTemplateProperty, promotionTemplate);
 				sectionContainer.SetValue(SectionContainer.ComponentProperty, promotionsCollectionView);
@@ -97,7 +79,7 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
 				{
 					Source = new RelativeBindingSource
 					{
-						Mode = RelativeBindingSourceMode.FindAncestor,
+						Mode = RelativeBindingSourceMode.FindAncestorBindingContext,
 						AncestorType = typeof(HomeViewModel)
 					},
 					Path = nameof(HomeViewModel.Promotions),

@@ -67,7 +67,7 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 			brandsLayout.Spacing = 10.0;
 			brandsLayout.Padding = new Thickness(20.0, 6.0, 20.0, 0.0);
 			brandsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("VirtualBrands"));
-			BindableLayout.SetItemTemplate(brandsLayout, new DataTemplate(LoadVirtualBrandItemTemplate));
+			BindableLayout.SetItemTemplate(brandsLayout, CreateVirtualBrandTemplate());
 
 			brandsCollectionView.Content = brandsLayout;
 			virtualBrandsContainer.SetValue(SectionContainer.ComponentProperty, brandsCollectionView);

@@ -30,12 +30,12 @@ public partial class HomePageMemberView : ContentView
             static (ForYouSectionTileDesignModel tile) => tile.Image);
         sandwichMenuItemComponent.SetBinding(OnlineMenuItemComponent.ProductNameProperty,
             static (ForYouSectionTileDesignModel tile) => tile.CustomerFriendlyName);
-        // FindAncestor with typeof(HomeViewModel) walks up the visual tree to the first element
-        // whose BindingContext is a HomeViewModel, so the command comes from the home screen
-        // rather than the tile's own context.
+        // FindAncestorBindingContext with typeof(HomeViewModel) walks up the visual tree to the
+        // first element whose BindingContext is a HomeViewModel, so the command comes from the
+        // home screen rather than the tile's own context.
         sandwichMenuItemComponent.SetBinding(OnlineMenuItemComponent.CommandProperty,
             static (HomeViewModel viewModel) => viewModel.ForYouProductTappedCommand,
-            source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestor, typeof(HomeViewModel)));
+            source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel)));
         // The tapped tile itself is passed to the command.
         sandwichMenuItemComponent.SetBinding(OnlineMenuItemComponent.CommandParameterProperty,
             static (ForYouSectionTileDesignModel tile) => tile);

@@ -64,7 +64,7 @@ public partial class HomePageMemberView : ContentView
             promotionsList.SetValue(View.MarginProperty, new Thickness(20d, 0d));
             promotionsList.SetBinding(BindableLayout.ItemsSourceProperty, new Binding(nameof(HomeViewModel.Promotions)));
 
-            var promotionItemTemplate = new DataTemplate(new PromotionItemTemplate().LoadDataTemplate);
+            var promotionItemTemplate = CreatePromotionTileTemplate();
             promotionsList.SetValue(BindableLayout.ItemTemplateProperty, promotionItemTemplate);
 
             promotionsContainer.SetValue(SectionContainer.ComponentProperty, promotionsList);

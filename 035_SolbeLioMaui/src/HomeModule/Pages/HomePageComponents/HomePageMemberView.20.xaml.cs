@@ -7,11 +7,6 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class HomePageMemberView
 {
-	public HomePageMemberView()
-	{
-		InitializeComponent();
-	}
-
 	/// <summary>
 	/// Builds a promotion tile whose title, description and image bind to the promotion item; the
 	/// tap command is taken from the nearest ancestor whose binding context is a HomeViewModel.

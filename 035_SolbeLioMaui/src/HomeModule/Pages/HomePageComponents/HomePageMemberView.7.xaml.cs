@@ -7,11 +7,6 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 
 public partial class HomePageMemberView : ContentView
 {
-	public HomePageMemberView()
-	{
-		InitializeComponent();
-	}
-
 	private static DataTemplate CreateWalletTemplate()
 	{
 		// The factory runs for each instantiation, so every use gets its own container, wallet and
