@@ -18,55 +18,6 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
     public partial class MenuFlowPageContent : ContentView
     {
         /// <summary>
-        /// Page model the content reads from; bindings below reach it through the path
-        /// "PageModel.", so renaming this property breaks them silently.
-        /// </summary>
-        public static readonly BindableProperty PageModelProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, SolbeLioMenuFlowPageModel>(
-            host => host.PageModel,
-            defaultValue: default(SolbeLioMenuFlowPageModel),
-            bindingMode: BindingMode.OneWay);
-
-        /// <summary>
-        /// Command for when a product widget is tapped.
-        /// </summary>
-        public static readonly BindableProperty ProductTappedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
-            host => host.ProductTappedCommand,
-            defaultValue: default(ICommand),
-            bindingMode: BindingMode.OneWay);
-
-        /// <summary>
-        /// Command for add more button funct3ion
-        /// </summary>
-        public static readonly BindableProperty AddMoreCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
-            host => host.AddMoreCommand,
-            defaultValue: default(ICommand),
-            bindingMode: BindingMode.OneWay);
-        
-        /// <summary>
-        /// Command for remove button functionality
-        /// </summary>
-        public static readonly BindableProperty RemoveButtonCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
-            host => host.RemoveButtonCommand,
-            defaultValue: default(ICommand),
-            bindingMode: BindingMode.OneWay);
-                
-        /// <summary>
-        /// Command for when a user attempts to select a product.
-        /// </summary>
-        public static readonly BindableProperty ProductSelectedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
-            host => host.ProductSelectedCommand,
-            defaultValue: default(ICommand),
-            bindingMode: BindingMode.OneWay);
-
-        /// <summary>
-        /// Command for when a section header is tapped.
-        /// </summary>
-        public static readonly BindableProperty HeaderTappedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MenuFlowPageContent, ICommand>(
-            host => host.HeaderTappedCommand,
-            defaultValue: default(ICommand),
-            bindingMode: BindingMode.OneWay);
-
-        /// <summary>
         /// Builds the fixed-height horizontal row of available products.
         /// </summary>
         private View CreateAvailableProductsView()

@@ -9,11 +9,6 @@ public partial class MenuFlowPageContent : ContentView
 {
 	#region Constructor and fields
 
-	public MenuFlowPageContent()
-	{
-		InitializeComponent();
-	}
-
 	#endregion
 
 	#region Command handlers

@@ -2,12 +2,6 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
 {
     public partial class MenuFlowPageContent : ContentView
     {
-        public MenuFlowPageContent()
-        {
-            
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds each row of the no-picture product list; rows bind to the page-level commands and
         /// CanAddMore through this content view, since the row's own binding context is the product
