@@ -14,36 +14,6 @@ namespace SolbeLio.Maui.OrderingModule.Components.OrderPage;
 
 public partial class DetailsPageHeader : NotifyContentView
 {
-   #region Public properties
-
-   public ICommand BackToMainPageCommand { get; set; }
-   public string Title { get; set; }
-
-   public ConcurrentObservableList<OnlineMenuGroupModel> Groups { get; set; }
-   public string SearchText { get; set; }
-
-   public ICommand GroupSelectedCommand { get; set; }
-
-    public OnlineMenuGroupModel SelectedGroup { get; set; }
-
-   public double GroupsHeaderHeight { get; set; }
-
-   public IEnumerable<NutritionalPreferenceDesignModel> NutritionalPreferences { get; set; }
-
-   public IRelayCommand<NutritionalPreferenceDesignModel> NutritionalPreferenceSelectedCommand { get; set; }
-
-   #endregion Public properties
-
-   #region Binding properties
-
-   /// <summary>
-   /// Get-only and has no bindable property, so a page cannot bind it in. It is exposed as a
-   /// binding source for the control's own layout.
-   /// </summary>
-   public SingleExecutionAsyncCommand BackToTitleHeaderCommand { get; }
-
-   #endregion Binding properties                                                    
- 
     #region Public static read-only fields
     /// <summary>
     /// Every one-way property here defaults to null, so an unbound command is simply absent rather

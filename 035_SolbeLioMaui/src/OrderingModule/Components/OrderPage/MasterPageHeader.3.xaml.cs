@@ -11,8 +11,6 @@ public partial class MasterPageHeader : NotifyContentView
 {
     [BindableProperty] public partial VirtualBrandOnlineMenuModel VirtualBrand { get; }
 
-    [BindableProperty] public partial RelayCommand<VirtualBrandOnlineMenuModel> VirtualBrandSelectedCommand { get; set; }
-
     private DataTemplate CreateVirtualBrandTemplate() => new(() =>
     {
         var brandLayout = new HorizontalStackLayout();
