@@ -6,6 +6,7 @@ using CommunityToolkit.Maui.Converters;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.Converters;
 using SolbeLio.Maui.CoreModule.Toolbox;
+using SolbeLio.OrderingModule.Models.Product;
 
 namespace SolbeLio.Maui.OrderingModule.Components.Product;
 
@@ -16,31 +17,6 @@ public partial class ProductCustomisationContainer
         InitializeComponent();
         ProductCustomisationContainerHost.Loaded += OnLoaded;
         ProductCustomisationContainerHost.Unloaded += OnUnloaded;
-    }
-    
-    [field: AllowNull, MaybeNull]
-    public NorratecProduct Product
-    {
-        // Reading never yields null: the first get creates an empty product and keeps it, so
-        // bindings on "Product.*" always have a source.
-        get => field ??= new NorratecProduct();
-        set
-        {
-            if (field == value)
-                return;
-
-            // Unhook the old product before replacing it so a discarded product cannot keep
-            // raising extras changes into this panel.
-            if (field is not null)
-                field.PropertyChanged -= OnProductPropertyChanged;
-
-            field = value;
-
-            if (field is not null)
-                field.PropertyChanged += OnProductPropertyChanged;
-
-            OnPropertyChanged();
-        }
     }
     
     #region Private Members
@@ -83,7 +59,7 @@ public partial class ProductCustomisationContainer
         Grid.SetRow(sectionsLayout, 2);
         sectionsLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("Product.Sections", converter: new TaskIsListNotNullOrEmptyConverter(), source: this));
         sectionsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Product.Sections", source: this));
-        BindableLayout.SetItemTemplate(sectionsLayout, new DataTemplate(CreateSectionView));
+        BindableLayout.SetItemTemplate(sectionsLayout, new DataTemplate(LoadDataTemplate));
         layoutGrid.Children.Add(sectionsLayout);
 
         var extrasContainer = new ProductExtrasExpanderContainer();
@@ -158,6 +134,17 @@ public partial class ProductCustomisationContainer
 
     private void OnProductSelectedSizingOptionChanged(object? sender, EventArgs e)
     {
+    }
+
+    private void OnProductChanged(SolbeLioProduct? oldProduct, SolbeLioProduct? newProduct)
+    {
+        // Unhook the old product before replacing it so a discarded product cannot keep
+        // raising extras changes into this panel.
+        if (oldProduct is not null)
+            oldProduct.PropertyChanged -= OnProductPropertyChanged;
+
+        if (newProduct is not null)
+            newProduct.PropertyChanged += OnProductPropertyChanged;
     }
 
     private void OnProductPropertyChanged(object? sender, PropertyChangedEventArgs e)

@@ -26,7 +26,8 @@ public partial class ProductCustomisationContainer : ContentView
     /// so a binding must supply a value assignable to that type.
     /// </summary>
     public static readonly BindableProperty ProductProperty =
-        BindablePropertyExtensions.CreateBindableProperty<ProductCustomisationContainer, SolbeLioProduct?>(c => c.Product);
+        BindablePropertyExtensions.CreateBindableProperty<ProductCustomisationContainer, SolbeLioProduct?>(c => c.Product,
+            propertyChanged: tuple => tuple.View.OnProductChanged(tuple.OldValue, tuple.NewValue));
 
     /// <summary>
     /// Nullable, so the page may leave the tags unbound or clear them with null.

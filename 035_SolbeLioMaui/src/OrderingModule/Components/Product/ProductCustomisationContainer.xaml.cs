@@ -111,10 +111,4 @@ public partial class ProductCustomisationContainer : ContentView
         get => (ICommand)GetValue(SectionTappedCommandProperty);
         set => SetValue(SectionTappedCommandProperty, value);
     }
-
-    public ProductCustomisationContainer()
-    {
-        // Builds the XAML tree; any code touching named elements must run after this call.
-        InitializeComponent();
-    }
 }

@@ -9,11 +9,6 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class ProductExtrasExpanderContainer : ContentView
 {
-	public ProductExtrasExpanderContainer()
-	{
-		InitializeComponent();
-	}
-
 	private DataTemplate CreateExtraSectionTemplate()
 	{
 		// The factory runs once per section, so each section gets its own layout, with

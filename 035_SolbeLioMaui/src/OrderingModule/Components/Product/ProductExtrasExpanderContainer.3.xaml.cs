@@ -37,36 +37,6 @@ public partial class ProductExtrasExpanderContainer : ContentView
     public static readonly BindableProperty ExtrasProperty = BindablePropertyExtensions.CreateBindableProperty<ProductExtrasExpanderContainer, SolbeLioProductExtraSection>(
         view => view.Extras,
         propertyChanged: tuple => tuple.Item1.OnExtrasChanged(tuple.Item3));
-    
-    public bool IsExpanded
-    {
-        get;
-        set;
-    }
-    
-    public RelayCommand<IIngredientTappedModel> IncreaseIngredientQuantityCommand
-    {
-        get;
-        set;
-    }
-    
-    public RelayCommand<IIngredientTappedModel> DecreaseIngredientQuantityCommand
-    {
-        get;
-        set;
-    }
-    
-    public ICommand ClearExtrasCommand
-    {
-        get;
-        set;
-    }
-    
-    public SolbeLioProductExtraSection Extras
-    {
-        get;
-        set;
-    }
 
     /// <summary>
     /// Takes a plain double so a fade can drive the counter; MAUI keeps Opacity within 0 to 1.

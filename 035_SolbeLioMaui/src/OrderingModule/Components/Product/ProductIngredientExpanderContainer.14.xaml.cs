@@ -22,9 +22,6 @@ using SolbeLio.OrderingModule.Models.Product;
 namespace SolbeLio.Maui.OrderingModule.Components.Product;
 public partial class ProductIngredientExpanderContainer:ContentView, IDisposable
 {
-    public ProductIngredientExpanderContainer()
-    	=>InitializeComponent();
-
     /// <summary>
     /// Builds one row per ingredient; the row's binding context is the ingredient itself, passed
     /// through unchanged by the "." binding.

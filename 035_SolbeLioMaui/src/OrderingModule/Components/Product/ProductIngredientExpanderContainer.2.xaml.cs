@@ -20,20 +20,6 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product;
 /// </summary>
 public partial class ProductIngredientExpanderContainer : ContentView, IDisposable
 {    
-    #region Events
-
-    /// <summary>
-    /// Define section tapped events
-    /// </summary>
-    public event EventHandler<SectionTappedEventArgs>? SectionTapped;
-
-    /// <summary>  
-    /// Define cleared all events
-    /// </summary>    
-    public event EventHandler<ClearedAllEventArgs>? ClearedAll;
-
-    #endregion
-
     #region Fields
 
     /// <summary>
@@ -49,38 +35,6 @@ public partial class ProductIngredientExpanderContainer : ContentView, IDisposab
     private TemplatedControl ExpanderTemplatedControl;
 
     #endregion
-
-    #region Properties
-
-    /// <summary>
-    /// Defines command on section tap action 
-    /// </summary>
-    public ICommand? SectionTappedCommand { get; }
-
-    /// <summary>
-    /// Defines command on clear sections action
-    /// </summary>
-    public RelayCommand<SolbeLioProductSection>? ClearSectionsCommand { get; set; }
-
-    #endregion
-
-    /// <summary>
-    /// Default container constructor
-    /// </summary>
-    public ProductIngredientExpanderContainer()
-    {
-        this.InitializeComponent();
-        SectionTappedCommand = new Command<SolbeLioProductSection>(productSection => 
-        {
-            // Passes the section bound as the command parameter, which may be null before a
-            // section is bound.
-            SectionTapped?.Invoke(this, new(productSection));
-        });
-        ClearSectionsCommand = new RelayCommand<SolbeLioProductSection>(productSection => 
-        {
-            ClearedAll?.Invoke(this, new(productSection));
-        });
-    }
 
     #region Private Methods
 

@@ -20,15 +20,6 @@ public partial class ProductIngredientExpanderContainer : ContentView
       null);
 
     /// <summary>
-    /// Command to increase <see cref="SolbeLioProductIngredient.Quantity"/> by 1.
-    /// </summary>
-    public RelayCommand<IIngredientTappedModel> IncreaseIngredientQuantityCommand
-    {
-        get => (RelayCommand<IIngredientTappedModel>)GetValue(IncreaseIngredientQuantityCommandProperty);
-        set => SetValue(IncreaseIngredientQuantityCommandProperty, value);
-    }
-
-    /// <summary>
     /// Replaces the increase command through a DataTrigger once Quantity differs from ZeroValue, so
     /// tapping a chosen pill decreases instead; the same condition drives IsSelected.
     /// </summary>
@@ -37,13 +28,4 @@ public partial class ProductIngredientExpanderContainer : ContentView
       typeof(RelayCommand<IIngredientTappedModel>),
       typeof(ProductIngredientExpanderContainer),
       null);
-
-    /// <summary>
-    /// Command to decrease <see cref="SolbeLioProductIngredient.Quantity"/> by 1.
-    /// </summary>
-    public RelayCommand<IIngredientTappedModel> DecreaseIngredientQuantityCommand
-    {
-        get => (RelayCommand<IIngredientTappedModel>)GetValue(DecreaseIngredientQuantityCommandProperty);
-        set => SetValue(DecreaseIngredientQuantityCommandProperty, value);
-    }
 }
