@@ -227,7 +227,7 @@ public partial class LocationTile : ContentView
         };
         Grid.SetColumn(virtualBrandsStack, 1);
         virtualBrandsStack.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Location.VirtualBrands", converter: new LocationVirtualBrandsToVirtualBrandsPreviewConverter(), source: this));
-        BindableLayout.SetItemTemplate(virtualBrandsStack, new DataTemplate(LoadVirtualBrandTemplate));
+        BindableLayout.SetItemTemplate(virtualBrandsStack, CreateBrandBadgeTemplate());
         footerGrid.Children.Add(virtualBrandsStack);
 
         var ellipsisLabel = new Label();
