@@ -1,11 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Graphics;
-using SolbeLio.BusinessModule.Services.Contracts;
 using SolbeLio.CoreModule.Models;
-using SolbeLio.Maui.CoreModule.Toolbox.Enums;
-using SolbeLio.Maui.CoreModule.Toolbox.Extensions;
-using SolbeLio.Maui.CoreModule.Toolbox.UiRelated;
 
 namespace SolbeLio.Maui.StoresModule.Components;
 
