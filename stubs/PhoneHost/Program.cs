@@ -1,0 +1,182 @@
+// Stand-in for the phone: starts a brand's MAUI app on this machine and lets a person use it as text.
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace PhoneHost;
+
+public static class Program
+{
+    private const string Usage = """
+        usage: PhoneHost <brand>                  start a brand's app (selmetra, lorbebex)
+               PhoneHost --app <App.dll> <Type>   start the app whose MauiProgram is <Type> in <App.dll>
+        then type "help" for the commands.
+        """;
+
+    public static int Main(string[] args)
+    {
+        if (!TryGetProgram(args, out var name, out var programType))
+        {
+            Console.Error.WriteLine(Usage);
+            return 2;
+        }
+
+        var dispatcher = new PhoneDispatcher();
+        var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".phonehost", name.ToLowerInvariant());
+        DeviceServices.Install(dispatcher, folder, programType.Assembly);
+        Console.WriteLine($"[phone] {name}: app data in {folder}");
+
+        var phone = new Phone(dispatcher);
+        dispatcher.Dispatch(() => phone.Start(() => CreateMauiApp(programType)));
+        new InputLoop(phone, new ScreenPrinter(new MopupsPopupSource())).Start();
+        dispatcher.Run();
+        return 0;
+    }
+
+    /// <summary>
+    /// The brands: each maps to its MauiProgram class (and needs a ProjectReference to the brand's
+    /// project in PhoneHost.csproj).
+    /// </summary>
+    private static Type? BrandProgram(string brand) => brand.ToLowerInvariant() switch
+    {
+        // "selmetra" => typeof(SelmeTra.Maui.MauiProgram),
+        // "lorbebex" => typeof(LorbeBex.Maui.MauiProgram),
+        _ => null
+    };
+
+    private static bool TryGetProgram(string[] args, out string name, out Type programType)
+    {
+        name = "";
+        programType = null!;
+        if (args is ["--app", var path, var typeName])
+        {
+            var fullPath = Path.GetFullPath(path);
+            var folder = Path.GetDirectoryName(fullPath)!;
+            // The app's own dependencies are loaded from beside it; MAUI itself is the host's.
+            AssemblyLoadContext.Default.Resolving += (context, assemblyName) =>
+                File.Exists(Path.Combine(folder, assemblyName.Name + ".dll"))
+                    ? context.LoadFromAssemblyPath(Path.Combine(folder, assemblyName.Name + ".dll"))
+                    : null;
+            var assembly = AssemblyLoadContext.Default.LoadFromAssemblyPath(fullPath);
+            programType = assembly.GetType(typeName, throwOnError: true)!;
+            name = assembly.GetName().Name!;
+            return true;
+        }
+
+        var brand = args is ["--brand", var b] ? b : args is [var a] ? a : null;
+        if (brand is null || BrandProgram(brand) is not { } type)
+        {
+            return false;
+        }
+
+        name = brand;
+        programType = type;
+        return true;
+    }
+
+    /// <summary>
+    /// The one place that calls the app's MauiProgram: its public parameterless method that
+    /// returns the MauiApp (static, or on a new instance of the program class).
+    /// </summary>
+    private static MauiApp CreateMauiApp(Type programType)
+    {
+        var method = programType.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+            .FirstOrDefault(m => m.ReturnType == typeof(MauiApp) && m.GetParameters().Length == 0)
+            ?? throw new MissingMethodException($"{programType} has no public method returning MauiApp");
+        try
+        {
+            return (MauiApp)method.Invoke(method.IsStatic ? null : Activator.CreateInstance(programType), null)!;
+        }
+        catch (TargetInvocationException e) when (e.InnerException is not null)
+        {
+            ExceptionDispatchInfo.Throw(e.InnerException);
+            throw;
+        }
+    }
+}
+
+/// <summary>The app running on the phone: its MauiApp, its Application and its one window.</summary>
+public sealed class Phone(PhoneDispatcher dispatcher)
+{
+    public PhoneDispatcher Dispatcher => dispatcher;
+
+    public MauiApp? MauiApp { get; private set; }
+
+    public Application? Application { get; private set; }
+
+    public Window? Window { get; private set; }
+
+    public bool Asleep { get; private set; }
+
+    /// <summary>
+    /// As the phone's activity does: builds the MauiApp, resolves the Application, has it create
+    /// its window and runs the window's lifecycle (Created calls the app's OnStart).
+    /// </summary>
+    public void Start(Func<MauiApp> createMauiApp)
+    {
+        MauiApp = createMauiApp();
+        var services = MauiApp.Services;
+        var application = services.GetRequiredService<IApplication>();
+        Application = (Application)application;
+        var window = application.CreateWindow(new ActivationState(new MauiContext(services)));
+        Window = (Window)window;
+        Window.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName == nameof(Window.Page))
+            {
+                ShowPage(Window.Page);
+            }
+        };
+        ShowPage(Window.Page);
+        window.Created();
+        window.Activated();
+    }
+
+    /// <summary>
+    /// A shell creates a tab's page only when the platform shows it: this does, for the shell's
+    /// current content, whenever the shell moves.
+    /// </summary>
+    private static void ShowPage(Page? page)
+    {
+        if (page is not Shell shell)
+        {
+            return;
+        }
+
+        void CreateCurrentContent() =>
+            (shell.CurrentItem?.CurrentItem?.CurrentItem as IShellContentController)?.GetOrCreateContent();
+
+        shell.Navigated += (_, _) => CreateCurrentContent();
+        shell.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName is nameof(Shell.CurrentItem) or nameof(Shell.CurrentState))
+            {
+                CreateCurrentContent();
+            }
+        };
+        CreateCurrentContent();
+    }
+
+    /// <summary>The app goes to the background: Stopped calls the app's OnSleep.</summary>
+    public void Sleep()
+    {
+        if (Window is IWindow window && !Asleep)
+        {
+            Asleep = true;
+            window.Deactivated();
+            window.Stopped();
+        }
+    }
+
+    /// <summary>The app comes back: Resumed calls the app's OnResume.</summary>
+    public void Resume()
+    {
+        if (Window is IWindow window && Asleep)
+        {
+            Asleep = false;
+            window.Resumed();
+            window.Activated();
+        }
+    }
+}
