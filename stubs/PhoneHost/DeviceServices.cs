@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Text.Json;
 using HarmonyLib;
+using Microsoft.Maui.Controls.Internals;
 
 namespace PhoneHost;
 
@@ -56,6 +57,7 @@ public static class DeviceServices
             prefix: new HarmonyMethod(typeof(DeviceServices), nameof(ShouldShowRationale)));
         harmony.Patch(platformPermission.GetMethod(nameof(Microsoft.Maui.ApplicationModel.Permissions.BasePermission.EnsureDeclared)),
             prefix: new HarmonyMethod(typeof(DeviceServices), nameof(EnsureDeclared)));
+        PhoneDialogs.Install(harmony);
     }
 
     private static void Invoke(Type type, string method, params object[] args) =>
@@ -86,6 +88,77 @@ public static class DeviceServices
     }
 
     private static bool EnsureDeclared() => false;
+}
+
+/// <summary>
+/// The phone's system dialogs (DisplayAlert, DisplayActionSheet, DisplayPromptAsync). A page shows
+/// them through its window's platform alert manager, which exists only with handlers, so the three
+/// methods the others forward to are patched: the dialog opens here, the screen printer shows it on
+/// top, and a tap answers it.
+/// </summary>
+public static class PhoneDialogs
+{
+    /// <summary>The open dialogs, oldest first: AlertArguments, ActionSheetArguments or PromptArguments.</summary>
+    public static List<object> Open { get; } = [];
+
+    /// <summary>What was typed into an open prompt.</summary>
+    public static Dictionary<PromptArguments, string> PromptText { get; } = [];
+
+    internal static void Install(Harmony harmony)
+    {
+        Patch(harmony, nameof(Page.DisplayAlertAsync), [typeof(string), typeof(string), typeof(string), typeof(string), typeof(FlowDirection)], nameof(Alert));
+        Patch(harmony, nameof(Page.DisplayActionSheetAsync), [typeof(string), typeof(string), typeof(string), typeof(FlowDirection), typeof(string[])], nameof(ActionSheet));
+        Patch(harmony, nameof(Page.DisplayPromptAsync), [typeof(string), typeof(string), typeof(string), typeof(string), typeof(string), typeof(int), typeof(Keyboard), typeof(string)], nameof(Prompt));
+    }
+
+    private static void Patch(Harmony harmony, string method, Type[] parameters, string prefix) =>
+        harmony.Patch(typeof(Page).GetMethod(method, parameters) ?? throw new MissingMethodException(nameof(Page), method),
+            prefix: new HarmonyMethod(typeof(PhoneDialogs), prefix));
+
+    private static bool Alert(string title, string message, string accept, string cancel, ref Task<bool> __result)
+    {
+        var dialog = new AlertArguments(title, message, accept, cancel);
+        Open.Add(dialog);
+        __result = dialog.Result.Task;
+        return false;
+    }
+
+    private static bool ActionSheet(string title, string cancel, string destruction, string[] buttons, ref Task<string> __result)
+    {
+        var dialog = new ActionSheetArguments(title, cancel, destruction, buttons);
+        Open.Add(dialog);
+        __result = dialog.Result.Task;
+        return false;
+    }
+
+    private static bool Prompt(string title, string message, string accept, string cancel, string placeholder, int maxLength,
+        Keyboard keyboard, string initialValue, ref Task<string> __result)
+    {
+        var dialog = new PromptArguments(title, message, accept, cancel, placeholder, maxLength, keyboard, initialValue);
+        Open.Add(dialog);
+        PromptText[dialog] = initialValue ?? "";
+        __result = dialog.Result.Task;
+        return false;
+    }
+
+    /// <summary>Closes the dialog with the answer its button gives (the back button gives the cancel answer).</summary>
+    public static void Answer(object dialog, object? answer)
+    {
+        Open.Remove(dialog);
+        switch (dialog)
+        {
+            case AlertArguments alert:
+                alert.SetResult(answer is true);
+                break;
+            case ActionSheetArguments sheet:
+                sheet.SetResult(answer as string);
+                break;
+            case PromptArguments prompt:
+                PromptText.Remove(prompt);
+                prompt.SetResult(answer as string);
+                break;
+        }
+    }
 }
 
 /// <summary>A key/value store kept as one JSON file per shared name.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the phone's touch screen and system events: lines on standard input become taps, typing and intents.
 using System.Collections;
 using System.Reflection;
+using Microsoft.Maui.Controls.Internals;
 
 namespace PhoneHost;
 
@@ -34,12 +35,6 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
 
     private readonly object _printGate = new();
     private string _lastScreen = "";
-
-    /// <summary>
-    /// Raised (on the main thread) with the JSON of each "push" command: the brand's push
-    /// notification handler is wired to it.
-    /// </summary>
-    public static event Action<string>? PushDelivered;
 
     public void Start()
     {
@@ -165,13 +160,7 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                 return null;
             case "push" when rest.Length > 0:
                 System.Text.Json.JsonDocument.Parse(rest).Dispose();
-                if (PushDelivered is null)
-                {
-                    return "[phone] no push notification handler is wired to the phone yet";
-                }
-
-                PushDelivered(rest);
-                return null;
+                return phone.DeliverPush(rest) ? null : "[phone] no push notification handler is wired to the phone yet";
             case "permission" when parts.Length >= 2 && Enum.TryParse<PermissionStatus>(parts[^1], true, out var status):
                 if (parts.Length == 3)
                 {
@@ -224,6 +213,12 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
     /// </summary>
     private void Back()
     {
+        if (PhoneDialogs.Open.LastOrDefault() is { } dialog)
+        {
+            PhoneDialogs.Answer(dialog, null);
+            return;
+        }
+
         if (printer.Popups.Stack.LastOrDefault() is { } popup)
         {
             if (!popup.SendBackButtonPressed())
@@ -250,6 +245,11 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
 
         switch (target.Kind, target.Element)
         {
+            case ("dialog", _):
+                var (dialog, answer) = ((object, object?))target.Item!;
+                // A prompt's accept button answers what was typed.
+                PhoneDialogs.Answer(dialog, answer is PromptArguments prompt ? PhoneDialogs.PromptText[prompt] : answer);
+                return null;
             case ("tab", ShellSection section):
                 // A tab that carries a command (an action tab) runs it instead of being shown.
                 if (ScreenPrinter.CommandOf(section) is { } tabCommand)
@@ -333,7 +333,7 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                 return null;
             case ("list", _):
                 return Scroll(target);
-            case ("input" or "picker", _):
+            case ("input" or "picker" or "prompt", _):
                 return "[phone] type N some text to fill it";
             default:
                 return "[phone] nothing happens";
@@ -367,6 +367,18 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
 
     private static string? Type(Target target, string? text, bool enter)
     {
+        if (target is { Kind: "prompt", Item: PromptArguments prompt })
+        {
+            var typed = text ?? PhoneDialogs.PromptText[prompt];
+            PhoneDialogs.PromptText[prompt] = prompt.MaxLength >= 0 && typed.Length > prompt.MaxLength ? typed[..prompt.MaxLength] : typed;
+            if (enter)
+            {
+                PhoneDialogs.Answer(prompt, PhoneDialogs.PromptText[prompt]);
+            }
+
+            return null;
+        }
+
         switch (target.Element)
         {
             case Picker picker:

@@ -110,6 +110,18 @@ public sealed class Phone(PhoneDispatcher dispatcher)
     public bool Asleep { get; private set; }
 
     /// <summary>
+    /// Raised on the main thread with the JSON of each delivered push notification: the brand's
+    /// push notification handler is wired to it.
+    /// </summary>
+    public event Action<string>? PushDelivered;
+
+    public bool DeliverPush(string json)
+    {
+        PushDelivered?.Invoke(json);
+        return PushDelivered is not null;
+    }
+
+    /// <summary>
     /// As the phone's activity does: builds the MauiApp, resolves the Application, has it create
     /// its window and runs the window's lifecycle (Created calls the app's OnStart).
     /// </summary>

@@ -4,11 +4,12 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
+using Microsoft.Maui.Controls.Internals;
 
 namespace PhoneHost;
 
 /// <summary>Something on the screen that a number stands for.</summary>
-public sealed record Target(string Kind, Element Element, object? Item = null, int Index = 0);
+public sealed record Target(string Kind, Element? Element, object? Item = null, int Index = 0);
 
 /// <summary>
 /// Walks the visible page's tree as the platform would draw it (invisible subtrees left out) and
@@ -45,6 +46,11 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
         else if (phone.Asleep)
         {
             Line(0, "(the app is in the background: type resume)");
+        }
+        else if (PhoneDialogs.Open.LastOrDefault() is { } dialog)
+        {
+            Line(0, $"-- under the dialog: {Title(popups.Stack.LastOrDefault() ?? VisiblePage(window))} --");
+            Dialog(dialog);
         }
         else if (popups.Stack is { Count: > 0 } stack)
         {
@@ -85,6 +91,45 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
     }
 
     private void Line(int indent, string text) => _text.Append(' ', indent * 2).Append(text).Append('\n');
+
+    /// <summary>A system dialog: its texts, then its buttons, each answering the dialog.</summary>
+    private void Dialog(object dialog)
+    {
+        string Button(string text, object? answer) => $"[{Add(new Target("dialog", null, (dialog, answer)))}] ({text})";
+
+        switch (dialog)
+        {
+            case AlertArguments alert:
+                Line(0, $"== alert: {alert.Title} ==");
+                Line(0, alert.Message ?? "");
+                Line(0, string.Join("  ", new[] { alert.Accept is null ? null : Button(alert.Accept, true), Button(alert.Cancel, false) }.OfType<string>()));
+                break;
+            case ActionSheetArguments sheet:
+                Line(0, $"== choose: {sheet.Title} ==");
+                foreach (var button in sheet.Buttons ?? [])
+                {
+                    Line(0, Button(button, button));
+                }
+
+                if (sheet.Destruction is not null)
+                {
+                    Line(0, Button(sheet.Destruction, sheet.Destruction));
+                }
+
+                if (sheet.Cancel is not null)
+                {
+                    Line(0, Button(sheet.Cancel, sheet.Cancel));
+                }
+
+                break;
+            case PromptArguments prompt:
+                Line(0, $"== {prompt.Title} ==");
+                Line(0, prompt.Message ?? "");
+                Line(0, $"[{Add(new Target("prompt", null, prompt))}] Entry \"{prompt.Placeholder}\": {PhoneDialogs.PromptText.GetValueOrDefault(prompt)}");
+                Line(0, $"{Button(prompt.Accept, prompt)}  {Button(prompt.Cancel, null)}");
+                break;
+        }
+    }
 
     private void PageChain(Page page)
     {
