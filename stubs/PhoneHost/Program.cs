@@ -18,7 +18,7 @@ public static class Program
     {
         if (!TryGetProgram(args, out var name, out var programType))
         {
-            Console.Error.WriteLine(Usage);
+            Console.Error.WriteLine(name.Length > 0 ? $"[phone] no brand \"{name}\" on this phone\n{Usage}" : Usage);
             return 2;
         }
 
@@ -28,10 +28,23 @@ public static class Program
         Console.WriteLine($"[phone] {name}: app data in {folder}");
 
         var phone = new Phone(dispatcher);
-        dispatcher.Dispatch(() => phone.Start(() => CreateMauiApp(programType)));
+        var crashed = false;
+        dispatcher.Dispatch(() =>
+        {
+            try
+            {
+                phone.Start(() => CreateMauiApp(programType));
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine($"[phone] the app crashed while starting: {e}");
+                crashed = true;
+                dispatcher.Stop();
+            }
+        });
         new InputLoop(phone, new ScreenPrinter(new MopupsPopupSource())).Start();
         dispatcher.Run();
-        return 0;
+        return crashed ? 1 : 0;
     }
 
     /// <summary>
@@ -64,13 +77,13 @@ public static class Program
             return true;
         }
 
-        var brand = args is ["--brand", var b] ? b : args is [var a] ? a : null;
+        var brand = args is ["--brand", var b] ? b : args is [var a] && !a.StartsWith('-') ? a : null;
+        name = brand ?? "";
         if (brand is null || BrandProgram(brand) is not { } type)
         {
             return false;
         }
 
-        name = brand;
         programType = type;
         return true;
     }
