@@ -80,7 +80,7 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                 }
                 catch (Exception e)
                 {
-                    message = $"[phone] {line}: {e.GetType().Name}: {e.Message}";
+                    message = $"[phone] {line}: {e}";
                 }
 
                 if (message is not null)
@@ -141,6 +141,11 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
         var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         var command = parts[0].ToLowerInvariant();
         var rest = line.Length > parts[0].Length ? line[parts[0].Length..].Trim() : "";
+        if (phone.Asleep && (command is "tap" or "type" or "enter" or "scroll" or "tab" or "back" || int.TryParse(command, out _)))
+        {
+            return "[phone] the app is in the background: type resume";
+        }
+
         switch (command)
         {
             case "show":

@@ -1,5 +1,6 @@
 // Stand-in for the phone's main (UI) thread: one thread that runs posted work and timers in order.
 using System.Runtime.ExceptionServices;
+using Microsoft.Maui.Animations;
 
 namespace PhoneHost;
 
@@ -65,6 +66,9 @@ public sealed class PhoneDispatcher : IDispatcher, IDispatcherProvider
         error?.Throw();
         return result;
     }
+
+    /// <summary>Posts the host's own work (not counted as the app being busy).</summary>
+    public bool DispatchHost(TimeSpan delay, Action action) => Post(action, delay, host: true);
 
     private bool Post(Action action, TimeSpan delay, bool host)
     {
@@ -239,6 +243,54 @@ public sealed class PhoneDispatcher : IDispatcher, IDispatcherProvider
             if (IsRunning && generation == _generation)
             {
                 Schedule(generation);
+            }
+        });
+    }
+
+    /// <summary>
+    /// The phone's animation frames: Fire runs on the main thread MaxFps times a second while
+    /// started. Frames are the host's work, so an endless animation does not keep the app busy.
+    /// </summary>
+    public sealed class PhoneTicker(PhoneDispatcher dispatcher) : ITicker
+    {
+        private int _generation;
+
+        public bool IsRunning { get; private set; }
+
+        public bool SystemEnabled => true;
+
+        public int MaxFps { get; set; } = 60;
+
+        public Action? Fire { get; set; }
+
+        public void Start()
+        {
+            if (IsRunning)
+            {
+                return;
+            }
+
+            IsRunning = true;
+            Frame(++_generation);
+        }
+
+        public void Stop()
+        {
+            IsRunning = false;
+            _generation++;
+        }
+
+        private void Frame(int generation) => dispatcher.DispatchHost(TimeSpan.FromMilliseconds(1000.0 / MaxFps), () =>
+        {
+            if (generation != _generation)
+            {
+                return;
+            }
+
+            Fire?.Invoke();
+            if (generation == _generation)
+            {
+                Frame(generation);
             }
         });
     }

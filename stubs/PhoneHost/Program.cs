@@ -3,6 +3,8 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Loader;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Animations;
+using Microsoft.Maui.Handlers;
 
 namespace PhoneHost;
 
@@ -144,8 +146,13 @@ public sealed class Phone(PhoneDispatcher dispatcher)
         var services = MauiApp.Services;
         var application = services.GetRequiredService<IApplication>();
         Application = (Application)application;
-        var window = application.CreateWindow(new ActivationState(new MauiContext(services)));
+        // The application's and the window's handlers hold the context that elements find through
+        // their parents: the app's services (pages made by DI) and the phone's animation frames.
+        var context = new MauiContext(new PhoneServices(services, new AnimationManager(new PhoneDispatcher.PhoneTicker(dispatcher))));
+        Application.Handler = new PhoneHandler<IApplication>(this, context);
+        var window = application.CreateWindow(new ActivationState(context));
         Window = (Window)window;
+        Window.Handler = new PhoneHandler<IWindow>(this, context);
         Window.PropertyChanged += (_, e) =>
         {
             if (e.PropertyName == nameof(Window.Page))
@@ -204,4 +211,32 @@ public sealed class Phone(PhoneDispatcher dispatcher)
             window.Activated();
         }
     }
+}
+
+/// <summary>The application's or the window's handler: the phone itself is their platform element.</summary>
+public sealed class PhoneHandler<TElement> : ElementHandler<TElement, Phone>
+    where TElement : class, IElement
+{
+    private readonly Phone _phone;
+
+    public PhoneHandler(Phone phone, IMauiContext context) : base(ElementMapper)
+    {
+        _phone = phone;
+        SetMauiContext(context);
+    }
+
+    protected override Phone CreatePlatformElement() => _phone;
+}
+
+/// <summary>The app's services, with the phone's animation manager in place of the default one.</summary>
+public sealed class PhoneServices(IServiceProvider services, IAnimationManager animationManager) : IKeyedServiceProvider
+{
+    public object? GetService(Type serviceType) =>
+        serviceType == typeof(IAnimationManager) ? animationManager
+        : serviceType == typeof(ITicker) ? animationManager.Ticker
+        : services.GetService(serviceType);
+
+    public object? GetKeyedService(Type serviceType, object? serviceKey) => ((IKeyedServiceProvider)services).GetKeyedService(serviceType, serviceKey);
+
+    public object GetRequiredKeyedService(Type serviceType, object? serviceKey) => ((IKeyedServiceProvider)services).GetRequiredKeyedService(serviceType, serviceKey);
 }
