@@ -117,17 +117,17 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
 
     private void Print(bool force)
     {
-        string screen;
+        string? screen;
         try
         {
-            screen = Dispatcher.Run(() => printer.Render(phone), host: true);
+            screen = Dispatcher.Run<string?>(() => printer.Render(phone), host: true);
         }
         catch (Exception e)
         {
             screen = $"[phone] the screen could not be printed: {e}\n";
         }
 
-        if (force || screen != _lastScreen)
+        if (screen is not null && (force || screen != _lastScreen))
         {
             _lastScreen = screen;
             Console.Write("\n" + screen);

@@ -92,12 +92,14 @@ public static class Program
 
     /// <summary>
     /// The one place that calls the app's MauiProgram: its public parameterless method that
-    /// returns the MauiApp (static, or on a new instance of the program class).
+    /// returns the MauiApp, CreateMauiApp first (static, or on a new instance of the program class).
     /// </summary>
     private static MauiApp CreateMauiApp(Type programType)
     {
         var method = programType.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-            .FirstOrDefault(m => m.ReturnType == typeof(MauiApp) && m.GetParameters().Length == 0)
+            .Where(m => m.ReturnType == typeof(MauiApp) && m.GetParameters().Length == 0)
+            .OrderBy(m => m.Name != "CreateMauiApp")
+            .FirstOrDefault()
             ?? throw new MissingMethodException($"{programType} has no public method returning MauiApp");
         try
         {
