@@ -355,7 +355,7 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
     {
         var list = target.Element;
         var count = (list switch { ItemsView items => items.ItemsSource, ListView rows => rows.ItemsSource, _ => null })?.Cast<object>().Count();
-        if (count is null)
+        if (list is null || count is null)
         {
             return "[phone] that is not a list";
         }
