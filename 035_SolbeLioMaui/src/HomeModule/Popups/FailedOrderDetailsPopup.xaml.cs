@@ -1,16 +1,17 @@
-using NORRATEC.Interfaces.Xamarin;
+using NORRATEC.Interfaces;
 using SolbeLio.HomeModule.ViewModels;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using SolbeLio.Maui.CoreModule.BaseObjects;
 
-namespace SolbeLio.Xamarin.Forms.HomeModule.Popups;
+namespace SolbeLio.Maui.HomeModule.Popups;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
-public partial class FailedOrderDetailsPopup
+public partial class FailedOrderDetailsPopup : SolbeLioPopup<FailedOrderDetailsViewModel>
 {
     /// <summary>
     /// Loads the compiled XAML layout; the base popup receives the view model and device service.
     /// </summary>
-    public FailedOrderDetailsPopup(FailedOrderDetailsViewModel viewModel, IDeviceSpecificServiceXamarin deviceSpecificService) : base(viewModel, deviceSpecificService) =>
+    public FailedOrderDetailsPopup(FailedOrderDetailsViewModel viewModel, IDeviceSpecificService deviceSpecificService) : base(viewModel, deviceSpecificService) =>
         InitializeComponent();
 }

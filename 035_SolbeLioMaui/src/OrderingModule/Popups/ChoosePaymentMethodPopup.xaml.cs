@@ -1,16 +1,16 @@
 using System;
 using System.Reactive;
 using System.Reactive.Disposables;
-using Xamarin.Forms;
-using Xamarin.Forms.PancakeView;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.ViewModels;
-using NORRATEC.Interfaces.Xamarin;
-using NORRATEC.Mvvm.Xamarin.Extensions;
-using SolbeLio.Xamarin.Forms.CoreModule.BaseObjects;
+using NORRATEC.Interfaces;
+using NORRATEC.Mvvm.Maui.Extensions;
+using SolbeLio.Maui.CoreModule.BaseObjects;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Popups {
-    public partial class ChoosePaymentMethodPopup : SolbeLioPopup<ChoosePaymentMethodViewModel>, IDisposable
+namespace SolbeLio.Maui.OrderingModule.Popups {
+    public partial class ChoosePaymentMethodPopup : SolbeLioPopup<ChoosePaymentMethodViewModel>
     {
         private const string ChangeViewStateAnimationName = "ChangeViewStateAnimation";
         private const int MaxViewTranslationX = 30;
@@ -25,14 +25,14 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Popups {
         private readonly CompositeDisposable _disposable;
         private bool _isDisposed;
 
-        protected override Layout BottomElementToApplySafeArea => MainGridView;
+        protected override View BottomElementToApplySafeArea => MainGridView;
 
-        public DashPattern BorderDashPattern { get; } = CoreModule.Helpers.PancakeBorderDashHelper.GetDashPattern(2);
+        public DoubleCollection BorderDashPattern { get; } = [2, 2];
         
-        public ChoosePaymentMethodPopup(ChoosePaymentMethodViewModel viewModel, IDeviceSpecificServiceXamarin deviceSpecificService) : base(viewModel, deviceSpecificService)
+        public ChoosePaymentMethodPopup(ChoosePaymentMethodViewModel viewModel, IDeviceSpecificService deviceSpecificService) : base(viewModel, deviceSpecificService)
         {
             InitializeComponent();
-            if (Device.RuntimePlatform == Device.Android)
+            if (DeviceInfo.Current.Platform == DevicePlatform.Android)
             {
                 // On Android only, the button gains extra bottom padding equal to the safe-area
                 // inset.
@@ -172,26 +172,21 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Popups {
             return true;
         }
         
-        protected virtual void Dispose(bool disposing)
+        protected override void Dispose(bool disposing)
         {
-            // Repeated calls do nothing.
-            if (_isDisposed)
+            // Repeated calls release the subscriptions only once; the base popup is still called
+            // every time.
+            if (!_isDisposed)
             {
-                return;
+                if (disposing)
+                {
+                    _disposable.Dispose();
+                }
+
+                _isDisposed = true;
             }
 
-            if (disposing)
-            {
-                _disposable.Dispose();
-            }
-            
-            _isDisposed = true;
-        }
-        
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
+            base.Dispose(disposing);
         }
     }
 }

@@ -1,17 +1,17 @@
 using System.CodeDom.Compiler;
-using Xamarin.Forms.PancakeView;
+using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.OrderingModule.ViewModels;
-using SolbeLio.Xamarin.Forms.CoreModule.Helpers;
+using NORRATEC.Mvvm.Maui.BaseObjects;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Popups
+namespace SolbeLio.Maui.OrderingModule.Popups
 {
-    public partial class MenuFlowMultiSelectPopup
+    public partial class MenuFlowMultiSelectPopup : SwipeToDismissNorratecPopupPage<MenuFlowMultiSelectViewModel>
     {
         /// <summary>
         /// Exposed so the add-option tile's dashed border can bind to it through the page
         /// reference; computed once per popup.
         /// </summary>
-        public DashPattern BorderDashPattern { get; } = PancakeBorderDashHelper.GetDashPattern(2);
+        public DoubleCollection BorderDashPattern { get; } = [2, 2];
         
         /// <summary>
         /// InitializeComponent must run after base construction so bindings resolve against the

@@ -4,19 +4,19 @@ using System.Reactive.Linq;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.ProfileModule.Enums;
 using SolbeLio.ProfileModule.ViewModels;
-using SolbeLio.Xamarin.Forms.CoreModule.BaseObjects;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
+using SolbeLio.Maui.CoreModule.BaseObjects;
+using SolbeLio.Maui.CoreModule.Components.Buttons;
+using SolbeLio.Maui.CoreModule.Toolbox;
 using NORRATEC.Extensions;
-using NORRATEC.Interfaces.Xamarin;
-using NORRATEC.Mvvm.Xamarin.Extensions;
-using Xamarin.Forms;
-using Xamarin.Forms.PancakeView;
-using Xamarin.Forms.Xaml;
+using NORRATEC.Interfaces;
+using NORRATEC.Mvvm.Maui.Extensions;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Shapes;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
+namespace SolbeLio.Maui.ProfileModule.Popups
 {
-    public partial class MyCardsPopup : SolbeLioPopup<MyCardsViewModel>, IDisposable
+    public partial class MyCardsPopup : SolbeLioPopup<MyCardsViewModel>
     {
         private readonly CompositeDisposable _disposable;
 
@@ -28,12 +28,12 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
 
         private bool _isDisposed;
 
-        protected override Layout TopElementToApplySafeArea => HeaderView;
-        protected override Layout BottomElementToApplySafeArea => ConfirmNewCardButton;
+        protected override View TopElementToApplySafeArea => HeaderView;
+        protected override View BottomElementToApplySafeArea => ConfirmNewCardButton;
 
-        public DashPattern AddNewCardTileDashPattern { get; } = CoreModule.Helpers.PancakeBorderDashHelper.GetDashPattern(2);
+        public DoubleCollection AddNewCardTileDashPattern { get; } = [2, 2];
 
-        public MyCardsPopup(MyCardsViewModel viewModel, IDeviceSpecificServiceXamarin deviceSpecificService)
+        public MyCardsPopup(MyCardsViewModel viewModel, IDeviceSpecificService deviceSpecificService)
             : base(viewModel, deviceSpecificService)
         {
             InitializeComponent();
@@ -198,26 +198,21 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
         }
 
         /// <summary>
-        /// Repeated Dispose calls are ignored; only the subscriptions are released, and no
-        /// finalizer is declared.
+        /// Repeated Dispose calls release the subscriptions only once; the base popup is still
+        /// called every time.
         /// </summary>
-        private void Dispose(bool disposing)
+        protected override void Dispose(bool disposing)
         {
-            if (_isDisposed)
+            if (!_isDisposed)
             {
-                return;
+                if (disposing)
+                {
+                    _disposable.Dispose();
+                }
+                _isDisposed = true;
             }
 
-            if (disposing)
-            {
-                _disposable.Dispose();
-            }
-            _isDisposed = true;
-        }
-
-        public void Dispose()
-        {
-            Dispose(true);
+            base.Dispose(disposing);
         }
     }
 }

@@ -1,15 +1,15 @@
-using NORRATEC.Interfaces.Xamarin;
+using NORRATEC.Interfaces;
 using SolbeLio.CoreModule.DesignModels;
 using SolbeLio.ProfileModule.ViewModels;
-using SolbeLio.Xamarin.Forms.CoreModule.BaseObjects;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using Xamarin.Forms;
-using Xamarin.Forms.PancakeView;
-using Xamarin.Forms.Xaml;
-using Label = Xamarin.Forms.Label;
+using SolbeLio.Maui.CoreModule.BaseObjects;
+using SolbeLio.Maui.CoreModule.Components.Buttons;
+using SolbeLio.Maui.CoreModule.Toolbox;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Shapes;
+using Microsoft.Maui.Controls.Xaml;
+using Label = Microsoft.Maui.Controls.Label;
 
-namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
+namespace SolbeLio.Maui.ProfileModule.Popups
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NutritionalInformationPopup
@@ -17,7 +17,7 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
     {
         public NutritionalInformationPopup(
             NutritionalInformationViewModel viewModel,
-            IDeviceSpecificServiceXamarin deviceSpecificService)
+            IDeviceSpecificService deviceSpecificService)
             : base(
                 viewModel,
                 deviceSpecificService)
@@ -29,11 +29,11 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
         /// The popup's base class applies the top safe-area inset to this header, so the close icon
         /// stays clear of the status bar or notch.
         /// </summary>
-        protected override Layout TopElementToApplySafeArea => HeaderView;
+        protected override View TopElementToApplySafeArea => HeaderView;
 
         /// <summary>
         /// The bottom inset goes on the update button, which sits in the last grid row.
         /// </summary>
-        protected override Layout BottomElementToApplySafeArea => UpdateNutritionalPreferencesButton;
+        protected override View BottomElementToApplySafeArea => UpdateNutritionalPreferencesButton;
     }
 }

@@ -1,11 +1,11 @@
-using NORRATEC.Interfaces.Xamarin;
-using SolbeLio.Xamarin.Forms.CoreModule.BaseObjects;
+using NORRATEC.Interfaces;
+using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.StoresModule.ViewModels;
 using SolbeLio.StoresModule.NavigationModels;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace SolbeLio.Xamarin.Forms.StoresModule.Popups;
+namespace SolbeLio.Maui.StoresModule.Popups;
 
 /// <summary>
 /// The popup view showing the details of a store.
@@ -17,16 +17,16 @@ public partial class StoreDetailsPopup : SolbeLioPopup<StoreDetailsViewModel, St
     /// The header is the top row, so its inset keeps the close button and logo clear of the status
     /// bar or notch.
     /// </summary>
-    protected override Layout TopElementToApplySafeArea => HeaderView;
+    protected override View TopElementToApplySafeArea => HeaderView;
 
     /// <summary>
     /// The order button is the bottom row, so its inset lifts it above the home indicator.
     /// </summary>
-    protected override Layout BottomElementToApplySafeArea => OrderHereButton;
+    protected override View BottomElementToApplySafeArea => OrderHereButton;
 
     public StoreDetailsPopup(
         StoreDetailsViewModel viewModel,
-        IDeviceSpecificServiceXamarin deviceSpecificService)
+        IDeviceSpecificService deviceSpecificService)
         : base(viewModel, deviceSpecificService)
     {
         this.InitializeComponent();
