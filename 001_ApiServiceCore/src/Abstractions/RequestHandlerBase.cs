@@ -18,7 +18,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Enums;
-using MITAREL.Core.Abstractions.Extensions;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Logging.Abstractions.Enums;
 using MITAREL.Logging.Abstractions.Interfaces;

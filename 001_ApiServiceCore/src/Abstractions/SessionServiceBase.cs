@@ -5,7 +5,6 @@ using ApiService.Core.Authentication;
 using ApiService.Core.Authentication.Abstraction;
 using ApiService.Core.Interfaces;
 using MITAREL.Agnostics.Abstractions;
-using MITAREL.Agnostics.Abstractions.Enums;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Common.Abstractions.Interfaces;
 using MITAREL.Agnostics.Extensions;

@@ -12,7 +12,6 @@ using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Common.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions;
 using MITAREL.Core.Abstractions.Enums;
-using MITAREL.Core.Abstractions.Extensions;
 using MITAREL.Core.Abstractions.Interfaces;
 
 namespace ApiService.Core.Assignments

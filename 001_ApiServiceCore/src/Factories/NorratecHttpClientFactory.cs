@@ -1,4 +1,3 @@
-using ApiService.Core.Abstractions.Extensions;
 using ApiService.Core.Handlers;
 using ApiService.Core.Interfaces;
 using Flurl.Http.Configuration;

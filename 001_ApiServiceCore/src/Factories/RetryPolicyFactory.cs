@@ -37,7 +37,7 @@ namespace ApiService.Core.Factories
         {
             try
             {
-                var statusCode = outcome.Result.StatusCode;
+                var statusCode = (HttpResponseStatusCode)outcome.Result.StatusCode;
                 // Only the two status codes accepted by ShouldHandleSessionExpired reach here; any
                 // other value is logged and treated as not retryable.
                 var shouldRetry = statusCode switch
@@ -85,7 +85,7 @@ namespace ApiService.Core.Factories
         /// </summary>
         private static bool ShouldHandleSessionExpired(HttpResponseMessage responseMessage, string refreshTokenPath)
         {
-            var statusCode = responseMessage.StatusCode;
+            var statusCode = (HttpResponseStatusCode)responseMessage.StatusCode;
 
             return statusCode == HttpResponseStatusCode.Unauthorized
                    || statusCode == HttpResponseStatusCode.SessionTimedOut && !responseMessage.RequestMessage!.RequestUri!.PathAndQuery.Contains(refreshTokenPath);

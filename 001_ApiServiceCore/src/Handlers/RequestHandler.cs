@@ -15,7 +15,6 @@ using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Logging.Abstractions.Interfaces;
 using static MITAREL.Agnostics.Abstractions.AsyncStatics;
-using static MITAREL.Agnostics.Abstractions.Enums.AsyncOptions;
 
 namespace ApiService.Core.Handlers
 {

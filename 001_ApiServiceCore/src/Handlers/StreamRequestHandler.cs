@@ -1,4 +1,5 @@
 using ApiService.Common.DTO;
+using ApiService.Common.Enums;
 using ApiService.Common.Extensions;
 using ApiService.Common.Interfaces;
 using ApiService.Core.Abstractions;
@@ -17,7 +18,6 @@ using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Logging.Abstractions.Interfaces;
 using static MITAREL.Agnostics.Abstractions.AsyncStatics;
-using static MITAREL.Agnostics.Abstractions.Enums.AsyncOptions;
 
 namespace ApiService.Core.Handlers
 {
@@ -102,14 +102,14 @@ namespace ApiService.Core.Handlers
         {
             // Returns once the headers arrive, so the body can be streamed into the download
             // buffer instead of being buffered twice.
-            call.Response = await (InnerHttpClient.Request(url).GetAsync(completionOption: HttpCompletionOption.ResponseHeadersRead, cancellationToken: cancellationToken));
+            call.Response = await (_clientProvider.Get(url).Request(url).GetAsync(completionOption: HttpCompletionOption.ResponseHeadersRead, cancellationToken: cancellationToken));
 
             // The body is copied into memory here, before the status is recorded, and it is copied
             // whatever the status code is.
             var result = await MitarelDownloadResult.FromUrlStreamAsync(url,
                                                                     () => call.Response.GetStreamAsync());
 
-            call.StatusCode = call.Response?.StatusCode;
+            call.StatusCode = (HttpResponseStatusCode?)call.Response?.StatusCode ?? HttpResponseStatusCode.Unknown;
 
             return result;
         }
