@@ -19,11 +19,11 @@ namespace ApiService.Interfaces
     public interface ILoyaltyAppService
     {
         /// <summary>
-        /// Status defaults to Enabled, so content in other states is left out unless the caller
+        /// Status defaults to Active, so content in other states is left out unless the caller
         /// passes another status or null. Page number and size are optional.
         /// </summary>
         GetRequestInfo<PaginatedList<LoyaltyAppIntroductionPageModel>> GetIntroductionPagesRequestInfo(
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Enabled,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active,
             int? pageNo = null,
             int? pageSize = null);
 
@@ -34,7 +34,7 @@ namespace ApiService.Interfaces
         /// to narrow the promotions.
         /// </summary>
         GetRequestInfo<PaginatedList<LoyaltyAppPromotionModel>> GetPromotionsRequestInfo(
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Enabled,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active,
             int? pageNo = null,
             int? pageSize = null,
             int? locationNo = null);
@@ -73,7 +73,7 @@ namespace ApiService.Interfaces
 
         Task<ServiceResult<PaginatedList<LoyaltyAppIntroductionPageModel>>> GetIntroductionPagesAsync(
             CancellationToken cancellationToken,
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Enabled,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active,
             int? pageNo = null,
             int? pageSize = null);
 
@@ -85,7 +85,7 @@ namespace ApiService.Interfaces
 
         Task<ServiceResult<PaginatedList<LoyaltyAppPromotionModel>>> GetPromotionsAsync(
             CancellationToken cancellationToken,
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Enabled,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active,
             int? pageNo = null,
             int? pageSize = null,
             int? locationNo = null);
