@@ -80,7 +80,7 @@ namespace ApiService.Services
             return await _imageApiService.GetMemberCardBarcodeUrlAsync(memberId, cancellationToken, width, height, barcodeSymbology);
         }
 
-        public async Task<ServiceResult<Uri>> GetLocationImageAsync(int locationId, CancellationToken cancellationToken, ImageType imageType = ImageType.LocationDetail, int? width = null, int? height = null)
+        public async Task<ServiceResult<Uri>> GetLocationImageAsync(int locationId, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             return await _imageApiService.GetLocationImageAsync(locationId, cancellationToken, imageType, width, height);
         }
@@ -89,7 +89,7 @@ namespace ApiService.Services
         /// Emits one LocationImage per resolved location as results arrive. The ids, cancellation
         /// and sizing are handed unchanged to the location assignment.
         /// </summary>
-        public IObservable<LocationImage> GetLocationsImageObservable(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.LocationDetail, int? width = null, int? height = null)
+        public IObservable<LocationImage> GetLocationsImageObservable(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             return _locationImageAssignment.GetLocationsImage(locationIds, cancellationToken, imageType, width, height);
         }
@@ -98,7 +98,7 @@ namespace ApiService.Services
         /// Same source as the observable overload, but it waits and returns the collected results
         /// as one collection.
         /// </summary>
-        public async Task<IEnumerable<LocationImage>> GetLocationsImageAsync(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.LocationDetail, int? width = null, int? height = null)
+        public async Task<IEnumerable<LocationImage>> GetLocationsImageAsync(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             return await _locationImageAssignment.GetLocationsImageAsync(locationIds, cancellationToken, imageType, width, height);
         }
@@ -109,13 +109,13 @@ namespace ApiService.Services
         /// unless the subject replays earlier values. An earlier or parallel request for the same
         /// product can also emit here.
         /// </summary>
-        public IObservable<OnlineMenuItemImage> GetOnlineMenuProductDetailedImage(int productId, CancellationToken cancellationToken, ImageType imageType = ImageType.LocationDetail, int? width = null, int? height = null)
+        public IObservable<OnlineMenuItemImage> GetOnlineMenuProductDetailedImage(int productId, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             // Failures are not passed on through the returned observable. If the fetch fails,
             // nothing is pushed and the sequence stays silent instead of faulting.
             _asyncHelper.FireTaskAndForget(async () =>
                        {
-                           return await GetOnlineMenuProductDetailedImageAsync(productId, cancellationToken, imageType, width, height);
+                           await GetOnlineMenuProductDetailedImageAsync(productId, cancellationToken, imageType, width, height);
                        });
 
             // Filters by id because the subject is shared across all menu items. Without the
@@ -127,7 +127,7 @@ namespace ApiService.Services
         /// Returns the raw API result whether or not it succeeded. The notification above is only a
         /// side effect.
         /// </summary>
-        public async Task<ServiceResult<Uri>> GetOnlineMenuProductDetailedImageAsync(int productId, CancellationToken cancellationToken, ImageType imageType = ImageType.LocationDetail, int? width = null, int? height = null)
+        public async Task<ServiceResult<Uri>> GetOnlineMenuProductDetailedImageAsync(int productId, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             var result = await _imageApiService.GetOnlineMenuProductDetailedImageAsync(productId, cancellationToken, imageType, width, height);
 
@@ -159,20 +159,20 @@ namespace ApiService.Services
         }
 
         /// <summary>
-        /// The default imageType is LocationDetail even though this is a product image, and it is
+        /// The default imageType is ForDetails, as for locations, and it is
         /// forwarded unchanged.
         /// </summary>
-        public async Task<ServiceResult<Uri>> GetMemberFreeProductImageAsync(long productId, CancellationToken cancellationToken, ImageType imageType = ImageType.LocationDetail, int? width = null, int? height = null)
+        public async Task<ServiceResult<Uri>> GetMemberFreeProductImageAsync(long productId, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             return await _imageApiService.GetMemberFreeProductImageAsync(productId, cancellationToken, imageType, width, height);
         }
 
-        public IObservable<PromotionImage> GetPromotionImage(int promotionId, CancellationToken cancellationToken, ImageType imageType = ImageType.PromotionDetail, int? width = null, int? height = null)
+        public IObservable<PromotionImage> GetPromotionImage(int promotionId, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             return _promotionImageAssignment.GetPromotionImage(promotionId, cancellationToken, imageType, width, height);
         }
 
-        public async Task<PromotionImage> GetPromotionImageAsync(int promotionId, CancellationToken cancellationToken, ImageType imageType = ImageType.PromotionDetail, int? width = null, int? height = null)
+        public async Task<PromotionImage> GetPromotionImageAsync(int promotionId, CancellationToken cancellationToken, ImageType imageType = ImageType.ForDetails, int? width = null, int? height = null)
         {
             return await _promotionImageAssignment.GetPromotionImageAsync(promotionId, cancellationToken, imageType, width, height);
         }

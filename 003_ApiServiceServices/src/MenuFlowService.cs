@@ -5,7 +5,6 @@ using ApiService.Common.DTO;
 using ApiService.Core.Interfaces;
 using ApiService.Core.Models;
 using ApiService.DTO.MenuFlow;
-using ApiService.DTO.Settings;
 using ApiService.Interfaces;
 using ApiService.Services.Base;
 using Flurl;

@@ -32,7 +32,7 @@ namespace ApiService.Services
             return _authService.GetRefreshTokenRequestInfo(Guid.Empty).Url.RemovePathSegment().Path;
         }
 
-        protected override async Task<(string AccessToken, Guid RefreshToken)> RefreshTokenAsync(Guid refreshToken)
+        protected override async Task<(string accessToken, Guid refreshToken)> RefreshTokenAsync(Guid refreshToken)
         {
             var result = await _authService.RefreshTokenAsync(refreshToken);
 

@@ -39,7 +39,7 @@ namespace ApiService.Services.Assignments
             _imageApiService = imageApiService;
         }
 
-        public IObservable<LocationImage> GetLocationsImage(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.Thumb, int? width = default, int? height = default)
+        public IObservable<LocationImage> GetLocationsImage(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.ForList, int? width = default, int? height = default)
         {
             // The returned task is not awaited; results reach callers only through Subject, and
             // this call returns before any batch finishes.
@@ -47,7 +47,7 @@ namespace ApiService.Services.Assignments
             return Subject;
         }
 
-        public async Task<IEnumerable<LocationImage>> GetLocationsImageAsync(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.Thumb, int? width = default, int? height = default)
+        public async Task<IEnumerable<LocationImage>> GetLocationsImageAsync(IEnumerable<int> locationIds, CancellationToken cancellationToken, ImageType imageType = ImageType.ForList, int? width = default, int? height = default)
         {
             // Ids are sent 100 per request; for example, 250 ids become three requests of 100, 100
             // and 50.
