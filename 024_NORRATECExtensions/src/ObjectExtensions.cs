@@ -50,7 +50,7 @@ namespace NORRATEC.Extensions
             return data switch
             {
                 string dataAsString => string.IsNullOrEmpty(dataAsString),
-                IEnumerable dataAsEnumerable => !dataAsEnumerable.Any(),
+                IEnumerable dataAsEnumerable => !dataAsEnumerable.Cast<object>().Any(),
                 null => true,
                 _ => false,
             };

@@ -98,12 +98,12 @@ namespace NORRATEC.Extensions
         public static decimal GetTotalWithTip(this OnlineOrderBusinessModel onlineOrder) => onlineOrder.GetTotal() + onlineOrder.GetTip();
 
         /// <summary>
-        /// Uses the first redemption whose error is Next; when none matches the code is empty.
+        /// Uses the first redemption with no error (None); when none matches the code is empty.
         /// </summary>
         public static string GetRewardCode(this IEnumerable<RewardRedemptionModel> rewardRedemptionModels)
         {
             return rewardRedemptionModels
-                .FirstOrDefault(rewardRedemption => rewardRedemption.Result.Error == RewardRedemptionError.Next)
+                .FirstOrDefault(rewardRedemption => rewardRedemption.Result.Error == RewardRedemptionError.None)
                 ?.GetRewardCode() ?? string.Empty;
         }
 
@@ -150,7 +150,7 @@ namespace NORRATEC.Extensions
         private static string GetRewardCode(this RewardRedemptionModel rewardRedemptionModel)
         {
             // RewardId takes priority; RedemptionCode is used only when RewardId is null or empty.
-            return rewardRedemptionModel?.Result.Error != RewardRedemptionError.Next
+            return rewardRedemptionModel?.Result.Error != RewardRedemptionError.None
                 ? string.Empty
                 : string.IsNullOrEmpty(rewardRedemptionModel.Arguments.RewardId)
                     ? rewardRedemptionModel.Arguments.RedemptionCode ?? string.Empty
