@@ -31,6 +31,11 @@ namespace NORRATEC.Mvvm.Services
         {
             return _asyncHelper.FireTaskAndForget(() => viewModel.InitializeAsync(parameter));
         }
+
+        public TaskWrapper InitializeViewModel<TViewModel>(TViewModel viewModel) where TViewModel : class, IInitialize
+        {
+            return _asyncHelper.FireTaskAndForget(() => viewModel.InitializeAsync());
+        }
         #endregion
 
         #endregion

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using MITAREL.Agnostics.Abstractions.Extensions;
-using MITAREL.Agnostics.Abstractions.Extensions.Interop;
 using MITAREL.Agnostics.Extensions;
 
 namespace NORRATEC.Mvvm.Tools

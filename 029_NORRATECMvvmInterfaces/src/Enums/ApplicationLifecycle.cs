@@ -8,6 +8,12 @@ namespace NORRATEC.Mvvm.Interfaces.Enums
         Unknown,
         Started,
         Resumed,
-        Sleep
+        Sleep,
+
+        // Other names the callers use for the same states.
+        None = Unknown,
+        OnResume = Resumed,
+        Active = Resumed,
+        Paused = Sleep
     }
 }
