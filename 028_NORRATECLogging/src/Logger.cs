@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using JetBrains.Annotations;
 using NORRATEC.Logging.Abstractions;
-using Serilog;
 
 namespace NORRATEC.Logging
 {

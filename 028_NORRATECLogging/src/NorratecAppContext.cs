@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using NORRATEC.Extensions.Collections.Concurrent;
+using MITAREL.Agnostics.Collections.Concurrent;
 using NORRATEC.Logging.Abstractions;
 using NORRATEC.Logging.Abstractions.Models;
 

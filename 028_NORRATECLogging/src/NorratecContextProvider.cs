@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using NORRATEC.Extensions;
+using MITAREL.Core.Extensions;
 using NORRATEC.Logging.Abstractions;
 using NORRATEC.Logging.Abstractions.Models;
 using NORRATEC.Logging.Subjects;

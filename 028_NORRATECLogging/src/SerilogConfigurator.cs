@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using NORRATEC.Interfaces;
-using NORRATEC.Interfaces.Enums;
+using MITAREL.DependencyInjection.Abstractions.Enums;
 using NORRATEC.Logging.Abstractions;
 using Serilog;
 using Serilog.Events;
@@ -32,7 +32,7 @@ namespace NORRATEC.Logging
 
         public bool IsLoggingEnabled => _loggingConfiguration.IsLoggingEnabled;
         
-        public ConfigurationPriority Priority { get; } = ConfigurationPriority.Normal;
+        public ConfigurationPriority Priority { get; } = ConfigurationPriority.Default;
         
         public SerilogConfigurator(ILoggingConfiguration loggingConfiguration)
         {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using NORRATEC.Extensions.Collections.Concurrent;
+using MITAREL.Agnostics.Collections.Concurrent;
 using NORRATEC.Extensions.Subjects;
 using NORRATEC.Logging.Abstractions;
 using NORRATEC.Logging.Abstractions.Enums;

@@ -60,6 +60,26 @@ public class ConcurrentList<T> : IList<T>, IReadOnlyList<T>
         }
     }
 
+    public void AddRange(IEnumerable<T> items)
+    {
+        lock (_gate)
+        {
+            _items.AddRange(items);
+        }
+    }
+
+    /// <summary>
+    /// Clears the list and adds the items under one lock, so no reader sees it half replaced.
+    /// </summary>
+    public void ReplaceWith(IEnumerable<T> items)
+    {
+        lock (_gate)
+        {
+            _items.Clear();
+            _items.AddRange(items);
+        }
+    }
+
     public bool Remove(T item)
     {
         lock (_gate)

@@ -1,0 +1,7 @@
+namespace NORRATEC.Logging.Abstractions
+{
+    public interface IAppContextProvider
+    {
+        IAppContext GetAppContext();
+    }
+}
