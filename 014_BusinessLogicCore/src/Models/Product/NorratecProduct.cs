@@ -116,7 +116,8 @@ namespace BusinessLogic.Core.Models.Product
         public NorratecItemDiscountReward ItemDiscountReward
         {
             get => _itemDiscountReward;
-            set => SetProperty(ref _itemDiscountReward, value);
+            // The total is worked out again, since the discount is part of it.
+            set => SetProperty(ref _itemDiscountReward, value, RecalculateTotalPrice);
         }
 
         protected NorratecProduct(ProductRecipeModel productRecipe, int? upsellMenuFlowId = null, decimal? upsellPrice = null, int? preparationTimeMinutes = null,

@@ -1,0 +1,81 @@
+using ApiService.DTO.MenuFlow;
+using BusinessLogic.Core.Models.MenuFlow;
+
+namespace Tests.BusinessLogic.Core;
+
+public class MenuFlowSelectionTests
+{
+    // A breakfast deal at 10.00: one drink (required) and up to two foods, a muffin at most once.
+    private static TestMenuFlow BreakfastDeal() => new(new MenuFlowDetailsModel
+    {
+        MenuFlowId = 1,
+        MenuFlowName = "Breakfast deal",
+        OverridePrice = 10.00m,
+        Pages = new[]
+        {
+            new MenuFlowPage
+            {
+                PageIdentifier = 11, PageNo = 1, PageName = "Drink", PageMinQuantity = 1, PageMaxQuantity = 1,
+                Products = new[] { Item(11, 101, "Flat White", 0m), Item(11, 102, "Long Black", 0.50m) }
+            },
+            new MenuFlowPage
+            {
+                PageIdentifier = 12, PageNo = 2, PageName = "Food", PageMinQuantity = 0, PageMaxQuantity = 2,
+                Products = new[] { Item(12, 201, "Muffin", 0m, maximum: 1), Item(12, 202, "Bacon Roll", 1.50m), Item(12, 203, "Cookie", 0m) }
+            }
+        }
+    });
+
+    private static MenuFlowProduct Item(int page, long productId, string name, decimal price, int? maximum = null) => new()
+    {
+        PageProductIdentifier = (int)productId, ProductId = productId, Plu = 1000 + productId, ProductName = name,
+        OriginalPrice = price, MaximumQuantity = maximum, ProductFamilyIds = [], TerminalsAssignedToSchedule = []
+    };
+
+    private static NorratecMenuFlowProduct Find(NorratecMenuFlowPageModel page, string name) => page.AvailableProducts.Single(product => product.Name == name);
+
+    [Fact]
+    public void A_single_choice_page_swaps_the_choice_and_the_flow_completes_once_every_required_page_is_chosen()
+    {
+        var deal = BreakfastDeal();
+        var drinks = deal.Pages[0];
+        Assert.False(deal.IsCompleted);
+        Assert.Equal(1, drinks.RequiredToComplete);
+
+        Assert.True(deal.SelectProduct(drinks, Find(drinks, "Flat White")));
+        Assert.True(deal.SelectProduct(drinks, Find(drinks, "Long Black")));
+
+        Assert.Equal(new[] { "Long Black" }, drinks.SelectedProducts.Select(product => product.Name));
+        Assert.Equal(0, Find(drinks, "Flat White").Quantity);
+        Assert.True(deal.IsCompleted);
+        Assert.Equal(10.50m, deal.TotalPrice);
+
+        // Tapping the chosen drink again takes it back out.
+        Assert.False(deal.SelectProduct(drinks, Find(drinks, "Long Black")));
+        Assert.Empty(drinks.SelectedProducts);
+        Assert.False(deal.IsCompleted);
+    }
+
+    [Fact]
+    public void A_page_takes_no_more_than_its_maximum_and_a_product_no_more_than_its_own()
+    {
+        var deal = BreakfastDeal();
+        var foods = deal.Pages[1];
+
+        Assert.True(deal.SelectProduct(foods, Find(foods, "Muffin")));
+        Assert.False(deal.IncreaseProductQuantity(foods, Find(foods, "Muffin")));
+        Assert.True(deal.SelectProduct(foods, Find(foods, "Bacon Roll")));
+
+        Assert.False(foods.CanAddMore);
+        Assert.False(deal.SelectProduct(foods, Find(foods, "Cookie")));
+        Assert.False(deal.IncreaseProductQuantity(foods, Find(foods, "Bacon Roll")));
+
+        Assert.Equal(2, foods.ProductsQuantity);
+        Assert.Equal(new[] { "Muffin", "Bacon Roll" }, foods.SelectedProducts.Select(product => product.Name));
+        Assert.Equal(11.50m, deal.TotalPrice);
+
+        deal.DecreaseProductQuantity(foods, Find(foods, "Muffin"));
+        Assert.True(deal.IncreaseProductQuantity(foods, Find(foods, "Bacon Roll")));
+        Assert.Equal(13.00m, deal.TotalPrice);
+    }
+}
