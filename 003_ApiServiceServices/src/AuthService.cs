@@ -77,7 +77,7 @@ namespace ApiService.Services
         /// </summary>
         public PostRequestInfo<MemberLoginResponse> GetRefreshTokenRequestInfo(Guid refreshToken)
         {
-            return new PostRequestInfo<MemberLoginResponse>(BaseUrl.AppendPathSegments("refreshToken", refreshToken), null);
+            return new PostRequestInfo<MemberLoginResponse>(BaseUrl.AppendPathSegments("refreshToken", refreshToken));
         }
 
         public PostRequestInfo<MemberLoginResponse> GetSignWithAppleRequestInfo(SignWithAppleRequest signWithAppleRequest)
