@@ -34,11 +34,11 @@ namespace ApiService.Services
         }
 
         /// <summary>
-        /// Status defaults to Active. A caller must pass null explicitly to leave the status filter
+        /// Status defaults to Draft. A caller must pass null explicitly to leave the status filter
         /// out, because NullValueHandling.Remove only drops the parameter when the value is null.
         /// </summary>
         public GetRequestInfo<PaginatedList<LoyaltyAppIntroductionPageModel>> GetIntroductionPagesRequestInfo(
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy,
             int? pageNo = null,
             int? pageSize = null)
         {
@@ -61,10 +61,10 @@ namespace ApiService.Services
 
         /// <summary>
         /// Status and locationNo are each dropped from the query only when null. As with
-        /// introduction pages, omitting status still sends Active.
+        /// introduction pages, omitting status still sends Draft.
         /// </summary>
         public GetRequestInfo<PaginatedList<LoyaltyAppPromotionModel>> GetPromotionsRequestInfo(
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy,
             int? pageNo = null,
             int? pageSize = null,
             int? locationNo = null)
@@ -170,7 +170,7 @@ namespace ApiService.Services
         }
 
         public async Task<ServiceResult<PaginatedList<LoyaltyAppIntroductionPageModel>>> GetIntroductionPagesAsync(CancellationToken cancellationToken,
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active, int? pageNo = null, int? pageSize = null)
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy, int? pageNo = null, int? pageSize = null)
         {
             return await _requestHandler.ExecuteAsync(
                 GetIntroductionPagesRequestInfo(status, pageNo, pageSize),
@@ -187,7 +187,7 @@ namespace ApiService.Services
         }
 
         public async Task<ServiceResult<PaginatedList<LoyaltyAppPromotionModel>>> GetPromotionsAsync(CancellationToken cancellationToken,
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Active, int? pageNo = null, int? pageSize = null, int? locationNo = null)
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy, int? pageNo = null, int? pageSize = null, int? locationNo = null)
         {
             return await _requestHandler.ExecuteAsync(
                 GetPromotionsRequestInfo(status, pageNo, pageSize, locationNo),

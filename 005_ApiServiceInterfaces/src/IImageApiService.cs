@@ -33,18 +33,18 @@ namespace ApiService.Interfaces
             int? height = null);
 
         /// <summary>
-        /// The symbology defaults to CodeQR when the caller does not choose one, and the result is
+        /// The symbology defaults to Code128 when the caller does not choose one, and the result is
         /// a link to a barcode image for the member id, not the image bytes.
         /// </summary>
         GetRequestInfo<Uri> GetMemberCardBarcodeUrlRequestInfo(
             long memberId,
             int? width = null,
             int? height = null,
-            BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.CodeQR);
+            BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.Code128);
 
         GetRequestInfo<Uri> GetLocationImageRequestInfo(
             int locationId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -54,13 +54,13 @@ namespace ApiService.Interfaces
         /// </summary>
         GetRequestInfo<IEnumerable<ImageUrlModel>> GetLocationsImageRequestInfo(
             IEnumerable<int> locationIds,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
         GetRequestInfo<Uri> GetOnlineMenuProductDetailedImageRequestInfo(
             int productId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -89,13 +89,13 @@ namespace ApiService.Interfaces
 
         GetRequestInfo<Uri> GetMemberFreeProductImageRequestInfo(
             long productId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
         GetRequestInfo<Uri> GetPromotionImageRequestInfo(
             int promotionId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.AppPromotion,
             int? width = null,
             int? height = null);
 
@@ -167,12 +167,12 @@ namespace ApiService.Interfaces
             CancellationToken cancellationToken,
             int? width = null,
             int? height = null,
-            BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.CodeQR);
+            BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.Code128);
 
         Task<ServiceResult<Uri>> GetLocationImageAsync(
             int locationId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -190,7 +190,7 @@ namespace ApiService.Interfaces
         Task<ServiceResult<Uri>> GetOnlineMenuProductDetailedImageAsync(
             int productId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -220,14 +220,14 @@ namespace ApiService.Interfaces
         Task<ServiceResult<Uri>> GetMemberFreeProductImageAsync(
             long productId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
         Task<ServiceResult<Uri>> GetPromotionImageAsync(
             int promotionId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.AppPromotion,
             int? width = null,
             int? height = null);
 

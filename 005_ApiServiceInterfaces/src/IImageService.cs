@@ -40,12 +40,12 @@ namespace ApiService.Interfaces
             CancellationToken cancellationToken,
             int? width = null,
             int? height = null,
-            BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.CodeQR);
+            BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.Code128);
 
         Task<ServiceResult<Uri>> GetLocationImageAsync(
             int locationId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -56,7 +56,7 @@ namespace ApiService.Interfaces
         Task<IEnumerable<LocationImage>> GetLocationsImageAsync(
             IEnumerable<int> locationIds,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -67,21 +67,21 @@ namespace ApiService.Interfaces
         IObservable<LocationImage> GetLocationsImageObservable(
             IEnumerable<int> locationIds,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
         Task<ServiceResult<Uri>> GetOnlineMenuProductDetailedImageAsync(
             int productId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
         IObservable<OnlineMenuItemImage> GetOnlineMenuProductDetailedImage(
             int productId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -94,7 +94,7 @@ namespace ApiService.Interfaces
         Task<ServiceResult<Uri>> GetMemberFreeProductImageAsync(
             long productId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Photo,
             int? width = null,
             int? height = null);
 
@@ -105,14 +105,14 @@ namespace ApiService.Interfaces
         IObservable<PromotionImage> GetPromotionImage(
             int promotionId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.AppPromotion,
             int? width = null,
             int? height = null);
 
         Task<PromotionImage> GetPromotionImageAsync(
             int promotionId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.AppPromotion,
             int? width = null,
             int? height = null);
 

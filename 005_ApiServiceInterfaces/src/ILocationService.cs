@@ -18,13 +18,13 @@ namespace ApiService.Interfaces
     public interface ILocationService
     {
         /// <summary>
-        /// Duration defaults to Day and the date to null, so without arguments the request asks for
-        /// one day from the server's default date.
+        /// Duration defaults to None and the date to null, so without arguments the request carries
+        /// no date range.
         /// </summary>
         GetRequestInfo<PaginatedList<OpeningHoursModel>> GetLocationOpeningHoursRequestInfo(
             int locationNo,
             DateTime? date = null,
-            DurationEnum duration = DurationEnum.Day);
+            DurationEnum duration = DurationEnum.None);
 
         GetRequestInfo<IEnumerable<OnlineOrderingLocationModel>> GetLocationsRequestInfo(
             DateTime? dateToCheck = null,
@@ -48,7 +48,7 @@ namespace ApiService.Interfaces
             int locationNo,
             CancellationToken cancellationToken,
             DateTime? date = null,
-            DurationEnum duration = DurationEnum.Day);
+            DurationEnum duration = DurationEnum.None);
 
         Task<ServiceResult<IEnumerable<OnlineOrderingLocationModel>>> GetLocationsAsync(
             CancellationToken cancellationToken,

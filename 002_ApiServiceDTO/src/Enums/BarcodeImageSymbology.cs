@@ -9,6 +9,8 @@ namespace ApiService.DTO.Enums
         Code11WithChecksum,
         Code11WithoutChecksum,
         Code39WithChecksum,
-        Code39WithoutChecksum
+        Code39WithoutChecksum,
+        Code128,
+        DataBar
     }
 }

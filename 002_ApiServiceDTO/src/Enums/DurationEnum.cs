@@ -7,6 +7,7 @@ namespace ApiService.DTO.Enums
         /// </summary>
         Day,
         Week,
-        Month
+        Month,
+        None
     }
 }

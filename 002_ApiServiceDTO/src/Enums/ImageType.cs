@@ -9,6 +9,11 @@ namespace ApiService.DTO.Enums
         ForList,
         ForDetails,
         ForWeb,
-        ForMobile
+        ForMobile,
+        Original,
+        Photo,
+        AppPromotion,
+        Column2,
+        MenuItem
     }
 }

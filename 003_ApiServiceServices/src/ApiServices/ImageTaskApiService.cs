@@ -84,15 +84,15 @@ namespace ApiService.Services.ApiServices
         /// <summary>
         /// The member id is a long, and it is placed in the path, not the query.
         /// </summary>
-        public Task<ServiceResult<Uri>> GetMemberCardBarcodeUrlAsync(long memberId, CancellationToken cancellationToken, int? width = default, int? height = default, BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.CodeQR)
+        public Task<ServiceResult<Uri>> GetMemberCardBarcodeUrlAsync(long memberId, CancellationToken cancellationToken, int? width = default, int? height = default, BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.DataBar)
         {
             return _requestHandler.ExecuteAsync(GetMemberCardBarcodeUrlRequestInfo(memberId, width, height, barcodeSymbology), cancellationToken);
         }
 
-        public GetRequestInfo<Uri> GetMemberCardBarcodeUrlRequestInfo(long memberId, int? width = default, int? height = default, BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.CodeQR)
+        public GetRequestInfo<Uri> GetMemberCardBarcodeUrlRequestInfo(long memberId, int? width = default, int? height = default, BarcodeImageSymbology barcodeSymbology = BarcodeImageSymbology.DataBar)
         {
             // The symbology is a non-nullable enum, so barcodeSymbology is always present in the
-            // query. It is CodeQR when the caller gives none.
+            // query. It is DataBar when the caller gives none.
             return new GetRequestInfo<Uri>(BaseUrl
                 .AppendPathSegments("memberCardBarcodes", memberId)
                 .SetQueryParam("barcodeSymbology", barcodeSymbology)
@@ -103,7 +103,7 @@ namespace ApiService.Services.ApiServices
         public Task<ServiceResult<Uri>> GetLocationImageAsync(
             int locationId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Original,
             int? width = default,
             int? height = default)
         {
@@ -112,12 +112,12 @@ namespace ApiService.Services.ApiServices
 
         public GetRequestInfo<Uri> GetLocationImageRequestInfo(
             int locationId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Original,
             int? width = default,
             int? height = default)
         {
             // imageType cannot be null, so unlike width and height it is always in the query. The
-            // default is Default.
+            // default is Original.
             return new GetRequestInfo<Uri>(BaseUrl
                 .AppendPathSegments(Location, locationId)
                 .SetQueryParam(ImageTypeParam, imageType)
@@ -141,7 +141,7 @@ namespace ApiService.Services.ApiServices
 
         public GetRequestInfo<IEnumerable<ImageUrlModel>> GetLocationsImageRequestInfo(
             IEnumerable<int> locationIds,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Original,
             int? width = default,
             int? height = default)
         {
@@ -156,7 +156,7 @@ namespace ApiService.Services.ApiServices
         public Task<ServiceResult<Uri>> GetOnlineMenuProductDetailedImageAsync(
             int productId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Original,
             int? width = default,
             int? height = default)
         {
@@ -165,7 +165,7 @@ namespace ApiService.Services.ApiServices
 
         public GetRequestInfo<Uri> GetOnlineMenuProductDetailedImageRequestInfo(
             int productId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Original,
             int? width = default,
             int? height = default)
         {
@@ -250,7 +250,7 @@ namespace ApiService.Services.ApiServices
         public Task<ServiceResult<Uri>> GetMemberFreeProductImageAsync(
             long productId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Original,
             int? width = default,
             int? height = default)
         {
@@ -259,7 +259,7 @@ namespace ApiService.Services.ApiServices
 
         public GetRequestInfo<Uri> GetMemberFreeProductImageRequestInfo(
             long productId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Original,
             int? width = default,
             int? height = default)
         {
@@ -271,12 +271,13 @@ namespace ApiService.Services.ApiServices
         }
 
         /// <summary>
-        /// Promotions default to the Default image type, as the other single-image calls do.
+        /// Promotions default to Column2 rather than Original, which the other single-image calls
+        /// use.
         /// </summary>
         public Task<ServiceResult<Uri>> GetPromotionImageAsync(
             int promotionId,
             CancellationToken cancellationToken,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Column2,
             int? width = default,
             int? height = default)
         {
@@ -285,7 +286,7 @@ namespace ApiService.Services.ApiServices
 
         public GetRequestInfo<Uri> GetPromotionImageRequestInfo(
             int promotionId,
-            ImageType imageType = ImageType.Default,
+            ImageType imageType = ImageType.Column2,
             int? width = default,
             int? height = default)
         {

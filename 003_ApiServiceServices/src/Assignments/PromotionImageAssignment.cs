@@ -36,20 +36,20 @@ public class PromotionImageAssignment : TransparentServiceAssignment<PromotionIm
     /// on the shared stream is dropped. Width and height are not part of the key, so requests that
     /// differ only in size share one key.
     /// </summary>
-    public IObservable<PromotionImage> GetPromotionImage(int promotionId, Threading::CancellationToken cancellationToken, ImageType imageType = ImageType.Default, int? width = null, int? height = null) =>
+    public IObservable<PromotionImage> GetPromotionImage(int promotionId, Threading::CancellationToken cancellationToken, ImageType imageType = ImageType.MenuItem, int? width = null, int? height = null) =>
         RunWithObservable(GetPromotionImageRequestInfo(promotionId, imageType, width, height), cancellationToken, false, (promotionId, imageType)).Where(promotionImage => promotionImage.PromotionId == promotionId && promotionImage.Type == imageType);
 
-    public async Tasks::Task<PromotionImage> GetPromotionImageAsync(int promotionId, Threading::CancellationToken cancellationToken, ImageType imageType = ImageType.Default, int? width = null, int? height = null) =>
+    public async Tasks::Task<PromotionImage> GetPromotionImageAsync(int promotionId, Threading::CancellationToken cancellationToken, ImageType imageType = ImageType.MenuItem, int? width = null, int? height = null) =>
         await RunAsync(GetPromotionImageRequestInfo(promotionId, imageType, width, height), cancellationToken, false, (promotionId, imageType));
 
     public IObservable<PromotionImage> GetPromotionImages(Generic::IEnumerable<int> promotionIds, Threading::CancellationToken cancellationToken, Generic::IEnumerable<ImageTypeModel>? imageTypes = null)
     {
-        // A null or empty list falls back to a single Default type with no width or height.
+        // A null or empty list falls back to a single MenuItem type with no width or height.
         if (imageTypes.IsNullOrEmpty())
         {
             imageTypes = new Generic::List<ImageTypeModel>
             {
-                new ImageTypeModel(ImageType.Default)
+                new ImageTypeModel(ImageType.MenuItem)
             }.AsReadOnly();
         }
 
@@ -63,12 +63,12 @@ public class PromotionImageAssignment : TransparentServiceAssignment<PromotionIm
 
     public async Tasks::Task<Generic::IList<PromotionImage>> GetPromotionImagesAsync(Generic::IEnumerable<int> promotionIds, Threading::CancellationToken cancellationToken, Generic::IEnumerable<ImageTypeModel>? imageTypes = null)
     {
-        // Same Default fallback as the streaming overload, so both return the same set of images.
+        // Same MenuItem fallback as the streaming overload, so both return the same set of images.
         if (imageTypes.IsNullOrEmpty())
         {
             imageTypes = new Generic::List<ImageTypeModel>
             {
-                new ImageTypeModel(ImageType.Default)
+                new ImageTypeModel(ImageType.MenuItem)
             }.AsReadOnly();
         }
 
