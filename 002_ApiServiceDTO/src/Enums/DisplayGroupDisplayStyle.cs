@@ -12,5 +12,6 @@ namespace ApiService.DTO.Enums
         TagsMultipleRows,
         ListNoPic,
         RadioButtonsList,
+        Combo
     }
 }

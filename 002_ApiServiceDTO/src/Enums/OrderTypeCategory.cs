@@ -8,6 +8,7 @@ namespace ApiService.DTO.Enums
         Generic,
         Pickup,
         Delivery,
-        DineIn
+        DineIn,
+        FutureOrdering
     }
 }

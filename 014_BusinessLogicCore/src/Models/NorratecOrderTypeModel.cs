@@ -61,9 +61,9 @@ namespace BusinessLogic.Core.Models
       AvailablePickupTimeSchema = orderTypeModel.AvailablePickupTimes ?? location.AvailablePickupTimeSchema;
       MessageOnArrival = GetMessageOnArrival(messageOnArrivalSetup);
 
-      // For a dine-in type, the future-ordering flags and day limits stay at their
+      // For a FutureOrdering-category type, the future-ordering flags and day limits stay at their
       // defaults (false and null) rather than being copied.
-      if (Category != OrderTypeCategory.DineIn)
+      if (Category != OrderTypeCategory.FutureOrdering)
       {
         IsEnabledForFutureOrdering = orderTypeModel.IsEnabledForFutureOrdering;
         // Per-type day limits override the location's; for example a type with null min and 3 max,

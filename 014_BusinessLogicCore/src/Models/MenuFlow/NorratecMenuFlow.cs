@@ -162,11 +162,11 @@ public abstract class NorratecMenuFlow : NorratecCartItem
             return false;
         }
 
-        // When the page cannot take one more, single-choice pages (radio-button list style or a page maximum
+        // When the page cannot take one more, single-choice pages (Combo style or a page maximum
         // of 1) swap the current choice for the new one. Other pages refuse the selection.
         if (product.Quantity != 0 || !pageModel.CanIncreaseProductQuantity(product, 1))
         {
-            if (pageModel.DisplayStyle == DisplayGroupDisplayStyle.RadioButtonsList ||
+            if (pageModel.DisplayStyle == DisplayGroupDisplayStyle.Combo ||
                 pageModel.PageMaxQuantity == 1)
             {
                 // For some pages only 1 product can be selected.
