@@ -782,8 +782,8 @@ api.MapGet("members/my/onlineOrders", (HttpRequest request) =>
 api.MapGet("onlineOrders/{accessToken:guid}/TransactionHistory", (Guid accessToken) =>
 {
     var record = store.Orders.Values.FirstOrDefault(order => order.Model.AccessToken == accessToken) ?? throw new ApiError(404, "No such order");
-    // Statuses by name: the app waits for "Verified".
-    string State(Payment payment) => payment.Approved ? "Verified" : "Failed";
+    // Statuses by name: the app waits for "Success".
+    string State(Payment payment) => payment.Approved ? "Success" : "Failed";
     return new JsonAnswer(new
     {
         PaymentProviderTransactions = record.Payments.Where(payment => payment.Kind == "Card").Select(payment => new
@@ -904,8 +904,8 @@ api.MapPost("OnlineOrders/{id:long}/pay", async (long id, HttpRequest request) =
 api.MapGet("payments/{transactionId:guid}", (Guid transactionId) =>
 {
     var payment = store.Transactions.GetValueOrDefault(transactionId) ?? throw new ApiError(404, "No such transaction");
-    // By name: the app waits while it is NotVerified and takes only Verified as paid.
-    return new JsonAnswer(new { TransactionId = transactionId, Status = payment.Approved ? "Verified" : "Failed" });
+    // By name: the app waits while it is Pending and takes only Success as paid.
+    return new JsonAnswer(new { TransactionId = transactionId, Status = payment.Approved ? "Success" : "Failed" });
 });
 
 api.MapGet("payments/cardConnect/settings/{locationNo:int}", (int locationNo) =>
@@ -1001,8 +1001,8 @@ api.MapPost("onlineOrders/{id:long}/accountCharge", async (long id, HttpRequest 
     var payment = new Payment { Kind = "Account", OrderId = id, Amount = amount, Approved = error is null, Error = error };
     if (payment.Approved) member.Wallet -= amount;
     store.AddPayment(record, payment);
-    // By name: the app takes only "Completed" as paid.
-    return new JsonAnswer(new { Status = payment.Approved ? "Completed" : "Failed" });
+    // By name: the app takes only "Success" as paid.
+    return new JsonAnswer(new { Status = payment.Approved ? "Success" : "Failed" });
 });
 
 // ------------------------------------------------------------------ DeliveryAddressProviderService: addressProvider/...
