@@ -313,7 +313,7 @@ namespace BusinessLogic.Services
             // points and the points cost are mapped into the same model. A failure again gives
             // null.
             var requestPointsRedemptionResult = await _onlineOrderService.RequestPointsRedemptionAsync(
-                new RequestPointsRedemptionRequest(order, RequestedPointsPaymentType.MaxPointsPayment));
+                new RequestPointsRedemptionRequest(order, RequestedPointsPaymentType.ApplyByValue));
             if (requestPointsRedemptionResult.IsSuccess)
             {
                 return new CalculatePointsRedmeptionModel()

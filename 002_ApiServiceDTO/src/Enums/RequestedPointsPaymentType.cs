@@ -8,5 +8,6 @@ namespace ApiService.DTO.Enums
         /// </summary>
         MaxPointsPayment,
         None,
+        ApplyByValue,
     }
 }

@@ -18,5 +18,6 @@ namespace BusinessLogic.Interfaces.Enums
     /// </summary>
     Card = 1,
     Platform = 2,
+    Gift = 4,
   }
 }

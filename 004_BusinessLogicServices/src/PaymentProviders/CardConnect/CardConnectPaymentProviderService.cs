@@ -40,8 +40,8 @@ public class CardConnectPaymentProviderService : BaseService, IPaymentProviderSe
     _creditCardService = creditCardService;
     _loyaltyAppAssignment = loyaltyAppAssignment;
     PaymentProvider = PaymentProvider.CardConnect;
-    // Flags enum, so this provider accepts both card and wallet payments.
-    SupportedPaymentTypes = NorratecPaymentTypes.Card | NorratecPaymentTypes.Platform;
+    // Flags enum, so this provider accepts both credit and gift payments.
+    SupportedPaymentTypes = NorratecPaymentTypes.Card | NorratecPaymentTypes.Gift;
   }
 
   /// <inheritdoc />
