@@ -10,7 +10,7 @@ namespace SelmeTra.Maui.Configurations;
 
 public sealed class AllaNorAppSecrets : IAppAuthModel, IAppThreadingSettings, IForcedLoggingConfig, IMitarelAnalyticsSettings, IPushNotificationsSettings, ISentryConfig
 {
-    public string ApiUrl { get; } = "https://api.ordering.example/api/";
+    public string ApiUrl { get; } = Environment.GetEnvironmentVariable("SOLBELIO_API_URL") ?? "https://api.ordering.example/api/";
     public string ApiKey { get; } = "YOUR_API_KEY";
 
     public string NotificationHubConnectionString { get; } = "";

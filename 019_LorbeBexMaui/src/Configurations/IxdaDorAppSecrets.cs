@@ -16,7 +16,7 @@ namespace LorbeBex.Maui.Configurations;
 public sealed class IxdaDorAppSecrets : IAppAuthModel, IAppThreadingSettings, IForcedLoggingConfig, IMitarelAnalyticsSettings, IPushNotificationsSettings, ISentryConfig
 {
     /// <inheritdoc />
-    public string ApiUrl { get; } = "https://ordering-api.example/api/";
+    public string ApiUrl { get; } = Environment.GetEnvironmentVariable("SOLBELIO_API_URL") ?? "https://ordering-api.example/api/";
 
     /// <inheritdoc />
     public string ApiKey { get; } = "YOUR_API_KEY";
