@@ -1,11 +1,11 @@
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Extensions;
 using System.Windows.Input;
 using SolbeLio.CoreModule.Toolbox;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using SolbeLio.Maui.CoreModule.Components.Buttons;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace SolbeLio.Xamarin.Forms.HomeModule.Components
+namespace SolbeLio.Maui.HomeModule.Components
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RoundedCloseButton : ContentView
@@ -28,12 +28,12 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components
             set => SetValue(CommandParameterProperty, value);
         }
         public static readonly BindableProperty CommandProperty =
-               BindablePropertyExtensions.CreateBindableProperty<IconButton, ICommand>(
+               BindablePropertyExtensions.CreateBindableProperty<RoundedCloseButton, ICommand>(
            propertyName: nameof(Command),
            defaultValue: default(ICommand));
 
         public static readonly BindableProperty CommandParameterProperty =
-        BindablePropertyExtensions.CreateBindableProperty<IconButton, object>(
+        BindablePropertyExtensions.CreateBindableProperty<RoundedCloseButton, object>(
         propertyName: nameof(CommandParameter),
         defaultValue: default(object));
 

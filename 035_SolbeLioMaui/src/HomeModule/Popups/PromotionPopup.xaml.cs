@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;
 using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
-using SolbeLio.Maui.HomeModule.Components.PromotionPopupComponents;
 using SolbeLio.HomeModule.NavigationModels;
 using SolbeLio.HomeModule.ViewModels;
 

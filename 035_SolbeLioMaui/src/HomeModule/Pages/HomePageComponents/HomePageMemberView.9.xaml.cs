@@ -54,6 +54,8 @@ public partial class HomePageMemberView
             // shows at a time.
             var stepProgressCard = new CurrentlyPlacedOrderStepProgressCard();
             stepProgressCard.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsUsingStepProgressBar"));
+            stepProgressCard.SetBinding(CurrentlyPlacedOrderStepProgressCard.CurrentlyPlacedOrderProperty, new Binding("CurrentlyPlacedOrder"));
+            stepProgressCard.SetBinding(CurrentlyPlacedOrderStepProgressCard.DetailsCommandProperty, new Binding("ShowOrderSummaryCommand"));
             currentOrderContainer.Children.Add(stepProgressCard);
 
             var orderCard = new CurrentlyPlacedOrderCard();
