@@ -1,9 +1,9 @@
 using System.Windows.Input;
-using static NORRATEC.Mvvm.Xamarin.Extensions.BindablePropertyExtensions;
+using static NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions;
 using SolbeLio.CoreModule.Toolbox;
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
+namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
 {
 	public partial class MenuFlowPopupClosingComponent : ContentView
 	{
