@@ -1,22 +1,21 @@
 using System;
-using Xamarin.Forms;
-using SolbeLio.Xamarin.Forms.CoreModule.Components;
-using NORRATEC.Extensions.Interfaces;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using SolbeLio.Maui.CoreModule.Components;
+using MITAREL.Core.Abstractions;
+using Microsoft.Maui.Controls.Xaml;
 using SolbeLio.CoreModule.Validators;
 using System.Reactive.Disposables;
 using System.Reactive.Concurrency;
-using NORRATEC.Extensions;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Mvvm.Xamarin.Extensions;
-using Xamarin.Forms.Internals;
+using MITAREL.Core.Extensions;
+using MITAREL.Core.Abstractions.Enums;
+using NORRATEC.Mvvm.Maui.Extensions;
 using System.Reactive.Linq;
 using System.Threading;
 using SolbeLio.CoreModule.Validators.Rules.StringRules;
-using NORRATEC.Mvvm.Xamarin.Behaviors;
+using NORRATEC.Mvvm.Maui.Behaviors;
 using SolbeLio.CoreModule.Enums;
 
-namespace SolbeLio.Xamarin.Forms.ProfileModule.Components
+namespace SolbeLio.Maui.ProfileModule.Components
 {
     public partial class NewPasswordComponent : ContentView
     {
@@ -24,7 +23,7 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Components
 
         private readonly CompositeDisposable _disposable;
         private readonly CompositeDisposable _passwordValidatorDisposable;
-        private readonly INorratecDispatcher _dispatcher;
+        private readonly IMitarelDispatcher _dispatcher;
 
         public static readonly BindableProperty PasswordValidatorProperty =
             BindablePropertyExtensions.CreateBindableProperty<NewPasswordComponent, PasswordValidator>(
@@ -71,7 +70,7 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Components
             InitializeComponent();
             _disposable = new CompositeDisposable();
             _passwordValidatorDisposable = new CompositeDisposable();
-            _dispatcher = Fundamentals.Dispatcher;
+            _dispatcher = MitarelCoreStatics.Dispatcher;
 
             Content.Behaviors.Add(new DisposeOnUnloadBehavior(_disposable, SubscribeToObservables));
         }
@@ -150,7 +149,7 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Components
                 .ObserveOn(Scheduler.Default)
                 .Subscribe(_ =>
                 {
-                    Fundamentals.AsyncHelper.FireAndForget(() =>
+                    MitarelCoreStatics.AsyncHelper.FireAndForget(() =>
                     {
                         // Re-assigns the same collection so the bindable layout rebuilds its
                         // indicators after rules are added or removed.
@@ -267,7 +266,7 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Components
 
         private Animation GetShowPasswordValidAnimation()
         {
-            PasswordValidationState = ValidationState.Valid;
+            PasswordValidationState = ValidationState.Success;
 
             Animation animation = new Animation();
 
