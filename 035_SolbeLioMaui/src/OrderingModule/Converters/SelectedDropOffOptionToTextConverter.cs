@@ -6,7 +6,7 @@ using SolbeLio.CoreModule.Resources;
 namespace SolbeLio.Maui.OrderingModule.Converters;
 
 /// <summary>
-/// Maps each drop-off option to its localized label; any value other than Meet or Leave shows as
+/// Maps each drop-off option to its localized label; any value other than MeetAtDoor or LeaveAtDoor shows as
 /// empty text rather than failing.
 /// </summary>
 public class SelectedDropOffOptionToTextConverter : BaseConverterOneWay<DeliverableAction, string>
@@ -19,8 +19,8 @@ public class SelectedDropOffOptionToTextConverter : BaseConverterOneWay<Delivera
         // resource text.
         return value switch
         {
-            DeliverableAction.Meet => TextResources.DropOffSectionComponentMeetAtMyDoor,
-            DeliverableAction.Leave => TextResources.DropOffSectionComponentLeaveAtDoor,
+            DeliverableAction.MeetAtDoor => TextResources.DropOffSectionComponentMeetAtMyDoor,
+            DeliverableAction.LeaveAtDoor => TextResources.DropOffSectionComponentLeaveAtDoor,
             _ => string.Empty
         };
     }

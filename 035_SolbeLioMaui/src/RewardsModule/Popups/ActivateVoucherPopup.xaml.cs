@@ -4,7 +4,6 @@ using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.CoreModule.Components.Inputs;
 using SolbeLio.Maui.CoreModule.Toolbox;
-using SolbeLio.RewardsModule.Localization;
 using SolbeLio.RewardsModule.ViewModels;
 
 namespace SolbeLio.Maui.RewardsModule.Popups;
