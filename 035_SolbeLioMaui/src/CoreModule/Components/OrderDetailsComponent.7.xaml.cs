@@ -21,7 +21,7 @@ using SolbeLio.Common;
 using SolbeLio.DI.Builders;
 using SolbeLio.Maui.Common.Extensions;
 using SolbeLio.Maui.Common.Toolbox;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using Microsoft.Extensions.DependencyInjection;
 // ReSharper disable ClassNeverInstantiated.Global
 

@@ -9,7 +9,7 @@ using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.Extensions;
 using SolbeLio.Maui.CoreModule.Toolbox;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Core.Collections.Extensions;
 

@@ -1,6 +1,6 @@
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.ViewModels;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using NORRATEC.Mvvm.Maui.BaseObjects;
 using CommunityToolkit.Maui.Views;
 

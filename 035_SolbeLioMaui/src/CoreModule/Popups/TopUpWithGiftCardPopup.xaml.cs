@@ -1,6 +1,6 @@
 using System.Reactive.Disposables;
 using SolbeLio.Maui.CoreModule.BaseObjects;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.Maui.CoreModule.PlatformServices;

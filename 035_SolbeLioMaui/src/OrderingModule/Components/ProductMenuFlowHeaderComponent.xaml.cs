@@ -6,7 +6,7 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using System;
 using System.Collections.Generic;
 using SolbeLio.Maui.CoreModule.Converters;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 namespace SolbeLio.Maui.OrderingModule.Components;
 

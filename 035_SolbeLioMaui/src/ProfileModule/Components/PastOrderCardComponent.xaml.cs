@@ -3,7 +3,7 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Controls.Xaml;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 namespace SolbeLio.Maui.ProfileModule.Components;
 

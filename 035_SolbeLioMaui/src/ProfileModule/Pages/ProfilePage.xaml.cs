@@ -5,7 +5,7 @@ using MITAREL.DependencyInjection.Abstractions;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
 using SolbeLio.Maui.CoreModule.BaseObjects;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.ProfileModule.ViewModels;
 
 namespace SolbeLio.Maui.ProfileModule.Pages;

@@ -7,7 +7,7 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using ReactiveUI;
 using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.Maui.CoreModule.Extensions;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.Maui.ProfileModule.Components;
 using SolbeLio.ProfileModule.Enums;
 using SolbeLio.ProfileModule.ViewModels;

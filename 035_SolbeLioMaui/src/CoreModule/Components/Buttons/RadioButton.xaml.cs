@@ -1,7 +1,7 @@
 using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Controls;
 using System.Windows.Input;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 namespace SolbeLio.Maui.CoreModule.Components.Buttons;
 

@@ -10,7 +10,7 @@ using NORRATEC.Mvvm.Interfaces;
 using System.Windows.Input;
 using ApiService.DTO.OnlineOrder.MessageOnArrival;
 using SolbeLio.CoreModule.Models;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 namespace SolbeLio.Maui.CoreModule.Components.Cards;
 

@@ -5,7 +5,7 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Controls.Shapes;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 public partial class SolbeLioProgressBar : IDisposable
 {

@@ -1,6 +1,6 @@
 using System.Windows.Input;
 using NORRATEC.Mvvm.Maui.Extensions;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using static NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions;
 
 namespace SolbeLio.Maui.CoreModule.Components.Offers;

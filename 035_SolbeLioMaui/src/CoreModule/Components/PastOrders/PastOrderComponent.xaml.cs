@@ -4,7 +4,7 @@ using Microsoft.Maui.Controls;
 using NORRATEC.Mvvm.Maui.Extensions;
 using NORRATEC.Mvvm.Maui.Toolbox.Extensions.Helpers;
 using SolbeLio.CoreModule.Models;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using ApiService.DTO.PaymentMethod;
 using static NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions;
 

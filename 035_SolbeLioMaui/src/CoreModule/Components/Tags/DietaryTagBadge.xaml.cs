@@ -1,7 +1,7 @@
 using ApiService.DTO.Dietary;
 using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.Extensions;
 
 namespace SolbeLio.Maui.CoreModule.Components.Tags;

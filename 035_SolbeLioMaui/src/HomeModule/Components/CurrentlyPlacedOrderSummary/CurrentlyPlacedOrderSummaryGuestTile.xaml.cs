@@ -19,8 +19,7 @@ using System.Numerics;
 
 using NORRATEC.Interfaces.Components;
 
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles.TileStyles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 
 using NORRATEC.Mvvm.Interfaces.Maui.Navigation;

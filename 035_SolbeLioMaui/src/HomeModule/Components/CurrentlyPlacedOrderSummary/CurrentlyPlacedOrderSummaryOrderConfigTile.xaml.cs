@@ -1,7 +1,7 @@
 using System.Windows.Input;
 using Microsoft.Maui.Controls;
 using SolbeLio.CoreModule.Models;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.CoreModule.Resources;
 using NORRATEC.Mvvm.Maui.Extensions;
 using ApiService.DTO.Enums;

@@ -1,6 +1,6 @@
 using Microsoft.Maui.Controls;
 using SolbeLio.HomeModule.ViewModels;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 namespace SolbeLio.Maui.HomeModule.Components.Dashboard;
 
 public partial class ValidationPendingComponent : ContentView

@@ -10,7 +10,7 @@ using BusinessLogic.Core.Models.MenuFlow;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using SolbeLio.CoreModule.Toolbox;
 using Microsoft.Maui.Graphics;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.Maui.CommonModule.Components;
 
 namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow

@@ -11,7 +11,7 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Devices;
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
 using SolbeLio.Maui.CoreModule.Extensions;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using MITAREL.Core.Abstractions;
 using MITAREL.Core.Extensions;
 

@@ -2,7 +2,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow;
 
 using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.OrderingModule.Models.MenuFlow;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 public partial class MenuFlowProductListNoPicComponent : ContentView
 {

@@ -1,6 +1,6 @@
 using NORRATEC.Mvvm;
 using NORRATEC.Mvvm.Interfaces;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.ViewModels.ComponentViewModels;
 

@@ -6,7 +6,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using System.Linq.Expressions;
 using System.Windows.Input;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.Models.Product;
 using NorratecBindablePropertyExtensions = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions;
 

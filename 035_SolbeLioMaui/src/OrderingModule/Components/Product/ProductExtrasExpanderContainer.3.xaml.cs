@@ -4,7 +4,7 @@ using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Interfaces.Models;
 using SolbeLio.Maui.CommonModule.Components;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.Models.Product;
 
 namespace SolbeLio.Maui.OrderingModule.Components.Product;

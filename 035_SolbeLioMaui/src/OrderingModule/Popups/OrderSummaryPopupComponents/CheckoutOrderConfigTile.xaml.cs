@@ -6,7 +6,7 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using SolbeLio.CoreModule.Helpers;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.Models;
 using SolbeLio.OrderingModule.ViewModels;
 using MITAREL.Core.Abstractions;

@@ -1,7 +1,7 @@
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.ViewModels;
 
 namespace SolbeLio.Maui.OrderingModule.Popups.OrderSummaryPopupComponents;

@@ -9,7 +9,7 @@ using Syncfusion.Maui.Buttons;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.Enums;
 using MITAREL.Core.Extensions.Reactive;
 
