@@ -8,6 +8,8 @@ using SolbeLio.CoreModule.Resources;
 using SolbeLio.HomeModule.Enums;
 using SolbeLio.HomeModule.ViewModels;
 using SolbeLio.Maui.CoreModule.Components;
+using SolbeLio.Maui.CoreModule.Components.Offers;
+using SolbeLio.CoreModule.Models;
 using SolbeLio.Maui.HomeModule.Converters;
 
 namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
@@ -67,6 +69,21 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
 				offersContainer.SetValue(SectionContainer.ComponentProperty, scrollView);
 				view.Content = offersContainer;
 				return view;
+			}
+		}
+
+		private sealed class OfferItemTemplate
+		{
+			internal object LoadDataTemplate()
+			{
+				// Each carousel item gets a new OfferTile bound to one OfferModel, with a
+				// fixed 5-unit margin on every side.
+				OfferTile offerTile = new();
+				offerTile.SetBinding(OfferTile.TitleProperty, static (OfferModel s) => s.Title);
+				offerTile.SetValue(OfferTile.MarginProperty, new Thickness(5));
+				offerTile.SetBinding(OfferTile.DescriptionProperty, static (OfferModel s) => s.Description);
+				offerTile.SetBinding(OfferTile.ImageProperty, static (OfferModel s) => s.ListImage.Url);
+				return offerTile;
 			}
 		}
 	}
