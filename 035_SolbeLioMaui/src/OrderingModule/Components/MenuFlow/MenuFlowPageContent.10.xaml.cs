@@ -16,8 +16,8 @@ public partial class MenuFlowPageContent : ContentView
         // Source is this view, so the path resolves through its PageModel property; rows follow
         // AvailableProducts as it changes only if that collection raises change notifications.
         availableProductsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("PageModel.AvailableProducts", source: this));
-        // CreateAvailableProductItem runs once per item to build each row.
-        BindableLayout.SetItemTemplate(availableProductsLayout, new DataTemplate(CreateAvailableProductItem));
+        // The no-picture row template builds each row.
+        BindableLayout.SetItemTemplate(availableProductsLayout, CreateProductListNoPicTemplate());
 
         return availableProductsLayout;
     }

@@ -35,7 +35,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
                 {
                     ItemSpacing = 8
                 },
-                ItemTemplate = new DataTemplate(CreateAvailableProductTemplate)
+                ItemTemplate = CreateProductTileTemplate()
             };
 
             // OneTime reads the tile height from the style once; later changes to the style value
