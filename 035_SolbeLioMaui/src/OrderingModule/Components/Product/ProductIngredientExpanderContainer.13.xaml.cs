@@ -61,9 +61,9 @@ public partial class ProductIngredientExpanderContainer : ContentView, IDisposab
         ingredientsLayout.SetBinding(BindableLayout.ItemsSourceProperty,
             static (SolbeLioProductSection section) => section.Ingredients);
 
-        // BindableLayout builds one view per ingredient from LoadIngredientItem and gives each the
+        // BindableLayout builds one view per ingredient from the no-picture row template and gives each the
         // ingredient as its BindingContext.
-        BindableLayout.SetItemTemplate(ingredientsLayout, new DataTemplate(LoadIngredientItem));
+        BindableLayout.SetItemTemplate(ingredientsLayout, CreateNoPicIngredientTemplate());
 
         return ingredientsLayout;
     }

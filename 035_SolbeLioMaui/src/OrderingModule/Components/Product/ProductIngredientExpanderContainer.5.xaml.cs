@@ -23,7 +23,7 @@ public partial class ProductIngredientExpanderContainer : ContentView, IDisposab
         // The path resolves against the inherited BindingContext, which must expose Ingredients,
         // such as a SolbeLioProductSection; otherwise the strip shows nothing.
         listView.SetBinding(SfListView.ItemsSourceProperty, nameof(SolbeLioProductSection.Ingredients));
-        listView.ItemTemplate = new DataTemplate(LoadIngredientItemView);
+        listView.ItemTemplate = CreateProductIngredientTileTemplate();
         return listView;
     }
 }
