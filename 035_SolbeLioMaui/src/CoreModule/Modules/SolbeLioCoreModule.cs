@@ -1,9 +1,13 @@
-using CacheService.Abstraction;
+using MITAREL.PersistentStorage.Abstractions;
 using NORRATEC.Interfaces;
 using NORRATEC.Mvvm.Interfaces;
-using NORRATEC.Mvvm.Interfaces.Xamarin;
-using NORRATEC.Services.Xamarin;
+using NORRATEC.Mvvm.Interfaces.Maui;
+using NORRATEC.Services.Maui;
+using Microsoft.Extensions.DependencyInjection;
 using StrongInject;
+using StrongInject.Extensions.DependencyInjection;
+using MITAREL.DependencyInjection.Abstractions.Basics;
+using MITAREL.DependencyInjection.Abstractions.Interfaces;
 using SolbeLio.CoreModule.ApiServices;
 using SolbeLio.CoreModule.Assignments;
 using SolbeLio.CoreModule.BackgroundManagers;
@@ -15,12 +19,13 @@ using SolbeLio.CoreModule.Subjects;
 using SolbeLio.CoreModule.Validators;
 using SolbeLio.CoreModule.ViewModels;
 using SolbeLio.CoreModule.Workers;
-using SolbeLio.Xamarin.Forms.CoreModule.Popups;
-using SolbeLio.Xamarin.Forms.CoreModule.Services;
-using SolbeLio.Xamarin.Forms.CoreModule.Workers;
-using Xamarin.Forms;
+using SolbeLio.Maui.CoreModule.Modules.IContainers;
+using SolbeLio.Maui.CoreModule.Popups;
+using SolbeLio.Maui.CoreModule.Services;
+using SolbeLio.Maui.CoreModule.Workers;
+using Microsoft.Maui.Controls;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Modules
+namespace SolbeLio.Maui.CoreModule.Modules
 {
 
     // Registrations without Scope.SingleInstance use the StrongInject default, a new instance per
@@ -28,6 +33,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Modules
     // Subjects and workers are single instances so every consumer sees the same cached data and
     // each worker runs once.
     [RegisterModule(typeof(NorratecDependenciesModule))]
+    [Register(typeof(SolbeLioCoreModule), Scope.SingleInstance, typeof(IMicrosoftDIConfigurator))]
     [Register(typeof(SolbeLioAppSettingsService), typeof(ISolbeLioAppSettingsService))]
     [Register(typeof(SolbeLioAuthService), typeof(ISolbeLioAuthService))]
     [Register(typeof(SolbeLioLoyaltyAppService), typeof(ISolbeLioLoyaltyAppService))]
@@ -77,6 +83,12 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Modules
     [Register(typeof(ForceUpdatePopup))]
     [Register(typeof(CartExpiredViewModel))]
     [Register(typeof(CartExpiredPopup))]
+    [Register(typeof(TopUpWithGiftCardPopup))]
+    [Register(typeof(TopUpWithGiftCardViewModel))]
+    [Register(typeof(TopUpWithCreditCardPopup))]
+    [Register(typeof(TopUpWithCreditCardViewModel))]
+    [Register(typeof(CountrySelectorPopup))]
+    [Register(typeof(CountrySelectorViewModel))]
     [Register(typeof(SelectedVirtualBrandSubject), Scope.SingleInstance)]
 
     [Register(typeof(CurrentlyPlacedOrderSubject), Scope.SingleInstance,
@@ -147,17 +159,109 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Modules
     [Register(typeof(AnalyticsEventsBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
     [Register(typeof(PromotionsBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
     [Register(typeof(SolbeLioOrderQueueService), typeof(ISolbeLioOrderQueueService))]
-    public class SolbeLioCoreModule : NorratecDependenciesModule
+    public class SolbeLioCoreModule : MicrosoftDIConfigurator<ISolbeLioCoreContainer>
     {
         // A single instance, so the platform lookup runs at most once per container and every
         // consumer gets the same handler.
         [Factory(Scope.SingleInstance)]
         public static ILiveActivityHandler LiveActivityHandlerFactory()
         {
-            // Resolved through the Xamarin.Forms DependencyService rather than StrongInject, so
+            // Resolved through the MAUI DependencyService rather than StrongInject, so
             // the implementation comes from the platform project; if none is registered there,
             // this factory's result is whatever DependencyService.Get returns.
             return DependencyService.Get<ILiveActivityHandler>();
+        }
+
+        /// <summary>
+        /// Hands the registrations above to Microsoft DI with the lifetime of their scope: single
+        /// instances as singletons, the rest transient. A type registered under an interface is
+        /// exposed by that interface; a subject also registered as IClearCache is exposed by its
+        /// own type (the IClearCache alias stays in the StrongInject container). The background
+        /// workers and managers are resolved as IBackgroundWorker[] from the StrongInject container
+        /// only, so they are not added here.
+        /// </summary>
+        public override void RegisterServices(IServiceCollection services, ISolbeLioCoreContainer container)
+        {
+            services.AddTransientServiceUsingContainer<ISolbeLioAppSettingsService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioAuthService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioLoyaltyAppService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioMemberService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioLogInService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioSignUpService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioPaymentService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioPromotionService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioImageService>(container);
+            services.AddSingletonServiceUsingContainer<IGenericPopupService>(container);
+            services.AddSingletonServiceUsingContainer<IAppNavigationService>(container);
+            services.AddSingletonServiceUsingContainer<IPageResolver>(container);
+            services.AddTransientServiceUsingContainer<IOrderConfigHelper>(container);
+            services.AddTransientServiceUsingContainer<SolbeLioShellViewModel>(container);
+            services.AddTransientServiceUsingContainer<SplashScreenViewModel>(container);
+
+            services.AddTransientServiceUsingContainer<GenericPopup>(container);
+            services.AddTransientServiceUsingContainer<GenericPopupViewModel>(container);
+
+            services.AddTransientServiceUsingContainer<OrderFeedbackPopup>(container);
+            services.AddTransientServiceUsingContainer<OrderFeedbackViewModel>(container);
+
+            services.AddTransientServiceUsingContainer<INotificationToasterManager>(container);
+            services.AddTransientServiceUsingContainer<ICameraPermissionService>(container);
+            services.AddTransientServiceUsingContainer<ITableOrderingService>(container);
+            services.AddTransientServiceUsingContainer<MobileNumberValidator>(container);
+            services.AddTransientServiceUsingContainer<PasswordValidator>(container);
+
+            services.AddTransientServiceUsingContainer<ToasterPopup>(container);
+            services.AddTransientServiceUsingContainer<ToasterViewModel>(container);
+
+            services.AddTransientServiceUsingContainer<InternalBrowserPopup>(container);
+            services.AddTransientServiceUsingContainer<InternalBrowserViewModel>(container);
+
+            services.AddSingletonServiceUsingContainer<SolbeLioPaymentMethodsSubject>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioOrderingService>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioSignWithAppleService>(container);
+
+            services.AddTransientServiceUsingContainer<ISolbeLioAccountChargeService>(container);
+            services.AddTransientServiceUsingContainer<ForceUpdateViewModel>(container);
+            services.AddTransientServiceUsingContainer<ForceUpdatePopup>(container);
+            services.AddTransientServiceUsingContainer<CartExpiredViewModel>(container);
+            services.AddTransientServiceUsingContainer<CartExpiredPopup>(container);
+            services.AddTransientServiceUsingContainer<TopUpWithGiftCardPopup>(container);
+            services.AddTransientServiceUsingContainer<TopUpWithGiftCardViewModel>(container);
+            services.AddTransientServiceUsingContainer<TopUpWithCreditCardPopup>(container);
+            services.AddTransientServiceUsingContainer<TopUpWithCreditCardViewModel>(container);
+            services.AddTransientServiceUsingContainer<CountrySelectorPopup>(container);
+            services.AddTransientServiceUsingContainer<CountrySelectorViewModel>(container);
+            services.AddSingletonServiceUsingContainer<SelectedVirtualBrandSubject>(container);
+
+            services.AddSingletonServiceUsingContainer<CurrentlyPlacedOrderSubject>(container);
+            services.AddSingletonServiceUsingContainer<DefaultPaymentMethodTypeSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioAppSettingsSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioMemberSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioPromotionsSubject>(container);
+            services.AddSingletonServiceUsingContainer<PastOrdersSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioVirtualBrandsSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioLoyaltyProgramsSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioRedeemablePointsSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioMemberDiscountDollarsSubject>(container);
+            services.AddSingletonServiceUsingContainer<LatestOrderSubject>(container);
+            services.AddSingletonServiceUsingContainer<PreselectedOnlineMenuSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioNutritionalPreferencesSubject>(container);
+            services.AddSingletonServiceUsingContainer<ContactReasonsSubject>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioSurveyService>(container);
+
+            services.AddTransientServiceUsingContainer<LatestOrderAssignment>(container);
+            services.AddTransientServiceUsingContainer<LoyaltyProgramsAssignment>(container);
+            services.AddTransientServiceUsingContainer<SolbeLioRedeemablePointsAssignment>(container);
+            services.AddTransientServiceUsingContainer<SolbeLioMemberDiscountDollarsAssignment>(container);
+
+            services.AddTransientServiceUsingContainer<MemberAssignment>(container);
+            services.AddSingletonServiceUsingContainer<PastOrdersAssignment>(container);
+            services.AddTransientServiceUsingContainer<PromotionAssignment>(container);
+            services.AddTransientServiceUsingContainer<SolbeLioNutritionalPreferencesAssignment>(container);
+            services.AddTransientServiceUsingContainer<VirtualBrandAssignment>(container);
+            services.AddTransientServiceUsingContainer<ContactReasonsAssignment>(container);
+
+            services.AddTransientServiceUsingContainer<ISolbeLioOrderQueueService>(container);
         }
     }
 }
