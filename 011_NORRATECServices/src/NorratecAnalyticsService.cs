@@ -8,8 +8,6 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Threading;
 using NORRATEC.Extensions;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Extensions.Helpers;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Interfaces.Models.Analytics;
@@ -17,6 +15,10 @@ using NORRATEC.Interfaces.Models.Analytics.Abstractions;
 using NORRATEC.Logging.Abstractions;
 using NORRATEC.Logging.Abstractions.Enums;
 using NORRATEC.Logging.Subjects;
+using MITAREL.Analytics.Abstractions.Interfaces;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Extensions;
+using MITAREL.Core.Utilities;
 
 namespace NORRATEC.Services;
 
@@ -45,7 +47,7 @@ public sealed class NorratecAnalyticsService : INorratecAnalyticsService, IDispo
         IAppInstanceSettings appInstanceSettings,
         ILogger logger,
         NavigationFlowSubject navigationFlowSubject,
-        ApiService.Core.Authentication.Abstraction.IAppSecrets appSecrets,
+        IMitarelAnalyticsSettings appSecrets,
         AsyncHelper asyncHelper,
         INativeFacebookAnalyticsService nativeFacebookAnalyticsService)
     {

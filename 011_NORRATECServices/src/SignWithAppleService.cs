@@ -9,6 +9,7 @@ using NORRATEC.Interfaces;
 using NORRATEC.Mvvm.Interfaces;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Common.Abstractions.Interfaces;
+using AuthData = ApiService.Core.Authentication.AuthData;
 
 namespace NORRATEC.Services
 {

@@ -58,7 +58,7 @@ namespace NORRATEC.Services
 
 			// Initialisation counts only when the sync call returns 201 Created with a true body.
 			// Until then every Log method does nothing.
-			if (initTaguchiResult.Exception is null && initTaguchiResult.ResponseCode == System.Net.HttpStatusCode.Created)
+			if (initTaguchiResult.Exception is null && initTaguchiResult.ResponseCode == ApiService.Common.Enums.HttpResponseStatusCode.Created)
 			{
 				_isInitialized = initTaguchiResult.Response;
 				return _isInitialized;

@@ -3,14 +3,15 @@ using ApiService.Core.Authentication;
 using ApiService.Core.Authentication.Abstraction;
 using ApiService.Core.Interfaces;
 using ApiService.DTO.Auth;
-using NORRATEC.Extensions;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Extensions.Helpers;
-using NORRATEC.Extensions.Interfaces;
-using NORRATEC.Logging.Abstractions;
+using ApiService.Interfaces;
+using MITAREL.Agnostics.Abstractions;
+using MITAREL.Agnostics.Abstractions.Interfaces;
+using MITAREL.Agnostics.Extensions;
+using MITAREL.Common.Abstractions.Interfaces;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using AuthData = ApiService.Core.Authentication.AuthData;
 
 namespace NORRATEC.Core.Services;
 
@@ -28,8 +29,8 @@ public abstract class SessionService : BaseService, ISessionService
     private Task<bool> _handleHandleUnauthorizedTask;
 
     protected SessionService(
-        ILogger logger,
-        INorratecInternetConnectionHelper internetConnectionHelper,
+        IMitarelLogger logger,
+        IMitarelInternetConnectionHelper internetConnectionHelper,
         IRequestHandler requestHandler,
         IAuthService authService,
         IAuthManager authManager)
@@ -41,18 +42,23 @@ public abstract class SessionService : BaseService, ISessionService
         _handleHandleUnauthorizedTaskSemaphore = new SemaphoreSlim(1, 1);
     }
 
+    /// <summary>
+    /// The refresh endpoint's path without the token segment, so it matches any refresh token.
+    /// </summary>
+    public string RefreshTokenPath => _authService.GetRefreshTokenRequestInfo(Guid.Empty).Url.RemovePathSegment().Path;
+
     public async Task<bool> HandleSessionExpiredAsync()
     {
         return await SecureRunAsync(
-            handleAsync: SecureHandleSessionExpiredAsync,
-            defaultValue: false);
+            SecureHandleSessionExpiredAsync,
+            false);
     }
 
     public async Task<bool> HandleUnauthorizedAsync()
     {
         return await SecureRunAsync(
-            handleAsync: SecureUnauthorizedAsync,
-            defaultValue: false);
+            SecureUnauthorizedAsync,
+            false);
     }
 
     private async Task<bool> SecureHandleSessionExpiredAsync()
@@ -70,9 +76,8 @@ public abstract class SessionService : BaseService, ISessionService
                     // Only the task is created under the semaphore; awaiting happens outside so
                     // waiting callers do not hold the lock.
                     _handleHandleSessionExpiredTask
-                        = AsyncHelper.ExecuteTaskOnThreadPoolAsync(
-                            task: InternalHandleSessionExpiredAsync,
-                            options: AsyncHelperOptions.LowPriority);
+                        = AsyncStatics.ExecuteTaskOnThreadPoolAsync(
+                            InternalHandleSessionExpiredAsync);
                 }
             }
             finally
@@ -97,9 +102,8 @@ public abstract class SessionService : BaseService, ISessionService
                 if (_handleHandleUnauthorizedTask is null || _handleHandleUnauthorizedTask.IsFinished())
                 {
                     _handleHandleUnauthorizedTask
-                        = AsyncHelper.ExecuteTaskOnThreadPoolAsync(
-                            task: AuthenticateUserAsync,
-                            options: AsyncHelperOptions.LowPriority);
+                        = AsyncStatics.ExecuteTaskOnThreadPoolAsync(
+                            AuthenticateUserAsync);
                 }
             }
             finally

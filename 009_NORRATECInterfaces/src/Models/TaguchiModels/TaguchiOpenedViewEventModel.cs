@@ -1,0 +1,6 @@
+namespace NORRATEC.Interfaces.Models.TaguchiModels;
+
+/// <summary>
+/// The data of an opened view (sent as a view event); serialized to JSON as the event's data.
+/// </summary>
+public sealed record TaguchiOpenedViewEventModel;
