@@ -3,13 +3,11 @@ using MITAREL.Core.Abstractions.Subjects;
 namespace NORRATEC.Core.PushNotifications;
 
 /// <summary>
-/// Whether the platform push notification handler has been initialized; false until it reports
-/// so. Registration for push notifications waits for true.
+/// True once the platform's push notifications are set up, so a member can be registered for them.
 /// </summary>
 public class PushNotificationsInitializedSubject : MitarelBehaviorSubject<bool>
 {
-    public PushNotificationsInitializedSubject()
-        : base(false)
+    public PushNotificationsInitializedSubject() : base(false)
     {
     }
 }
