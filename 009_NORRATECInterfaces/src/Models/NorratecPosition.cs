@@ -18,4 +18,12 @@ public class NorratecPosition
     public double Latitude { get; set; }
 
     public double Longitude { get; set; }
+
+    public DateTimeOffset Timestamp { get; set; }
+
+    public double Altitude { get; set; }
+
+    public double Accuracy { get; set; }
+
+    public double Speed { get; set; }
 }

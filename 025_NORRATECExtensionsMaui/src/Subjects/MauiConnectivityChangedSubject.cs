@@ -14,6 +14,22 @@ public sealed class MauiConnectivityChangedSubject : ConnectivityChangedSubject
     private bool _isDisposed;
 
     /// <summary>
+    /// Starts with the device's current access and follows the platform's changes.
+    /// </summary>
+    public MauiConnectivityChangedSubject()
+    {
+        _connectivityChangedSubscription = Observable
+            .FromEventPattern<ConnectivityChangedEventArgs>(
+                handler => Connectivity.Current.ConnectivityChanged += handler,
+                handler => Connectivity.Current.ConnectivityChanged -= handler)
+            .Select(pattern => pattern.EventArgs.NetworkAccess)
+            .StartWith(Scheduler.Immediate, Connectivity.Current.NetworkAccess)
+            .Select(networkAccess => networkAccess.ToMitarelNetworkAccess())
+            .Where(NetworkAccessChanged)
+            .Subscribe(OnNext);
+    }
+
+    /// <summary>
     /// Because of the flag, the subscription is disposed at most once. The base class is still
     /// called on every Dispose.
     /// </summary>

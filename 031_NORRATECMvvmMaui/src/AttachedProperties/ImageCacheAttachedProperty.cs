@@ -2,6 +2,15 @@ using System.Collections.Concurrent;
 using NORRATEC.Extensions.Maui;
 using NORRATEC.Interfaces.Models;
 using MITAREL.Agnostics.Collections.Concurrent;
+using NORRATEC.Interfaces;
+using NORRATEC.Mvvm.Maui.Extensions;
+using MITAREL.Agnostics.Abstractions.Extensions;
+using MITAREL.Agnostics.Abstractions.Logging;
+using MITAREL.Core.Abstractions;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Abstractions.Interfaces;
+using MITAREL.DependencyInjection.Abstractions;
+using MITAREL.PersistentStorage.Abstractions;
 
 namespace NORRATEC.Mvvm.Maui.AttachedProperties;
 
@@ -16,7 +25,7 @@ public static class ImageCacheAttachedProperty
     public static readonly BindableProperty ImageUrlProperty = BindablePropertyExtensions
         .CreateAttachedProperty<object?>(nameof(ImageUrlProperty).Replace("Property", string.Empty),
             typeof(ImageCacheAttachedProperty),
-            propertyChanged: b => OnImageUrlChanged(b.bindable, b.newValue));
+            propertyChanged: b => OnImageUrlChanged(b.View, b.NewValue));
 
     /// <summary>
     /// Created on first use of the class, which also subscribes once to cache change notifications

@@ -1,3 +1,13 @@
+using System.Reactive.Linq;
+using NORRATEC.Mvvm.Interfaces;
+using NORRATEC.Mvvm.Maui.Extensions;
+using NORRATEC.Mvvm.Subjects;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Abstractions.Interfaces;
+using MITAREL.Core.Abstractions.Models;
+using MITAREL.Core.Extensions;
+using MITAREL.DependencyInjection.Abstractions;
+
 namespace NORRATEC.Mvvm.Maui.BaseObjects;
 
 /// <summary>

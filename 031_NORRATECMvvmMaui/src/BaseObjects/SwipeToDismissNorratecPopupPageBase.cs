@@ -1,3 +1,7 @@
+using NORRATEC.Mvvm.BaseObjects;
+using NORRATEC.Mvvm.Interfaces;
+using NORRATEC.Mvvm.Interfaces.Maui.Abstractions;
+using NORRATEC.Mvvm.Maui.Implementations;
 using NORRATEC.Mvvm.Maui.Enums;
 using Mopups.Enums;
 using MITAREL.Agnostics.Abstractions.Extensions;

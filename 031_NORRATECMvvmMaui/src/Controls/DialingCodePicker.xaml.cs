@@ -22,6 +22,7 @@ namespace NORRATEC.Mvvm.Maui.Controls
             nameof(CountryCodes),
             typeof(IEnumerable<LoyaltyAppCountryAssignmentModel>),
             typeof(DialingCodePicker),
+            defaultValue: null,
             propertyChanged: OnCountryCodesChanged);
 
         /// <summary>
@@ -31,6 +32,7 @@ namespace NORRATEC.Mvvm.Maui.Controls
             nameof(FontFamily),
             typeof(string),
             typeof(DialingCodePicker),
+            defaultValue: null,
             propertyChanged: OnFontFamilyChanged);
 
         /// <summary>
@@ -61,6 +63,7 @@ namespace NORRATEC.Mvvm.Maui.Controls
             nameof(ArrowSvgSource),
             typeof(string),
             typeof(DialingCodePicker),
+            defaultValue: null,
             propertyChanged: OnArrowSvgSourceChanged);
 
         /// <summary>
@@ -70,6 +73,7 @@ namespace NORRATEC.Mvvm.Maui.Controls
             nameof(UnderlineColor),
             typeof(Color),
             typeof(DialingCodePicker),
+            defaultValue: null,
             propertyChanged: OnUnderlineColorChanged);
 
         /// <summary>
@@ -79,6 +83,7 @@ namespace NORRATEC.Mvvm.Maui.Controls
             nameof(TextColor),
             typeof(Color),
             typeof(DialingCodePicker),
+            defaultValue: null,
             propertyChanged: OnTextColorChanged);
 
         /// <summary>

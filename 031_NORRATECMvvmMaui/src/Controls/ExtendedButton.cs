@@ -74,6 +74,6 @@ namespace NORRATEC.Mvvm.Maui.Controls
         /// <summary>
         /// Gets or sets haptic feedback type of the button.
         /// </summary>
-        public HapticType HapticType { get; set; } = HapticType.Default;
+        public HapticType HapticType { get; set; } = default;
     }
 }

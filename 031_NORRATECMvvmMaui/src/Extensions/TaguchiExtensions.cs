@@ -13,8 +13,8 @@ public static class TaguchiExtensions
     /// <param name="source">OnlineOrderItemModels</param>
     public static IEnumerable<TaguchiProductModel> ToTaguchiProductModelEnumerable(this IEnumerable<OnlineOrderItemModel> source) {
         // A null Value maps to 0. ToList copies the items right away, so later changes to source
-        // are not seen. Every item is tagged ORDER_LINE_MODIFIER.
-        return source.Select(x => new TaguchiProductModel(x.PLU, x.Value ?? 0, x.Quantity, TaguchiCartItemType.ORDER_LINE_MODIFIER)).ToList();
+        // are not seen. Every item is tagged Product.
+        return source.Select(x => new TaguchiProductModel(x.PLU, x.Value ?? 0, x.Quantity, TaguchiCartItemType.Product)).ToList();
     }
     
     /// <summary>
@@ -23,7 +23,7 @@ public static class TaguchiExtensions
     /// <param name="source">OnlineOrderMenuFlowActivations</param>
     public static IEnumerable<TaguchiProductModel> ToTaguchiProductModelEnumerable(this IEnumerable<OnlineOrderMenuFlowActivation> source) {
         // The MenuFlowId is used as the product identifier and TotalValue as the value. Every item
-        // is tagged MENUFLOW_ACTIVATION.
-        return source.Select(x => new TaguchiProductModel(x.MenuFlowId, x.TotalValue, x.Quantity, TaguchiCartItemType.MENUFLOW_ACTIVATION)).ToList();
+        // is tagged MenuFlow.
+        return source.Select(x => new TaguchiProductModel(x.MenuFlowId, x.TotalValue, x.Quantity, TaguchiCartItemType.MenuFlow)).ToList();
     }
 }

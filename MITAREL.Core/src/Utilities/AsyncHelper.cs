@@ -21,8 +21,8 @@ public class AsyncHelper : IAsyncHelper
         _mainContext = SynchronizationContext.Current;
     }
 
-    public TaskWrapper FireTaskAndForget(Func<Task> task, AsyncMode mode = AsyncMode.Default)
-        => Start(task, mode, CancellationToken.None);
+    public TaskWrapper FireTaskAndForget(Func<Task> task, AsyncMode mode = AsyncMode.Default, string? callerName = null)
+        => Start(task, mode, CancellationToken.None, callerName);
 
     public TaskWrapper FireAndForget(Func<Task> task, CancellationToken cancellationToken = default, AsyncMode mode = AsyncMode.Default)
         => Start(task, mode, cancellationToken);
@@ -48,6 +48,9 @@ public class AsyncHelper : IAsyncHelper
             await task();
             return true;
         });
+
+    public Task ExecuteDeferredTaskOnMainThreadAsync(Action action)
+        => ExecuteDeferredTaskOnMainThreadAsync(ToTask(action));
 
     public Task<T> ExecuteDeferredTaskOnMainThreadAsync<T>(Func<Task<T>> task)
     {
@@ -78,7 +81,7 @@ public class AsyncHelper : IAsyncHelper
     public Task DelayAsync(int milliseconds, CancellationToken cancellationToken = default)
         => Task.Delay(milliseconds, cancellationToken);
 
-    private TaskWrapper Start(Func<Task> task, AsyncMode mode, CancellationToken cancellationToken)
+    private TaskWrapper Start(Func<Task> task, AsyncMode mode, CancellationToken cancellationToken, string? callerName = null)
     {
         if (cancellationToken.IsCancellationRequested)
         {
@@ -92,10 +95,10 @@ public class AsyncHelper : IAsyncHelper
             _ => Task.Run(task, cancellationToken),
         };
 
-        return new TaskWrapper(ObserveAsync(running, mode == AsyncMode.CapturedContext));
+        return new TaskWrapper(ObserveAsync(running, mode == AsyncMode.CapturedContext, callerName));
     }
 
-    private async Task ObserveAsync(Task running, bool continueOnCapturedContext)
+    private async Task ObserveAsync(Task running, bool continueOnCapturedContext, string? callerName)
     {
         try
         {
@@ -106,7 +109,7 @@ public class AsyncHelper : IAsyncHelper
         }
         catch (Exception exception)
         {
-            _logger?.Error(exception);
+            _logger?.Error(exception, callerName);
         }
     }
 

@@ -9,7 +9,10 @@ namespace MITAREL.Core.Abstractions.Interfaces;
 /// </summary>
 public interface IAsyncHelper
 {
-    TaskWrapper FireTaskAndForget(Func<Task> task, AsyncMode mode = AsyncMode.Default);
+    /// <summary>
+    /// The caller's name, when given, goes with the logged failure.
+    /// </summary>
+    TaskWrapper FireTaskAndForget(Func<Task> task, AsyncMode mode = AsyncMode.Default, string? callerName = null);
 
     TaskWrapper FireAndForget(Func<Task> task, CancellationToken cancellationToken = default, AsyncMode mode = AsyncMode.Default);
 
@@ -27,6 +30,8 @@ public interface IAsyncHelper
     TaskWrapper FireOnMainThreadAndForget(Action action);
 
     Task ExecuteDeferredTaskOnMainThreadAsync(Func<Task> task);
+
+    Task ExecuteDeferredTaskOnMainThreadAsync(Action action);
 
     Task<T> ExecuteDeferredTaskOnMainThreadAsync<T>(Func<Task<T>> task);
 

@@ -27,11 +27,13 @@ static class ColorAnimationExtensions_SearchBar
 
 		try
 		{
-			new global::Microsoft.Maui.Controls.Animation()
-				.Add(0, 1, CreateAnimationForRedComponent(element, color.Red))
-				.Add(0, 1, CreateAnimationForGreenComponent(element, color.Green))
-				.Add(0, 1, CreateAnimationForBlueComponent(element, color.Blue))
-				.Add(0, 1, CreateAnimationForAlphaComponent(element, color.Alpha))
+			new global::Microsoft.Maui.Controls.Animation
+			{
+				{ 0, 1, CreateAnimationForRedComponent(element, color.Red) },
+				{ 0, 1, CreateAnimationForGreenComponent(element, color.Green) },
+				{ 0, 1, CreateAnimationForBlueComponent(element, color.Blue) },
+				{ 0, 1, CreateAnimationForAlphaComponent(element, color.Alpha) },
+			}
 				.Commit(element, nameof(TextColorTo), rate, length, easing, (d, b) =>
 				{
 					animationCompletionSource.SetResult(true);
