@@ -38,7 +38,7 @@ namespace ApiService.Services
         /// out, because NullValueHandling.Remove only drops the parameter when the value is null.
         /// </summary>
         public GetRequestInfo<PaginatedList<LoyaltyAppIntroductionPageModel>> GetIntroductionPagesRequestInfo(
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Draft,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy,
             int? pageNo = null,
             int? pageSize = null)
         {
@@ -64,7 +64,7 @@ namespace ApiService.Services
         /// introduction pages, omitting status still sends Draft.
         /// </summary>
         public GetRequestInfo<PaginatedList<LoyaltyAppPromotionModel>> GetPromotionsRequestInfo(
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Draft,
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy,
             int? pageNo = null,
             int? pageSize = null,
             int? locationNo = null)
@@ -170,7 +170,7 @@ namespace ApiService.Services
         }
 
         public async Task<ServiceResult<PaginatedList<LoyaltyAppIntroductionPageModel>>> GetIntroductionPagesAsync(CancellationToken cancellationToken,
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Draft, int? pageNo = null, int? pageSize = null)
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy, int? pageNo = null, int? pageSize = null)
         {
             return await _requestHandler.ExecuteAsync(
                 GetIntroductionPagesRequestInfo(status, pageNo, pageSize),
@@ -187,7 +187,7 @@ namespace ApiService.Services
         }
 
         public async Task<ServiceResult<PaginatedList<LoyaltyAppPromotionModel>>> GetPromotionsAsync(CancellationToken cancellationToken,
-            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.Draft, int? pageNo = null, int? pageSize = null, int? locationNo = null)
+            LoyaltyAppContentStatusType? status = LoyaltyAppContentStatusType.WorkingCopy, int? pageNo = null, int? pageSize = null, int? locationNo = null)
         {
             return await _requestHandler.ExecuteAsync(
                 GetPromotionsRequestInfo(status, pageNo, pageSize, locationNo),

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ApiService.DTO.Dietary;
 using ApiService.DTO.Enums;
-using ApiService.DTO.RemainingQuantity;
 using BusinessLogic.Core.Enums;
 using BusinessLogic.Core.Extensions;
 using NORRATEC.Extensions;
@@ -16,9 +15,7 @@ using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Agnostics.Collections.Concurrent;
 using MITAREL.Agnostics.Extensions;
 using MITAREL.Core.Collections.Concurrent;
-using MITAREL.Core.DependencyInjection.Logging.Extensions;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Extensions.ViewModels;
 
 namespace BusinessLogic.Core.Models.MenuFlow;
 
@@ -117,7 +114,7 @@ public abstract class NorratecMenuFlow : NorratecCartItem
             : new EnergyModel
             {
                 MinEnergy = originalMenuFlowDetailsModel.Kilojoules,
-                Unit = EnergyConversionTypeEnum.Kilojoule
+                Unit = EnergyConversionTypeEnum.Kilojoules
             };
         
         // A missing override price gives a base price of 0.
