@@ -1,11 +1,11 @@
 namespace NORRATEC.Interfaces.Models;
 
 /// <summary>
-/// A distance on the map, readable in kilometres or miles.
+/// A distance, read in kilometres or miles.
 /// </summary>
 public readonly struct NorratecDistance
 {
-    private const double KilometersPerMile = 1.609344;
+    private const double KilometersPerMile = 1.609344d;
 
     private NorratecDistance(double kilometers)
     {

@@ -1,11 +1,11 @@
 namespace NORRATEC.Interfaces.Models;
 
 /// <summary>
-/// The area of a map in view: its center and how many degrees of latitude and longitude it spans.
+/// The area a map shows: its centre and its extent in degrees of latitude and longitude.
 /// </summary>
 public class NorratecMapSpan
 {
-    private const double EarthRadiusKilometers = 6371;
+    private const double KilometersPerDegreeOfLatitude = 111.32;
 
     public NorratecMapSpan(NorratecPosition center, double latitudeDegrees, double longitudeDegrees)
     {
@@ -21,17 +21,16 @@ public class NorratecMapSpan
     public double LongitudeDegrees { get; }
 
     /// <summary>
-    /// Half of the span's shorter side, so a circle of this radius around the center fits in it.
+    /// Half the shorter side of the area: a degree of longitude shrinks with the cosine of the
+    /// centre's latitude.
     /// </summary>
     public NorratecDistance Radius
     {
         get
         {
-            var latitudeKilometers = EarthRadiusKilometers * LatitudeDegrees * Math.PI / 180;
-            // A degree of longitude shrinks with the cosine of the latitude.
-            var longitudeKilometers = EarthRadiusKilometers * LongitudeDegrees * Math.PI / 180 * Math.Cos(Center.Latitude * Math.PI / 180);
-
-            return NorratecDistance.FromKilometers(Math.Min(latitudeKilometers, longitudeKilometers) / 2);
+            double latitudeKilometers = LatitudeDegrees * KilometersPerDegreeOfLatitude;
+            double longitudeKilometers = LongitudeDegrees * KilometersPerDegreeOfLatitude * Math.Cos(Center.Latitude * Math.PI / 180d);
+            return NorratecDistance.FromKilometers(Math.Min(latitudeKilometers, longitudeKilometers) / 2d);
         }
     }
 }
