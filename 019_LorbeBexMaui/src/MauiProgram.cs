@@ -1,0 +1,5 @@
+using SolbeLio.Maui.CoreModule;
+
+namespace LorbeBex.Maui;
+
+public class MauiProgram : SolbeLioMauiProgramBase<App, IxdaDorModule>;
