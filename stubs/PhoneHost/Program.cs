@@ -29,7 +29,7 @@ public static class Program
         DeviceServices.Install(dispatcher, folder, programType.Assembly);
         Console.WriteLine($"[phone] {name}: app data in {folder}");
 
-        var phone = new Phone(dispatcher);
+        var phone = Phone.Create(dispatcher);
         var crashed = false;
         dispatcher.Dispatch(() =>
         {
@@ -116,7 +116,12 @@ public static class Program
 /// <summary>The app running on the phone: its MauiApp, its Application and its one window.</summary>
 public sealed class Phone(PhoneDispatcher dispatcher)
 {
+    /// <summary>The phone the app runs on (one per process), for the brand programs' additions.</summary>
+    public static Phone? Current { get; private set; }
+
     public PhoneDispatcher Dispatcher => dispatcher;
+
+    public static Phone Create(PhoneDispatcher dispatcher) => Current = new Phone(dispatcher);
 
     public MauiApp? MauiApp { get; private set; }
 
