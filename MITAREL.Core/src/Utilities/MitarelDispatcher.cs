@@ -38,6 +38,9 @@ public class MitarelDispatcher : IMitarelDispatcher
             return true;
         });
 
+    public Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)
+        => InvokeOnMainThreadAsync(() => Task.FromResult(func()));
+
     public Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> action)
     {
         if (_mainContext is null || SynchronizationContext.Current == _mainContext)

@@ -16,5 +16,7 @@ public interface IMitarelDispatcher
 
     Task InvokeOnMainThreadAsync(Func<Task> action);
 
+    Task<T> InvokeOnMainThreadAsync<T>(Func<T> func);
+
     Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> action);
 }

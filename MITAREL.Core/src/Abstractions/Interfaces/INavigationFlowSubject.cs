@@ -1,12 +1,16 @@
+using MITAREL.Core.Abstractions.Models;
+
 namespace MITAREL.Core.Abstractions.Interfaces;
 
 /// <summary>
 /// Tells which pages the user is entering and leaving; services that report on the user's way
 /// through the app depend on it.
 /// </summary>
-public interface INavigationFlowSubject
+public interface INavigationFlowSubject : IObservable<NavigationFlowChange>
 {
     void Push(Type pageType);
 
     void Pop(Type pageType);
+
+    void OnNext(NavigationFlowChange value);
 }
