@@ -5,6 +5,7 @@ using MITAREL.Agnostics.Abstractions.Interfaces;
 using System.Threading.Tasks;
 using System;
 using System.Drawing;
+using Color = System.Drawing.Color;
 
 namespace NORRATEC.Services.Maui
 {

@@ -1,11 +1,15 @@
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
+#if ANDROID
 using Android.Content;
 using Android.Locations;
+#endif
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Models;
 using NORRATEC.Services.Maui.Models;
+#if ANDROID
 using NORRATEC.Services.Maui.Platforms.Android.Extensions;
+#endif
 using NORRATEC.Services.Subjects;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices.Sensors;
@@ -14,7 +18,9 @@ using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Extensions;
+#if ANDROID
 using LocationManager = Android.Locations.LocationManager;
+#endif
 using GeolocationError = NORRATEC.Services.Maui.Models.GeolocationError;
 using GeolocationListeningRequest = NORRATEC.Services.Maui.Models.GeolocationListeningRequest;
 using Microsoft.Maui.Devices;
@@ -53,6 +59,7 @@ public sealed class GeoLocationService : IGeoLocationService, IDisposable
     private readonly SemaphoreSlim _requestPermissionSemaphore;
     private bool _isDisposed;
     private IDisposable? _permissionsTrackingSubscription;
+#if ANDROID
     /// <summary>
     /// Static, so the listener and the tracking state are shared by all instances of the service. A
     /// non-null listener is the single flag that means "tracking".
@@ -62,6 +69,7 @@ public sealed class GeoLocationService : IGeoLocationService, IDisposable
     private static LocationManager? _locationManager;
 
     private static List<string>? _listeningProviders;
+#endif
 
     #endregion
 
@@ -471,6 +479,7 @@ public sealed class GeoLocationService : IGeoLocationService, IDisposable
     #endregion
 
 
+#if ANDROID
     #region Android locations
 
     private bool IsGeolocationAvailableInternal()
@@ -745,4 +754,67 @@ public sealed class GeoLocationService : IGeoLocationService, IDisposable
     }
 
     #endregion
+#else
+    #region Platform locations
+
+    // Off Android, the platform parts are MAUI's own geolocation: it tells whether location is
+    // switched on and listens for positions in the foreground, one listener for the whole app.
+
+    private bool IsGeolocationAvailableInternal()
+    {
+        // MAUI tells no more than whether location is switched on; a device with location
+        // switched on has a way to locate it.
+        return _geolocation.IsEnabled;
+    }
+
+    private bool IsGeolocationEnabledInternal()
+    {
+        return _geolocation.IsEnabled;
+    }
+
+    private bool IsListeningForegroundInternal()
+    {
+        return _geolocation.IsListeningForeground;
+    }
+
+    private async Task<bool> StartListeningForegroundAsync(GeolocationListeningRequest request)
+    {
+        ArgumentNullException.ThrowIfNull(request);
+
+        if (IsListeningForegroundInternal())
+        {
+            throw new InvalidOperationException("Already listening to location changes.");
+        }
+
+        // Subscribed before listening starts, so a position given at once is not missed.
+        _geolocation.LocationChanged += OnLocationChanged;
+
+        var isListening = await _geolocation.StartListeningForegroundAsync(
+            new Microsoft.Maui.Devices.Sensors.GeolocationListeningRequest(request.DesiredAccuracy, request.MinimumTime));
+        if (!isListening)
+        {
+            _geolocation.LocationChanged -= OnLocationChanged;
+        }
+
+        return isListening;
+    }
+
+    private void StopListeningForeground()
+    {
+        if (!IsListeningForegroundInternal())
+        {
+            return;
+        }
+
+        _geolocation.LocationChanged -= OnLocationChanged;
+        _geolocation.StopListeningForeground();
+    }
+
+    private void OnLocationChanged(object? sender, GeolocationLocationChangedEventArgs e)
+    {
+        _positionChangedSubject.OnNext(e.Location.ToNorratecPosition());
+    }
+
+    #endregion
+#endif
 }

@@ -100,10 +100,8 @@ public partial class NavigationService : INavigationService
             // pops D. This loop runs outside the semaphore.
             for (var i = foundSpecifiedPageIndex + 1; i < stack.Count - 1; i++)
             {
-                // Reads index i from the live stack, which has shrunk after each removal, so it
-                // can differ from the copied list when more than one page is removed.
-                var page = Application.Current!.MainPage!.Navigation.NavigationStack[i];
-                Application.Current.MainPage.Navigation.RemovePage(page);
+                var page = stack[i];
+                Application.Current!.MainPage!.Navigation.RemovePage(page);
                 DisposePageViewModel(page);
             }
 
@@ -248,6 +246,11 @@ public partial class NavigationService : INavigationService
         _viewModelService.InitializeViewModel(page.ViewModel, initializeParameter);
         await PushPageAsync(page);
         AfterNavigationAction(page);
+    }
+
+    private void AfterNavigationAction(INorratecPage<IViewModelBase> page)
+    {
+        _asyncHelper.FireTaskAndForget(page.ViewModel.OnNavigatedAsync);
     }
 
     private void AfterBackNavigationAction(INorratecPage<IViewModelBase> page)

@@ -1,5 +1,6 @@
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Interfaces.Maui;
+using NORRATEC.Mvvm.Interfaces.Maui.Abstractions;
 using NORRATEC.Mvvm.Interfaces.Maui.Models;
 using Microsoft.Maui.Controls;
 using MITAREL.DependencyInjection.Abstractions.Interfaces;
@@ -31,6 +32,16 @@ public class PageResolver : IPageResolver
     {
         // Dictionary.Add throws when the same view model type is registered twice.
         _registeredShellPageMappings.Add(typeof(TViewModel), typeof(TPage));
+    }
+
+    public void RegisterPopupMapping<TPopup, TViewModel>()
+        where TPopup : NorratecPopupPageBase
+        where TViewModel : class, IViewModelBase
+    {
+        // Popups are built by the service container, which supplies their view model and services;
+        // each CreatePopup call resolves a new one. Add throws on a second mapping of the view model.
+        _registeredPopupMappings.Add(typeof(TViewModel),
+            new PopupFactoryWrapper(typeof(TPopup), () => _mitarelServiceContainer.ResolveService<TPopup>()));
     }
 
     public Page ResolvePage<TViewModel>() where TViewModel : class, IViewModelBase

@@ -20,7 +20,7 @@ public class PlatformService : IPlatformService
     /// Any platform other than iOS is reported as Android.
     /// </summary>
     public RuntimePlatformType RuntimePlatform => DeviceInfo.Platform == DevicePlatform.iOS
-        ? RuntimePlatformType.Ios
+        ? RuntimePlatformType.iOS
         : RuntimePlatformType.Android;
 
     public bool IsFirstLaunchEver => VersionTracking.IsFirstLaunchEver;

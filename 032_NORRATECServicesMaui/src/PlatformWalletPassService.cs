@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using ApiService.Core.Exceptions;
 using ApiService.Interfaces;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;

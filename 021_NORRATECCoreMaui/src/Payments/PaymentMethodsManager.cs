@@ -3,7 +3,7 @@ using ApiService.Core.Extensions;
 using NORRATEC.Core.Payments.Abstraction;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using NORRATEC.Interfaces;
-using NORRATEC.Interfaces.Cards;
+using INorratecSecureStorage = NORRATEC.Core.Auth.ISecureStorage;
 using Newtonsoft.Json;
 
 namespace NORRATEC.Core.Maui.Payments;
@@ -57,13 +57,13 @@ public class PaymentMethodsManager : IPaymentMethodsManager
             if (metodaDoWpisania.CardNumber == null && metodaDoWpisania.ExpirationDate == null && metodaDoWpisania.CardId == 0)
                 return;
 
-            var updatedPaymentData = metodaDoWpisania.CopyWith(isRecentlyUsed: true);
+            var updatedPaymentData = metodaDoWpisania.CopyWith(recentlyUsed: true);
 
             // Exactly one card ends up flagged recently used, and it moves to the end of the list.
             // Example: cards 1, 2, 3 with cardId 2 give 1, 3, 2.
             var updatedPaymentMethods = paymentMethods
                 .Where(x => x.CardId != cardId)
-                .Select(x => x.CopyWith(isRecentlyUsed: false))
+                .Select(x => x.CopyWith(recentlyUsed: false))
                 .Append(updatedPaymentData)
                 .ToList();
 

@@ -7,7 +7,7 @@ namespace NORRATEC.Core.Maui.Persistence;
 /// <summary>
 /// Every operation goes straight to MAUI SecureStorage.
 /// </summary>
-public class NorratecSecureStorage : NorratecSecureStorageBase
+public class NorratecSecureStorage : SecureStorageBase
 {
     public override async Task<string?> GetAsync(string key) =>
         await PlatformGetAsync(key);

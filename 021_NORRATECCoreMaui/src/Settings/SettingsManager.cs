@@ -48,7 +48,7 @@ public class SettingsManager : ISettingsManager, IThemeSettings
     {
         // Stored as an int; changing the Theme enum numbering changes the meaning of values
         // already saved.
-        get => (Theme)Preferences.Default.Get(nameof(AppTheme), (int)Theme.Default);
+        get => (Theme)Preferences.Default.Get(nameof(AppTheme), (int)Theme.Light);
         set => Preferences.Default.Set(nameof(AppTheme), (int)value);
     }
 }

@@ -54,8 +54,10 @@ public class SentrySinkConfigurator : SinkConfiguratorBase
             options.Environment = _sentryConfig.EnvironmentId;
         }
 
+#if ANDROID
         options.Native.AttachScreenshot = _sentryConfig.AttachScreenshot;
         options.Native.EnableUserInteractionTracing = true;
         options.Native.EnableTracing = true;
+#endif
     }
 }

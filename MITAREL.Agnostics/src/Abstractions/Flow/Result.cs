@@ -30,6 +30,15 @@ public readonly struct Result<TData, TError>
 
     public TError? Error { get; }
 
+    /// <summary>
+    /// True on success, with the data (which may itself be null) in <paramref name="data"/>.
+    /// </summary>
+    public bool TryGetData(out TData? data)
+    {
+        data = Data;
+        return IsSuccess;
+    }
+
     public static implicit operator Result<TData, TError>(TData data) => new(data);
 
     public static implicit operator Result<TData, TError>(TError error) => new(error);
