@@ -1,9 +1,10 @@
 namespace NORRATEC.Interfaces.Models;
 
 /// <summary>
-/// Sizes of the four edges of a rectangle, in device-independent units.
+/// Sizes of the four sides of a frame (e.g. the screen's safe area insets), in device-independent
+/// units.
 /// </summary>
-public readonly struct NorratecThickness
+public class NorratecThickness
 {
     public NorratecThickness(double left, double top, double right, double bottom)
     {

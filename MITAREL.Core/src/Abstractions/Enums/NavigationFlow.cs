@@ -1,10 +1,12 @@
 namespace MITAREL.Core.Abstractions.Enums;
 
 /// <summary>
-/// Whether a page was entered (pushed) or left (popped).
+/// How a page took part in navigation: pushed on top, popped off, or reached as the destination
+/// of a shell navigation.
 /// </summary>
 public enum NavigationFlow
 {
     Push,
-    Pop
+    Pop,
+    Destination,
 }

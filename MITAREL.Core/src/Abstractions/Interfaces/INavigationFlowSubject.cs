@@ -6,11 +6,9 @@ namespace MITAREL.Core.Abstractions.Interfaces;
 /// Tells which pages the user is entering and leaving; services that report on the user's way
 /// through the app depend on it.
 /// </summary>
-public interface INavigationFlowSubject : IObservable<NavigationFlowChange>
+public interface INavigationFlowSubject : IMitarelSubject<NavigationFlowChange>
 {
     void Push(Type pageType);
 
     void Pop(Type pageType);
-
-    void OnNext(NavigationFlowChange value);
 }

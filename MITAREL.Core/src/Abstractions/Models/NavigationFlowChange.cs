@@ -3,17 +3,6 @@ using MITAREL.Core.Abstractions.Enums;
 namespace MITAREL.Core.Abstractions.Models;
 
 /// <summary>
-/// One step of the user's way through the app: the page type and whether it was entered or left.
+/// One step of the user's way through the app: the page and how it took part.
 /// </summary>
-public class NavigationFlowChange
-{
-    public NavigationFlowChange(Type pageType, NavigationFlow flow)
-    {
-        PageType = pageType;
-        Flow = flow;
-    }
-
-    public Type PageType { get; }
-
-    public NavigationFlow Flow { get; }
-}
+public record NavigationFlowChange(Type PageType, NavigationFlow Flow);

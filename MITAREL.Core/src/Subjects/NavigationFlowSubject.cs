@@ -1,13 +1,14 @@
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Models;
+using MITAREL.Core.Abstractions.Subjects;
 
-namespace MITAREL.Core.Abstractions.Subjects;
+namespace MITAREL.Core.Subjects;
 
 /// <summary>
-/// Publishes each page entered (Push) and left (Pop) to its observers.
+/// Tells its observers each page pushed, popped or navigated to, as it happens.
 /// </summary>
-public class MitarelNavigationFlowSubject : MitarelSubject<NavigationFlowChange>, INavigationFlowSubject
+public class NavigationFlowSubject : MitarelSubject<NavigationFlowChange>, INavigationFlowSubject
 {
     public void Push(Type pageType) => OnNext(new NavigationFlowChange(pageType, NavigationFlow.Push));
 
