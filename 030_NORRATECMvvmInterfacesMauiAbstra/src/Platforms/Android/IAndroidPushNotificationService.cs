@@ -4,27 +4,21 @@ using NORRATEC.Mvvm.Interfaces.NorratecEventArgs;
 namespace NORRATEC.Mvvm.Interfaces.Maui.Platforms.Android;
 
 /// <summary>
-/// Push notifications on Android: registration of the device with the brand's notification hub
-/// and the display of the notifications it receives.
+/// The Android side of push notifications: registering the device with the notification hub and
+/// showing the notifications that arrive.
 /// </summary>
 public interface IAndroidPushNotificationService
 {
     /// <summary>
-    /// Raised once the device is registered, with the identifier the push service gave it.
+    /// Raised once the device is registered, with the platform's identifier of it.
     /// </summary>
     event EventHandler<RegisteredForRemoteNotificationArgs> RegisteredForRemoteNotifications;
 
-    /// <summary>
-    /// Whether the user allows notifications and the device has a push token.
-    /// </summary>
     bool IsPushNotificationsEnabled { get; }
 
     void RegisterForPushNotifications(string connectionString, string appIdentifier, long? memberId = null);
 
     void UnregisterFromPushNotifications(string connectionString, string appIdentifier, string? pns = null);
 
-    /// <summary>
-    /// Shows a received notification.
-    /// </summary>
     void HandleRemoteNotification(AndroidPushNotification pushNotification);
 }

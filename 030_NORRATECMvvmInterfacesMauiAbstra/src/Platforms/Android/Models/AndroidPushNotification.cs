@@ -3,8 +3,8 @@ using NORRATEC.Interfaces;
 namespace NORRATEC.Mvvm.Interfaces.Maui.Platforms.Android.Models;
 
 /// <summary>
-/// A push notification received on Android: the message as the push service delivered it, and how
-/// to show it (small icon, notification channel).
+/// A push notification as Android delivers it: the platform's message and how to show it (icon
+/// and notification channel).
 /// </summary>
 public class AndroidPushNotification : IPushNotification
 {
@@ -17,7 +17,7 @@ public class AndroidPushNotification : IPushNotification
     }
 
     /// <summary>
-    /// The received message (Firebase's RemoteMessage on a phone).
+    /// The platform's message (a Firebase RemoteMessage on the phone).
     /// </summary>
     public object Payload { get; }
 
