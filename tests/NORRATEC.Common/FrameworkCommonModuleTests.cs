@@ -7,6 +7,7 @@ using MITAREL.Logging.Abstractions.Interfaces;
 using MITAREL.PersistentStorage;
 using NORRATEC.Common;
 using NORRATEC.Core.Auth;
+using ISecureStorage = NORRATEC.Core.Auth.ISecureStorage;
 using NORRATEC.Core.PushNotifications;
 using NORRATEC.Mvvm.Interfaces;
 using StrongInject;
