@@ -1,11 +1,12 @@
 using ApiService.DTO.Enums;
+using SolbeLio.CoreModule.Configuration;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Models;
 
 namespace SelmeTra.Maui.Configurations;
 
-public sealed class AllaNorAppInstanceSettings : ISolbeLioInstanceSettings
+public sealed record AllaNorAppInstanceSettings : SolbeLioInstanceSettingsBase, ISolbeLioInstanceSettings
 {
     public bool IsBirthdayRequired { get; } = true;
     public double DefaultMapLatitude { get; } = -33.865143;
@@ -42,4 +43,6 @@ public sealed class AllaNorAppInstanceSettings : ISolbeLioInstanceSettings
     public AccountTopUpConfig AccountTopUpConfig { get; }
     public string? StoreCountryIso2Code { get; }
     public AddressProviderType SupportedAddressProvider { get; }
+    public bool HomePageOrderNowButtonVisible { get; }
+    public bool HideSoldOutItems { get; }
 }

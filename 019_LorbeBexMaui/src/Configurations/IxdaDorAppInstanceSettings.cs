@@ -9,7 +9,7 @@ using SolbeLio.HomeModule.Enums;
 namespace LorbeBex.Maui.Configurations;
 
 /// <inheritdoc cref="ISolbeLioInstanceSettings" />
-public sealed record IxdaDorAppInstanceSettings : SolbeLioInstanceSettingsBase
+public sealed record IxdaDorAppInstanceSettings : SolbeLioInstanceSettingsBase, ISolbeLioInstanceSettings
 {
     /// <inheritdoc />
     public int? MinimumMemberAge { get; }
