@@ -1,3 +1,10 @@
+using ApiService.Common.DTO;
+using ApiService.Core.Interfaces;
+using ApiService.Core.Models;
+using ApiService.Interfaces;
+using ApiService.Services.Base;
+using SolbeLio.CoreModule.DTO;
+using SolbeLio.CoreModule.Interfaces.Services;
 namespace SolbeLio.CoreModule.ApiServices;
 
 /// <summary>

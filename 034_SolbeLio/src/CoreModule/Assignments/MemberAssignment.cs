@@ -15,9 +15,7 @@ using ApiService.Core.Assignments;
 using ApiService.Common.Enums;
 using MITAREL.Core.Abstractions.Enums;
 using ApiService.Core.Authentication.Enums;
-using SolbeLio.CoreModule.Shared.Constants;
 using MITAREL.Agnostics.Abstractions.Extensions;
-using BusinessLogic.Core.Interfaces.Services;
 
 
 namespace SolbeLio.CoreModule.Assignments;

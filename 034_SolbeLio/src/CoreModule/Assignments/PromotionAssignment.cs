@@ -4,7 +4,6 @@ using ApiService.Core.Interfaces;
 using ApiService.DTO.Enums;
 using ApiService.Interfaces;
 using BusinessLogic.Interfaces;
-using BusinessLogic.Services.Utilities;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
 using SolbeLio.OrderingModule.Models;

@@ -1,3 +1,14 @@
+using ApiService.Common.Interfaces;
+using ApiService.Core.Assignments;
+using ApiService.Core.Interfaces;
+using ApiService.Core.Models;
+using ApiService.DTO.NutritionalPreferences;
+using ApiService.Interfaces;
+using MITAREL.Agnostics.Abstractions.Interfaces;
+using MITAREL.Agnostics.Extensions;
+using MITAREL.Common.Abstractions.Interfaces;
+using SolbeLio.CoreModule.Models;
+using SolbeLio.CoreModule.Subjects;
 namespace SolbeLio.CoreModule.Assignments;
 
 /// <summary>

@@ -1,5 +1,16 @@
 using ApiService.Services.Subjects;
 using MITAREL.Core.Extensions;
+using ApiService.Common.Interfaces;
+using ApiService.Core.Assignments;
+using ApiService.Core.Interfaces;
+using ApiService.Core.Models;
+using ApiService.DTO.Member;
+using ApiService.Interfaces;
+using MITAREL.Agnostics.Abstractions.Interfaces;
+using MITAREL.Common.Abstractions.Interfaces;
+using NORRATEC.Interfaces.Enums;
+using SolbeLio.CoreModule.Models;
+using SolbeLio.CoreModule.Subjects;
 
 namespace SolbeLio.CoreModule.Assignments;
 

@@ -16,7 +16,6 @@ using ApiService.DTO;
 using ApiService.DTO.OnlineOrder;
 using NORRATEC.Services.Abstractions;
 using SolbeLio.CoreModule.DTO;
-using SolbeLio.CoreModule.EventHandlers;
 using SolbeLio.CoreModule.Extensions;
 using SolbeLio.CoreModule.Subjects;
 using SolbeLio.CoreModule.Enums;
@@ -32,9 +31,7 @@ using ApiService.Common.DTO;
 using BusinessLogic.Interfaces.FutureOrdering;
 using SolbeLio.OrderingModule.Models;
 using SolbeLio.OrderingModule.Interfaces;
-using SolbeLio.StoresModule.Models.Configuration;
 using SolbeLio.StoresModule.Subjects;
-using MITAREL.Logging.Abstractions.Extensions;
 
 namespace SolbeLio.CoreModule.BackgroundManagers;
 

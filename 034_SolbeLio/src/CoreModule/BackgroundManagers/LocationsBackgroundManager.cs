@@ -18,7 +18,6 @@ using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Subjects;
 using SolbeLio.StoresModule.Subjects;
 using PositionChangedSubject = NORRATEC.Services.Subjects.PositionChangedSubject;
-using SolbeLio.StoresModule.Models.Configuration;
 
 namespace SolbeLio.CoreModule.BackgroundManagers;
 

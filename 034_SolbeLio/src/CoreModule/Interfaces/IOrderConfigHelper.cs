@@ -1,4 +1,3 @@
-using NORRATEC.Core.Interfaces;
 using SolbeLio.CoreModule.Models;
 
 namespace SolbeLio.CoreModule.Interfaces;

@@ -1,11 +1,7 @@
 using System;
 using System.Linq;
 using System.Reactive.Disposables;
-using ApiService.DTO.Files;
 using ApiService.DTO.OnlineOrder;
-using ApiService.Interfaces.Files;
-using ApiService.Interfaces.Storefront;
-using BusinessLogic.Interfaces.Helpers;
 using NORRATEC.Extensions;
 using NORRATEC.Mvvm.Models;
 using MITAREL.Agnostics.BaseObjects;

@@ -26,8 +26,8 @@ namespace SolbeLio.CoreModule.Models
             RedeemablePoints = redeemablePoints;
             _redemptionRate = redemptionRate;
             // A redemption rate means points are shown converted to currency. Without a rate,
-            // points are treated as store credit one to one.
-            CardBalanceDisplayMode = _redemptionRate.HasValue ? BalanceDisplayMode.RedeemablePoints : BalanceDisplayMode.StoreCredit;
+            // the balance is the point count and is shown as points.
+            CardBalanceDisplayMode = _redemptionRate.HasValue ? BalanceDisplayMode.Currency : BalanceDisplayMode.Points;
 
             RefreshBalance();
         }

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Linq;
 using SolbeLio.CoreModule.Cache;
 using SolbeLio.CoreModule.Extensions;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 
 namespace SolbeLio.CoreModule.Models
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ApiService.DTO.Storefront;
 
 namespace SolbeLio.CoreModule.NavigationModels;
 

@@ -1,6 +1,5 @@
 using System.Reactive.Linq;
 using System.Threading;
-using ApiService.Core.Helpers;
 using ApiService.Interfaces;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;

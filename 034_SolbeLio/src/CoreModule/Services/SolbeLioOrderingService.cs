@@ -28,7 +28,7 @@ using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Models.Delivery;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.HomeModule.DesignModels;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.Interfaces;

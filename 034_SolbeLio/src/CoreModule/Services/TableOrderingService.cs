@@ -2,7 +2,6 @@ using ApiService.Services.Subjects;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Mvvm.Interfaces;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Exceptions;
 using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;

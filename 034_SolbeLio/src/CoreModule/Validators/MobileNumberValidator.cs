@@ -11,7 +11,7 @@ using CommunityToolkit.Mvvm.Input;
 using ReactiveUI;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces.Services;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Core.Collections.Concurrent;
 using MITAREL.Core.Extensions;

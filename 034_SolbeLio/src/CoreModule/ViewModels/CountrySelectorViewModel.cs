@@ -3,7 +3,7 @@ using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.BaseObjects;
 using NORRATEC.Mvvm.Interfaces;
 using SolbeLio.CoreModule.NavigationModels;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 
 namespace SolbeLio.CoreModule.ViewModels;
 

@@ -2,6 +2,9 @@ using System.Windows.Input;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.NavigationModels;
+using NORRATEC.Mvvm.BaseObjects;
+using NORRATEC.Mvvm.Interfaces;
+using CommunityToolkit.Mvvm.Input;
 
 namespace SolbeLio.CoreModule.ViewModels;
 

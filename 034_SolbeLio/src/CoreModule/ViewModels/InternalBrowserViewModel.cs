@@ -1,4 +1,6 @@
 using SolbeLio.CoreModule.NavigationModels;
+using NORRATEC.Mvvm.BaseObjects;
+using NORRATEC.Mvvm.Interfaces;
 
 namespace SolbeLio.CoreModule.ViewModels;
 

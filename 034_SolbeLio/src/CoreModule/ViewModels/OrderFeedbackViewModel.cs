@@ -3,6 +3,10 @@ using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models.Survey;
 using SolbeLio.CoreModule.Models.Survey.CommandModels;
 using SolbeLio.CoreModule.NavigationModels;
+using NORRATEC.Mvvm.BaseObjects;
+using NORRATEC.Mvvm.Interfaces;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.Input;
 
 namespace SolbeLio.CoreModule.ViewModels;
 

@@ -14,6 +14,12 @@ using SolbeLio.CoreModule.Subjects;
 using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.HomeModule.ViewModels;
 using SolbeLio.OrderingModule.ViewModels;
+using NORRATEC.Interfaces;
+using NORRATEC.Mvvm.BaseObjects;
+using NORRATEC.Mvvm.Interfaces;
+using NORRATEC.Mvvm.Subjects;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.Input;
 
 namespace SolbeLio.CoreModule.ViewModels;
 

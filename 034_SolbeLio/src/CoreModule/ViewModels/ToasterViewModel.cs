@@ -1,5 +1,8 @@
 using SolbeLio.CommonModule.Enums;
 using SolbeLio.CoreModule.NavigationModels;
+using NORRATEC.Interfaces;
+using NORRATEC.Mvvm.BaseObjects;
+using NORRATEC.Mvvm.Interfaces;
 
 namespace SolbeLio.CoreModule.ViewModels;
 

@@ -15,7 +15,6 @@ using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Logging.Extensions;
 using MITAREL.Agnostics.Abstractions.Extensions;
 
 namespace SolbeLio.CoreModule.ViewModels

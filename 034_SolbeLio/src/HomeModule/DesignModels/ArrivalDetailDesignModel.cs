@@ -1,6 +1,5 @@
 using ApiService.DTO.OnlineOrder.MessageOnArrival;
 using MITAREL.Agnostics.BaseObjects;
-using MITAREL.Core.Abstractions.Helpers;
 
 namespace SolbeLio.HomeModule.DesignModels;
 

@@ -8,7 +8,6 @@ using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.HomeModule.NavigationModels;
 using SolbeLio.OrderingModule.Models;
 using MITAREL.Agnostics.Extensions;
-using MITAREL.Logging.Abstractions.Extensions;
 
 namespace SolbeLio.HomeModule.ViewModels;
 

@@ -12,7 +12,6 @@ using NORRATEC.Mvvm.BaseObjects;
 using NORRATEC.Mvvm.Interfaces;
 using ReactiveUI;
 using MITAREL.Agnostics.Abstractions.Extensions;
-using MITAREL.Core.Abstractions.Extensions;
 using MITAREL.Core.Collections.Concurrent;
 using SolbeLio.CommonModule.Enums;
 using SolbeLio.CoreModule.Enums;

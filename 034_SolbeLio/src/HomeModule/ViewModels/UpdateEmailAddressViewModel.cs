@@ -12,7 +12,7 @@ using NORRATEC.Mvvm.Interfaces;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Extensions;
 

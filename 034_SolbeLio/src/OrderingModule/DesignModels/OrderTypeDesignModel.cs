@@ -2,7 +2,6 @@ using System;
 using MITAREL.Core;
 using MITAREL.Agnostics.BaseObjects;
 using MITAREL.Agnostics.Extensions;
-using MITAREL.Core.Abstractions.Contracts;
 using System.ComponentModel;
 using ApiService.DTO.Enums;
 

@@ -1,4 +1,3 @@
-using BusinessLogic.Shared.Extensions;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
 
 namespace SolbeLio.OrderingModule.DesignModels;

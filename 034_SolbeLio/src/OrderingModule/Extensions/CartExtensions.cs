@@ -1,4 +1,6 @@
 using SolbeLio.OrderingModule.Models.MenuFlow;
+using BusinessLogic.Core.Interfaces;
+using BusinessLogic.Core.Models.Cart;
 
 namespace SolbeLio.OrderingModule.Extensions;
 

@@ -1,4 +1,5 @@
 using System.Text;
+using ApiService.DTO.Dietary;
 
 namespace SolbeLio.OrderingModule.Extensions;
 

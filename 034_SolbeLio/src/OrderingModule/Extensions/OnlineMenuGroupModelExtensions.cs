@@ -1,5 +1,7 @@
 using SolbeLio.OrderingModule.Models;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
+using MITAREL.Agnostics.Extensions;
+using MITAREL.Core.Collections.Concurrent;
 
 namespace SolbeLio.OrderingModule.Extensions;
 

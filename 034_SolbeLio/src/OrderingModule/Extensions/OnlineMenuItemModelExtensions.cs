@@ -1,4 +1,6 @@
 using SolbeLio.OrderingModule.Models.OnlineMenu;
+using BusinessLogic.Core.Enums;
+using MITAREL.Analytics.Abstractions.Models;
 
 namespace SolbeLio.OrderingModule.Extensions;
 

@@ -3,6 +3,7 @@ using BusinessLogic.Core.Extensions;
 using BusinessLogic.Core.Models.MenuFlow;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using MITAREL.Analytics.Abstractions.Models;
+using BusinessLogic.Core.Models.Product;
 
 namespace SolbeLio.OrderingModule.Extensions;
 

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using NORRATEC.Mvvm.ViewModels;
 using SolbeLio.CoreModule.ViewModels;
 
 namespace SolbeLio.OrderingModule.Interfaces;

@@ -1,6 +1,4 @@
 using ApiService.Core.Abstractions;
-using ApiService.Core.DTO.IntegratedPlatform;
-using ApiService.Core.DTO.OrderControllerApi;
 using ApiService.Core.Interfaces;
 using BusinessLogic.Core.Enums;
 using BusinessLogic.Core.Interfaces;

@@ -20,6 +20,9 @@ using SolbeLio.CoreModule.Models;
 using SolbeLio.OrderingModule.Interfaces;
 using SolbeLio.OrderingModule.Models;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
+using MITAREL.Agnostics.Extensions;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Utilities;
 
 namespace SolbeLio.OrderingModule.Services
 {

@@ -8,7 +8,6 @@ using BusinessLogic.Core.Interfaces;
 using BusinessLogic.Core.Models.Product;
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Agnostics.Extensions;
-using MITAREL.Agnostics.Interfaces;
 using MITAREL.Common.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Abstractions.Interfaces;
@@ -19,6 +18,7 @@ using SolbeLio.OrderingModule.Models;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
 using SolbeLio.OrderingModule.Models.Product;
+using MITAREL.Agnostics.Abstractions.Interfaces;
 
 namespace SolbeLio.OrderingModule.Services;
 

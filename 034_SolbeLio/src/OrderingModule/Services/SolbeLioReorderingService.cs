@@ -1,7 +1,6 @@
 using System.Reactive.Linq;
 using ApiService.Core.Abstractions;
 using NORRATEC.Mvvm.Interfaces;
-using SolbeLio.CoreModule.HelperModels;
 using MITAREL.Agnostics.Abstractions;
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Agnostics.Abstractions.Interfaces;

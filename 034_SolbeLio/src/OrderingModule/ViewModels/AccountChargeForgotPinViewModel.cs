@@ -8,10 +8,8 @@ using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.NavigationModels;
-using MITAREL.Common.Extensions;
-using MITAREL.Core.Abstractions.Extensions;
 using MITAREL.Core.Extensions;
 
 namespace SolbeLio.OrderingModule.ViewModels;

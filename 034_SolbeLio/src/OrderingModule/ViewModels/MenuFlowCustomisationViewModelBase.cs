@@ -11,6 +11,7 @@ using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using SolbeLio.OrderingModule.NavigationModels;
 using MITAREL.Agnostics.Abstractions;
+using SolbeLio.OrderingModule.Extensions;
 
 namespace SolbeLio.OrderingModule.ViewModels;
 

@@ -7,6 +7,7 @@ using NORRATEC.Mvvm.BaseObjects;
 using NORRATEC.Mvvm.Interfaces;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using SolbeLio.OrderingModule.NavigationModels;
+using SolbeLio.OrderingModule.Extensions;
 
 namespace SolbeLio.OrderingModule.ViewModels;
 

@@ -52,7 +52,6 @@ using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Subjects;
 using MITAREL.Core.Extensions;
-using MITAREL.Extensions;
 
 namespace SolbeLio.OrderingModule.ViewModels;
 

@@ -17,7 +17,7 @@ using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.NavigationModels;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.CoreModule.ViewModels;
 using SolbeLio.StoresModule.Interfaces;
 using MITAREL.Core.Collections.Concurrent;

@@ -8,7 +8,6 @@ using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.BaseObjects;
 using NORRATEC.Mvvm.Interfaces;
 
-using MITAREL.Common.Exceptions;
 using MITAREL.Core;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Extensions;
@@ -17,7 +16,7 @@ using SolbeLio.CommonModule.Enums;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.ProfileModule.NavigationModels;
 
 namespace SolbeLio.ProfileModule.ViewModels;

@@ -23,7 +23,7 @@ using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.CoreModule.Validators;
 using SolbeLio.HomeModule.ViewModels;
 using SolbeLio.ProfileModule.NavigationModels;

@@ -8,7 +8,7 @@ using CoreModule.Interfaces;
 using CoreModule.Interfaces.Services;
 using CoreModule.Models;
 using CoreModule.Resources;
-using CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using CoreModule.Validators;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;

@@ -1,4 +1,3 @@
-using NORRATEC.Core.Descriptions;
 
 namespace SolbeLio.StoresModule.Enums;
 

@@ -13,7 +13,7 @@ using SolbeLio.CommonModule.Enums;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.StoresModule.Models;
 using SolbeLio.StoresModule.NavigationModels;
 using SolbeLio.StoresModule.ViewModels.ComponentViewModels;

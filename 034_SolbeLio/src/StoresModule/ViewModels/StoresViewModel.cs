@@ -19,7 +19,7 @@ using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.NavigationModels;
 using SolbeLio.ProfileModule.Enums;
 using SolbeLio.ProfileModule.NavigationModels;
@@ -36,7 +36,6 @@ using MITAREL.Analytics.Abstractions.Interfaces;
 using MITAREL.Analytics.Abstractions.Models.Events;
 using MITAREL.Core.Collections.Concurrent;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Subjects;
 using ApiService.Services.Subjects;
 using INorratecOrderTypeModel = BusinessLogic.Interfaces.FutureOrdering.INorratecOrderTypeModel;
 

@@ -1,4 +1,3 @@
-using NORRATEC.Core.Interfaces;
 
 namespace SolbeLio.CoreModule.Interfaces.Services;
 

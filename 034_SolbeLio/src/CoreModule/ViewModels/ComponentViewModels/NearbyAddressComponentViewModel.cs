@@ -13,7 +13,6 @@ using SolbeLio.CoreModule.Extensions;
 using SolbeLio.CoreModule.Interfaces;
 using MITAREL.Agnostics.BaseObjects;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Logging.Extensions;
 using ApiService.DTO.Enums;
 using ApiService.Services.Subjects;
 using NORRATEC.Extensions;

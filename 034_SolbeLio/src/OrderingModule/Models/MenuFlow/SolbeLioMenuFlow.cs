@@ -1,3 +1,7 @@
+using ApiService.DTO.MenuFlow;
+using BusinessLogic.Core.Models.MenuFlow;
+using NORRATEC.Mvvm.Models;
+using SolbeLio.OrderingModule.Models.OnlineMenu;
 namespace SolbeLio.OrderingModule.Models.MenuFlow;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using ApiService.DTO.MenuFlow;
+using BusinessLogic.Core.Models.MenuFlow;
 namespace SolbeLio.OrderingModule.Models.MenuFlow;
 
 /// <summary>

@@ -1,3 +1,9 @@
+using ApiService.DTO.Enums;
+using ApiService.DTO.MenuFlow;
+using ApiService.DTO.Product;
+using BusinessLogic.Core.Models.MenuFlow;
+using NORRATEC.Mvvm.Models;
+using SolbeLio.OrderingModule.Models.Product;
 namespace SolbeLio.OrderingModule.Models.MenuFlow;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Drawing;
-using BusinessLogic.Core.Interfaces.VirtualBrands;
 using BusinessLogic.Core.Models;
 using NORRATEC.Mvvm.Models;
 using SolbeLio.CoreModule.Models;

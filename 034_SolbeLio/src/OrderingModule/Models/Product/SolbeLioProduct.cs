@@ -1,8 +1,6 @@
-using BusinessLogic.Core.Models.OnlineMenu.Enums;
 using BusinessLogic.Core.Models.Product;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Validation;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using MITAREL.Agnostics.Extensions;

@@ -1,4 +1,3 @@
-using BusinessLogic.Core.Models.OnlineMenu;
 using BusinessLogic.Core.Models.Product;
 using NORRATEC.Mvvm.Models;
 using ApiService.DTO.Product;

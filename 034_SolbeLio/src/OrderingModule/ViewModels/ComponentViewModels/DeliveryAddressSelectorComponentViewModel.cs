@@ -20,7 +20,7 @@ using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.NavigationModels;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.CoreModule.ViewModels;
 using SolbeLio.CoreModule.ViewModels.ComponentViewModels;
 using SolbeLio.OrderingModule.Enums;

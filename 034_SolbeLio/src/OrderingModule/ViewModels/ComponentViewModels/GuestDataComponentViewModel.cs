@@ -10,7 +10,7 @@ using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.Models;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Agnostics.Abstractions.Utilities;

@@ -1,4 +1,4 @@
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using MITAREL.Agnostics.BaseObjects;
 
 namespace SolbeLio.CoreModule.Validators.Rules.StringRules
