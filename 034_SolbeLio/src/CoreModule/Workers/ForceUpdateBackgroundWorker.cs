@@ -68,7 +68,7 @@ public class ForceUpdateBackgroundWorker : ForceUpdateBackgroundWorkerBase
 	{
 		// The web view popup is closed explicitly before the general close-all, then the update
 		// popup is shown with nothing else on top.
-		await _popupService.ClosePopupAsync<WebViewViewModel>();
+		await _popupService.ClosePopupAsync<InternalBrowserViewModel>();
 		await _popupService.CloseAllPopupsAsync();
 		await _popupService.ShowPopupAsync<ForceUpdateViewModel>();
 	}

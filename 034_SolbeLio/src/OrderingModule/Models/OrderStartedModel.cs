@@ -8,12 +8,12 @@ namespace SolbeLio.OrderingModule.Models;
 public class OrderStartedModel
 {
     public SolbeLioLocationModel Location { get; }
-    public BusinessLogic.Core.Models.NorratecOrderTypeModel OrderType { get; }
+    public global::BusinessLogic.Core.Models.NorratecOrderTypeModel OrderType { get; }
     public DateTime? SelectedPickUpTime { get; }
-    public BusinessLogic.Core.Models.NorratecSeatPositionModel? SelectedSeatPosition { get; }
+    public global::BusinessLogic.Core.Models.NorratecSeatPositionModel? SelectedSeatPosition { get; }
 
 
-    public OrderStartedModel(SolbeLioLocationModel location, BusinessLogic.Core.Models.NorratecOrderTypeModel orderType, DateTime? selectedPickUpTime, BusinessLogic.Core.Models.NorratecSeatPositionModel? selectedSeatPosition)
+    public OrderStartedModel(SolbeLioLocationModel location, global::BusinessLogic.Core.Models.NorratecOrderTypeModel orderType, DateTime? selectedPickUpTime, global::BusinessLogic.Core.Models.NorratecSeatPositionModel? selectedSeatPosition)
     {
         Location          = location;
         OrderType         = orderType;

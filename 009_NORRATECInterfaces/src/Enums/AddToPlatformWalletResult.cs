@@ -1,0 +1,7 @@
+namespace NORRATEC.Interfaces.Enums;
+
+public enum AddToPlatformWalletResult
+{
+    Success,
+    Error
+}

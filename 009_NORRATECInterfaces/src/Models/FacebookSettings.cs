@@ -1,0 +1,6 @@
+namespace NORRATEC.Interfaces.Models;
+
+/// <summary>
+/// The Facebook app the member signs in with.
+/// </summary>
+public sealed record FacebookSettings(int? AppId);
