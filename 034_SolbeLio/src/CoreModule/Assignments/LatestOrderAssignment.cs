@@ -74,7 +74,7 @@ public class LatestOrderAssignment : ArgumentlessTransparentServiceAssignment<La
     {
         // Skips publishing when both values are null or when both have the same order id, so
         // subscribers only see a change of order.
-        if (_subject.Value is null && data is null || _subject.Value?.OnlineOrder.Id == data?.OnlineOrder.Id)
+        if (Subject.Value is null && data is null || Subject.Value?.OnlineOrder.Id == data?.OnlineOrder.Id)
         {
             return;
         }

@@ -72,7 +72,7 @@ public sealed class LoyaltyProgramsAssignment : ArgumentlessTransparentServiceAs
         var loyaltyPrograms = payload.Select(loyaltyProgram => new SolbeLioLoyaltyProgram(loyaltyProgram)).OrderBy(program => program.DisplayOrder).ToReadOnlyList();
         // The image fetch is fired and not awaited, with no cancellation, so it works on the same
         // program objects that are returned and published.
-        _asyncHelper.FireTaskAndForget(() => _solbeLioImageService.GetLoyaltyProgramsImagesAsync(loyaltyPrograms, CancellationToken.None), asyncMode: AsyncMode.Synchronous);
+        _asyncHelper.FireTaskAndForget(() => _solbeLioImageService.GetLoyaltyProgramsImagesAsync(loyaltyPrograms, CancellationToken.None), mode: AsyncMode.Synchronous);
 
         return ValueTask.FromResult<IReadOnlyCollection<SolbeLioLoyaltyProgram>>(loyaltyPrograms);
     }

@@ -59,7 +59,7 @@ public sealed class MemberDeliveryAddressesAssignment :
         // With the DeliveryAddresses feature off, no request is made and the cached value
         // (initially empty) is returned. This assumes ApiInfoSubject already holds a value; it is
         // dereferenced with !.
-        if (!_apiInfoSubject.Value!.HasFeature(Feature.DeliveryAddresses))
+        if (!_apiInfoSubject.Value!.HasFeature(Feature.Delivery))
         {
             return ValueTask.FromResult(false);
         }

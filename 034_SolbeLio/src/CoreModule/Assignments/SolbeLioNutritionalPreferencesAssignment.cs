@@ -9,6 +9,8 @@ using MITAREL.Agnostics.Extensions;
 using MITAREL.Common.Abstractions.Interfaces;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
+using SolbeLio.CoreModule.Extensions;
+using MITAREL.Agnostics.Abstractions.Extensions;
 namespace SolbeLio.CoreModule.Assignments;
 
 /// <summary>

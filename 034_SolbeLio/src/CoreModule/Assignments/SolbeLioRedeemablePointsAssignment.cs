@@ -11,6 +11,7 @@ using MITAREL.Common.Abstractions.Interfaces;
 using NORRATEC.Interfaces.Enums;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
+using SolbeLio.CoreModule.Extensions;
 
 namespace SolbeLio.CoreModule.Assignments;
 
@@ -32,7 +33,7 @@ public sealed class SolbeLioRedeemablePointsAssignment : ArgumentlessTransparent
         IMemberService memberService,
         SolbeLioMemberSubject solbeLioMemberSubject,
         ApiInfoSubject apiInfoSubject)
-        : base(subject, new SolbeLioRedeemablePoints(), requestHandler, serviceAssignmentSemaphoreProvider, logger, norratecInternetConnectionHelper)
+        : base(subject, new SolbeLioRedeemablePoints(0m), requestHandler, serviceAssignmentSemaphoreProvider, logger, norratecInternetConnectionHelper)
     {
         _memberService = memberService;
         _solbeLioMemberSubject = solbeLioMemberSubject;
@@ -52,9 +53,9 @@ public sealed class SolbeLioRedeemablePointsAssignment : ArgumentlessTransparent
     protected override ValueTask<bool> ShouldCallApiAsync(SolbeLioRedeemablePoints cachedData, object argument, RequestInfoBase<RedeemablePoints> requestInfo,
         CancellationToken cancellationToken, bool forceRefresh)
     {
-        // Both the multi-benefit feature and a signed-in member are required; if either is missing
+        // Both the pay-by-points feature and a signed-in member are required; if either is missing
         // the API is skipped, whatever forceRefresh says.
-        if (!_apiInfoSubject.Value.HasFeature(Feature.MultiBenefit) || !_solbeLioMemberSubject.Value.IsMemberLogged())
+        if (!_apiInfoSubject.Value.HasFeature(Feature.PayByPoints) || !_solbeLioMemberSubject.Value.IsMemberLogged())
             return new ValueTask<bool>(false);
 
         return base.ShouldCallApiAsync(cachedData, argument, requestInfo, cancellationToken, forceRefresh);

@@ -11,6 +11,7 @@ using MITAREL.Common.Abstractions.Interfaces;
 using NORRATEC.Interfaces.Enums;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
+using SolbeLio.CoreModule.Extensions;
 
 namespace SolbeLio.CoreModule.Assignments;
 
@@ -32,7 +33,7 @@ public class SolbeLioWalletBalanceAssignment : ArgumentlessTransparentServiceAss
         IMemberService memberService,
         SolbeLioMemberSubject solbeLioMemberSubject,
         ApiInfoSubject apiInfoSubject)
-        : base(subject, new SolbeLioMemberWalletBalance(), requestHandler, serviceAssignmentSemaphoreProvider, logger, norratecInternetConnectionHelper)
+        : base(subject, new SolbeLioMemberWalletBalance(0m), requestHandler, serviceAssignmentSemaphoreProvider, logger, norratecInternetConnectionHelper)
     {
         _memberService = memberService;
         _solbeLioMemberSubject = solbeLioMemberSubject;
@@ -56,7 +57,7 @@ public class SolbeLioWalletBalanceAssignment : ArgumentlessTransparentServiceAss
     {
         // The wallet feature and a signed-in member must both be present; without either, no
         // request is sent even when a refresh is forced.
-        if (!_apiInfoSubject.Value.HasFeature(Feature.Wallet) || !_solbeLioMemberSubject.Value.IsMemberLogged())
+        if (!_apiInfoSubject.Value.HasFeature(Feature.JalriLor) || !_solbeLioMemberSubject.Value.IsMemberLogged())
             return new ValueTask<bool>(false);
 
         return base.ShouldCallApiAsync(cachedData, argument, requestInfo, cancellationToken, forceRefresh);

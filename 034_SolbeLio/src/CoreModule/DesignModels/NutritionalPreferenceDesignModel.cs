@@ -14,7 +14,7 @@ namespace SolbeLio.CoreModule.DesignModels
             Preference = nutritionalPreference;
             // A null tag list becomes empty, so callers can enumerate without null checks. The
             // Select is lazy and reads the source each time.
-            DietaryTagIds = nutritionalPreference.DietaryTags?.Select(dietaryTag => dietaryTag.DietaryTagId) ?? Enumerable.Empty<long>();
+            DietaryTagIds = nutritionalPreference.DietaryTags?.Select(dietaryTag => (long)dietaryTag.DietaryTagId) ?? Enumerable.Empty<long>();
         }
 
         public NutritionalPreference Preference { get; }

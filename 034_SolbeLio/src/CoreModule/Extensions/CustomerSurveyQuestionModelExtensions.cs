@@ -17,7 +17,7 @@ public static class CustomerSurveyQuestionModelExtensions
         ISolbeLioSurveyQuestion? solbeLioCustomerSurveyQuestion = question.ResponseType switch
         {
             CustomerSurveyResponseType.MultiSelect => new SolbeLioSurveyMultiSelectQuestion(question),
-            CustomerSurveyResponseType.Range => new SolbeLioSurveyRangeQuestion(question),
+            CustomerSurveyResponseType.Ratio => new SolbeLioSurveyRangeQuestion(question),
             CustomerSurveyResponseType.SingleSelect => new SolbeLioSurveySingleSelectQuestion(question),
             CustomerSurveyResponseType.FreeText => new SolbeLioFreeTextSurveyQuestion(question),
             _ => null

@@ -9,7 +9,7 @@ namespace SolbeLio.CoreModule.Extensions
     {
         /// <summary>
         /// Card kinds are cast to their concrete type, so a Type that disagrees with the object
-        /// throws InvalidCastException. Non-card methods report None; unknown types throw.
+        /// throws InvalidCastException. Non-card methods report Unknown; unknown types throw.
         /// </summary>
         public static ApiService.DTO.Enums.CreditCardType GetCardType(this ISolbeLioPaymentMethod paymentMethod)
         {
@@ -17,10 +17,10 @@ namespace SolbeLio.CoreModule.Extensions
             {
                 PaymentMethodType.CreditCard => ((SolbeLioCreditCard)paymentMethod).CardType,
                 PaymentMethodType.TemporaryCard => ((SolbeLioTemporaryCreditCard)paymentMethod).CardType,
-                PaymentMethodType.PlatformPay => ApiService.DTO.Enums.CreditCardType.None,
-                PaymentMethodType.AccountCharge => ApiService.DTO.Enums.CreditCardType.None,
-                PaymentMethodType.BankTransfer => ApiService.DTO.Enums.CreditCardType.None,
-                PaymentMethodType.PayPal => ApiService.DTO.Enums.CreditCardType.None,
+                PaymentMethodType.PlatformPay => ApiService.DTO.Enums.CreditCardType.Unknown,
+                PaymentMethodType.AccountCharge => ApiService.DTO.Enums.CreditCardType.Unknown,
+                PaymentMethodType.BankTransfer => ApiService.DTO.Enums.CreditCardType.Unknown,
+                PaymentMethodType.PayPal => ApiService.DTO.Enums.CreditCardType.Unknown,
                 _ => throw new ArgumentOutOfRangeException(nameof(paymentMethod.Type), $"{paymentMethod.Type} is not supported.")
             };
         }

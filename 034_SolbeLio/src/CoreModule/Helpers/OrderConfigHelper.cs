@@ -43,7 +43,7 @@ public sealed class OrderConfigHelper : IOrderConfigHelper
     /// Returns true only when the user confirms the order config popup; false if they back out or
     /// refuse to clear the cart.
     /// </summary>
-    public async Task<bool> StartOrderAsync(OrderConfigModel orderConfig)
+    public async Task<bool> StartOrderAsync(OrderConfigModel orderConfig = default)
     {
         // Permission is requested only when geolocation is enabled and position tracking is not
         // already running.
@@ -113,11 +113,11 @@ public sealed class OrderConfigHelper : IOrderConfigHelper
             await _popupService
                     .ShowPopupAsync<OrderConfigViewModel, OrderConfigNavigationModel, OrderConfigResultModel>(
                         navigationModel);
-        // Any result other than Confirm or Back throws.
+        // Any result other than Confirm or None throws.
         return configResult.Result switch
         {
             OrderingModule.Enums.OrderConfigResult.Confirm => true,
-            OrderingModule.Enums.OrderConfigResult.Back => false,
+            OrderingModule.Enums.OrderConfigResult.None => false,
             _ => throw new ArgumentOutOfRangeException(nameof(configResult.Result),
                                                         $"{configResult.Result} is not supported.")
         };

@@ -7,5 +7,5 @@ public interface IOrderConfigHelper
     /// <summary>
     /// The bool result reports whether the order was started from the config.
     /// </summary>
-    Task<bool> StartOrderAsync(OrderConfigModel orderConfig);
+    Task<bool> StartOrderAsync(OrderConfigModel orderConfig = default);
 }

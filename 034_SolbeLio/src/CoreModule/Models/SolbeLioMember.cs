@@ -38,9 +38,9 @@ public sealed class SolbeLioMember : NotifyPropertyChanged
 
     public bool IsMemberLogged
     {
-        // Kiosk users always count as logged in; everyone else needs validated email and mobile
+        // Clerks (kiosk users) always count as logged in; everyone else needs validated email and mobile
         // and an online registration.
-        get => UserType is UserType.KioskMode or UserType.AssistedKioskMode || (_memberAuthData.IsEmailValidated && _memberAuthData.IsMobileValidated && _memberAuthData.IsOnlineRegistered);
+        get => UserType is UserType.TaskClerk || (_memberAuthData.IsEmailValidated && _memberAuthData.IsMobileValidated && _memberAuthData.IsOnlineRegistered);
     }
 
     public SolbeLioMemberBalanceModel BalanceModel { get; }

@@ -35,9 +35,9 @@ namespace SolbeLio.CoreModule.Models
             Name = virtualBrandModel.Name;
             // A missing or non-hex colour falls back to Transparent instead of failing in FromHex.
             BrandColor = !string.IsNullOrEmpty(virtualBrandModel.BrandColor) && RegexMasks.HexColorRegex.IsMatch(virtualBrandModel.BrandColor) ? virtualBrandModel.BrandColor.FromHex() : Color.Transparent;
-            MainImage = GetImageSource(BrandImageType.MainImage);
-            BadgeImage = GetImageSource(BrandImageType.BadgeImage);
-            DetailsImage = GetImageSource(BrandImageType.DetailsImage);
+            MainImage = GetImageSource(BrandImageType.Main);
+            BadgeImage = GetImageSource(BrandImageType.Badge);
+            DetailsImage = GetImageSource(BrandImageType.Details);
         }
 
         public SolbeLioVirtualBrand(CacheableVirtualBrandModel model)
@@ -49,9 +49,9 @@ namespace SolbeLio.CoreModule.Models
             // Cached colours are converted without the hex check, so the cache must hold a valid
             // hex string.
             BrandColor = model.BrandColor.FromHex();
-            MainImage = GetImageSource(BrandImageType.MainImage);
-            BadgeImage = GetImageSource(BrandImageType.BadgeImage);
-            DetailsImage = GetImageSource(BrandImageType.DetailsImage);
+            MainImage = GetImageSource(BrandImageType.Main);
+            BadgeImage = GetImageSource(BrandImageType.Badge);
+            DetailsImage = GetImageSource(BrandImageType.Details);
         }
 
         public IEnumerable<SolbeLioVirtualBrandImage> GetBrandImages() => _images;

@@ -6,6 +6,7 @@ using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.Common.Abstractions.Interfaces;
+using ApiService.DTO.Enums;
 
 namespace SolbeLio.CoreModule.Services
 {
@@ -47,7 +48,7 @@ namespace SolbeLio.CoreModule.Services
 
         private async Task<SolbeLioValidateGiftCardResponse> InternalValidateGiftCardAsync(string cardNumber, string securityCode)
         {
-            var response = await _accountProviderService.ValidateGiftCardAsync(new GiftCardAccountTopUpBusinessModel(cardNumber, securityCode));
+            var response = await _accountProviderService.ValidateGiftCardAsync(new GiftCardAccountTopUpBusinessModel(cardNumber, securityCode, AccountProviderType.TASK, null));
 
             // A missing response body turns into a null balance rather than an exception.
             var response2 = new SolbeLioValidateGiftCardResponse(response.Response?.Balance);
@@ -57,7 +58,7 @@ namespace SolbeLio.CoreModule.Services
 
         private async Task<bool> InternalTopUpWithGiftCardAsync(string cardNumber, string securityCode)
         {
-            var response = await _accountProviderService.TopUpWithGiftCardAsync(new GiftCardAccountTopUpBusinessModel(cardNumber, securityCode));
+            var response = await _accountProviderService.TopUpWithGiftCardAsync(new GiftCardAccountTopUpBusinessModel(cardNumber, securityCode, AccountProviderType.TASK, null));
 
             // Counts as success only when a response body exists and IsSuccess is true; a null
             // body counts as failure.

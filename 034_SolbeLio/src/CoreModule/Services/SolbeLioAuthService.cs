@@ -13,6 +13,7 @@ using SolbeLio.OrderingModule.Subjects;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using MITAREL.PersistentStorage.Abstractions;
 using MITAREL.PersistentStorage.Abstractions.Enums;
+using AuthData = ApiService.Core.Authentication.AuthData;
 
 namespace SolbeLio.CoreModule.Services
 {
@@ -53,7 +54,7 @@ namespace SolbeLio.CoreModule.Services
         /// </summary>
         public async Task SaveLoggedUserAsync(MemberLoginResponse loginResponse, string mobileNumber, int mobilePhoneCountryId, string password)
         {
-            var user = new TaskMember(mobileNumber, password, MemberLoginType.MobileNumber, mobilePhoneCountryId);
+            var user = new TaskMember(mobileNumber, password, MemberLoginType.MobilePhoneBasedLogin, mobilePhoneCountryId);
 
             await _authManager.SaveLoggedUserAsync(user, new AuthData(loginResponse.AccessToken, loginResponse.RefreshToken));
         }
@@ -97,10 +98,10 @@ namespace SolbeLio.CoreModule.Services
         {
             try
             {
-                // Facebook sign-out is attempted only for a member of type NorratecMobileUser who is
+                // Facebook sign-out is attempted only for a member of type SocialMediaMember who is
                 // still signed in with Facebook; a null member skips it.
                 if (_solbeLioMemberSubject.Value is not null
-                    && _solbeLioMemberSubject.Value.UserType == UserType.NorratecMobileUser
+                    && _solbeLioMemberSubject.Value.UserType == UserType.SocialMediaMember
                     && _facebookLoginService.IsSignedIn())
                 {
                     _facebookLoginService.SignOut();

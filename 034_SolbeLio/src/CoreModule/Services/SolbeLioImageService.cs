@@ -119,7 +119,7 @@ public class SolbeLioImageService : BaseService, ISolbeLioImageService
     private async Task GetMenuFlowsImageAsync(IEnumerable<SolbeLioMenuFlow> menuFlows, CancellationToken cancellationToken)
     {
         var result = await _imageService
-            .GetMenuFlowsImagesAsync(menuFlows.Select(menuFlow => menuFlow.Id), cancellationToken);
+            .GetMenuFlowsImagesAsync(menuFlows.Select(menuFlow => (long)menuFlow.Id), cancellationToken);
 
         if (!result.IsSuccess)
         {
@@ -189,8 +189,8 @@ public class SolbeLioImageService : BaseService, ISolbeLioImageService
         var result = await _imageService.GetPromotionImagesAsync(promotionsList.Select(promotion => promotion.Id), cancellationToken,
             new List<ImageTypeModel>
             {
-                new(ImageType.PromotionListImage),
-                new(ImageType.PromotionDetailsImage)
+                new(ImageType.ForList),
+                new(ImageType.ForDetails)
             });
 
         // Only an empty result is checked here. The result carries no success flag to test.
@@ -206,10 +206,10 @@ public class SolbeLioImageService : BaseService, ISolbeLioImageService
 
             switch (image.Type)
             {
-                case ImageType.PromotionListImage:
+                case ImageType.ForList:
                     promotion.ListImage.Url = image.Image;
                     break;
-                case ImageType.PromotionDetailsImage:
+                case ImageType.ForDetails:
                     promotion.DetailsImage.Url = image.Image;
                     break;
                 default:
@@ -510,7 +510,7 @@ public class SolbeLioImageService : BaseService, ISolbeLioImageService
         var ids = pages.Select(page => page.Id).ToList();
         ids.AddRange(categories.Select(category => category.Id));
 
-        var images = await _imageService.GetOnlineMenuPageImagesAsync(ids, ImageType.OnlineMenuPageImage, cancellationToken);
+        var images = await _imageService.GetOnlineMenuPageImagesAsync(ids, ImageType.Default, cancellationToken);
 
         if (cancellationToken.IsCancellationRequested)
         {
@@ -619,14 +619,14 @@ public class SolbeLioImageService : BaseService, ISolbeLioImageService
     }
 
     /// <summary>
-    /// Only sections shown as modifier groups, V1 or V2, contribute ingredients. The extras section
+    /// Only sections shown as tiles with pictures, in one or more rows, contribute ingredients. The extras section
     /// adds its ingredients only under the same display styles.
     /// </summary>
     private static ICollection<ISolbeLioIngredient> GetProductIngredientsWithoutImages(SolbeLioProduct product)
     {
         var productIngredients = product.Sections
             .OfType<SolbeLioProductSection>()
-            .Where(section => section.DisplayStyle is DisplayGroupDisplayStyle.ModifierGroup or DisplayGroupDisplayStyle.ModifierGroupV2)
+            .Where(section => section.DisplayStyle is DisplayGroupDisplayStyle.NarrowTilesWithPicMultipleRows or DisplayGroupDisplayStyle.NarrowTilesWithPicSingleRow)
             .SelectMany(section => section.Ingredients)
             .OfType<ISolbeLioIngredient>()
             .ToList();
@@ -634,7 +634,7 @@ public class SolbeLioImageService : BaseService, ISolbeLioImageService
         // The cast gives null when Extras is not a SolbeLioProductExtraSection, so the extras are
         // skipped.
         var displayStyle = (product.Extras as SolbeLioProductExtraSection)?.DisplayStyle;
-        if (displayStyle is DisplayGroupDisplayStyle.ModifierGroup or DisplayGroupDisplayStyle.ModifierGroupV2)
+        if (displayStyle is DisplayGroupDisplayStyle.NarrowTilesWithPicMultipleRows or DisplayGroupDisplayStyle.NarrowTilesWithPicSingleRow)
         {
             productIngredients.AddRange(product.Extras!.Ingredients!.OfType<ISolbeLioIngredient>());
         }

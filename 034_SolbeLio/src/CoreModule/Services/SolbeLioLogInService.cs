@@ -45,7 +45,7 @@ public class SolbeLioLogInService : BaseService, ISolbeLioLogInService
 		{
 			Login = mobileNumber,
 			Password = password,
-			LoginType = MemberLoginType.MobilePhoneNumber,
+			LoginType = MemberLoginType.MobilePhoneBasedLogin,
 			MobilePhoneCountryId = mobilePhoneCountryId
 		});
 

@@ -376,7 +376,7 @@ namespace SolbeLio.CoreModule.Services
             var result = await _authService.ValidateMemberLoginAsync(new ValidateLoginRequest
             {
                 Login = mobileNumber,
-                LoginType = MemberLoginType.MobilePhone,
+                LoginType = MemberLoginType.MobilePhoneBasedLogin,
                 MobilePhoneCountryId = mobilePhoneCountryId
             });
 
@@ -401,7 +401,7 @@ namespace SolbeLio.CoreModule.Services
             var result = await _authService.ValidateMemberLoginAsync(new ValidateLoginRequest
             {
                 Login = emailAddress,
-                LoginType = MemberLoginType.Email
+                LoginType = MemberLoginType.EmailBasedLogin
             });
 
             if (!result.IsSuccess)

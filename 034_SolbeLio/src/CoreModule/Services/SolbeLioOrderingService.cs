@@ -243,8 +243,8 @@ public class SolbeLioOrderingService : BaseService, ISolbeLioOrderingService
         // Points are calculated only for a logged-in member and only when the API offers points
         // calculation; otherwise the recalculation runs as for a guest.
         var isMemberLogged = _solbeLioMemberSubject.Value.IsMemberLogged()
-                             && _apiInfoSubject.Value.HasFeature(Feature.PointsCalculation);
-        var isRedeemJalriLorEnabled = _apiInfoSubject.Value.HasFeature(Feature.RenleToWalletRedeem);
+                             && _apiInfoSubject.Value.HasFeature(Feature.PayByPoints);
+        var isRedeemJalriLorEnabled = _apiInfoSubject.Value.HasFeature(Feature.JalriLor);
         return (await _onlineOrderService.RecalculateOrderAsync(orderToRecalculate, isMemberLogged, isRedeemJalriLorEnabled)).Response;
     }
 
@@ -413,10 +413,10 @@ public class SolbeLioOrderingService : BaseService, ISolbeLioOrderingService
         }
 
         // With nothing left to pay and no points payment, the order is created already marked
-        // Paid, since no payment step will follow.
+        // Validated, since no payment step will follow.
         if (payByPoints == false && (onlineOrder.TotalLeftToPay == 0 || onlineOrder.TotalLeftToPay is null))
         {
-            onlineOrder.Status = OnlineOrderStatus.Paid;
+            onlineOrder.Status = OnlineOrderStatus.Validated;
         }
 
         var result = await _onlineOrderService.CreateOnlineOrderAsync(onlineOrder);
@@ -460,7 +460,7 @@ public class SolbeLioOrderingService : BaseService, ISolbeLioOrderingService
         {
             paySuccess = await _solbeLioPaymentService.PayByJalriLorAsync(
                 onlineOrder.Id,
-                new AccountChargeRequest(redeemJalriLorBalance, onlineOrder.Id, true, AccountProviderType.JalriLor));
+                new AccountChargeRequest(redeemJalriLorBalance, onlineOrder.Id, true, AccountProviderType.TASK));
         }
         else if (hasAnythingLeftToPay)
         {
@@ -524,10 +524,10 @@ public class SolbeLioOrderingService : BaseService, ISolbeLioOrderingService
         // and a redemption with no discount type is Error.
         switch (rewardRedemption.Result.Error)
         {
-            case RewardRedemptionError.EndDateExceeded:
+            case RewardRedemptionError.Expired:
                 return new ValidatePromoCodeResultModel(ValidatePromoCodeResult.Expired, null);
-            case RewardRedemptionError.MaxCustomerRedemptionsReached:
-            case RewardRedemptionError.DayFrequencyNotMet:
+            case RewardRedemptionError.RedeemedForCurrentOrder:
+            case RewardRedemptionError.RedeemedWithOtherOrder:
                 return new ValidatePromoCodeResultModel(ValidatePromoCodeResult.Redeemed, null);
         }
 
@@ -606,7 +606,7 @@ public class SolbeLioOrderingService : BaseService, ISolbeLioOrderingService
             onlineOrderId,
             new KmsMessage
             {
-                MessageType = KmsMessageType.Arrival,
+                MessageType = KmsMessageType.MessageOnArrival,
                 ArrivalAreaId = arrivalAreaId,
                 Details = arrivalDetails.Select(detail => new KmsMessageDetail
                 {

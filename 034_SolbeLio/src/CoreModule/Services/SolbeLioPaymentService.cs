@@ -280,8 +280,8 @@ public class SolbeLioPaymentService : BaseService, ISolbeLioPaymentService
     private async Task<bool> InternalPayByJalriLorAsync(long orderId, AccountChargeRequest accountChargeRequest)
     {
         var result = await _accountProviderService.ChargeAccountBalanceAsync(orderId, accountChargeRequest);
-        // Only a Completed transaction counts as paid; any other status returns false.
-        return result.Response.Status == PaymentTransactionStatus.Completed;
+        // Only a Success transaction counts as paid; any other status returns false.
+        return result.Response.Status == PaymentTransactionStatus.Success;
     }
 
     private static async Task<PaymentResult> MockPaymentAsync()

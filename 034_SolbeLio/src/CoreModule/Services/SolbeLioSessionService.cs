@@ -63,11 +63,11 @@ namespace SolbeLio.CoreModule.Services
 					result = await LoginMemberAsync((TaskMember) loggedUser);
 				break;
 				
-				case UserType.SocialMedia:
+				case UserType.SocialMediaMember:
 					result = await LoginSocialMediaMemberAsync();
 				break;
 				
-				case UserType.Apple:
+				case UserType.AppleUser:
 					result = await _solbeLioSignWithAppleService.SignInWithAppleAsync();
 				break;
 				

@@ -54,10 +54,10 @@ namespace SolbeLio.CoreModule.Services
 			if(!audienceSurveys.IsSuccess || audienceSurveys.Response.Items.IsNullOrEmpty())
 				return Enumerable.Empty<SolbeLioSurvey>().ToReadOnlyList();
 
-			// Only approved surveys are kept, and surveys whose mapped SolbeLioSurvey has no
+			// Only published surveys are kept, and surveys whose mapped SolbeLioSurvey has no
 			// questions are dropped after mapping.
 			return audienceSurveys.Response.Items
-				.Where(survey => survey.Status == CustomerSurveyStatusType.enm_CustomerSurveyStatusType_Approved)
+				.Where(survey => survey.Status == CustomerSurveyStatusType.Published)
 				.Select(survey => new SolbeLioSurvey(survey))
 				.Where(survey => survey.Questions.Any())
 				.ToReadOnlyList();

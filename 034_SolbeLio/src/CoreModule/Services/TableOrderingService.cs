@@ -94,7 +94,7 @@ namespace SolbeLio.CoreModule.Services
                 }
 
                 return await _popupService.ShowPopupAsync<SeatOrderingScannerViewModel, TableOrderingScannerNavigationModel, TableOrderingScannerResultModel>(
-                    new TableOrderingScannerNavigationModel(tableOrderingType, false, null));
+                    new TableOrderingScannerNavigationModel(tableOrderingType, false, null, null));
             }
             catch (Exception e)
             {

@@ -402,7 +402,7 @@ public sealed class TopUpWithCreditCardViewModel : NorratecPopupViewModelBase, I
         var result = await _paymentBusinessLogic.TopUpWithCardAsync(card.ToTopUpRequest(
             amount,
             Ccv,
-            NorratecAccountProviderType.Unknown));
+            NorratecAccountProviderType.TASK));
         IsLoading = false;
 
         if (!result.IsSuccess)
@@ -441,7 +441,7 @@ public sealed class TopUpWithCreditCardViewModel : NorratecPopupViewModelBase, I
             return false;
         }
 
-        var result = await _paymentBusinessLogic.TopUpWithCardAsync(response.ToTopUpRequest(currentAmount, Ccv, NorratecAccountProviderType.Unknown));
+        var result = await _paymentBusinessLogic.TopUpWithCardAsync(response.ToTopUpRequest(currentAmount, Ccv, NorratecAccountProviderType.TASK));
         IsLoading = false;
 
         if (!result.IsSuccess)

@@ -227,7 +227,7 @@ namespace SolbeLio.CoreModule.ViewModels
             
             // The wallet refresh is not awaited, so the popup closes and the success toast shows
             // without waiting for the new balance.
-            _asyncHelper.FireTaskAndForget(() => _solbeLioWalletBalanceAssignment.GetWalletBalanceAsync(forceRefresh: true));
+            _asyncHelper.FireTaskAndForget(() => _solbeLioWalletBalanceAssignment.GetWalletBalanceAsync(CancellationToken.None, forceRefresh: true));
             // The popup closes before the toast, which is shown at shell level so it is still seen
             // after the popup is gone.
             OnClosePopupCommand();

@@ -81,10 +81,10 @@ public sealed class CustomerSurveyBackgroundWorker : BackgroundWorkerBase, IDisp
 	/// </summary>
 	protected override void OnRun()
 	{
-		// FirstAsync completes after the first Internet emission, so the AppOnline survey is tried
+		// FirstAsync completes after the first Internet emission, so the AppOpened survey is tried
 		// at most once per run.
 		_connectivityChangedSubject.FirstAsync(networkAccess => networkAccess == MitarelNetworkAccess.Internet)
-			.SubscribeTask((_, _) => TryShowCustomerSurveyAsync(CustomerSurveyTriggerEvent.AppOnline))
+			.SubscribeTask((_, _) => TryShowCustomerSurveyAsync(CustomerSurveyTriggerEvent.AppOpened))
 			.DisposeWith(_disposable);
 
 		_latestOrderSubject
@@ -106,7 +106,7 @@ public sealed class CustomerSurveyBackgroundWorker : BackgroundWorkerBase, IDisp
 	#region Private methods
 
 	/// <summary>
-	/// Handles the OrderPickedUp trigger from the latest-order stream.
+	/// Handles the OrderFinalized trigger from the latest-order stream.
 	/// </summary>
 	private async Task OnLatestOrderChangedAsync(PastOrderModel latestOrder, CancellationToken cancellationToken)
 	{
@@ -120,7 +120,7 @@ public sealed class CustomerSurveyBackgroundWorker : BackgroundWorkerBase, IDisp
 			// this transaction.
 			_lastOrderTransactionId = latestOrder.OnlineOrder.TransactionId;
 
-			await TryShowCustomerSurveyAsync(CustomerSurveyTriggerEvent.OrderPickedUp, _lastOrderTransactionId);
+			await TryShowCustomerSurveyAsync(CustomerSurveyTriggerEvent.OrderFinalized, _lastOrderTransactionId);
 		}
 	}
 
@@ -164,7 +164,7 @@ public sealed class CustomerSurveyBackgroundWorker : BackgroundWorkerBase, IDisp
 	/// <returns><see cref="SolbeLioSurvey"/>.</returns>
 	private async Task<SolbeLioSurvey?> InternalGetCustomerSurveyByTriggerTypeAsync(CustomerSurveyTriggerEvent trigger)
 	{
-		var customerSurveys = await _solbeLioSurveyService.GetCustomerSurveysAsync();
+		var customerSurveys = await _solbeLioSurveyService.GetCustomerSurveysAsync(CancellationToken.None);
 
 		// Only the first survey with a rule for this trigger is used; other matching surveys are
 		// ignored.

@@ -24,8 +24,8 @@ public struct DashboardCallOutSectionTileDesignModel
         Header = model.CustomerFriendlyHeader;
         Description = model.CustomerFriendlyDescription;
         // Null when there is no image of that type; other image types are ignored.
-        TileImage = model.Images.FirstOrDefault(image => image.ImageType == ImageType.SmallImage)?.ImageUrl;
-        DetailsImage = model.Images.FirstOrDefault(image => image.ImageType == ImageType.MediumImage)?.ImageUrl;
+        TileImage = model.Images.FirstOrDefault(image => image.ImageType == ImageType.ForList)?.ImageUrl;
+        DetailsImage = model.Images.FirstOrDefault(image => image.ImageType == ImageType.ForDetails)?.ImageUrl;
     }
 
 }

@@ -78,9 +78,9 @@ namespace SolbeLio.HomeModule.ViewModels
 
             // Both flags are read once at construction from the subject's current API info; a
             // later feature change does not update an open popup.
-            IsDiscountDollarsEnabled = apiInfoSubject.Value.HasFeature(Feature.AccountDiscountDollars);
+            IsDiscountDollarsEnabled = apiInfoSubject.Value.HasFeature(Feature.DiscountDollars);
             // The wallet button needs both the server feature and platform wallet support.
-            IsWalletPassFeatureEnabled = apiInfoSubject.Value.HasFeature(Feature.WalletMemberCard)
+            IsWalletPassFeatureEnabled = apiInfoSubject.Value.HasFeature(Feature.WalletPasses)
                 && _platformWalletPassService.IsWalletPassFeatureAvailable;
             AddWalletPassCommand = new AsyncRelayCommand(OnAddWalletPassCommandAsync);
         }

@@ -238,7 +238,7 @@ namespace SolbeLio.HomeModule.ViewModels
 
             // Accepting starts a regular order with no config; if that fails, the scanner stays
             // open with analysing re-enabled by the caller.
-            var orderStarted = await _orderConfigHelper.StartOrderAsync(orderConfig: null);
+            var orderStarted = await _orderConfigHelper.StartOrderAsync(orderConfig: default);
 
             if (orderStarted)
             {

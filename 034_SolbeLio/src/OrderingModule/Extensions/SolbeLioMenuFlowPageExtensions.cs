@@ -31,12 +31,11 @@ public static class SolbeLioMenuFlowPageExtensions
 
     public static void AddProduct(this SolbeLioMenuFlowPageModel pageModel, SolbeLioMenuFlowProduct product, int additionalQuantity = 1)
     {
-        // Wheel and horizontal list pages hold one pick at a time, so any current selection is
+        // Radio button pages hold one pick at a time, so any current selection is
         // removed before the new one is added.
         switch (pageModel.DisplayStyle)
         {
-            case DisplayGroupDisplayStyle.WheelSelect:
-            case DisplayGroupDisplayStyle.ListHorizontal:
+            case DisplayGroupDisplayStyle.RadioButtonsList:
                 if (pageModel.SelectedProducts.Any())
                 {
                     pageModel.RemoveProduct(pageModel.SelectedProducts.First());

@@ -120,7 +120,7 @@ public sealed class DeliveryAddressSelectorViewModel : NorratecPopupViewModelBas
         int orderTypeId = CurrentOrder.OrderType.Id;
         // Keeps the current order type but passes a default location id, so the out-of-radius
         // store is not carried into the new order.
-        await _orderConfigHelper.StartOrderAsync(new OrderConfigModel(locationId: default, orderTypeId: orderTypeId));
+        await _orderConfigHelper.StartOrderAsync(new OrderConfigModel(preselectedLocationNo: default, preselectedOrderTypeId: orderTypeId));
         ClosePopup.Invoke(DeliveryAddressSelectorPopupResult.NewOrderStarted);
     }
 

@@ -223,7 +223,7 @@ public sealed class OrderConfigViewModel : NorratecPopupViewModelBase<OrderConfi
             .DisposeWith(_disposable);
 
         _apiInfoSubject
-            .Subscribe(apiInfo => _isTableOrderingEnabled = apiInfo.HasFeature(Feature.DineIn))
+            .Subscribe(apiInfo => _isTableOrderingEnabled = apiInfo.HasFeature(Feature.TableOrdering))
             .DisposeWith(_disposable);
     }
 
@@ -377,7 +377,7 @@ public sealed class OrderConfigViewModel : NorratecPopupViewModelBase<OrderConfi
         {
             ClosePopup(new OrderConfigResultModel(OrderConfigResult.None));
 
-            _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Error, TextResources.GenericErrorText), regularFailureBehavior: AsyncMode.None);
+            _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Error, TextResources.GenericErrorText), mode: AsyncMode.None);
 
             return;
         }

@@ -264,7 +264,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
     /// selected.
     /// </summary>
     public bool IsPayByPointsEnabled => IsMemberLogged
-        && _apiInfoSubject.Value.HasFeature(Feature.RedemptionOfPoints)
+        && _apiInfoSubject.Value.HasFeature(Feature.PayByPoints)
         && ((RecalculatedOnlineOrder?.TotalLeftToPay ?? decimal.Zero) - (TippingOptionSelector.SelectedTippingOption?.Amount ?? decimal.Zero) > decimal.Zero
             || IsRedeemPointsSelected);
 
@@ -500,7 +500,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
         _apiInfoSubject.Subscribe(apiInfo =>
         {
             _isTippingEnabled = apiInfo.HasFeature(Feature.Tipping);
-            _isDiscountDollarsEnabled = apiInfo.HasFeature(Feature.DiscountDollarRedemption);
+            _isDiscountDollarsEnabled = apiInfo.HasFeature(Feature.DiscountDollars);
         }).DisposeWith(_disposable);
     }
 

@@ -217,9 +217,9 @@ public sealed class ContactUsViewModel : NorratecPopupViewModelBase, IDisposable
                 return;
             }
 
-            // Only Standard users get the fields locked; other user types can still edit the
+            // Only task members get the fields locked; other user types can still edit the
             // prefilled values.
-            IsEmailAndMobileLocked = member.UserType == ApiService.Core.Authentication.Enums.UserType.Standard;
+            IsEmailAndMobileLocked = member.UserType == ApiService.Core.Authentication.Enums.UserType.TaskMember;
             Email = member.Email;
             MobileNumber = member.MobileNumber;
             MemberCountryAssignment = CountryAssignments.FirstOrDefault(assignment => assignment.CountryId == member.MobilePhoneCountryId);

@@ -189,7 +189,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
 
         // Read from the current value of the subject, so the tasks wallet reflects the API info
         // available when the view model is built.
-        IsJalriLorEnabled = apiInfoSubject.Value.HasFeature(Feature.Tasks);
+        IsJalriLorEnabled = apiInfoSubject.Value.HasFeature(Feature.JalriLor);
 
         // Subscribing comes last, so every field the handlers touch has already been set by the
         // time the first emission arrives.
@@ -220,7 +220,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         // Navigation happens only when a location was picked and the order config helper accepted
         // it. A dismissed popup with no selection does nothing.
         if (returnValue.SelectedLocation is not null &&
-            await _orderConfigHelper.StartOrderAsync(new OrderConfigModel(LocationNo: returnValue.SelectedLocation.LocationNo)))
+            await _orderConfigHelper.StartOrderAsync(new OrderConfigModel(preselectedLocationNo: returnValue.SelectedLocation.LocationNo)))
         {
             await _navigationService.NavigateToAsync<OrderViewModel>();
         }

@@ -113,7 +113,7 @@ namespace SolbeLio.CoreModule.ViewModels.ComponentViewModels
 
             // Make sure that the subsequent logic is done only when we need to refetch the address model.
             if (!IsGeolocationEnabled
-                || !_apiInfoSubject.Value.HasFeature(Feature.ServicePoint)
+                || !_apiInfoSubject.Value.HasFeature(Feature.Delivery)
                 || (_lastKnownPosition is not null
                     && _lastKnownPosition.GetDistanceToTarget(position) <= 0.100000)) 
             {
