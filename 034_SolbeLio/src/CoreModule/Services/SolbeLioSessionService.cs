@@ -17,6 +17,7 @@ using MITAREL.Common.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Interfaces;
+using NORRATEC.Interfaces.Models;
 
 namespace SolbeLio.CoreModule.Services
 {
@@ -109,11 +110,11 @@ namespace SolbeLio.CoreModule.Services
 			if (!canSignIn)
 				return false;
 			
-			NorratecFacebookLoginResult loginResult = await _facebookLoginService.SignInAsync(CancellationToken.None);
+			FacebookLoginResult loginResult = await _facebookLoginService.SignInAsync(CancellationToken.None);
 
-			// Any status other than Success, including a cancelled dialog, is treated as a failed
+			// Any status other than Completed, including a cancelled dialog, is treated as a failed
 			// login.
-			return loginResult.Status == NorratecFacebookActionStatus.Success;
+			return loginResult.Status == NorratecFacebookActionStatus.Completed;
 		}
 	}
 }

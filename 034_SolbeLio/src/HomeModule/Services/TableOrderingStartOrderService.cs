@@ -36,7 +36,7 @@ public class TableOrderingStartOrderService : ITableOrderingStartOrderService
         // A caller that already knows the location skips the location lookup.
         if (scannedLocation is null)
         {
-            var locations = await _solbeLioLocationService.GetLocationsAsync();
+            var locations = await _solbeLioLocationService.GetLocationsAsync(CancellationToken.None);
             scannedLocation = locations.FirstOrDefault(location => location.LocationNo == tableOrderingQrCodeResult.LocationNo);
             if (scannedLocation is null)
                 return TableOrderingStartOrderResponse.InvalidLocation;

@@ -35,8 +35,8 @@ public sealed class ArrivalInfoDetailScannerViewModel : NorratecPopupViewModelBa
     public bool HasCameraPermission
     {
         get => _hasCameraPermission;
-        // ScannerState follows the permission: Searching when granted, AppSettings when denied.
-        private set => SetProperty(ref _hasCameraPermission, value, () => ScannerState = HasCameraPermission ? ScannerState.Searching : ScannerState.AppSettings);
+        // ScannerState follows the permission: Scanning when granted, None when denied.
+        private set => SetProperty(ref _hasCameraPermission, value, () => ScannerState = HasCameraPermission ? ScannerState.Scanning : ScannerState.None);
     }
 
     private ScannerState _scannerState;
@@ -76,7 +76,7 @@ public sealed class ArrivalInfoDetailScannerViewModel : NorratecPopupViewModelBa
         await CheckCameraPermissionsAsync();
         // Permission is checked again on every resume, because the user may have granted it in
         // system settings while the app was in the background.
-        _applicationLifecycleSubject.Where(lifecycle => lifecycle is ApplicationLifecycle.OnResume).SubscribeTask((_, _) => CheckCameraPermissionsAsync()).DisposeWith(_disposable);
+        _applicationLifecycleSubject.Where(lifecycle => lifecycle is ApplicationLifecycle.Resumed).SubscribeTask((_, _) => CheckCameraPermissionsAsync()).DisposeWith(_disposable);
     }
 
     private async Task CheckCameraPermissionsAsync()

@@ -281,7 +281,7 @@ public class ArrivalInfoViewModel : NorratecPopupViewModelBase<ArrivalInfoResult
     private static IEnumerable<ArrivalDetailDesignModel> CreateArrivalDetailsDesignModels(IEnumerable<MessageOnArrivalDetailToCollectModel> detailsToCollect)
     {
         return detailsToCollect
-               .Where(details => details.DataType != MessageOnArrivalType.Custom) // Not supported in mobile apps.
+               .Where(details => Enum.IsDefined(details.DataType)) // Other (custom) types are not supported in mobile apps.
                .Select(detail => new ArrivalDetailDesignModel(detail));
     }
 }

@@ -128,7 +128,7 @@ public sealed class HomeViewModel : ShellViewModelBase, IDisposable, IInitialize
     /// Table ordering is offered only when the feature is on and the nearby store takes at least
     /// one sit-down order type. With no nearby store the result is false.
     /// </summary>
-    public bool IsTableOrderingAvailable => IsTableOrderingEnabled && NearbyLocation?.OrderTypes.OfType<NorratecOrderTypeModel>().Any(orderType => orderType.Category is OrderTypeCategory.SitDown) == true;
+    public bool IsTableOrderingAvailable => IsTableOrderingEnabled && NearbyLocation?.OrderTypes.OfType<NorratecOrderTypeModel>().Any(orderType => orderType.Category is OrderTypeCategory.DineIn) == true;
 
     public SolbeLioMember Member
     {
@@ -455,10 +455,10 @@ public sealed class HomeViewModel : ShellViewModelBase, IDisposable, IInitialize
 
         if (IsTableOrderingEnabled)
         {
-            // A start order with a selected seat position means seat delivery; no start order, or
-            // one without a seat, means sit-down. This type is then passed to the QR scanners.
+            // A start order with a selected seat position means a seat change; no start order, or
+            // one without a seat, means starting an order. This type is then passed to the QR scanners.
             _solbeLioCurrentOrder.StartOrderObservable
-                .Subscribe(startOrderModel => TableOrderingType = startOrderModel?.SelectedSeatPosition is null ? TableOrderingType.SitDown : TableOrderingType.SeatDelivery)
+                .Subscribe(startOrderModel => TableOrderingType = startOrderModel?.SelectedSeatPosition is null ? TableOrderingType.StartOrder : TableOrderingType.ChangeSeat)
                 .DisposeWith(_tableOrderingDisposable);
 
             // Each value on the table ordering subject starts a table order; a null value is
@@ -680,9 +680,9 @@ public sealed class HomeViewModel : ShellViewModelBase, IDisposable, IInitialize
     {
         var tableOrderingResult = await _tableOrderingService.TryScanTableQrCodeAsync(TableOrderingType, NearbyLocation);
 
-        // Both a newly started order and an order that already matches this type open the ordering
+        // Both a newly started order and a changed seat of the current order open the ordering
         // page; every other scan result stays on the home page.
-        if (tableOrderingResult.Type is TableOrderingScannerResultType.StartedOrder or TableOrderingScannerResultType.AlreadyForThisType)
+        if (tableOrderingResult.Type is TableOrderingScannerResultType.OrderStarted or TableOrderingScannerResultType.SeatChanged)
         {
             await _navigationService.NavigateToAsync<OrderingModule.ViewModels.OrderViewModel>();
         }
@@ -692,7 +692,7 @@ public sealed class HomeViewModel : ShellViewModelBase, IDisposable, IInitialize
     {
         var tableOrderingResult = await _tableOrderingService.TryScanSeatQrCodeAsync(TableOrderingType);
 
-        if (tableOrderingResult.Type is TableOrderingScannerResultType.StartedOrder or TableOrderingScannerResultType.AlreadyForThisType)
+        if (tableOrderingResult.Type is TableOrderingScannerResultType.OrderStarted or TableOrderingScannerResultType.SeatChanged)
         {
             await _navigationService.NavigateToAsync<OrderingModule.ViewModels.OrderViewModel>();
         }
@@ -709,7 +709,7 @@ public sealed class HomeViewModel : ShellViewModelBase, IDisposable, IInitialize
     {
         // Each tap flips between the two wallet views; any state other than InGame switches to
         // InGame.
-        WalletState = WalletState == WalletComponentState.InGame ? WalletComponentState.InCrowns : WalletComponentState.InGame;
+        WalletState = WalletState == WalletComponentState.InGame ? WalletComponentState.TapToPlay : WalletComponentState.InGame;
     }
 
     private async Task OnGoToRewardsPageAsync()
@@ -737,9 +737,9 @@ public sealed class HomeViewModel : ShellViewModelBase, IDisposable, IInitialize
 
         var status = await _orderingService.GetOnlineOrderStatusAsync(CurrentlyPlacedOrder.OnlineOrder.Id, _cancellationToken);
 
-        // A timed-out or cancelled guest order is cleared by pushing null, which removes it from
+        // A cancelled guest order is cleared by pushing null, which removes it from
         // the home page.
-        if (status is OnlineOrderStatus.TimedOut or OnlineOrderStatus.Cancelled)
+        if (status is OnlineOrderStatus.Canceled)
         {
             _currentlyPlacedOrderSubject.OnNext(null!);
         }
@@ -763,15 +763,15 @@ public sealed class HomeViewModel : ShellViewModelBase, IDisposable, IInitialize
         Offers.ReplaceWith(new List<OfferModel>
         {
             new OfferModel("Offer name if it goes over 2 lines", "Fresh and energising smoothies guaranteed to " +
-                                          "make you feel rejuvenated and youthful as ever! Try...", true),
+                                          "make you feel rejuvenated and youthful as ever! Try...", true, null, null),
             new OfferModel("1 line offer heading", "Fresh and energising smoothies guaranteed to " +
-                                                   "make you feel rejuvenated and youthful as ever! Try...", true),
+                                                   "make you feel rejuvenated and youthful as ever! Try...", true, null, null),
             new OfferModel("Offer name if it goes over 2 lines", "Fresh and energising smoothies guaranteed to " +
-                                                                 "make you feel rejuvenated and youthful as ever! Try...", true),
+                                                                 "make you feel rejuvenated and youthful as ever! Try...", true, null, null),
             new OfferModel("1 line offer heading", "Fresh and energising smoothies guaranteed to " +
-                                                   "make you feel rejuvenated and youthful as ever! Try...", true),
+                                                   "make you feel rejuvenated and youthful as ever! Try...", true, null, null),
             new OfferModel("1 line offer heading", "Fresh and energising smoothies guaranteed to " +
-                                                   "make you feel rejuvenated and youthful as ever! Try...", true),
+                                                   "make you feel rejuvenated and youthful as ever! Try...", true, null, null),
         });
     }
 

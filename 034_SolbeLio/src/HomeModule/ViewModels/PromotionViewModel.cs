@@ -93,7 +93,7 @@ namespace SolbeLio.HomeModule.ViewModels
 
             // The popup result is set before the item is pushed, so listeners that open the
             // product see this popup already closing.
-            ClosePopup(new PromotionResultModel(orderNow: true));
+            ClosePopup(new PromotionResultModel(shouldStartOrder: true));
 
             _productToDisplaySubject.OnNext(Promotion.PromotionItem);
         }

@@ -260,11 +260,11 @@ public class TableOrderingScannerViewModel : NorratecPopupViewModelBase<TableOrd
             return;
         }
 
-        // An explicit order type wins; otherwise the first dining hall order type of the location
+        // An explicit order type wins; otherwise the first dine-in order type of the location
         // is used. OrderingLocation is assumed set in the manual entry state.
         var lunchOrderTypeId = SelectedOrderTypeId
                     ?? OrderingLocation.OrderTypes.OfType<NorratecOrderTypeModel>()
-                        .FirstOrDefault(type => type.Category is OrderTypeCategory.DiningHall)?.Id;
+                        .FirstOrDefault(type => type.Category is OrderTypeCategory.DineIn)?.Id;
 
         if (lunchOrderTypeId is null)
         {
@@ -313,7 +313,7 @@ public class TableOrderingScannerViewModel : NorratecPopupViewModelBase<TableOrd
         // location have been set.
         var response = await _tableOrderingStartOrderService.TryStartNewOrderAsync(_startOrderModel!, OrderingLocation!);
 
-        if (response is TableOrderingStartOrderResponse.Success)
+        if (response is TableOrderingStartOrderResponse.OrderStarted)
         {
             ClosePopup?.Invoke(new TableOrderingScannerResultModel(TableOrderingScannerResultType.OrderStarted));
         }
@@ -396,7 +396,7 @@ public class TableOrderingScannerViewModel : NorratecPopupViewModelBase<TableOrd
         // The guest always sees the generic error text; the detailed message goes only to the log.
         await _notificationToasterManager.ShowNotificationAsync(ToasterState.Error, TextResources.GenericErrorText);
 
-        _mitarelLogger.Error(errorMessage);
+        _mitarelLogger.Error(new InvalidOperationException(errorMessage));
     }
 
     private void Dispose(bool disposing)

@@ -58,7 +58,7 @@ public class FavouriteMenuFlowsAssignment
     /// </summary>
     public async Task<IReadOnlyCollection<NorratecFavoriteMenuFlow>> GetFavouriteMenuFlowsAsync(CancellationToken cancellationToken, int locationNo, bool forceRefresh = false)
     {
-        var requestInfo = _favouriteComboService.GetFavoriteCombosRequestInfo(locationNumbers: locationNo);
+        var requestInfo = _favouriteComboService.GetFavoriteCombosRequestInfo(locationNo: locationNo);
 
         return await RunAsync(requestInfo, cancellationToken, forceRefresh);
     }

@@ -58,7 +58,7 @@ public class FavouriteProductsAssignment
     /// </summary>
     public async Task<IReadOnlyCollection<NorratecFavoriteProduct>> GetFavouriteProductsAsync(CancellationToken cancellationToken, int locationNo, bool forceRefresh = false)
     {
-        var requestInfo = _favouriteItemService.GetFavoriteItemsRequestInfo(locationNumbers: locationNo);
+        var requestInfo = _favouriteItemService.GetFavoriteItemsRequestInfo(locationNo: locationNo);
 
         return await RunAsync(requestInfo, cancellationToken, forceRefresh);
     }

@@ -16,7 +16,7 @@ public static class OnlineMenuItemModelExtensions
             solbeLioOnlineMenuItemModel.Type switch
             {
                 NorratecCartItemType.Product => solbeLioOnlineMenuItemModel.ProductId,
-                NorratecCartItemType.DealOrComboOrMenuFlow or NorratecCartItemType.Deal => solbeLioOnlineMenuItemModel.MenuFlowId,
+                NorratecCartItemType.MenuFlow => solbeLioOnlineMenuItemModel.MenuFlowId,
                 _ => throw new ArgumentOutOfRangeException(nameof(solbeLioOnlineMenuItemModel.Type), solbeLioOnlineMenuItemModel.Type, $"{solbeLioOnlineMenuItemModel.Type} is not supported"),
             },
             solbeLioOnlineMenuItemModel.ProductName,

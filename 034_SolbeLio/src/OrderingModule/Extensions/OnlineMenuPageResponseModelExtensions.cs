@@ -61,7 +61,7 @@ public static class OnlineMenuPageResponseModelExtensions
         return groupedPages?
             .FirstOrDefault(x => x.Key == parentPageKey)?
             .Select(page => new OnlineMenuCategoryModel(page, solbeLioVirtualBrand))
-            .Where(category => category.Items.Any(x => x.AvailabilityState != ProductExclusionState.Hidden)) ?? [];
+            .Where(category => category.Items.Any(x => x.AvailabilityState != ProductExclusionState.Unavailable)) ?? [];
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public static class OnlineMenuPageResponseModelExtensions
     {
         // Hidden products are left out; null products give an empty list.
         return onlineMenuProductResponseModels?
-                   .Where(x => x.State != ProductExclusionState.Hidden)
+                   .Where(x => x.State != ProductExclusionState.Unavailable)
                    .Select(product => new SolbeLioOnlineMenuItemModel(product, solbeLioVirtualBrand)) ??
                [];
     }

@@ -19,16 +19,16 @@ public static class PaymentMethodTypeExtensions
     public static MitarelAnalyticsPaymentType ToAnalyticsPaymentType(this PaymentMethodType paymentMethodType,
         RuntimePlatformType runtimePlatformType)
     {
-        // Digital wallet and credit card are both reported as credit card. Platform pay depends on
+        // Account charge (the wallet) and credit card are both reported as credit card. Platform pay depends on
         // the runtime: Google on Android, Apple on iOS. Any other platform, or any other payment
         // method, throws ArgumentOutOfRangeException, so a new enum value needs a branch here.
         return paymentMethodType switch
         {
-            PaymentMethodType.DigitalWallet or PaymentMethodType.CreditCard => MitarelAnalyticsPaymentType.CreditCard,
+            PaymentMethodType.AccountCharge or PaymentMethodType.CreditCard => MitarelAnalyticsPaymentType.CreditCard,
             PaymentMethodType.PlatformPay => runtimePlatformType switch
             {
-                RuntimePlatformType.Android => MitarelAnalyticsPaymentType.Google,
-                RuntimePlatformType.iOS => MitarelAnalyticsPaymentType.Apple,
+                RuntimePlatformType.Android => MitarelAnalyticsPaymentType.GooglePay,
+                RuntimePlatformType.iOS => MitarelAnalyticsPaymentType.ApplePay,
                 _ => throw new ArgumentOutOfRangeException(nameof(paymentMethodType), paymentMethodType,
                     $"{paymentMethodType} is not supported")
             },

@@ -1,3 +1,4 @@
+using BusinessLogic.Core.Models.Rewards;
 using ApiService.DTO.OnlineOrder;
 using ApiService.DTO.Product;
 using BusinessLogic.Core.Interfaces;
@@ -29,6 +30,12 @@ public interface ISolbeLioProductService
     
     Task<SolbeLioProduct?> GetProductWithIngredientsAsync(int locationNo,
         SolbeLioMenuFlowProduct menuFlowProduct, CancellationToken cancellationToken);
+
+    /// <summary>
+    /// The product a product reward gives, as the current menus sell it at this location; null
+    /// when no menu item sells it.
+    /// </summary>
+    Task<SolbeLioProduct?> GetProductRewardAsync(NorratecProductReward reward, int locationNo, CancellationToken cancellationToken);
 
     /// <summary>
     /// Adds or removes the favourite mark; the product may be null.

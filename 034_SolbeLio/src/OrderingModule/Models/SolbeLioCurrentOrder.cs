@@ -176,7 +176,7 @@ namespace SolbeLio.OrderingModule.Models
 
             // ToList snapshots the items so removing from the cart does not change the sequence
             // being enumerated.
-            foreach (var product in Cart.Items.OfType<SolbeLioProduct>().Where(product => product.IsLoyaltyReward).ToList())
+            foreach (var product in Cart.Items.OfType<SolbeLioProduct>().Where(product => product.ItemDiscountReward is not null).ToList())
             {
                 Cart.Remove(product);
             }

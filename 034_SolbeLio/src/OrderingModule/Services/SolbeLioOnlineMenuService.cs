@@ -91,7 +91,7 @@ namespace SolbeLio.OrderingModule.Services
             var apiResult = await _onlineMenuService.GetOnlineMenusAsync(locationNumber,
                                                                          selectedDateTime.ToApiDateTime(),
                                                                          cancellationToken,
-                                                                         orderTypeIdOverride: orderTypeId);
+                                                                         orderTypeId: orderTypeId);
 
             // Cancellation and API failure both give an empty list, so callers cannot tell them
             // apart from having no menus.

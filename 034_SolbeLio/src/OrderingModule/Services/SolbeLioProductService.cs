@@ -18,6 +18,8 @@ using SolbeLio.OrderingModule.Models;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
 using SolbeLio.OrderingModule.Models.Product;
+using SolbeLio.OrderingModule.Subjects;
+using BusinessLogic.Core.Models.Rewards;
 using MITAREL.Agnostics.Abstractions.Interfaces;
 
 namespace SolbeLio.OrderingModule.Services;
@@ -32,7 +34,8 @@ public class SolbeLioProductService(
     AddFavouriteProductAssignment addFavouriteProductAssignment,
     ISolbeLioImageService solbeLioImageService,
     IAsyncHelper asyncHelper,
-    SolbeLioCurrentOrder solbeLioCurrentOrder) : BaseService(logger, internetConnectionHelper, requestHandler),
+    SolbeLioCurrentOrder solbeLioCurrentOrder,
+    SolbeLioOnlineMenusSubject solbeLioOnlineMenusSubject) : BaseService(logger, internetConnectionHelper, requestHandler),
     ISolbeLioProductService
 {
     private readonly IProductService _productService = productService;
@@ -48,6 +51,9 @@ public class SolbeLioProductService(
 
     public Task<SolbeLioProduct?> GetProductWithIngredientsAsync(int locationNo, SolbeLioMenuFlowProduct menuFlowProduct, CancellationToken cancellationToken) =>
         SecureRunAsync(() => InternalGetProductWithIngredientsAsync(locationNo, menuFlowProduct, cancellationToken), null);
+
+    public Task<SolbeLioProduct?> GetProductRewardAsync(NorratecProductReward reward, int locationNo, CancellationToken cancellationToken) =>
+        SecureRunAsync(() => InternalGetProductRewardAsync(reward, locationNo, cancellationToken), null);
 
     public Task<IReadOnlyCollection<SolbeLioProduct>> GetProductsWithIngredientsAsync(int locationNo, IEnumerable<SolbeLioUpsellProduct> upsells, CancellationToken cancellationToken) =>
         SecureRunAsync(() => InternalGetProductsWithIngredientsAsync(upsells, locationNo, cancellationToken), null);
@@ -99,6 +105,19 @@ public class SolbeLioProductService(
                 var upsell = upsellsList.First(upsell => upsell.NorratecUpsellProduct.ProductId == response.ProductId);
                 return new SolbeLioProduct(response, upsell);
             }).ToReadOnlyList();
+    }
+
+    /// <summary>
+    /// The reward's product is built from the first menu item that sells it, so it has that
+    /// item's sizes and ingredients.
+    /// </summary>
+    private async Task<SolbeLioProduct?> InternalGetProductRewardAsync(NorratecProductReward reward, int locationNo, CancellationToken cancellationToken)
+    {
+        var menuItem = solbeLioOnlineMenusSubject.Value
+            .SelectMany(onlineMenu => onlineMenu.AllItems)
+            .FirstOrDefault(item => item.ProductId == reward.ProductId);
+
+        return menuItem is null ? null : await InternalGetProductWithIngredientsAsync(locationNo, menuItem, cancellationToken);
     }
 
     private async Task<SolbeLioProduct?> InternalGetProductWithIngredientsAsync(int locationNo, SolbeLioOnlineMenuItemModel menuItem, CancellationToken cancellationToken)
@@ -316,10 +335,10 @@ public class SolbeLioProductService(
         
         if (productSizesResult.IsNullOrEmpty()) return Enumerable.Empty<SolbeLioProduct>();
 
-        // Only products whose exclusion state is CanBeSold stay; any size that is excluded at this
+        // Only products whose exclusion state is Available stay; any size that is excluded at this
         // location is dropped from the size list below. If every size is excluded, the item yields
         // null and is filtered out.
-        productSizesResult = productSizesResult.Where(product => product.ExclusionState == ApiService.DTO.Enums.ProductExclusionState.CanBeSold);
+        productSizesResult = productSizesResult.Where(product => product.ExclusionState == ApiService.DTO.Enums.ProductExclusionState.Available);
 
         var products = orderProducts
             .Select(orderProduct =>

@@ -105,7 +105,7 @@ public sealed class SolbeLioReorderingService : BaseService, ISolbeLioReordering
 
         // Availability is checked for the current order's location and order type, which may
         // differ from the past order's.
-        AvailableProductsResult availableProductsResult = await _orderingService.GetAvailableProductsAsync(pastOrder, allMenuItems, _currentOrder.Location.LocationNo, _currentOrder.OrderType.Id);
+        AvailableProductsResult availableProductsResult = await _orderingService.GetAvailableProductsAsync(pastOrder, allMenuItems, _currentOrder.Location.LocationNo, _currentOrder.OrderType.Id, CancellationToken.None);
 
         // If even one item is unavailable, nothing is added until the user answers the popup.
         if (availableProductsResult.IsAnyItemUnavailable)

@@ -1,12 +1,12 @@
 using SolbeLio.CoreModule.Models;
-using NORRATEC.Extensions.Subjects;
+using MITAREL.Core.Abstractions.Subjects;
 
 namespace SolbeLio.OrderingModule.Subjects
 {
     /// <summary>
     /// Holds the past order being reordered; starts with null.
     /// </summary>
-    public class ReorderingSubject : NorratecBehaviorSubject<PastOrderModel>
+    public class ReorderingSubject : MitarelBehaviorSubject<PastOrderModel>
     {
         public ReorderingSubject() : base(null)
         {

@@ -104,7 +104,7 @@ public class AccountChargeForgotPinViewModel : NorratecPopupViewModelBase<Accoun
         // case-sensitive, and reads Email at validation time rather than the throttled value.
         EmailAddressValidationStatus = RegexMasks.EmailValidationRegex.IsMatch(signUpEmailAddress) && _solbeLioMemberSubject.Value.Email == Email
             ? ValidationState.Success
-            : ValidationState.Failure;
+            : ValidationState.Error;
 
         // The error text depends on Email and not on a stored field, so it is refreshed after each
         // validation.

@@ -199,7 +199,7 @@ public sealed class ChoosePaymentMethodViewModel :
         SelectPaymentMethodCommand = new RelayCommand<ISolbeLioPaymentMethod>(OnSelectPaymentMethodCommand);
         AddCardCommand = new AsyncRelayCommand(
             OnAddCardCommandAsync,
-            () => _popupState == ChooseCardPopupState.AddCardView && !IsLoading && IsCardValid);
+            () => _popupState == ChooseCardPopupState.AddNewCardView && !IsLoading && IsCardValid);
         BackCommand = new AsyncRelayCommand(OnBackCommandAsync);
         ChooseCountryCommand = new AsyncRelayCommand(OnChooseCountryCommandAsync);
         StateChange = new Interaction<ChooseCardPopupState, Unit>();
@@ -415,7 +415,7 @@ public sealed class ChoosePaymentMethodViewModel :
         // Switches between the list and the add-card form, then lets the view react through
         // StateChange.
         PopupState = _popupState == ChooseCardPopupState.ChooseCardView
-            ? ChooseCardPopupState.AddCardView
+            ? ChooseCardPopupState.AddNewCardView
             : ChooseCardPopupState.ChooseCardView;
 
         await StateChange.Handle(_popupState);

@@ -245,7 +245,6 @@ public sealed class OrderConfigViewModel : NorratecPopupViewModelBase<OrderConfi
         // it is disabled only on the delivery step itself.
         return DeliveryAddressSelectorComponentViewModel.State is
                    DeliveryAddressDetailsState.AddNew or
-                   DeliveryAddressDetailsState.Add or
                    DeliveryAddressDetailsState.Edit
                  ? DeliveryAddressSelectorComponentViewModel.IsCompleted
                  : CurrentState != OrderConfigState.DeliveryConfig;
@@ -284,8 +283,8 @@ public sealed class OrderConfigViewModel : NorratecPopupViewModelBase<OrderConfi
                 // A type qualifies if the location can take it now, can take it in advance, or
                 // supports future ordering at all; the last condition admits every type of that
                 // location.
-                return location.CanOrderNow && orderTypeOrderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.Now) ||
-                       location.CanOrderAhead && orderTypeOrderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.InAdvance) ||
+                return location.CanOrderNow && orderTypeOrderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.OrderForNow) ||
+                       location.CanOrderAhead && orderTypeOrderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.OrderForLater) ||
                        location.IsFutureOrderingAvailable;
             }))
             .SelectMany(orderTypes => orderTypes)
@@ -301,7 +300,7 @@ public sealed class OrderConfigViewModel : NorratecPopupViewModelBase<OrderConfi
             return OrderTypeSelectorState.NoLocations;
         }
 
-        var result = locations.Any(location => location.CanOrderNow) ? OrderTypeSelectorState.LocationsAvailable : OrderTypeSelectorState.FuturePickUpLocationsAvailable;
+        var result = locations.Any(location => location.CanOrderNow) ? OrderTypeSelectorState.LocationsAvailable : OrderTypeSelectorState.OnlyFutureOrdering;
 
         // This assignment also notifies the main button visibility; the caller assigns the same
         // value again.
@@ -346,7 +345,7 @@ public sealed class OrderConfigViewModel : NorratecPopupViewModelBase<OrderConfi
 
         // The popup closes only when the scan produced a result; a None result keeps the user on
         // the table step.
-        if (scanResult.Type is not TableOrderingScanResultType.None)
+        if (scanResult.Type is not TableOrderingScannerResultType.None)
         {
             ClosePopup(new OrderConfigResultModel(OrderConfigResult.Confirm));
         }

@@ -286,7 +286,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
             }
 
             return RecalculatedOnlineOrder.Surcharges
-                .Where(surcharge => surcharge.Type == SurchargeType.DeliveryFee)
+                .Where(surcharge => surcharge.DeliveryProvider is not null)
                 .Sum(surcharge => surcharge.AmountApplied);
         }
     }
@@ -584,7 +584,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
         if (_isDiscountDollarsEnabled)
         {
             Observable.Merge(
-                CurrentOrder.DiscountDollarsSelection.GetPropertyChangedObservable(nameof(DiscountDollarsSelection.DiscountDollarsValue))
+                CurrentOrder.DiscountDollarsSelection.GetPropertyChangedObservable(nameof(DiscountDollarsSelectionModel.DiscountDollarsValue))
                     .Where(_ => CurrentOrder.DiscountDollarsSelection.IsRedeemDiscountDollarsSelected)
                     .Select(_ => CurrentOrder.DiscountDollarsSelection.DiscountDollarsValue)
                     .DistinctUntilChanged()
@@ -596,7 +596,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
                         ValidateDiscountDollarsValue();
                     })
                     .Throttle(TimeSpan.FromMilliseconds(500)),
-                CurrentOrder.DiscountDollarsSelection.GetPropertyChangedObservable(nameof(DiscountDollarsSelection.IsRedeemDiscountDollarsSelected))
+                CurrentOrder.DiscountDollarsSelection.GetPropertyChangedObservable(nameof(DiscountDollarsSelectionModel.IsRedeemDiscountDollarsSelected))
                     .Select(_ =>
                         CurrentOrder.DiscountDollarsSelection.IsRedeemDiscountDollarsSelected
                             ? CurrentOrder.DiscountDollarsSelection.DiscountDollarsValue
@@ -626,7 +626,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
             (CurrentOrder.DiscountDollarsSelection.DiscountDollarsValue < decimal.Zero ||
              Member!.DiscountDollars.Balance < CurrentOrder.DiscountDollarsSelection.DiscountDollarsValue ||
              CurrentOrder.DiscountDollarsSelection.DiscountDollarsValue > RecalculatedOnlineOrder!.AvailableDiscountsInfo!.DiscountDollars!.TotalDiscountableAmount)
-                ? ValidationState.ValidationFailed
+                ? ValidationState.Error
                 : ValidationState.Success;
     }
 
@@ -795,7 +795,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
         if (IsRedeemPointsSelected && IsRedeemPointsEnabled)
         {
             result = await _solbeLioPaymentService.RequestPointsRedemptionAsync(
-                new RequestPointsRedemptionRequest(result, RequestedPointsPaymentType.Normal));
+                new RequestPointsRedemptionRequest(result, RequestedPointsPaymentType.MaxPointsPayment));
         }
 
         if (cancellationToken.IsCancellationRequested)
@@ -847,8 +847,8 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
         {
             // An upsell that was valid and is now invalid has its result cleared rather than set
             // to invalid; the later filter still removes it because UpsellMenuFlowId is set.
-            if (product.UpsellValidationResult == MenuFlowUpsellValidationResult.Valid &&
-                onlineOrderItemModel.UpsellValidationResult == MenuFlowUpsellValidationResult.Invalid)
+            if (product.UpsellValidationResult == MenuFlowUpsellValidationResult.UpsellValidated &&
+                onlineOrderItemModel.UpsellValidationResult == MenuFlowUpsellValidationResult.CannotActivateUpsell)
             {
                 product.UpsellValidationResult = null;
                 continue;
@@ -860,7 +860,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
 
         var cartUpsellsWithErrors = CurrentOrder.Cart.Items
             .OfType<SolbeLioProduct>()
-            .Where(product => product is { UpsellValidationResult: MenuFlowUpsellValidationResult.Invalid } or { UpsellValidationResult: null, UpsellMenuFlowId: not null })
+            .Where(product => product is { UpsellValidationResult: MenuFlowUpsellValidationResult.CannotActivateUpsell } or { UpsellValidationResult: null, UpsellMenuFlowId: not null })
             .ToList();
 
         // Items are removed and the method returns without fetching new upsells; the removals
@@ -873,7 +873,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
             }
 
             // The toast shows only when a removed item is still marked valid.
-            if (cartUpsellsWithErrors.Exists(product => product is { UpsellValidationResult: MenuFlowUpsellValidationResult.Valid }))
+            if (cartUpsellsWithErrors.Exists(product => product is { UpsellValidationResult: MenuFlowUpsellValidationResult.UpsellValidated }))
             {
                 await _notificationToasterManager.ShowNotificationAsync(
                     ToasterState.Error,
@@ -953,9 +953,9 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
 
         var pointsToBeAccruedCalculationResult = recalculatedOnlineOrder.PointsToBeAccruedCalculationResult;
 
-        // The server's accrual figure is used only when its status is Available; otherwise the
+        // The server's accrual figure is used only when its status is Success; otherwise the
         // member's current points and balance are shown.
-        if (pointsToBeAccruedCalculationResult is { PointsToAccrueCalculationStatus: OptionalProcessorCalculationStatus.Available } &&
+        if (pointsToBeAccruedCalculationResult is { PointsToAccrueCalculationStatus: OptionalProcessorCalculationStatus.Success } &&
             pointsToBeAccruedCalculationResult.PointsToBeAccrued is not null)
         {
             // refresh all calculated values after recalculation from server 
@@ -999,10 +999,10 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
         switch (cartItem)
         {
             case SolbeLioProduct product:
-                product.TrySetFavouriteProduct(_favouriteProductsSubject.Value);
+                new[] { product }.TrySetFavouriteProducts(_favouriteProductsSubject.Value);
                 break;
             case SolbeLioMenuFlow menuFlow:
-                menuFlow.TrySetFavoriteMenuFlow(_favouriteMenuFlowsSubject.Value);
+                new[] { menuFlow }.TrySetFavouriteMenuFlows(_favouriteMenuFlowsSubject.Value);
                 break;
             case NorratecMenuFlowReward:
                 // Nothing to do
@@ -1215,7 +1215,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
         
         TryShowPayByPointsErrorToaster();
 
-        if (SelectedPaymentMethod?.Type is PaymentMethodType.CreditCard or PaymentMethodType.JalriLor && CurrentOrder.IsSet)
+        if (SelectedPaymentMethod?.Type is PaymentMethodType.CreditCard or PaymentMethodType.AccountCharge && CurrentOrder.IsSet)
         {
             _mitarelAnalyticsService.LogEvent(new AddPaymentInfoMitarelAnalyticsEvent(
                 SelectedPaymentMethod.Type.ToAnalyticsPaymentType(_platformService.RuntimePlatform),
@@ -1332,7 +1332,7 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
     {
         if (IsRedeemPointsEnabled)
         {
-            var result = await _solbeLioPaymentService.RequestPointsRedemptionAsync(new RequestPointsRedemptionRequest(RecalculatedOnlineOrder!, RequestedPointsPaymentType.Normal));
+            var result = await _solbeLioPaymentService.RequestPointsRedemptionAsync(new RequestPointsRedemptionRequest(RecalculatedOnlineOrder!, RequestedPointsPaymentType.MaxPointsPayment));
 
             if (cancellationToken.IsCancellationRequested)
             {

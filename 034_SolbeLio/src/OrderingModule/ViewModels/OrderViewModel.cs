@@ -927,7 +927,7 @@ public sealed class OrderViewModel : ShellViewModelBase, IDisposable
             return;
         }
 
-        PageMode = CurrentOrder.IsSet && FilteredOnlineMenus.Any() ? OrderPageMode.OnlineMenu : OrderPageMode.Start;
+        PageMode = CurrentOrder.IsSet && FilteredOnlineMenus.Any() ? OrderPageMode.Menu : OrderPageMode.LocationNotSet;
     }
 
     /// <summary>

@@ -374,7 +374,7 @@ public sealed class AccountDetailsViewModel : NorratecPopupViewModelBase<Account
                     : ValidationState.Error)
                 .DisposeWith(_disposable);
 
-            GetPropertyChangedObservable(nameof(EmailAddress))
+            this.GetPropertyChangedObservable(nameof(EmailAddress))
                 .Select(_ => EmailAddress)
                 .DistinctUntilChanged()
                 .Do(_ =>
@@ -489,12 +489,12 @@ public sealed class AccountDetailsViewModel : NorratecPopupViewModelBase<Account
             var previousEmailAddress = _member.Email;
 
             SolbeLioMemberUpdateModel memberUpdateModel = new(
-                Email: EmailAddress,
-                FirstName: FirstNameValidator.Value,
-                LastName: LastNameValidator.Value,
-                Birthday: Birthday,
-                MobileNumber: MobileNumberValidator.MobileNumber,
-                MobilePhoneCountryId: MobileNumberValidator.SelectedCountryAssignment.CountryId);
+                emailAddress: EmailAddress,
+                firstName: FirstNameValidator.Value,
+                lastName: LastNameValidator.Value,
+                birthday: Birthday,
+                mobileNumber: MobileNumberValidator.MobileNumber,
+                mobilePhoneCountryId: MobileNumberValidator.SelectedCountryAssignment.CountryId);
 
             var isSuccess =
                 await _solbeLioMemberService.UpdateCurrentMemberAsync(memberUpdateModel, _cancellationToken);
@@ -529,7 +529,7 @@ public sealed class AccountDetailsViewModel : NorratecPopupViewModelBase<Account
             _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(
                 ToasterState.Success,
                 TextResources.UpdateDetailsSuccessfulText, 
-                notificationToasterType: NotificationToasterType.Popup));
+                type: NotificationToasterType.Popup));
         }
 
         /// <summary>

@@ -120,7 +120,7 @@ public sealed class AccountSettingsViewModel : NorratecPopupViewModelBase, IDisp
         _orderConfigHelper = orderConfigHelper;
         IsContactUsEnabled = instanceSettings.IsContactUsEnabled;
         IsDeliveryEnabled = apiInfoSubject.Value.HasFeature(Feature.Delivery);
-        IsPayByCardSupported = paymentBusinessLogic.SupportedPaymentTypes.HasFlag(NorratecPaymentTypes.PayByCard);
+        IsPayByCardSupported = paymentBusinessLogic.SupportedPaymentTypes.HasFlag(NorratecPaymentTypes.Card);
 
         _disposable = new CompositeDisposable();
 
@@ -203,7 +203,7 @@ public sealed class AccountSettingsViewModel : NorratecPopupViewModelBase, IDisp
 
         var result = await (await _popupService.BeginShowPopupAsync<PastOrdersViewModel, PastOrdersResultModel>()).Invoke();
 
-        if (result.Type is PastOrdersResultType.OrderFromHistory or PastOrdersResultType.OrderFromFavourites)
+        if (result.Type is PastOrdersResultType.Reorder or PastOrdersResultType.StartOrder)
         {
             await _popupService.ClosePopupAsync<AccountSettingsViewModel>(false);
             await _popupService.ClosePopupAsync<PastOrdersViewModel>(true);

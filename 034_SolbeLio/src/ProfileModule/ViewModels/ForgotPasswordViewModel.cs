@@ -99,7 +99,7 @@ public sealed class ForgotPasswordViewModel : NorratecPopupViewModelBase, IDispo
                                         .Do(_ => EmailAddressValidationStatus = ValidationState.Validating)
                                         .Subscribe(email => EmailAddressValidationStatus = RegexMasks.EmailValidationRegex.IsMatch(email)
                                                                                                ? ValidationState.Success
-                                                                                               : ValidationState.Failed);
+                                                                                               : ValidationState.Error);
     }
 
     private async Task OnResetPasswordCommandAsync()
@@ -117,8 +117,7 @@ public sealed class ForgotPasswordViewModel : NorratecPopupViewModelBase, IDispo
                 _notificationToasterManager.ShowNotificationAsync(
                     ToasterState.Error,
                     TextResources.GenericErrorText,
-                    onCloseCommand: null,
-                    displayIn: NotificationToasterType.Popup
+                    type: NotificationToasterType.Popup
                 )
             );
         }

@@ -705,12 +705,12 @@ public sealed class LogInSignUpViewModel : NorratecPopupViewModelBase, IDisposab
         var loginResult = await _facebookLoginService.SignInAsync(_cancellationToken);
         switch (loginResult.Status)
         {
-            case NorratecFacebookActionStatus.Failed:
-            case NorratecFacebookActionStatus.NoInternetConnection:
+            case NorratecFacebookActionStatus.Error:
+            case NorratecFacebookActionStatus.Unauthorized:
                 _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Error, TextResources.GenericErrorText));
                 break;
 
-            case NorratecFacebookActionStatus.Success:
+            case NorratecFacebookActionStatus.Completed:
                 // The member fetch is not cancellable, so it completes even if the popup's token
                 // is cancelled.
                 await _solbeLioMemberService.GetMemberAsync(cancellationToken: CancellationToken.None);
@@ -718,7 +718,7 @@ public sealed class LogInSignUpViewModel : NorratecPopupViewModelBase, IDisposab
                 ClosePopup();
                 break;
 
-            case NorratecFacebookActionStatus.Cancel:
+            case NorratecFacebookActionStatus.Canceled:
                 break;
 
             default:

@@ -224,7 +224,7 @@ public sealed class MyCardsViewModel : NorratecPopupViewModelBase, IDisposable
     }
 
     private void OnChangePopupStateCommand() => PopupState = PopupState is MyCardsPopupState.CardsListView ?
-        MyCardsPopupState.AddNewCard : MyCardsPopupState.CardsListView;
+        MyCardsPopupState.AddNewCardView : MyCardsPopupState.CardsListView;
 
     /// <summary>
     /// Asks for confirmation first; anything other than Accept aborts. The cast assumes only credit

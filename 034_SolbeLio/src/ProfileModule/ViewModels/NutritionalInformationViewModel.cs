@@ -100,7 +100,7 @@ public sealed class NutritionalInformationViewModel: NorratecPopupViewModelBase,
         Description = solbeLioLoyaltyAppModel.NutritionalPreferenceSetting?.CustomerFriendlyDescription;
         // A missing setting or preference list yields an empty list, so the popup shows no options
         // instead of throwing.
-        _allNutritionalPreference = solbeLioLoyaltyAppModel.NutritionalPreferenceSetting?.Preferences?.OrderBy(preference => preference.Id) ?? [];
+        _allNutritionalPreference = solbeLioLoyaltyAppModel.NutritionalPreferenceSetting?.Preferences?.OrderBy(preference => preference.Id) ?? Enumerable.Empty<NutritionalPreference>();
         NutritionalPreferences = _allNutritionalPreference.Select(preference => new NutritionalPreferenceDesignModel(preference)).ToList();
 
         foreach (var memberPreference in _memberNutritionalPreferences)

@@ -158,7 +158,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         IsLoggingEnabled = serilogConfigurator.IsFileLoggingEnabled;
         // Card payment is shown only when the CardPayment flag is present in the supported payment
         // types.
-        IsPayByCardSupported = paymentBusinessLogic.SupportedPaymentTypes.HasFlag(NorratecPaymentTypes.CardPayment);
+        IsPayByCardSupported = paymentBusinessLogic.SupportedPaymentTypes.HasFlag(NorratecPaymentTypes.Card);
 
         _disposable = new CompositeDisposable();
 
@@ -205,8 +205,8 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         // Both fetches force a reload and run in parallel. Task.WhenAll waits for both and
         // rethrows if either fails, and in that case IsRefreshing is never cleared.
         IEnumerable<Task> tasks = [
-            _solbeLioMemberService.GetMemberAsync(_cancellationToken, force: true),
-            _orderingService.GetLatestOrderAsync(_cancellationToken, force: true)
+            _solbeLioMemberService.GetMemberAsync(_cancellationToken, forceRefresh: true),
+            _orderingService.GetLatestOrderAsync(_cancellationToken, forceRefresh: true)
         ];
         await Task.WhenAll(tasks);
 
@@ -258,7 +258,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
 
         // Only StartOrder leads to navigation here. A Reorder result needs no navigation, because
         // the past orders popup handles it.
-        if (returnValue.Type == PastOrdersResultType.StartOrder)
+        if (returnValue?.Type == PastOrdersResultType.StartOrder)
         {
             await _navigationService.NavigateToAsync<OrderViewModel>();
         }
@@ -284,7 +284,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         PromotionResultModel? returnValue = await _popupService.ShowPopupAsync<AllPromotionsViewModel, PromotionResultModel>();
 
         // Navigates to ordering only when the promotions popup asks to start an order.
-        if (returnValue.ShouldStartOrder)
+        if (returnValue?.ShouldStartOrder == true)
         {
             await _navigationService.NavigateToAsync<OrderViewModel>();
         }

@@ -81,13 +81,13 @@ public sealed class RegistrationSuccessfulViewModel : NorratecPopupViewModelBase
         {
             _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Success,
                 TextResources.HomePageEmailResentText,
-                notificationToasterType: NotificationToasterType.Popup));
+                type: NotificationToasterType.Popup));
             return;
         }
         
         _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Error,
             TextResources.GenericErrorText,
-            notificationToasterType: NotificationToasterType.Popup));
+            type: NotificationToasterType.Popup));
     }
 
     private async Task OnChangeEmailCommandAsync()

@@ -68,13 +68,13 @@ public class ResetPasswordEmailSentViewModel : NorratecPopupViewModelBase, IInit
         {
             _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Success,
                 TextResources.HomePageEmailResentText,
-                notificationToasterType: NotificationToasterType.Popup));
+                type: NotificationToasterType.Popup));
             return;
         }
 
         _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Error,
             TextResources.GenericErrorText,
-            notificationToasterType: NotificationToasterType.Popup));
+            type: NotificationToasterType.Popup));
     }
 
     private async Task OnOpenExternalLinkCommandAsync(string url)

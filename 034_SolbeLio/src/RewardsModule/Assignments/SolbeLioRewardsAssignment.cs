@@ -27,7 +27,7 @@ public sealed class SolbeLioRewardsAssignment : RewardsAssignmentsBase<SolbeLioR
     public SolbeLioRewardsAssignment(SolbeLioRewardsSubject subject, IRequestHandler requestHandler, IServiceAssignmentSemaphoreProvider serviceAssignmentSemaphoreProvider,
         IMitarelLogger logger, IMitarelInternetConnectionHelper norratecInternetConnectionHelper,
         ILoyaltyMemberService loyaltyMemberService, SolbeLioMemberSubject solbeLioMemberSubject, ISolbeLioInstanceSettings solbeLioInstanceSettings) :
-        base(subject, Enumerable.Empty<NorratecRewardBase>().ToReadOnlyList(), requestHandler: requestHandler, serviceAssignmentSemaphoreProvider: serviceAssignmentSemaphoreProvider, logger: logger, norratecInternetConnectionHelper: norratecInternetConnectionHelper, loyaltyMemberService: loyaltyMemberService)
+        base(subject, Enumerable.Empty<NorratecRewardBase>().ToReadOnlyList(), requestHandler: requestHandler, serviceAssignmentSemaphoreProvider: serviceAssignmentSemaphoreProvider, logger: logger, mitarelInternetConnectionHelper: norratecInternetConnectionHelper, loyaltyMemberService: loyaltyMemberService)
     {
         _solbeLioMemberSubject = solbeLioMemberSubject;
         _solbeLioInstanceSettings = solbeLioInstanceSettings;
@@ -35,9 +35,9 @@ public sealed class SolbeLioRewardsAssignment : RewardsAssignmentsBase<SolbeLioR
 
     protected override ValueTask<IReadOnlyCollection<NorratecRewardBase>> ConvertPayloadToModelAsync(GetMemberRewardsResponseModel payload, object? argument, CancellationToken cancellationToken, bool forceRefresh)
     {
-        // Drops every reward whose status is not Unredeemed, so already redeemed rewards never
+        // Drops every reward whose status is not NotRedeemed, so already redeemed rewards never
         // reach the cache or the UI.
-        return ValueTask.FromResult(payload.MapToSolbeLioRewards().Where(rewards => rewards.RedemptionStatus == RewardRedemptionStatus.Unredeemed).ToReadOnlyList());
+        return ValueTask.FromResult<IReadOnlyCollection<NorratecRewardBase>>(payload.MapToSolbeLioRewards().Where(rewards => rewards.RedemptionStatus == RewardRedemptionStatus.NotRedeemed).ToReadOnlyList());
     }
 
     protected override ValueTask<bool> ShouldCallApiAsync(IReadOnlyCollection<NorratecRewardBase> cachedData, object? argument, ApiService.Core.Models.RequestInfoBase<GetMemberRewardsResponseModel> requestInfo, CancellationToken cancellationToken, bool forceRefresh)

@@ -204,14 +204,14 @@ public sealed class SolbeLioRewardsService : BaseService, ISolbeLioRewardsServic
     }
 
     /// <summary>
-    /// Returns true only for state None. On Accept it starts a new order and reruns the whole
+    /// Returns true only for state Available. On Accept it starts a new order and reruns the whole
     /// redemption recursively, then returns false so the outer call does not apply the reward a
     /// second time.
     /// </summary>
     private async Task<bool> IsItemAvailableAsync(ApiService.DTO.Enums.ProductExclusionState? exclusionState, NorratecRewardBase reward,
         CancellationToken cancellationToken)
     {
-        if (exclusionState == ApiService.DTO.Enums.ProductExclusionState.None)
+        if (exclusionState == ApiService.DTO.Enums.ProductExclusionState.Available)
         {
             return true;
         }

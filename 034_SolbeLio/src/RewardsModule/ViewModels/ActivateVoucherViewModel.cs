@@ -30,7 +30,7 @@ public class ActivateVoucherViewModel : NorratecPopupViewModelBase, IInitialize
     /// <summary>
     /// Ids of the rewards active before activation, so the new reward can be found by difference.
     /// </summary>
-    private readonly IList<string> _rewardIds;
+    private readonly List<string> _rewardIds;
 
     private string _voucherCode;
     private bool _isLoading;

@@ -145,7 +145,7 @@ namespace SolbeLio.RewardsModule.ViewModels
         {
             // Edits go to a copy, so cancelling the popup leaves the cart item unchanged until the
             // edit is saved.
-            Product = ((SolbeLioProduct)_reward.Product).Copy(false);
+            Product = (SolbeLioProduct)((SolbeLioProduct)_reward.Product).Copy(false);
 
             OnPropertyChanged(nameof(Product));
         }

@@ -130,16 +130,16 @@ public sealed class RewardsViewModel : ShellViewModelBase, IDisposable
         // after all finish.
         var tasks = new List<Task>
         {
-            _solbeLioRewardsService.GetActiveRewardsAsync(_cancellationToken, forceRead: true),
-            _loyaltyProgramsAssignment.GetLoyaltyProgramsAsync(_cancellationToken, forceRead: true),
-            _solbeLioRedeemablePointsAssignment.GetRedeemablePointsAsync(_cancellationToken, forceRead: true)
+            _solbeLioRewardsService.GetActiveRewardsAsync(_cancellationToken, forceRefresh: true),
+            _loyaltyProgramsAssignment.GetLoyaltyProgramsAsync(_cancellationToken, forceRefresh: true),
+            _solbeLioRedeemablePointsAssignment.GetRedeemablePointsAsync(_cancellationToken, forceRefresh: true)
         };
 
         // Discount balances are only fetched when the discount dollars feature is on, matching
         // IsDiscountDollarsEnabled.
         if (IsDiscountDollarsEnabled)
         {
-            tasks.Add(_discountDollarsAssignment.GetMemberDiscountDollarsAsync(_cancellationToken, forceRead: true));
+            tasks.Add(_discountDollarsAssignment.GetMemberDiscountDollarsAsync(_cancellationToken, forceRefresh: true));
         }
 
         await Task.WhenAll(tasks);

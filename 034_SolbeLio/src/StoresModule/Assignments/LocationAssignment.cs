@@ -70,7 +70,7 @@ public class LocationAssignment : ArgumentlessTransparentServiceAssignment<Locat
 
     private GetRequestInfo<IEnumerable<OnlineOrderingLocationModel>> GetLocationsRequestInfo()
     {
-        // No argument is needed, and the request is tagged with the AlwaysUp duration.
-        return _locationService.GetLocationsRequestInfo(null, DurationEnum.AlwaysUp);
+        // No argument is needed, and the request asks for a week of opening hours.
+        return _locationService.GetLocationsRequestInfo(null, DurationEnum.Week);
     }
 }

@@ -88,7 +88,7 @@ public class SolbeLioGeolocationService : BaseService, ISolbeLioGeolocationServi
         var response = await SendRequestAsync(GetAutocompleteAddressRequestInfo(
             GooglePlacesAutocompleteRequestBuilder.Create(query, [_instanceSettings.StoreCountryIso2Code], position,
                 _instanceSettings.RegionSearchRadius, _instanceSettings.IsMetricSystem)
-        ), cancellationToken);
+        ));
 
         if (cancellationToken.IsCancellationRequested || !response.IsSuccess ||
             response.Response?.Suggestions is null || response.Response.Suggestions.IsNullOrEmpty())

@@ -1,4 +1,5 @@
 using System.Reactive.Disposables;
+using MITAREL.Core.Extensions;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
 using MITAREL.Core.Abstractions.Subjects;
@@ -15,6 +16,20 @@ public sealed partial class FavoriteLocationIdSubject : MitarelBehaviorSubject<i
     public FavoriteLocationIdSubject(SolbeLioMemberSubject memberSubject) : base(default)
     {
         _memberChangedDisposable = memberSubject.Subscribe(OnMemberChanged);
+    }
+
+    /// <summary>
+    /// Follows the signed-in member's favourite location: the new member's value is pushed at once
+    /// and again whenever it changes; no member means no favourite.
+    /// </summary>
+    private void OnMemberChanged(SolbeLioMember? member)
+    {
+        _memberFavouriteLocationIdChangedDisposable?.Dispose();
+        _memberFavouriteLocationIdChangedDisposable = member?
+            .GetPropertyChangedObservable(nameof(SolbeLioMember.FavouriteLocationId))
+            .Subscribe(_ => OnNext(member.FavouriteLocationId));
+
+        OnNext(member?.FavouriteLocationId);
     }
 
     /// <summary>

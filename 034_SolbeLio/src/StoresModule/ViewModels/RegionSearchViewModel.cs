@@ -97,7 +97,7 @@ public class RegionSearchViewModel : NorratecPopupViewModelBase<RegionSearchResu
               await _notificationToasterManager.ShowNotificationAsync(
                       ToasterState.Error,
                       TextResources.GenericErrorText,
-                      notificationType: NotificationToasterType.Popup));
+                      type: NotificationToasterType.Popup));
 
       return;
     }
@@ -124,7 +124,7 @@ public class RegionSearchViewModel : NorratecPopupViewModelBase<RegionSearchResu
               await _notificationToasterManager.ShowNotificationAsync(
                       ToasterState.Error,
                       TextResources.GenericErrorText,
-                      notificationType: NotificationToasterType.Popup));
+                      type: NotificationToasterType.Popup));
       return;
     }
 

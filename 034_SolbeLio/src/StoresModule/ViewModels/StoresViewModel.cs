@@ -265,7 +265,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
         var hasLocationPermission = await _geoLocationService.HasGeolocationPermissionsAsync();
         GeolocationPermissionStatus = hasLocationPermission
             ? StoresPageGeolocationPermissionStatus.Granted
-            : StoresPageGeolocationPermissionStatus.Denied;
+            : StoresPageGeolocationPermissionStatus.NotGranted;
 
         // Resubscribes so the list holds only stores that support the chosen order type. It
         // replaces the unfiltered subscription made in the constructor.
@@ -315,7 +315,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
             {
                 GeolocationPermissionStatus = geolocationInfo.HasGeolocationPermissions
                     ? StoresPageGeolocationPermissionStatus.Granted
-                    : StoresPageGeolocationPermissionStatus.Denied;
+                    : StoresPageGeolocationPermissionStatus.NotGranted;
             })
             .DisposeWith(_disposable);
 
@@ -614,7 +614,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
                                    .Any()) &&
                               (!IsOpenNowSelected || location.Status is
                                   BusinessLogic.Interfaces.Enums.LocationStatus.Open or
-                                  BusinessLogic.Interfaces.Enums.LocationStatus.TemporarilyClosed) &&
+                                  BusinessLogic.Interfaces.Enums.LocationStatus.ClosingSoon) &&
                               (SearchRegion == null || IsInRegionSearchRadius(location, SearchRegion));
         // Text matching is applied only when search text is present.
         if (!string.IsNullOrEmpty(TextToSearch))
@@ -657,7 +657,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
         return postCodeMatch || cityMatch || nameMatch;
     }
 
-    private static IOrderedEnumerable<SolbeLioLocationModel> SortLocations(IEnumerable<SolbeLioLocationModel> locations, bool hasGeolocationPermissions)
+    private static IEnumerable<SolbeLioLocationModel> SortLocations(IEnumerable<SolbeLioLocationModel> locations, bool hasGeolocationPermissions)
     {
         return hasGeolocationPermissions
             ? locations.SortBy(location => location.Distance)

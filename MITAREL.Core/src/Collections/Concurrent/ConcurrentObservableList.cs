@@ -35,6 +35,8 @@ public class ConcurrentObservableList<T> : IList<T>, IReadOnlyList<T>, INotifyCo
 
     public IObservable<EventPattern<NotifyCollectionChangedEventArgs>> CollectionChangedObservable { get; }
 
+    public ConcurrentObservableListConfig Config { get; } = new();
+
     public int Count
     {
         get
@@ -126,7 +128,9 @@ public class ConcurrentObservableList<T> : IList<T>, IReadOnlyList<T>, INotifyCo
             _items.RemoveAt(index);
         }
 
-        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index), true);
+        OnCollectionChanged(Config.PassIndexOfRemovedItem
+            ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index)
+            : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item), true);
         return true;
     }
 
@@ -139,7 +143,9 @@ public class ConcurrentObservableList<T> : IList<T>, IReadOnlyList<T>, INotifyCo
             _items.RemoveAt(index);
         }
 
-        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index), true);
+        OnCollectionChanged(Config.PassIndexOfRemovedItem
+            ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index)
+            : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item), true);
     }
 
     public void Clear()

@@ -73,7 +73,7 @@ public sealed class SolbeLioMenuFlow : NorratecMenuFlow
     {
         if (currentPage.ProductsQuantity == currentPage.PageMaxQuantity)
         {
-            if (SolbeLioVisiblePages.ElementAtOrDefault(SolbeLioVisiblePages.IndexOf(currentPage) + 1) is { } nextPage)
+            if (SolbeLioVisiblePages.ElementAtOrDefault(SolbeLioVisiblePages.ToList().IndexOf(currentPage) + 1) is { } nextPage)
             {
                 // A completed page closes only when the next page is required; if the next page is
                 // optional the current one stays open and the next stays closed.

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using ApiService.DTO.OnlineMenu;
+using SolbeLio.CoreModule.Models;
 using SolbeLio.OrderingModule.Extensions;
 
 namespace SolbeLio.OrderingModule.Models.OnlineMenu
@@ -23,6 +25,18 @@ namespace SolbeLio.OrderingModule.Models.OnlineMenu
 			Logo = logo;
 			VirtualBrandId = virtualBrandId;
 			VirtualBrandColor = virtualBrandColor;
+		}
+
+		/// <summary>
+		/// A brand menu as the API returns it; the brand gives the logo (its badge image) and the
+		/// colour, and a brand the location does not know leaves both empty. Only menus of a virtual
+		/// location are brand menus.
+		/// </summary>
+		public VirtualBrandOnlineMenuModel(OnlineMenuResponseModel onlineMenuResponseModel, SolbeLioVirtualBrand? virtualBrand) : base(onlineMenuResponseModel)
+		{
+			Logo = virtualBrand?.BadgeImage;
+			VirtualBrandId = onlineMenuResponseModel.VirtualLocationNo!.Value;
+			VirtualBrandColor = virtualBrand?.BrandColor;
 		}
 	}
 }

@@ -112,5 +112,14 @@ namespace SolbeLio.OrderingModule.Models.Product
         {
             return new SolbeLioProductExtraSection(productRecipeOptionalIngredientGroupModel);
         }
+
+        /// <summary>
+        /// The size takes this product's price override and price change, as its price is worked
+        /// out the same way.
+        /// </summary>
+        protected override NorratecProductSizingOption CreateSizingOption(ProductRecipeModel productSizing, ProductSizeOption sizeOption)
+        {
+            return new SolbeLioSizingOption(productSizing, sizeOption, PriceOverride.HasValue, PriceChangeMode, PriceChangeValue);
+        }
     }
 }

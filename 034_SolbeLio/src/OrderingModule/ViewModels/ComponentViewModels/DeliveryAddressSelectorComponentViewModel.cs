@@ -178,10 +178,10 @@ namespace SolbeLio.OrderingModule.ViewModels.ComponentViewModels
         public OrderConfigState HandleDeliveryGoBackState()
         {
             // The target order step is chosen from the state before it is rewritten below. From
-            // Default the flow leaves to DeliveryType, from any deeper state it stays on
+            // Default the flow leaves to OrderTypeSelection, from any deeper state it stays on
             // ConfirmStore.
             var orderConfigState = State == DeliveryAddressDetailsState.Default
-                ? OrderConfigState.DeliveryType
+                ? OrderConfigState.OrderTypeSelection
                 : OrderConfigState.ConfirmStore;
 
             // Back navigation keeps the search step only when backing out of a selection made from
@@ -277,7 +277,7 @@ namespace SolbeLio.OrderingModule.ViewModels.ComponentViewModels
             // runs. A later sign-in through the member subject does not add this subscription.
             if (IsMemberLogged)
             {
-                _solbeLioMemberService.ObserveMemberDeliveryAddresses()
+                _solbeLioMemberService.ObserveMemberDeliveryAddresses(CancellationToken.None)
                     .Subscribe(memberDeliveryAddresses => SavedAddresses.ReplaceWith(
                         memberDeliveryAddresses.Select(deliveryAddress => new AddressDesignModel(deliveryAddress))))
                     .DisposeWith(_disposable);
@@ -418,14 +418,14 @@ namespace SolbeLio.OrderingModule.ViewModels.ComponentViewModels
         private void ValidateBuildingNumber(string buildingNumber)
         {
             BuildingValidationState = string.IsNullOrWhiteSpace(buildingNumber)
-                ? ValidationState.Invalid
+                ? ValidationState.Error
                 : ValidationState.Success;
         }
 
         private void ValidateAddressName(string addressName)
         {
             AddressNameValidationState = string.IsNullOrWhiteSpace(addressName)
-                ? ValidationState.Invalid
+                ? ValidationState.Error
                 : ValidationState.Success;
         }
 

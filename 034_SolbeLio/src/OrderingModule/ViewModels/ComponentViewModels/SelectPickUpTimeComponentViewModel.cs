@@ -61,8 +61,8 @@ public class SelectPickUpTimeComponentViewModel : NotifyPropertyChanged, IDispos
         }
 
         NorratecOrderTypeOrderingAvailability orderingAvailability = SelectedOrderType.GetOrderingAvailability();
-        IsOrderForNowButtonEnabled = orderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.Now);
-        IsOrderForLaterButtonEnabled = orderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.Future);
+        IsOrderForNowButtonEnabled = orderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.OrderForNow);
+        IsOrderForLaterButtonEnabled = orderingAvailability.HasFlag(NorratecOrderTypeOrderingAvailability.OrderForLater);
         // Pickup time is mandatory only when the order type allows future ordering but not
         // ordering now.
         RequireSelectedPickupTime = !IsOrderForNowButtonEnabled && IsOrderForLaterButtonEnabled;
@@ -70,9 +70,9 @@ public class SelectPickUpTimeComponentViewModel : NotifyPropertyChanged, IDispos
         // react to a switch to OrderForLater.
         RefreshFutureOrderingData(SelectedOrderType);
 
-        // Defaults to ASAP whenever ordering now is allowed; otherwise falls back to
+        // Defaults to OrderForNow whenever ordering now is allowed; otherwise falls back to
         // OrderForLater.
-        PickUpTimeType = IsOrderForNowButtonEnabled ? PickUpTimeType.ASAP : PickUpTimeType.OrderForLater;
+        PickUpTimeType = IsOrderForNowButtonEnabled ? PickUpTimeType.OrderForNow : PickUpTimeType.OrderForLater;
     }
     
     /// <summary>
@@ -81,7 +81,7 @@ public class SelectPickUpTimeComponentViewModel : NotifyPropertyChanged, IDispos
     /// </summary>
     private void RefreshFutureOrderingData(NorratecOrderTypeModel? selectedOrderType)
     {
-        if (selectedOrderType is null || !selectedOrderType.GetOrderingAvailability().HasFlag(NorratecOrderTypeOrderingAvailability.Future))
+        if (selectedOrderType is null || !selectedOrderType.GetOrderingAvailability().HasFlag(NorratecOrderTypeOrderingAvailability.OrderForLater))
         {
             return;
         }

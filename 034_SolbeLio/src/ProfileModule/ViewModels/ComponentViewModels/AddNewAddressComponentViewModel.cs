@@ -212,7 +212,7 @@ public sealed class AddNewAddressComponentViewModel : NotifyPropertyChanged, IDi
 
     private void OnBuildingNumberChanged(EventPattern<PropertyChangedEventArgs> _)
     {
-        BuildingNumberValidationState = string.IsNullOrWhiteSpace(Building) ? ValidationState.Failure : ValidationState.Success;
+        BuildingNumberValidationState = string.IsNullOrWhiteSpace(Building) ? ValidationState.Error : ValidationState.Success;
         OnPropertyChanged(nameof(CanSubmit));
         // Raising SelectedAddress again lets bindings that depend on the edited building refresh.
         OnPropertyChanged(nameof(SelectedAddress));
