@@ -5,11 +5,6 @@ using ApiService.DTO.OnlineMenu;
 using ApiService.Interfaces;
 using BusinessLogic.Core.Extensions;
 using NORRATEC.Extensions;
-using NORRATEC.Extensions.Collections;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Extensions.Helpers;
-using NORRATEC.Extensions.Interfaces;
-using NORRATEC.Logging.Abstractions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -22,7 +17,9 @@ using SolbeLio.OrderingModule.Models;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
 using MITAREL.Agnostics.Extensions;
 using MITAREL.Core.Abstractions.Enums;
-using MITAREL.Core.Utilities;
+using MITAREL.Core.Abstractions.Interfaces;
+using MITAREL.Agnostics.Abstractions.Interfaces;
+using MITAREL.Common.Abstractions.Interfaces;
 
 namespace SolbeLio.OrderingModule.Services
 {
@@ -35,15 +32,15 @@ namespace SolbeLio.OrderingModule.Services
     {
         private readonly IOnlineMenuService _onlineMenuService;
         private readonly SolbeLioCurrentOrder _currentOrder;
-        private readonly AsyncHelper _asyncHelper;
+        private readonly IAsyncHelper _asyncHelper;
         private readonly ISolbeLioImageService _solbeLioImageService;
 
-        public SolbeLioOnlineMenuService(ILogger logger,
-                                           INorratecInternetConnectionHelper internetConnectionHelper,
+        public SolbeLioOnlineMenuService(IMitarelLogger logger,
+                                           IMitarelInternetConnectionHelper internetConnectionHelper,
                                            IRequestHandler requestHandler,
                                            IOnlineMenuService onlineMenuService,
                                            SolbeLioCurrentOrder currentOrder,
-                                           AsyncHelper asyncHelper,
+                                           IAsyncHelper asyncHelper,
                                            ISolbeLioImageService solbeLioImageService) : base(logger,
                                                                                                   internetConnectionHelper,
                                                                                                   requestHandler)

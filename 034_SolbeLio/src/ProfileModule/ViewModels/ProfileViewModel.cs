@@ -8,7 +8,6 @@ using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Mvvm.BaseObjects;
-using NORRATEC.Mvvm.Common.Options;
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Subjects;
 using BusinessLogic.Interfaces;

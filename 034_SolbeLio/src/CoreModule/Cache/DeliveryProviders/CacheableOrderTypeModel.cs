@@ -1,5 +1,4 @@
 using ApiService.DTO.Enums;
-using BusinessLogic.Interfaces.Cache;
 using System;
 using System.Collections.Generic;
 using System.Linq;
