@@ -41,7 +41,7 @@ public class CardConnectPaymentProviderService : BaseService, IPaymentProviderSe
     _loyaltyAppAssignment = loyaltyAppAssignment;
     PaymentProvider = PaymentProvider.CardConnect;
     // Flags enum, so this provider accepts both credit and gift payments.
-    SupportedPaymentTypes = NorratecPaymentTypes.Credit | NorratecPaymentTypes.Gift;
+    SupportedPaymentTypes = NorratecPaymentTypes.Card | NorratecPaymentTypes.Gift;
   }
 
   /// <inheritdoc />
