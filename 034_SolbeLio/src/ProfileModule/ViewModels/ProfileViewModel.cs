@@ -30,6 +30,7 @@ using SolbeLio.StoresModule.NavigationModels;
 using SolbeLio.StoresModule.ViewModels;
 using MITAREL.Logging.Abstractions.Interfaces;
 using MITAREL.Agnostics.Abstractions.Extensions;
+using NORRATEC.Logging.Abstractions;
 
 namespace SolbeLio.ProfileModule.ViewModels;
 
@@ -154,8 +155,8 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
 
         _solbeLioInstanceSettings = solbeLioInstanceSettings;
 
-        IsLoggingEnabled = serilogConfigurator.IsFileLoggingEnabled;
-        // Card payment is shown only when the CardPayment flag is present in the supported payment
+        IsLoggingEnabled = serilogConfigurator.IsLoggingEnabled;
+        // Card payment is shown only when the Card flag is present in the supported payment
         // types.
         IsPayByCardSupported = paymentBusinessLogic.SupportedPaymentTypes.HasFlag(NorratecPaymentTypes.Card);
 
@@ -310,7 +311,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         {
             // Shares only the most recently written log file. First throws when there are no log
             // files, and that case is absorbed by the catch below.
-            var lastFile = _serilogConfigurator.GetLogFiles().OrderByDescending(file => file.LastWriteTimeUtc).First();
+            var lastFile = _serilogConfigurator.GetLogs().OrderByDescending(file => file.LastWriteTimeUtc).First();
 
             await _shareService.ShareFileAsync("Log", lastFile);
         }
