@@ -3,14 +3,11 @@ using MITAREL.Agnostics.Abstractions.Flow;
 
 namespace BusinessLogic.Interfaces
 {
-    /// <summary>
-    /// Reads the table ordering link a table's QR code or a deep link carries.
-    /// </summary>
-    public interface ITableOrderingLinkParser
-    {
-        /// <summary>
-        /// Fails, with a message telling why, when the text is not such a link.
-        /// </summary>
-        Result<TableOrderingStartOrderModel, Error> Parse(string link);
-    }
+  /// <summary>
+  /// Reads a table-ordering link (a scanned QR code or a deep link) into the order it starts.
+  /// </summary>
+  public interface ITableOrderingLinkParser
+  {
+    Result<TableOrderingStartOrderModel, Error> Parse(string link);
+  }
 }
