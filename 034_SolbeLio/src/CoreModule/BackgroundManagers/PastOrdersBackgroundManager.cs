@@ -1,5 +1,5 @@
 using NORRATEC.Services.Abstractions;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;

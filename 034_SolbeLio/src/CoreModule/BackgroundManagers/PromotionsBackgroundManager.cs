@@ -1,5 +1,5 @@
 using NORRATEC.Services.Abstractions;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using SolbeLio.CoreModule.Cache;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Subjects;

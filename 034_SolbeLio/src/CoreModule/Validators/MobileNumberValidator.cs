@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading;

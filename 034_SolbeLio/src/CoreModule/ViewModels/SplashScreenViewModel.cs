@@ -1,4 +1,4 @@
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using MITAREL.Agnostics.Abstractions;
 using MITAREL.Agnostics.Abstractions.Extensions;

@@ -1,6 +1,6 @@
 using System;
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;

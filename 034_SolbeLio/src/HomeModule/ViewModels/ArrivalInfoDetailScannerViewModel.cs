@@ -1,4 +1,4 @@
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Interfaces;

@@ -1,5 +1,5 @@
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows.Input;

@@ -1,5 +1,5 @@
 using System;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using BusinessLogic.Interfaces;

@@ -20,7 +20,7 @@ using ReactiveUI;
 using System;
 using System.Linq;
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading;

@@ -6,7 +6,7 @@ using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Subjects;
 using System;
 using System.Collections.Generic;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ApiService.Services.Subjects;

@@ -1,6 +1,6 @@
 using SolbeLio.OrderingModule.ViewModels.ComponentViewModels;
 using ObservableExtensions = MITAREL.Core.Extensions.ObservableExtensions;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using BusinessLogic.Interfaces.Delivery;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Interfaces;
