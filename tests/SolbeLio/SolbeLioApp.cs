@@ -131,6 +131,49 @@ public sealed class SolbeLioApp : IDisposable
     }
 
     /// <summary>
+    /// A store as the API lists it, open all day today (no closing buffer) for ordering now with the
+    /// one order type given, built into the app's location model as the location assignment does.
+    /// </summary>
+    public SolbeLioLocationModel OpenLocation(int locationNo, int orderTypeId, global::ApiService.DTO.Enums.OrderTypeCategory category)
+    {
+        var today = new global::ApiService.DTO.Location.LocationOrderingTimeInfoModel
+            { Date = DateTime.Today, DayOfWeek = DateTime.Today.DayOfWeek, OpeningTime = TimeSpan.Zero, ClosingTime = TimeSpan.FromDays(1) };
+        return new SolbeLioLocationModel(new global::ApiService.DTO.Location.OnlineOrderingLocationModel
+        {
+            LocationNo = locationNo,
+            LocationFriendlyName = $"Store {locationNo}",
+            TimeZoneId = TimeZoneInfo.Local.Id,
+            OnlineOrderingStatus = global::ApiService.DTO.Enums.OnlineOrderingStatus.Available,
+            OrderingTimeInfo = [today],
+            AvailablePickupTimes = new global::ApiService.DTO.OnlineOrder.AvailablePickupTimeSchemaModel { NextTickInMinutes = 15 },
+            OrderTypes = [new global::ApiService.DTO.OnlineOrder.TerminalLocationOrderTypeModel { Id = orderTypeId, TypeDescription = category.ToString(), Category = category }]
+        }, Get<global::BusinessLogic.Interfaces.FutureOrdering.IFutureOrderingConfiguration>());
+    }
+
+    /// <summary>
+    /// A member registered online with e-mail and mobile validated, as the member service makes
+    /// it from the API's member data, put in the member subject as signing in does.
+    /// </summary>
+    public SolbeLioMember SignIn(decimal walletBalance = 0m)
+    {
+        var member = new SolbeLioMember(new global::ApiService.DTO.Member.MemberAuthData
+            {
+                UserId = 77, MemberName = "Ann", MemberSurname = "Smith", Email = "ann@example.com", CardNumber = "7001",
+                IsEmailValidated = true, IsMobileValidated = true, IsOnlineRegistered = true
+            }, global::ApiService.Core.Authentication.Enums.UserType.TaskMember,
+            new SolbeLioLoyaltyAppModel(new global::ApiService.DTO.LoyaltyApp.LoyaltyAppModel { Id = 1, AppSettings = new() }));
+        member.UpdateWalletBalance(new SolbeLioMemberWalletBalance(walletBalance));
+        Get<global::SolbeLio.CoreModule.Subjects.SolbeLioMemberSubject>().OnNext(member);
+        return member;
+    }
+
+    /// <summary>A product from a store's menu with its recipe, as the product service builds it.</summary>
+    public static global::SolbeLio.OrderingModule.Models.Product.SolbeLioProduct Product(long productId, string name, decimal price)
+        => new([new global::ApiService.DTO.Product.ProductRecipeModel { ProductId = productId, Plu = 100 + productId, ProductName = name, Price = price, ProductSizeOptions = [] }],
+            new global::SolbeLio.OrderingModule.Models.OnlineMenu.SolbeLioOnlineMenuItemModel(new global::ApiService.DTO.OnlineMenu.OnlineMenuProductResponseModel
+                { Id = (int)productId, ProductId = productId, Plu = 100 + productId, DisplayName = name, Price = price, MaxQty = 10 }));
+
+    /// <summary>
     /// Each service class is registered once, as itself and as every interface of the product's own
     /// that it implements; view models are made anew on each request, as pages and popups are.
     /// </summary>
