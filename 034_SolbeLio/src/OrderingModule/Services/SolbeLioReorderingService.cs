@@ -1,7 +1,6 @@
 using System.Reactive.Linq;
 using ApiService.Core.Abstractions;
 using NORRATEC.Mvvm.Interfaces;
-using SolbeLio.CoreModule.HelperModels;
 using MITAREL.Agnostics.Abstractions;
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Agnostics.Abstractions.Interfaces;
@@ -106,7 +105,7 @@ public sealed class SolbeLioReorderingService : BaseService, ISolbeLioReordering
 
         // Availability is checked for the current order's location and order type, which may
         // differ from the past order's.
-        AvailableProductsResult availableProductsResult = await _orderingService.GetAvailableProductsAsync(pastOrder, allMenuItems, _currentOrder.Location.LocationNo, _currentOrder.OrderType.Id);
+        AvailableProductsResult availableProductsResult = await _orderingService.GetAvailableProductsAsync(pastOrder, allMenuItems, _currentOrder.Location.LocationNo, _currentOrder.OrderType.Id, CancellationToken.None);
 
         // If even one item is unavailable, nothing is added until the user answers the popup.
         if (availableProductsResult.IsAnyItemUnavailable)

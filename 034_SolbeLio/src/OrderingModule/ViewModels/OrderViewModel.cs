@@ -1,5 +1,5 @@
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows.Input;
@@ -12,7 +12,6 @@ using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Subjects;
 using ReactiveUI;
 using SolbeLio.CommonModule.Enums;
-using SolbeLio.CommonModule.Extensions;
 using BusinessLogic.Core.Enums;
 using BusinessLogic.Core.Interfaces;
 using BusinessLogic.Core.Models.Cart;
@@ -25,7 +24,7 @@ using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Models.TableOrdering;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.Assignments;
 using SolbeLio.OrderingModule.DesignModels;
 using SolbeLio.OrderingModule.Enums;
@@ -928,7 +927,7 @@ public sealed class OrderViewModel : ShellViewModelBase, IDisposable
             return;
         }
 
-        PageMode = CurrentOrder.IsSet && FilteredOnlineMenus.Any() ? OrderPageMode.OnlineMenu : OrderPageMode.Start;
+        PageMode = CurrentOrder.IsSet && FilteredOnlineMenus.Any() ? OrderPageMode.Menu : OrderPageMode.LocationNotSet;
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ using CoreModule.Interfaces;
 using CoreModule.Interfaces.Services;
 using CoreModule.Models;
 using CoreModule.Resources;
-using CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using CoreModule.Validators;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;
@@ -20,7 +20,7 @@ using ReactiveUI;
 using System;
 using System.Linq;
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading;
@@ -705,12 +705,12 @@ public sealed class LogInSignUpViewModel : NorratecPopupViewModelBase, IDisposab
         var loginResult = await _facebookLoginService.SignInAsync(_cancellationToken);
         switch (loginResult.Status)
         {
-            case NorratecFacebookActionStatus.Failed:
-            case NorratecFacebookActionStatus.NoInternetConnection:
+            case NorratecFacebookActionStatus.Error:
+            case NorratecFacebookActionStatus.Unauthorized:
                 _asyncHelper.FireTaskAndForget(() => _notificationToasterManager.ShowNotificationAsync(ToasterState.Error, TextResources.GenericErrorText));
                 break;
 
-            case NorratecFacebookActionStatus.Success:
+            case NorratecFacebookActionStatus.Completed:
                 // The member fetch is not cancellable, so it completes even if the popup's token
                 // is cancelled.
                 await _solbeLioMemberService.GetMemberAsync(cancellationToken: CancellationToken.None);
@@ -718,7 +718,7 @@ public sealed class LogInSignUpViewModel : NorratecPopupViewModelBase, IDisposab
                 ClosePopup();
                 break;
 
-            case NorratecFacebookActionStatus.Cancel:
+            case NorratecFacebookActionStatus.Canceled:
                 break;
 
             default:

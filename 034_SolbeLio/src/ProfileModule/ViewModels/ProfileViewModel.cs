@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Mvvm.BaseObjects;
-using NORRATEC.Mvvm.Common.Options;
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Subjects;
 using BusinessLogic.Interfaces;
@@ -31,6 +30,7 @@ using SolbeLio.StoresModule.NavigationModels;
 using SolbeLio.StoresModule.ViewModels;
 using MITAREL.Logging.Abstractions.Interfaces;
 using MITAREL.Agnostics.Abstractions.Extensions;
+using NORRATEC.Logging.Abstractions;
 
 namespace SolbeLio.ProfileModule.ViewModels;
 
@@ -155,10 +155,10 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
 
         _solbeLioInstanceSettings = solbeLioInstanceSettings;
 
-        IsLoggingEnabled = serilogConfigurator.IsFileLoggingEnabled;
-        // Card payment is shown only when the CardPayment flag is present in the supported payment
+        IsLoggingEnabled = serilogConfigurator.IsLoggingEnabled;
+        // Card payment is shown only when the Card flag is present in the supported payment
         // types.
-        IsPayByCardSupported = paymentBusinessLogic.SupportedPaymentTypes.HasFlag(NorratecPaymentTypes.CardPayment);
+        IsPayByCardSupported = paymentBusinessLogic.SupportedPaymentTypes.HasFlag(NorratecPaymentTypes.Card);
 
         _disposable = new CompositeDisposable();
 
@@ -189,7 +189,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
 
         // Read from the current value of the subject, so the tasks wallet reflects the API info
         // available when the view model is built.
-        IsJalriLorEnabled = apiInfoSubject.Value.HasFeature(Feature.Tasks);
+        IsJalriLorEnabled = apiInfoSubject.Value.HasFeature(Feature.JalriLor);
 
         // Subscribing comes last, so every field the handlers touch has already been set by the
         // time the first emission arrives.
@@ -205,8 +205,8 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         // Both fetches force a reload and run in parallel. Task.WhenAll waits for both and
         // rethrows if either fails, and in that case IsRefreshing is never cleared.
         IEnumerable<Task> tasks = [
-            _solbeLioMemberService.GetMemberAsync(_cancellationToken, force: true),
-            _orderingService.GetLatestOrderAsync(_cancellationToken, force: true)
+            _solbeLioMemberService.GetMemberAsync(_cancellationToken, forceRefresh: true),
+            _orderingService.GetLatestOrderAsync(_cancellationToken, forceRefresh: true)
         ];
         await Task.WhenAll(tasks);
 
@@ -220,7 +220,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         // Navigation happens only when a location was picked and the order config helper accepted
         // it. A dismissed popup with no selection does nothing.
         if (returnValue.SelectedLocation is not null &&
-            await _orderConfigHelper.StartOrderAsync(new OrderConfigModel(LocationNo: returnValue.SelectedLocation.LocationNo)))
+            await _orderConfigHelper.StartOrderAsync(new OrderConfigModel(preselectedLocationNo: returnValue.SelectedLocation.LocationNo)))
         {
             await _navigationService.NavigateToAsync<OrderViewModel>();
         }
@@ -258,7 +258,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
 
         // Only StartOrder leads to navigation here. A Reorder result needs no navigation, because
         // the past orders popup handles it.
-        if (returnValue.Type == PastOrdersResultType.StartOrder)
+        if (returnValue?.Type == PastOrdersResultType.StartOrder)
         {
             await _navigationService.NavigateToAsync<OrderViewModel>();
         }
@@ -284,7 +284,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         PromotionResultModel? returnValue = await _popupService.ShowPopupAsync<AllPromotionsViewModel, PromotionResultModel>();
 
         // Navigates to ordering only when the promotions popup asks to start an order.
-        if (returnValue.ShouldStartOrder)
+        if (returnValue?.ShouldStartOrder == true)
         {
             await _navigationService.NavigateToAsync<OrderViewModel>();
         }
@@ -311,7 +311,7 @@ public sealed class ProfileViewModel : ShellViewModelBase, IDisposable
         {
             // Shares only the most recently written log file. First throws when there are no log
             // files, and that case is absorbed by the catch below.
-            var lastFile = _serilogConfigurator.GetLogFiles().OrderByDescending(file => file.LastWriteTimeUtc).First();
+            var lastFile = _serilogConfigurator.GetLogs().OrderByDescending(file => file.LastWriteTimeUtc).First();
 
             await _shareService.ShareFileAsync("Log", lastFile);
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -19,7 +19,7 @@ using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.NavigationModels;
 using SolbeLio.ProfileModule.Enums;
 using SolbeLio.ProfileModule.NavigationModels;
@@ -36,7 +36,6 @@ using MITAREL.Analytics.Abstractions.Interfaces;
 using MITAREL.Analytics.Abstractions.Models.Events;
 using MITAREL.Core.Collections.Concurrent;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Subjects;
 using ApiService.Services.Subjects;
 using INorratecOrderTypeModel = BusinessLogic.Interfaces.FutureOrdering.INorratecOrderTypeModel;
 
@@ -266,7 +265,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
         var hasLocationPermission = await _geoLocationService.HasGeolocationPermissionsAsync();
         GeolocationPermissionStatus = hasLocationPermission
             ? StoresPageGeolocationPermissionStatus.Granted
-            : StoresPageGeolocationPermissionStatus.Denied;
+            : StoresPageGeolocationPermissionStatus.NotGranted;
 
         // Resubscribes so the list holds only stores that support the chosen order type. It
         // replaces the unfiltered subscription made in the constructor.
@@ -316,7 +315,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
             {
                 GeolocationPermissionStatus = geolocationInfo.HasGeolocationPermissions
                     ? StoresPageGeolocationPermissionStatus.Granted
-                    : StoresPageGeolocationPermissionStatus.Denied;
+                    : StoresPageGeolocationPermissionStatus.NotGranted;
             })
             .DisposeWith(_disposable);
 
@@ -615,7 +614,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
                                    .Any()) &&
                               (!IsOpenNowSelected || location.Status is
                                   BusinessLogic.Interfaces.Enums.LocationStatus.Open or
-                                  BusinessLogic.Interfaces.Enums.LocationStatus.TemporarilyClosed) &&
+                                  BusinessLogic.Interfaces.Enums.LocationStatus.ClosingSoon) &&
                               (SearchRegion == null || IsInRegionSearchRadius(location, SearchRegion));
         // Text matching is applied only when search text is present.
         if (!string.IsNullOrEmpty(TextToSearch))
@@ -658,7 +657,7 @@ public sealed class StoresViewModel : NorratecPopupViewModelBase<StoresPopupResu
         return postCodeMatch || cityMatch || nameMatch;
     }
 
-    private static IOrderedEnumerable<SolbeLioLocationModel> SortLocations(IEnumerable<SolbeLioLocationModel> locations, bool hasGeolocationPermissions)
+    private static IEnumerable<SolbeLioLocationModel> SortLocations(IEnumerable<SolbeLioLocationModel> locations, bool hasGeolocationPermissions)
     {
         return hasGeolocationPermissions
             ? locations.SortBy(location => location.Distance)

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
@@ -212,7 +212,7 @@ public sealed class AddNewAddressComponentViewModel : NotifyPropertyChanged, IDi
 
     private void OnBuildingNumberChanged(EventPattern<PropertyChangedEventArgs> _)
     {
-        BuildingNumberValidationState = string.IsNullOrWhiteSpace(Building) ? ValidationState.Failure : ValidationState.Success;
+        BuildingNumberValidationState = string.IsNullOrWhiteSpace(Building) ? ValidationState.Error : ValidationState.Success;
         OnPropertyChanged(nameof(CanSubmit));
         // Raising SelectedAddress again lets bindings that depend on the edited building refresh.
         OnPropertyChanged(nameof(SelectedAddress));
