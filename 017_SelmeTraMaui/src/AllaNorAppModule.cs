@@ -9,7 +9,6 @@ using MITAREL.Common.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.DependencyInjection.Abstractions;
 using MITAREL.Logging.Abstractions.Interfaces;
-using NORRATEC.Core.Interfaces;
 using NORRATEC.Interfaces;
 using NORRATEC.Maui;
 using NORRATEC.Mvvm.Interfaces;
@@ -18,6 +17,7 @@ using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.Maui.CoreModule.Modules;
 using SolbeLio.Maui.CoreModule.Modules.IContainers;
 using StrongInject;
+using Scope = StrongInject.Scope;
 
 namespace SelmeTra.Maui;
 

@@ -1,5 +1,4 @@
 using ApiService.Interfaces;
-using NORRATEC.Core.Interfaces;
 using NORRATEC.Interfaces;
 using System.Runtime.CompilerServices;
 using MITAREL.Analytics.Abstractions.Interfaces;
