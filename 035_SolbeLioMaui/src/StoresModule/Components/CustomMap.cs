@@ -8,6 +8,7 @@ using System.Reactive.Threading.Tasks;
 using NORRATEC.Mvvm.Maui.Extensions;
 
 using Microsoft.Maui.Controls.Maps;
+using Map = Microsoft.Maui.Controls.Maps.Map;
 using Microsoft.Maui.Devices.Sensors;
 using Microsoft.Maui.Maps;
 

@@ -5,38 +5,32 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
-using NORRATEC.Extensions;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Extensions.Fundamentals;
-using NORRATEC.Mvvm.Xamarin.Behaviors;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using MITAREL.Core.Abstractions;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Extensions;
+using NORRATEC.Mvvm.Maui.Behaviors;
+using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Models;
-using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.StoresModule.Enums;
-using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using Xamarin.Forms.Shapes;
-using Xamarin.Forms.Xaml;
 
-namespace SolbeLio.Xamarin.Forms.StoresModule.Components
+namespace SolbeLio.Maui.StoresModule.Components
 {
     public partial class LocationListComponent
     {
         #region Bindable properties
 
-        public static readonly BindableProperty OrderHereCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, IAsyncRelayCommand<SolbeLioLocationModel>>();
+        public static readonly BindableProperty OrderHereCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, RelayCommand<SolbeLioLocationModel>>(nameof(OrderHereCommand));
 
-        public static readonly BindableProperty ViewDetailsCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, IAsyncRelayCommand<SolbeLioLocationModel>>();
+        public static readonly BindableProperty ViewDetailsCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, IAsyncRelayCommand<SolbeLioLocationModel>>(nameof(ViewDetailsCommand));
         
-        public static readonly BindableProperty SelectLocationCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, RelayCommand<SolbeLioLocationModel>>();
+        public static readonly BindableProperty SelectLocationCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, RelayCommand<SolbeLioLocationModel>>(nameof(SelectLocationCommand));
 
-        public static readonly BindableProperty EnableLocationServicesCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, ICommand>();
+        public static readonly BindableProperty EnableLocationServicesCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, ICommand>(nameof(EnableLocationServicesCommand));
 
-        public static readonly BindableProperty RedirectToSignInCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, ICommand>();
+        public static readonly BindableProperty RedirectToSignInCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, ICommand>(nameof(RedirectToSignInCommand));
 
 
-        public static readonly BindableProperty CollapsedListTopMarginProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, int>(onTwoParamsChangedAction: tuple => tuple.Item1.OnCollapsedListTopMarginChanged());
+        public static readonly BindableProperty CollapsedListTopMarginProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, double>(nameof(CollapsedListTopMargin), propertyChanged: tuple => tuple.Item1.OnCollapsedListTopMarginChanged());
 
         /// <summary>
         /// This defaults to an empty sequence so the list shows its empty view rather than binding
@@ -55,14 +49,19 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
         /// <summary>
         /// This is two-way so the owner sees switch changes. Each change rebinds the list source.
         /// </summary>
-        public static readonly BindableProperty IsFavoriteSwitchTurnedOnProperty = BindablePropertyExtensions.CreateTwoWayBindableProperty<LocationListComponent, bool>(onTwoParamsChangedAction: tuple => tuple.Item1.OnIsFavoriteSwitchTurnedOnChanged());
+        public static readonly BindableProperty IsFavoriteSwitchTurnedOnProperty = BindablePropertyExtensions.CreateTwoWayBindableProperty<LocationListComponent, bool>(nameof(IsFavoriteSwitchTurnedOn), propertyChanged: tuple => tuple.Item1.OnIsFavoriteSwitchTurnedOnChanged());
 
-        public static readonly BindableProperty ShowFavoriteSelectorProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, bool>();
+        public static readonly BindableProperty ShowFavoriteSelectorProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, bool>(nameof(ShowFavoriteSelector));
 
-        public static readonly BindableProperty ToggleFavoriteStoreCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, IAsyncRelayCommand<SolbeLioLocationModel>>();
+        public static readonly BindableProperty ToggleFavoriteStoreCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, IAsyncRelayCommand<SolbeLioLocationModel>>(nameof(ToggleFavoriteStoreCommand));
 
 
-        public static readonly BindableProperty SelectedLocationProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, SolbeLioLocationModel>(onTwoParamsChangedAction: tuple => tuple.Item1.OnSelectedLocationChanged(tuple.Item3));
+        public static readonly BindableProperty SelectedLocationProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, SolbeLioLocationModel>(nameof(SelectedLocation), propertyChanged: tuple => tuple.Item1.OnSelectedLocationChanged(tuple.Item3));
+
+        /// <summary>
+        /// While a text search is typed, the list opens fully so the results show above the keyboard.
+        /// </summary>
+        public static readonly BindableProperty IsSearchingProperty = BindablePropertyExtensions.CreateBindableProperty<LocationListComponent, bool>(nameof(IsSearching), propertyChanged: tuple => tuple.Item1.OnIsSearchingChanged());
 
         #endregion
 
@@ -85,9 +84,9 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
 
         #region Properties
 
-        public IAsyncRelayCommand<SolbeLioLocationModel> OrderHereCommand
+        public RelayCommand<SolbeLioLocationModel> OrderHereCommand
         {
-            get => (IAsyncRelayCommand<SolbeLioLocationModel>)GetValue(OrderHereCommandProperty);
+            get => (RelayCommand<SolbeLioLocationModel>)GetValue(OrderHereCommandProperty);
             set => SetValue(OrderHereCommandProperty, value);
         }
 
@@ -115,9 +114,9 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
             set => SetValue(RedirectToSignInCommandProperty, value);
         }
 
-        public int CollapsedListTopMargin
+        public double CollapsedListTopMargin
         {
-            get => (int)GetValue(CollapsedListTopMarginProperty);
+            get => (double)GetValue(CollapsedListTopMarginProperty);
             set => SetValue(CollapsedListTopMarginProperty, value);
         }
 
@@ -163,13 +162,19 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
             set => SetValue(SelectedLocationProperty, value);
         }
 
+        public bool IsSearching
+        {
+            get => (bool)GetValue(IsSearchingProperty);
+            set => SetValue(IsSearchingProperty, value);
+        }
+
         #endregion
 
         public LocationListComponent()
         {
             InitializeComponent();
 
-            if (Device.RuntimePlatform == Device.iOS)
+            if (DeviceInfo.Current.Platform == DevicePlatform.iOS)
             {
                 // A pan is used here so the panel follows the finger. One touch point keeps a
                 // multi-finger gesture from moving the panel.
@@ -178,7 +183,7 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
                     TouchPoints = 1
                 };
             }
-            else if (Device.RuntimePlatform == Device.Android)
+            else if (DeviceInfo.Current.Platform == DevicePlatform.Android)
             {
                 // The recognizer starts with Up because the panel starts collapsed at
                 // CollapsedListTopMargin.
@@ -197,19 +202,19 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
 
         private void SubscribeToObservables()
         {
-            if (Device.RuntimePlatform == Device.iOS)
+            if (DeviceInfo.Current.Platform == DevicePlatform.iOS)
             {
                 // Only the recognizer for the current platform was created, so only that one is
                 // attached and observed. On other platforms, neither gesture is wired.
                 MainContentGrid.GestureRecognizers.Add(_panGestureRecognizer);
                 Observable.FromEventPattern<EventHandler<PanUpdatedEventArgs>, PanUpdatedEventArgs>(ev => _panGestureRecognizer.PanUpdated += ev, ev => _panGestureRecognizer.PanUpdated -= ev)
-                    .AsyncSubscribe(pattern => AsyncHelper.FireAndForget(() => OnPanGestureRecognizerOnPanUpdated(pattern.EventArgs), asyncMode: AsyncMode.ExecuteAsync), _disposable);
+                    .AsyncSubscribe(pattern => MitarelCoreStatics.AsyncHelper.FireAndForget(() => OnPanGestureRecognizerOnPanUpdated(pattern.EventArgs), AsyncMode.ExecuteAsync), _disposable);
             }
-            else if (Device.RuntimePlatform == Device.Android)
+            else if (DeviceInfo.Current.Platform == DevicePlatform.Android)
             {
                 MainContentGrid.GestureRecognizers.Add(_swipeGestureRecognizer);
                 Observable.FromEventPattern<EventHandler<SwipedEventArgs>, SwipedEventArgs>(ev => _swipeGestureRecognizer.Swiped += ev, ev => _swipeGestureRecognizer.Swiped -= ev)
-                    .AsyncSubscribe(pattern => AsyncHelper.FireAndForget(() => OnSwipeGestureRecognizerSwiped(pattern.EventArgs.Direction), asyncMode: AsyncMode.ExecuteAsync), _disposable);
+                    .AsyncSubscribe(pattern => MitarelCoreStatics.AsyncHelper.FireAndForget(() => OnSwipeGestureRecognizerSwiped(pattern.EventArgs.Direction), AsyncMode.ExecuteAsync), _disposable);
             }
         }
 
@@ -219,6 +224,12 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
             // Switching the favourites filter swaps what ItemsSource binds to instead of filtering
             // a single list. The empty view still follows EmptyCollectionReason.
             LocationsCollectionView.SetBinding(ItemsView.ItemsSourceProperty, new Binding(bindPath, source: this));
+        }
+
+        private void OnIsSearchingChanged()
+        {
+            if (IsSearching)
+                Maximize();
         }
 
         private void OnSwipeGestureRecognizerSwiped(SwipeDirection direction)

@@ -1,17 +1,13 @@
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.Toolbox;
-using SolbeLio.Maui.CoreModule.Components.BaseComponents.Actions;
 using BusinessLogic.Interfaces.Enums;
 using ApiService.DTO.Location;
 using SolbeLio.CoreModule.Models;
-using NORRATEC.Mvvm.Maui.Components;
-using NORRATEC.Mvvm.Maui.Views;
 using StrongInject;
 using BusinessLogic.Interfaces.Models;
 using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Graphics;
-using SolbeLio.CoreModule.Utilitty.Extensions;
 
 namespace SolbeLio.Maui.StoresModule.Components;
 

@@ -1,16 +1,13 @@
-using NORRATEC.Mvvm.Xamarin;
-using NORRATEC.Mvvm.Xamarin.Commands;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Commands;
+using NORRATEC.Mvvm.Maui.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SolbeLio.CoreModule.Models;
 using SolbeLio.StoresModule.DesignModels;
-using Xamarin.CommunityToolkit.UI.Views;
-using Xamarin.Forms;
+using SolbeLio.StoresModule.ViewModels;
 
-namespace SolbeLio.Xamarin.Forms.StoresModule.Components
+namespace SolbeLio.Maui.StoresModule.Components
 {
     public partial class StoresHeader
     {
@@ -32,16 +29,16 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
             BindablePropertyExtensions.CreateTwoWayBindableProperty<StoresHeader, bool>(view => view.IsFavoriteSwitchTurnedOn);
 
         public static readonly BindableProperty VirtualBrandsProperty =
-            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, IEnumerable<VirtualBrandDesignModel>>(view => view.VirtualBrands, null, BindingMode.OneWayToSource);
+            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, IEnumerable<VirtualBrandDesignModel>>(view => view.VirtualBrands, null, BindingMode.OneWay);
 
         public static readonly BindableProperty GoBackCommandProperty =
-            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, ICommand>(view => view.GoBackCommand, null, BindingMode.OneWayToSource);
+            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, ICommand>(view => view.GoBackCommand, null, BindingMode.OneWay);
 
         public static readonly BindableProperty SelectVirtualBrandCommandProperty =
-            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, ICommand>(view => view.SelectVirtualBrandCommand, null, BindingMode.OneWayToSource);
+            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, ICommand>(view => view.SelectVirtualBrandCommand, null, BindingMode.OneWay);
 
         public static readonly BindableProperty HideVirtualBrandsOnDashboardProperty =
-            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, bool>(view => view.HideVirtualBrandsOnDashboard, false, BindingMode.OneWayToSource);
+            BindablePropertyExtensions.CreateBindableProperty<StoresHeader, bool>(view => view.HideVirtualBrandsOnDashboard, false, BindingMode.OneWay);
 
         #endregion
 
@@ -106,9 +103,8 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
         {
             InitializeComponent();
 
-            // Only the brand chip toggles the expander, so taps elsewhere in the header (title,
-            // icons, filter chips) never open the brand list.
-            ExpanderView.TouchCaptureView = BrandButton;
+            // Only the brand chip toggles the brand list (its visibility is bound to the chip's
+            // IsSelected), so taps elsewhere in the header never open it.
             SearchIconTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(ShowSearchBarViewAsync);
             SearchBarHeader.BackToTitleHeaderCommand = new SingleExecutionAsyncCommand(ShowTitleBarViewAsync);
             // The favourites toggle is synchronous and has no animation, so a plain Command is
@@ -147,6 +143,14 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
 
         private async Task ShowSearchBarViewAsync()
         {
+            // Where the stores can be searched by region, the search icon opens the region search
+            // popup instead of the text filter.
+            if (BindingContext is StoresViewModel { HasRegionSearch: true } storesViewModel)
+            {
+                await storesViewModel.RegionSearchCommand.ExecuteAsync(null);
+                return;
+            }
+
             // The search bar shares row 0 with the title. It must be visible before its opacity
             // animates, or the fade-in can't be seen.
             SearchBarHeader.IsVisible = true;
