@@ -7,7 +7,6 @@ using ApiService.DTO.LoyaltyApp;
 using NORRATEC.Mvvm.Maui.Extensions;
 using MITAREL.Core.Collections.Concurrent;
 using MITAREL.Core.Extensions;
-using SolbeLio.CoreModule.Constants;
 using SolbeLio.CoreModule.Extensions;
 using SolbeLio.CoreModule.Validators;
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;

@@ -8,6 +8,7 @@ using System.Reactive.Disposables;
 using System.Reactive.Concurrency;
 using MITAREL.Core.Extensions;
 using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Abstractions.Interfaces;
 using NORRATEC.Mvvm.Maui.Extensions;
 using System.Reactive.Linq;
 using System.Threading;

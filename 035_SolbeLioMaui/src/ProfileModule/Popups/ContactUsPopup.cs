@@ -1,21 +1,11 @@
 using System.Diagnostics.CodeAnalysis;
 using NORRATEC.Interfaces;
-using NORRATEC.Maui;
-using NORRATEC.Maui.Converters;
 using NORRATEC.Mvvm.Interfaces;
-using NORRATEC.Mvvm.Maui.Converters;
 using Microsoft.Maui.Controls;
-using SolbeLio.CoreModule.BaseObjects.Abstract;
-using SolbeLio.CoreModule.Components.Images;
-using SolbeLio.CoreModule.Components.Inputs;
-using SolbeLio.CoreModule.Components.Layout;
-using SolbeLio.CoreModule.Components.Pickers;
-using SolbeLio.CoreModule.Components.Texts;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
-using SolbeLio.Maui.CoreModule.UserControls;
 using SolbeLio.ProfileModule.ViewModels;
 
 namespace SolbeLio.Maui.ProfileModule.Popups;

@@ -2,9 +2,9 @@ using NORRATEC.Interfaces;
 
 namespace SolbeLio.Maui.ProfileModule.Popups;
 
-using BaseObjects;
+using SolbeLio.Maui.CoreModule.BaseObjects;
 
-using ViewModels;
+using SolbeLio.ProfileModule.ViewModels;
 
 using Microsoft.Maui.Controls;
 

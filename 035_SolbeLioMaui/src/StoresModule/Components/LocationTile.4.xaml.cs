@@ -1,10 +1,8 @@
 using SolbeLio.CoreModule.Models;
 
 using CommunityToolkit.Maui.Markup;
-using CommunityToolkit.Maui.Markup.Expressions;
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
 using SolbeLio.Maui.Extensions;
-using static SolbeLio.Maui.FontAwesomeIcons;
 
 namespace SolbeLio.Maui.StoresModule.Components;
 

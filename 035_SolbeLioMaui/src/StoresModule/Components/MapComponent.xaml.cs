@@ -1,3 +1,4 @@
+using BusinessLogic.Interfaces;
 using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Interfaces.Models;

@@ -1,5 +1,3 @@
-using CommunityToolkit.Maui.Core.Views;
-using CommunityToolkit.Maui.Views;
 using SolbeLio.StoresModule.ViewModels;
 using SolbeLio.ProfileModule.NavigationModels;
 using NORRATEC.Mvvm.Maui.BaseObjects;

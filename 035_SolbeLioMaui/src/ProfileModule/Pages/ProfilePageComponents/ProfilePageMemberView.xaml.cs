@@ -1,6 +1,4 @@
 using SolbeLio.Maui.CoreModule.Components.Buttons;
-using SolbeLio.Maui.CoreModule.Components.HeaderComponents;
-using SolbeLio.Maui.CoreModule.Pages.ContentComponents;
 using SolbeLio.Maui.CoreModule.Toolbox;
 using SolbeLio.Maui.ProfileModule.Components;
 
@@ -9,7 +7,6 @@ using SolbeLio.CoreModule.Models;
 using Microsoft.Maui.Graphics;
 using CommunityToolkit.Maui.Converters;
 using Microsoft.Maui.Controls;
-using Mopups.Extensions;
 using SolbeLio.ProfileModule.ViewModels;
 using MITAREL.DependencyInjection.Abstractions;
 using NORRATEC.Interfaces;
