@@ -18,7 +18,7 @@ public partial class OffersCollarComponent : ContentView
     /// link. Every other value, including 0 and negatives, uses the plural format.
     /// </summary>
     public static readonly BindableProperty OfferCountProperty =
-        BindablePropertyExtensions.CreateBindableProperty<MemberInfoSectionComponent, int>(nameof(OfferCount));
+        BindablePropertyExtensions.CreateBindableProperty<OffersCollarComponent, int>(nameof(OfferCount));
 
     /// <summary>
     /// Bound to the link button's Command, so tapping the link runs whatever command the host page

@@ -13,9 +13,9 @@ namespace SolbeLio.Maui.StoresModule.Components;
 
 public partial class OpeningHoursComponent : ContentView
 {
-    public static readonly BindableProperty LocationProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursTileComponent, SolbeLioLocationModel>( nameof(Location), null, BindingMode.OneWay);
+    public static readonly BindableProperty LocationProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursComponent, SolbeLioLocationModel>( nameof(Location), null, BindingMode.OneWay);
 
-    public static readonly BindableProperty OpeningHoursProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursTileComponent, IEnumerable<LocationOrderingTimeInfoModel>>( nameof(OpeningHours), null, BindingMode.OneWay);
+    public static readonly BindableProperty OpeningHoursProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursComponent, IEnumerable<LocationOrderingTimeInfoModel>>( nameof(OpeningHours), null, BindingMode.OneWay);
 
     public SolbeLioLocationModel Location
     {
