@@ -1,6 +1,8 @@
 using NORRATEC.Maui;
 using Microsoft.Extensions.Logging;
+#if ANDROID
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
+#endif
 using Microsoft.Maui.Handlers;
 using StrongInject;
 using SolbeLio.Maui.CoreModule.Toolbox;
@@ -31,16 +33,20 @@ public abstract class SolbeLioMauiProgramBase<TMauiApp, TStrongContainer> : Maui
         // written and without the platform default padding.
         ButtonHandler.Mapper.AppendToMapping(nameof(ConfigureApp), (handler, _) =>
         {
+#if ANDROID
             handler.PlatformView.SetAllCaps(false);
             handler.PlatformView.SetPadding(0, 0, 0, 0);
+#endif
         });
 
         // Every Entry gets a cursor tinted with the brand color; TextCursorDrawable can be null,
         // so the tint is skipped then.
         EntryHandler.Mapper.AppendToMapping(nameof(ConfigureApp), (handler, view) =>
         {
+#if ANDROID
             handler.PlatformView.TextCursorDrawable?.SetTint(Toolbox.Colors.BrandPrimary.ToAndroid());
             handler.PlatformView.UpdateReturnType(view);
+#endif
         });
 
         // Mappers are appended before the base call so they are in place before any handler is

@@ -1,4 +1,6 @@
+#if ANDROID
 using Android.Views;
+#endif
 using Microsoft.Maui.Controls.Handlers.Items;
 
 namespace SolbeLio.Maui.CoreModule.Behaviors;

@@ -1,12 +1,18 @@
 using CommunityToolkit.Maui;
+#if ANDROID
 using Microsoft.Maui.Controls.Compatibility.Hosting;
+#endif
 using Microsoft.Maui.Controls.Hosting;
+#if ANDROID
 using SolbeLio.Maui.MauiHandlers;
+#endif
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Interfaces.Maui;
 using ZXing.Net.Maui.Controls;
 using SolbeLio.Maui.StoresModule.Components;
+#if ANDROID
 using SolbeLio.Maui.Renderers;
+#endif
 using SolbeLio.Maui.CommonModule.Components;
 using System.Runtime.CompilerServices;
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
@@ -27,7 +33,9 @@ public static class MauiAppBuilderExtensions
     {
         return mauiAppBuilder
             .ConfigureHandlers()
+#if ANDROID
             .UseMauiCompatibility()
+#endif
             .UseMauiMaps()
             .ConfigureMopups()
             .UseBarcodeReader()
@@ -45,6 +53,7 @@ public static class MauiAppBuilderExtensions
     {
         return mauiAppBuilder.ConfigureMauiHandlers(handlers =>
         {
+#if ANDROID
             handlers.AddHandler<Entry, CustomEntryHandler>();
             handlers.AddHandler<DatePicker, CustomDatePickerHandler>();
             handlers.AddHandler<Editor, CustomEditorHandler>();
@@ -58,6 +67,7 @@ public static class MauiAppBuilderExtensions
             // The handler is qualified by namespace so it is not confused with a type of the same
             // name in the imported namespaces.
             handlers.AddHandler<DynamicLinesLabel, MauiHandlers.DynamicLinesLabelHandler>();
+#endif
         });
     }
 }
