@@ -34,7 +34,7 @@ public class TouchBehavior : Behavior<VisualElement>
     /// </summary>
     public VisualElement? View { get; private set; }
 
-    public void HandleTouch(TouchStatus status)
+    public virtual void HandleTouch(TouchStatus status)
     {
         if (View is null)
         {
@@ -54,10 +54,26 @@ public class TouchBehavior : Behavior<VisualElement>
         base.OnAttachedTo(bindable);
         View = bindable;
         BehaviorBindingContext.Follow(this, bindable);
+        OnAttachedTo(bindable, bindable.Handler?.PlatformView ?? bindable);
+    }
+
+    /// <summary>
+    /// Called once attached, with the platform view (the element itself while it has no handler).
+    /// </summary>
+    protected virtual void OnAttachedTo(VisualElement bindable, object platformView)
+    {
+    }
+
+    /// <summary>
+    /// Called before detaching, with the platform view (the element itself while it has no handler).
+    /// </summary>
+    protected virtual void OnDetachedFrom(VisualElement bindable, object platformView)
+    {
     }
 
     protected override void OnDetachingFrom(VisualElement bindable)
     {
+        OnDetachedFrom(bindable, bindable.Handler?.PlatformView ?? bindable);
         BehaviorBindingContext.Release(this);
         View = null;
         base.OnDetachingFrom(bindable);

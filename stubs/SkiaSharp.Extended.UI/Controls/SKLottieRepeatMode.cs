@@ -6,5 +6,10 @@ public enum SKLottieRepeatMode
     /// <summary>
     /// Starts again from the beginning.
     /// </summary>
-    Restart
+    Restart,
+
+    /// <summary>
+    /// Plays back to the beginning, then forward again, and so on.
+    /// </summary>
+    Reverse
 }

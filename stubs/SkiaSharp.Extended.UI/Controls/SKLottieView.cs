@@ -40,6 +40,7 @@ public class SKLottieView : View
     private bool _isAdvancing;
     private IDispatcherTimer? _timer;
     private int _loadVersion;
+    private bool _isPlayingBackwards;
 
     public event EventHandler? AnimationCompleted;
 
@@ -133,6 +134,7 @@ public class SKLottieView : View
 
     private void Restart()
     {
+        _isPlayingBackwards = false;
         _repeatsDone = 0;
         _isComplete = false;
         SetProgress(TimeSpan.Zero);
@@ -178,8 +180,8 @@ public class SKLottieView : View
         _frameClock.Restart();
 
         var duration = _duration ?? TimeSpan.Zero;
-        var progress = Progress + elapsed;
-        if (progress < duration)
+        var progress = _isPlayingBackwards ? Progress - elapsed : Progress + elapsed;
+        if (_isPlayingBackwards ? progress > TimeSpan.Zero : progress < duration)
         {
             SetProgress(progress);
             return;
@@ -188,15 +190,23 @@ public class SKLottieView : View
         if (RepeatCount < 0 || _repeatsDone < RepeatCount)
         {
             _repeatsDone++;
-            SetProgress(RepeatMode switch
+            switch (RepeatMode)
             {
-                SKLottieRepeatMode.Restart => TimeSpan.Zero,
-                _ => throw new NotSupportedException($"{RepeatMode} is not supported.")
-            });
+                case SKLottieRepeatMode.Restart:
+                    SetProgress(TimeSpan.Zero);
+                    break;
+                case SKLottieRepeatMode.Reverse:
+                    // Turns round at either end.
+                    SetProgress(_isPlayingBackwards ? TimeSpan.Zero : duration);
+                    _isPlayingBackwards = !_isPlayingBackwards;
+                    break;
+                default:
+                    throw new NotSupportedException($"{RepeatMode} is not supported.");
+            }
             return;
         }
 
-        SetProgress(duration);
+        SetProgress(_isPlayingBackwards ? TimeSpan.Zero : duration);
         _isComplete = true;
         StopTimer();
         AnimationCompleted?.Invoke(this, EventArgs.Empty);

@@ -4,6 +4,11 @@ using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
 using MITAREL.Core.Extensions;
 using Animation = Microsoft.Maui.Controls.Animation;
+#if ANDROID
+using PlatformView = Android.Views.View;
+#else
+using PlatformView = System.Object;
+#endif
 
 namespace SolbeLio.Maui.CoreModule.Behaviors;
 
@@ -38,13 +43,13 @@ public abstract class ViewPressedAnimationBehaviorBase : TouchBehavior
 
     protected abstract void OnTouchStateChanged(TouchState currentState);
 
-    protected override void OnAttachedTo(VisualElement bindable, Android.Views.View platformView)
+    protected override void OnAttachedTo(VisualElement bindable, PlatformView platformView)
     {
         base.OnAttachedTo(bindable, platformView);
         SubscribeToObservable();
     }
 
-    protected override void OnDetachedFrom(VisualElement bindable, Android.Views.View platformView)
+    protected override void OnDetachedFrom(VisualElement bindable, PlatformView platformView)
     {
         // Unsubscribe before base detach so no state change reaches a detached view.
         ClearDisposable();

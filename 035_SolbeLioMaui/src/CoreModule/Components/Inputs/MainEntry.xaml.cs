@@ -1,13 +1,12 @@
-using Lottie.Forms;
+using CommunityToolkit.Maui.Converters;
+using SkiaSharp.Extended.UI.Controls;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Toolbox;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.BaseComponents;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using Xamarin.CommunityToolkit.Converters;
-using Xamarin.Forms;
+using SolbeLio.Maui.CoreModule.Components.BaseComponents;
+using SolbeLio.Maui.CoreModule.Components.Buttons;
+using SolbeLio.Maui.CoreModule.Toolbox;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
+namespace SolbeLio.Maui.CoreModule.Components.Inputs
 {
     public partial class MainEntry : EntryBase
     {
@@ -107,14 +106,15 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
                 Margin = new Thickness(0, 0, 5, 0),
                 VerticalOptions = LayoutOptions.End,
                 Opacity = 0,
-                Content = new AnimationView
+                Content = new SolbeLioLottieView
                 {
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand,
-                    BackgroundColor = Color.Transparent,
-                    Animation = AnimationPaths.ColouredSpinnerLoader,
-                    AutoPlay = true,
-                    RepeatMode = RepeatMode.Reverse,
+                    BackgroundColor = Microsoft.Maui.Graphics.Colors.Transparent,
+                    Source = new SKFileLottieImageSource { File = AnimationPaths.ColouredSpinnerLoader },
+                    IsAnimationEnabled = true,
+                    RepeatCount = -1,
+                    RepeatMode = SKLottieRepeatMode.Reverse,
                 },
             };
             ContentButtonContainer.Children.Add(ContentButtonLoaderContainer);
@@ -142,14 +142,15 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
                 Margin = new Thickness(0, 0, 5, 0),
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.End,
-                Content = new AnimationView
+                Content = new SolbeLioLottieView
                 {
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand,
-                    BackgroundColor = Color.Transparent,
-                    Animation = AnimationPaths.ColouredSpinnerLoader,
-                    AutoPlay = true,
-                    RepeatMode = RepeatMode.Reverse,
+                    BackgroundColor = Microsoft.Maui.Graphics.Colors.Transparent,
+                    Source = new SKFileLottieImageSource { File = AnimationPaths.ColouredSpinnerLoader },
+                    IsAnimationEnabled = true,
+                    RepeatCount = -1,
+                    RepeatMode = SKLottieRepeatMode.Reverse,
                 },
             };
             Grid.SetRow(LoaderContainer, 0);
@@ -157,9 +158,9 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
 
             this.EntryUnderline = new EntryUnderline();
             Grid.SetRow(this.EntryUnderline, 1);
-            this.EntryUnderline.SetBinding(EntryUnderline.IsErrorProperty, new Binding("ValidationState", converter: new EqualConverter(), converterParameter: ValidationState.Error, source: this));
+            this.EntryUnderline.SetBinding(EntryUnderline.IsErrorProperty, new Binding("ValidationState", converter: new IsEqualConverter(), converterParameter: ValidationState.Error, source: this));
             this.EntryUnderline.SetBinding(EntryUnderline.IsFocusedProperty, new Binding("IsEntryFocused", source: ContentPlaceholderEntry));
-            this.EntryUnderline.SetBinding(EntryUnderline.IsSuccessProperty, new Binding("ValidationState", converter: new EqualConverter(), converterParameter: ValidationState.Success, source: this));
+            this.EntryUnderline.SetBinding(EntryUnderline.IsSuccessProperty, new Binding("ValidationState", converter: new IsEqualConverter(), converterParameter: ValidationState.Success, source: this));
             Children.Add(this.EntryUnderline);
 
             HintLabel = new Label();

@@ -1,6 +1,6 @@
-using Xamarin.Forms;
+using Microsoft.Maui.Graphics;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
+namespace SolbeLio.Maui.CoreModule.Toolbox
 {
     public abstract partial record Colors
     {
@@ -35,6 +35,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
         public static Color SurfaceWarning                 => Current.SurfaceWarningInner;
         public static Color SurfaceBackdrop                => Current.SurfaceBackdropInner;
         public static Color SurfaceBrandRewardsLight       => Current.SurfaceBrandRewardsLightInner;
+        public static Color SurfaceErrorLight              => Current.SurfaceErrorLightInner;
 
         public static Color TextPrimary                    => Current.TextPrimaryInner;
         public static Color TextDark                       => Current.TextDarkInner;
@@ -89,11 +90,80 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
         public static Color ShimmerForegroundGradientColor     => Current.ShimmerForegroundGradientColorInner;
 
         /// <summary>
+        /// What each brand theme sets (the brand records override every one).
+        /// </summary>
+        protected abstract Color BrandPrimaryInner { get; }
+        protected abstract Color BrandSecondaryInner { get; }
+        protected abstract Color BrandAltInner { get; }
+        protected abstract Color BrandRewardsInner { get; }
+        protected abstract Color SurfacePrimaryInner { get; }
+        protected abstract Color SurfaceMinimalInner { get; }
+        protected abstract Color SurfaceSecondaryInner { get; }
+        protected abstract Color SurfaceInvertInner { get; }
+        protected abstract Color SurfaceBrandPrimaryInner { get; }
+        protected abstract Color SurfaceBrandPrimaryLightInner { get; }
+        protected abstract Color SurfaceBrandSecondaryInner { get; }
+        protected abstract Color SurfaceBrandSecondaryLightInner { get; }
+        protected abstract Color SurfaceBrandAltInner { get; }
+        protected abstract Color SurfaceBrandRewardsInner { get; }
+        protected abstract Color SurfaceSuccessInner { get; }
+        protected abstract Color SurfaceErrorInner { get; }
+        protected abstract Color SurfaceWarningInner { get; }
+        protected abstract Color SurfaceBrandRewardsLightInner { get; }
+        protected abstract Color TextPrimaryInner { get; }
+        protected abstract Color TextDarkInner { get; }
+        protected abstract Color TextMediumInner { get; }
+        protected abstract Color TextLightInner { get; }
+        protected abstract Color TextInvertInner { get; }
+        protected abstract Color TextBrandPrimaryInner { get; }
+        protected abstract Color TextBrandSecondaryInner { get; }
+        protected abstract Color TextBrandAltInner { get; }
+        protected abstract Color TextBrandRewardsInner { get; }
+        protected abstract Color TextSuccessInner { get; }
+        protected abstract Color TextErrorInner { get; }
+        protected abstract Color TextLinkInner { get; }
+        protected abstract Color IconPrimaryInner { get; }
+        protected abstract Color IconDarkInner { get; }
+        protected abstract Color IconMediumInner { get; }
+        protected abstract Color IconDisabledInner { get; }
+        protected abstract Color IconInvertInner { get; }
+        protected abstract Color IconBrandPrimaryInner { get; }
+        protected abstract Color IconBrandSecondaryInner { get; }
+        protected abstract Color IconBrandRewardsInner { get; }
+        protected abstract Color IconBrandAltInner { get; }
+        protected abstract Color IconSuccessInner { get; }
+        protected abstract Color IconErrorInner { get; }
+        protected abstract Color IconWarningInner { get; }
+        protected abstract Color BorderPrimaryInner { get; }
+        protected abstract Color BorderMediumInner { get; }
+        protected abstract Color BorderLightInner { get; }
+        protected abstract Color BorderXLightInner { get; }
+        protected abstract Color BorderInvertInner { get; }
+        protected abstract Color BorderBrandPrimaryInner { get; }
+        protected abstract Color BorderBrandSecondaryInner { get; }
+        protected abstract Color BorderBrandAltInner { get; }
+        protected abstract Color BorderBrandRewardsInner { get; }
+        protected abstract Color BorderSuccessInner { get; }
+        protected abstract Color BorderErrorInner { get; }
+        protected abstract Color ComponentPrimaryBackgroundInner { get; }
+        protected abstract Color ComponentPrimaryBackgroundPressedInner { get; }
+        protected abstract Color ComponentSecondaryBackgroundInner { get; }
+        protected abstract Color ComponentSecondaryBackgroundPressedInner { get; }
+        protected abstract Color ComponentPrimaryTextInner { get; }
+        protected abstract Color ComponentSecondaryTextInner { get; }
+        protected abstract Color ComponentSurfacePrimaryInner { get; }
+
+        /// <summary>
+        /// A light error surface for a theme that sets none: the error surface itself.
+        /// </summary>
+        protected virtual Color SurfaceErrorLightInner => SurfaceErrorInner;
+
+        /// <summary>
         /// Defaults a theme may override. The backdrop hex uses eight digits, with the first pair
         /// as alpha, giving a partly transparent dark overlay.
         /// </summary>
-        protected virtual Color SurfaceBackdropInner               { get; } = Color.FromHex("#CC1E1E1E");
-        protected virtual Color ShimmerBackgroundGradientColorInner { get; } = Color.FromHex("#F8F8F8");
-        protected virtual Color ShimmerForegroundGradientColorInner { get; } = Color.FromHex("#F0F0F0");
+        protected virtual Color SurfaceBackdropInner               { get; } = Color.FromArgb("#CC1E1E1E");
+        protected virtual Color ShimmerBackgroundGradientColorInner { get; } = Color.FromArgb("#F8F8F8");
+        protected virtual Color ShimmerForegroundGradientColorInner { get; } = Color.FromArgb("#F0F0F0");
     }
 }

@@ -1,13 +1,11 @@
-using Xamarin.Forms;
+using Microsoft.Maui.Controls.Shapes;
 
-using Xamarin.Forms.PancakeView;
-
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components.BaseComponents
+namespace SolbeLio.Maui.CoreModule.Components.BaseComponents
 {
     /// <summary>
-    /// Class <see cref="RoundedPancakeView"/>.
+    /// Class <see cref="RoundedBorderView"/>.
     /// </summary>
-    public class RoundedPancakeView : PancakeView
+    public class RoundedBorderView : Border
     {
         /// <inheritdoc />
         protected override void OnPropertyChanged(string propertyName = null)
@@ -18,7 +16,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.BaseComponents
             // example, a view 40 units tall gets a corner radius of 20.
             if (propertyName == nameof(Height))
             {
-                CornerRadius = new CornerRadius(Height / 2d);
+                StrokeShape = new RoundRectangle { CornerRadius = new CornerRadius(Height / 2d) };
             }
         }
     }

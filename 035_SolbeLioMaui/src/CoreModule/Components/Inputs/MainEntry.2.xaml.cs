@@ -1,45 +1,106 @@
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Extensions;
 using System.Windows.Input;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.BaseComponents;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using Xamarin.Forms;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
+namespace SolbeLio.Maui.CoreModule.Components.Inputs
 {
     public partial class MainEntry
     {
-        public string Hint { get; set; }
+        public string Hint
+        {
+            get => (string)GetValue(HintProperty);
+            set => SetValue(HintProperty, value);
+        }
 
-        public bool IsLocked { get; set; }
+        public bool IsLocked
+        {
+            get => (bool)GetValue(IsLockedProperty);
+            set => SetValue(IsLockedProperty, value);
+        }
 
-        public ValidationState ValidationState { get; set; }
+        public ValidationState ValidationState
+        {
+            get => (ValidationState)GetValue(ValidationStateProperty);
+            set => SetValue(ValidationStateProperty, value);
+        }
 
-        public string ErrorText { get; set; }
+        public string ErrorText
+        {
+            get => (string)GetValue(ErrorTextProperty);
+            set => SetValue(ErrorTextProperty, value);
+        }
 
-        public bool HasButton { get; set; }
+        public bool HasButton
+        {
+            get => (bool)GetValue(HasButtonProperty);
+            set => SetValue(HasButtonProperty, value);
+        }
 
-        public string Prefix { get; set; }
+        public string Prefix
+        {
+            get => (string)GetValue(PrefixProperty);
+            set => SetValue(PrefixProperty, value);
+        }
 
-        public string ButtonText { get; set; }
+        public string ButtonText
+        {
+            get => (string)GetValue(ButtonTextProperty);
+            set => SetValue(ButtonTextProperty, value);
+        }
 
-        public bool IsButtonLoading { get; set; }
+        public bool IsButtonLoading
+        {
+            get => (bool)GetValue(IsButtonLoadingProperty);
+            set => SetValue(IsButtonLoadingProperty, value);
+        }
 
-        public ICommand ButtonCommand { get; set; }
+        public ICommand ButtonCommand
+        {
+            get => (ICommand)GetValue(ButtonCommandProperty);
+            set => SetValue(ButtonCommandProperty, value);
+        }
 
-        public object ButtonCommandParameter { get; set; }
+        public object ButtonCommandParameter
+        {
+            get => (object)GetValue(ButtonCommandParameterProperty);
+            set => SetValue(ButtonCommandParameterProperty, value);
+        }
 
-        public bool IsUnderlineVisible { get; set; }
+        public bool IsUnderlineVisible
+        {
+            get => (bool)GetValue(IsUnderlineVisibleProperty);
+            set => SetValue(IsUnderlineVisibleProperty, value);
+        }
 
-        public double PlaceholderHeight { get; set; }
+        public double PlaceholderHeight
+        {
+            get => (double)GetValue(PlaceholderHeightProperty);
+            set => SetValue(PlaceholderHeightProperty, value);
+        }
 
-        public string Mask { get; set; }
+        public string Mask
+        {
+            get => (string)GetValue(MaskProperty);
+            set => SetValue(MaskProperty, value);
+        }
 
-        public char UnMaskedCharacter { get; set; }
+        public char UnMaskedCharacter
+        {
+            get => (char)GetValue(UnMaskedCharacterProperty);
+            set => SetValue(UnMaskedCharacterProperty, value);
+        }
 
-        public bool IsNumericOnly { get; set; }
+        public bool IsNumericOnly
+        {
+            get => (bool)GetValue(IsNumericOnlyProperty);
+            set => SetValue(IsNumericOnlyProperty, value);
+        }
 
-        public double EntryHeight { get; set; }
+        public double EntryHeight
+        {
+            get => (double)GetValue(EntryHeightProperty);
+            set => SetValue(EntryHeightProperty, value);
+        }
 
         /// <summary>
         /// Defaults to an empty string rather than null, so the hint text is never null unless a
@@ -61,23 +122,23 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
                 defaultValue: false,
                 propertyChanged: (tuple) =>
                 {
-                    tuple.view.OnIsLockedChanged(tuple.newValue);
+                    tuple.View.OnIsLockedChanged(tuple.NewValue);
                 });
 
         /// <summary>
         /// The callback gets both the old and new state, so a transition such as leaving an error
-        /// state can be told apart from entering one. The default is Neutral, so no validation
+        /// state can be told apart from entering one. The default is NotValidated, so no validation
         /// styling applies until a state is set.
         /// </summary>
         public static readonly BindableProperty ValidationStateProperty = BindablePropertyExtensions
             .CreateBindableProperty<MainEntry, ValidationState>(
                 view => view.ValidationState,
-                defaultValue: ValidationState.Neutral,
+                defaultValue: ValidationState.NotValidated,
                 propertyChanged: tuple =>
                 {
-                    tuple.view.OnValidationStateChanged(
-                        oldState: tuple.oldValue,
-                        newState: tuple.newValue);
+                    tuple.View.OnValidationStateChanged(
+                        oldState: tuple.OldValue,
+                        newState: tuple.NewValue);
                 });
 
         public static readonly BindableProperty ErrorTextProperty = BindablePropertyExtensions
@@ -96,7 +157,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
                 defaultValue: false,
                 propertyChanged: (tuple) =>
                 {
-                    tuple.view.OnHasButtonChanged(tuple.newValue);
+                    tuple.View.OnHasButtonChanged(tuple.NewValue);
                 });
 
 
@@ -122,7 +183,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
                 defaultValue: false,
                 propertyChanged: (tuple) =>
                 {
-                    tuple.view.OnIsButtonLoadingChanged(tuple.newValue);
+                    tuple.View.OnIsButtonLoadingChanged(tuple.NewValue);
                 });
 
 

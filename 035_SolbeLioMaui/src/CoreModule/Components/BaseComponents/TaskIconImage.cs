@@ -1,14 +1,12 @@
-using NORRATEC.Extensions;
+using MITAREL.Agnostics.Extensions;
 
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Extensions;
 
 using SolbeLio.CoreModule.Helpers;
 
-using SolbeLio.Xamarin.Forms.CoreModule.Resources.Fonts;
+using SolbeLio.CoreModule.Resources.Fonts;
 
-using Xamarin.Forms;
-
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components.BaseComponents
+namespace SolbeLio.Maui.CoreModule.Components.BaseComponents
 {
     /// <summary>
     /// Class <see cref="TaskIconImage"/>.
@@ -34,7 +32,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.BaseComponents
                 nameof(FontGlyph),
                 TaskIcon.NoIcon,
                 BindingMode.OneWay,
-                changed: b => { b.bindable.FontGlyph = b.newValue; });
+                propertyChanged: b => { b.View.FontGlyph = b.NewValue; });
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TaskIconImage"/> class.

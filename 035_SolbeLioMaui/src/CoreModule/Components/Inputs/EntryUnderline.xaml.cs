@@ -1,13 +1,8 @@
-using NORRATEC.Mvvm.Xamarin.Extensions;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox.Styles;
-using SolbeLio.Xamarin.Forms.CoreModule.Extensions;
-using Animation = Xamarin.Forms.Animation;
-using BindableProperty = Xamarin.Forms.BindableProperty;
-using BindingMode = Xamarin.Forms.BindingMode;
-using Color = Xamarin.Forms.Color;
-using Easing = Xamarin.Forms.Easing;
+using NORRATEC.Mvvm.Maui.Extensions;
+using SolbeLio.Maui.CoreModule.Extensions;
+using SolbeLio.Maui.CoreModule.Toolbox;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
+namespace SolbeLio.Maui.CoreModule.Components.Inputs
 {
     public partial class EntryUnderline
     {
@@ -17,6 +12,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
         public static readonly BindableProperty IsFocusedProperty = BindablePropertyExtensions.CreateBindableProperty<EntryUnderline, bool>((view) => view.IsFocused, false, BindingMode.OneWay, null, (_tuple) => _tuple.Item1.UpdateColor());
         public static readonly BindableProperty IsErrorProperty = BindablePropertyExtensions.CreateBindableProperty<EntryUnderline, bool>((view) => view.IsError, false, BindingMode.OneWay, null, (_tuple) => _tuple.Item1.UpdateColor());
         public static readonly BindableProperty IsSuccessProperty = BindablePropertyExtensions.CreateBindableProperty<EntryUnderline, bool>((view) => view.IsSuccess, false, BindingMode.OneWay, null, (_tuple) => _tuple.Item1.UpdateColor());
+        public static readonly BindableProperty IsLockedProperty = BindablePropertyExtensions.CreateBindableProperty<EntryUnderline, bool>((view) => view.IsLocked, false, BindingMode.OneWay, null, (_tuple) => _tuple.Item1.UpdateColor());
 
         public bool IsFocused
         {
@@ -32,6 +28,14 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
         {
             get => (bool)GetValue(IsSuccessProperty);
             set => SetValue(IsSuccessProperty, value);
+        }
+        /// <summary>
+        /// A locked entry cannot be typed in, so its underline never takes the focused colour.
+        /// </summary>
+        public bool IsLocked
+        {
+            get => (bool)GetValue(IsLockedProperty);
+            set => SetValue(IsLockedProperty, value);
         }
         
         public EntryUnderline()
@@ -50,19 +54,19 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Inputs
             // Reordering them changes which colour wins when several flags are true.
             if (IsSuccess)
             {
-                underlineColor = MainEntry.SuccessUnderlineColor;
+                underlineColor = Styles.MainEntry.SuccessUnderlineColor;
             }
             else if (IsError)
             {
-                underlineColor = MainEntry.ErrorUnderlineColor;
+                underlineColor = Styles.MainEntry.ErrorUnderlineColor;
             }
-            else if (IsFocused)
+            else if (IsFocused && !IsLocked)
             {
-                underlineColor = MainEntry.FocusedUnderlineColor;
+                underlineColor = Styles.MainEntry.FocusedUnderlineColor;
             }
             else
             {
-                underlineColor = MainEntry.UnfocusedUnderlineColor;
+                underlineColor = Styles.MainEntry.UnfocusedUnderlineColor;
             }
             AnimateUnderlineColor(underlineColor);
         }
