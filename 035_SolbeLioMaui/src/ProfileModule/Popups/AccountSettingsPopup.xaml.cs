@@ -8,7 +8,6 @@ using ApiService.Core.Authentication.Enums;
 
 namespace SolbeLio.Maui.ProfileModule.Popups;
 
-[XamlFilePath("ProfileModule\\Popups\\AccountSettingsPopup.xaml")]
 public partial class AccountSettingsPopup : SolbeLioPopup<AccountSettingsViewModel>
 {
     /// <summary>

@@ -9,7 +9,6 @@ using NORRATEC.Interfaces;
 
 namespace SolbeLio.Maui.ProfileModule.Popups;
 
-[XamlFilePath("ProfileModule\\Popups\\ChangePasswordPopup.xaml")]
 public partial class ChangePasswordPopup : SolbeLioPopup<ChangePasswordViewModel, ChangePasswordResultModel>
 {
     /// <summary>

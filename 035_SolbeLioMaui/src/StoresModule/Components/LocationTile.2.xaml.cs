@@ -16,6 +16,11 @@ namespace SolbeLio.Maui.StoresModule.Components;
 public partial class LocationTile : ContentView
 {
     /// <summary>
+    /// The tile itself, under the name its bindings use as source.
+    /// </summary>
+    private LocationTile LocationTileHost;
+
+    /// <summary>
     /// Builds the tile in code; every binding uses this view as source, so the tile follows its own
     /// Location property and the commands set on it.
     /// </summary>
