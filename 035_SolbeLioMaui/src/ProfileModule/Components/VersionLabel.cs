@@ -1,6 +1,7 @@
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.Helpers;
 using SolbeLio.Maui.CoreModule.Toolbox;
+using Colors = SolbeLio.Maui.CoreModule.Toolbox.Colors;
 
 namespace SolbeLio.Maui.ProfileModule.Components;
 

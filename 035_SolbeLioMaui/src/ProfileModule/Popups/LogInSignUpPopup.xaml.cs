@@ -205,23 +205,26 @@ public partial  class LogInSignUpPopup : SolbeLioPopup<LogInSignUpViewModel>
     {
         if (isInnerView)
         {
-            new Animation()
-                .Add(0, 0.5,
+            var animation = new Animation();
+            animation.Add(0, 0.5,
                      new Animation(v => CloseIcon.Opacity = v, CloseIcon.Opacity, 0, null,
-                                   () => GoBackIcon.IsVisible = true))
-                .Add(0.5, 1,
-                     new Animation(v => GoBackIcon.Opacity = v, GoBackIcon.Opacity, 1, null, null))
+                                   () => GoBackIcon.IsVisible = true));
+            animation.Add(0.5, 1,
+                     new Animation(v => GoBackIcon.Opacity = v, GoBackIcon.Opacity, 1, null, null));
+            animation
                 .DisposeWith(_disposable)
                 .Commit(this, "HeaderImageAnimation", 16, ChangeViewAnimationDuration, null,
                         (_, _) => { CloseIcon.IsVisible = false; });
         }
         else
         {
-            new Animation().Add(0, 0.5,
+            var animation = new Animation();
+            animation.Add(0, 0.5,
                                 new Animation(v => GoBackIcon.Opacity = v, GoBackIcon.Opacity, 0, null,
-                                              () => CloseIcon.IsVisible = true))
-                           .Add(0.5, 1,
-                                new Animation(v => CloseIcon.Opacity = v, CloseIcon.Opacity, 1, null, null))
+                                              () => CloseIcon.IsVisible = true));
+            animation.Add(0.5, 1,
+                                new Animation(v => CloseIcon.Opacity = v, CloseIcon.Opacity, 1, null, null));
+            animation
                            .DisposeWith(_disposable)
                            .Commit(this, "HeaderImageAnimation", 16, ChangeViewAnimationDuration, null,
                                    (_, _) => GoBackIcon.IsVisible = false);

@@ -73,7 +73,7 @@ public partial class MyAddressesPopup : SolbeLioPopup<MyAddressesViewModel>
 	
 	private void OnStateChanged()
 	{
-		if (ViewModel.State == MyAddressesPopupState.Addresses)
+		if (ViewModel.State == MyAddressesPopupState.AddressesList)
 		{
 			MainGrid.Padding = _bottomElementPadding;
 			MyAddressesCollectionView.IsVisible = true;

@@ -10,6 +10,7 @@ using SolbeLio.Maui.CoreModule.Toolbox;
 using NORRATEC.Extensions;
 using NORRATEC.Interfaces;
 using NORRATEC.Mvvm.Maui.Extensions;
+using MITAREL.Core.Extensions;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.Xaml;
@@ -71,10 +72,10 @@ namespace SolbeLio.Maui.ProfileModule.Popups
         {
             switch (popupState)
             {
-                case MyCardsPopupState.MyCards:
+                case MyCardsPopupState.CardsListView:
                     ChangeToMyCardsView();
                     break;
-                case MyCardsPopupState.AddNewCard:
+                case MyCardsPopupState.AddNewCardView:
                     ChangeToNewCardView();
                     break;
                 default:
@@ -117,7 +118,7 @@ namespace SolbeLio.Maui.ProfileModule.Popups
             // other runs cancels the running one; the cancelled callback skips
             // OnAnimationFinished, which would otherwise hide the view that is now coming in.
             animation.Commit(this, ChangeViewAnimationName, 
-                animationFinished:((_, isCanceled) =>
+                finished:((_, isCanceled) =>
                 {
                     if (!isCanceled)
                     {
@@ -150,7 +151,7 @@ namespace SolbeLio.Maui.ProfileModule.Popups
                 new Animation(v => ConfirmNewCardButton.TranslationY = v,
                     0, ConfirmNewCardButton.Height));
             animation.Commit(this, ChangeViewAnimationName, 
-                animationFinished:((_, isCanceled) =>
+                finished:((_, isCanceled) =>
                 {
                     if (!isCanceled)
                     {
@@ -164,7 +165,7 @@ namespace SolbeLio.Maui.ProfileModule.Popups
         {
             // Reads the current state rather than the state this animation was started for; since
             // a superseded animation never reaches here, the two agree.
-            if (ViewModel.PopupState == MyCardsPopupState.AddNewCard)
+            if (ViewModel.PopupState == MyCardsPopupState.AddNewCardView)
             {
                 MyCardsView.IsVisible = false;
                 ClosePopupIconView.IsVisible = false;
@@ -185,7 +186,7 @@ namespace SolbeLio.Maui.ProfileModule.Popups
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            if(ViewModel.PopupState == MyCardsPopupState.MyCards)
+            if(ViewModel.PopupState == MyCardsPopupState.CardsListView)
             {
                 base.OnBackButtonPressed();
             }

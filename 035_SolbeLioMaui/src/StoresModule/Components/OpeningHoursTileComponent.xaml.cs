@@ -23,8 +23,8 @@ public partial class OpeningHoursTileComponent
         BindablePropertyExtensions.CreateBindableProperty<OpeningHoursTileComponent, LocationOrderingTimeInfoModel?>(
             propertyName: nameof(OrderingTimeInfo),
             defaultValue: default, 
-            bindingMode: BindingMode.OneWay, 
-            propertyChanged: tuple => tuple.instance.OnLocationOrderingTimeInfoModelChanged());
+            defaultBindingMode: BindingMode.OneWay, 
+            propertyChanged: tuple => tuple.View.OnLocationOrderingTimeInfoModelChanged());
 
     /// <summary>Время работы для заказа</summary>
     public LocationOrderingTimeInfoModel? OrderingTimeInfo

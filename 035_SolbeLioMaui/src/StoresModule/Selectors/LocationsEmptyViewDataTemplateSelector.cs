@@ -53,12 +53,12 @@ public class LocationsEmptyViewDataTemplateSelector : DataTemplateSelector
             return NoFavoritesTemplate;
         }
 
-        if (emptyReason.HasFlagFast(LocationListEmptyReason.LocationServicesAreOff))
+        if (emptyReason.HasFlagFast(LocationListEmptyReason.LocationServicesDisabled))
         {
             return LocationServicesDisabledTemplate;
         }
 
-        if (emptyReason.HasFlagFast(LocationListEmptyReason.NoLocationsFoundNearby))
+        if (emptyReason.HasFlagFast(LocationListEmptyReason.NoStoresFound))
         {
             return NoLocationsFoundTemplate;
         }
