@@ -5,7 +5,7 @@ using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Maui.Behaviors;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.CoreModule.Components.Inputs;
 using SolbeLio.Maui.CoreModule.Toolbox;

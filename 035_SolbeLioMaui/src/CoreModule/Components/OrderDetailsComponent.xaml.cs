@@ -11,7 +11,6 @@ using SolbeLio.Maui.CoreModule.Extensions;
 using SolbeLio.Maui.CoreModule.Toolbox;
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using MITAREL.Agnostics.Abstractions.Extensions;
-using MITAREL.Core.Collections.Extensions;
 
 namespace SolbeLio.Maui.CoreModule.Components;
 

@@ -1,12 +1,7 @@
-using SolbeLio.Maui.CoreModule.ViewModels.Components;
-using SolbeLio.Maui.CommonModule.ViewModels;
 using SolbeLio.Maui.CommonModule.Components;
-using SolbeLio.Maui.CoreModule.Models.PaymentMethods;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.Maui.CoreModule.Toolbox;
-using SolbeLio.CoreModule.ViewModels.IslandLayoutScreenStates;
-using SolbeLio.Maui.CoreModule.Views.IslandLayoutScreenStates;
 using SolbeLio.Maui.CoreModule.Converters;
 using ApiService.DTO.Enums;
 

@@ -3,7 +3,6 @@ using SolbeLio.Maui.HomeModule.Pages;
 using SolbeLio.Maui.OrderingModule.Pages;
 using SolbeLio.Maui.ProfileModule.Pages;
 using SolbeLio.Maui.RewardsModule.Pages;
-using SolbeLio.Maui.StoresModule.Pages;
 using SolbeLio.Maui.OrderingModule.Popups;
 using SolbeLio.OrderingModule.ViewModels;
 using SolbeLio.Maui.ProfileModule.Popups;

@@ -18,6 +18,7 @@ using SolbeLio.CoreModule.Services;
 using SolbeLio.CoreModule.Subjects;
 using SolbeLio.CoreModule.Validators;
 using SolbeLio.CoreModule.ViewModels;
+using SolbeLio.CoreModule.ViewModels.ComponentViewModels;
 using SolbeLio.CoreModule.Workers;
 using SolbeLio.Maui.CoreModule.Modules.IContainers;
 using SolbeLio.Maui.CoreModule.Popups;
@@ -132,6 +133,16 @@ namespace SolbeLio.Maui.CoreModule.Modules
     [Register(typeof(ContactReasonsSubject), Scope.SingleInstance,
         typeof(ContactReasonsSubject))]
     [Register(typeof(SolbeLioSurveyService), typeof(ISolbeLioSurveyService))]
+    [Register(typeof(SolbeLioWalletBalanceSubject), Scope.SingleInstance,
+        typeof(SolbeLioWalletBalanceSubject), typeof(IClearCache))]
+    [Register(typeof(SolbeLioMemberAddressesSubject), Scope.SingleInstance,
+        typeof(SolbeLioMemberAddressesSubject), typeof(IClearCache))]
+    [Register(typeof(RecentDeliveryAddressesSubject), Scope.SingleInstance,
+        typeof(RecentDeliveryAddressesSubject), typeof(IClearCache))]
+    [Register(typeof(SolbeLioOrderTypesSubject), Scope.SingleInstance,
+        typeof(SolbeLioOrderTypesSubject), typeof(IClearCache))]
+    [Register(typeof(SolbeLioAccountProviderService), typeof(ISolbeLioAccountProviderService))]
+    [Register(typeof(NearbyAddressComponentViewModel))]
 
     //Assignments
     [Register(typeof(LatestOrderAssignment))]
@@ -145,6 +156,9 @@ namespace SolbeLio.Maui.CoreModule.Modules
     [Register(typeof(SolbeLioNutritionalPreferencesAssignment))]
     [Register(typeof(VirtualBrandAssignment))]
     [Register(typeof(ContactReasonsAssignment))]
+    [Register(typeof(MemberDeliveryAddressesAssignment))]
+    [Register(typeof(SolbeLioWalletBalanceAssignment))]
+    [Register(typeof(SolbeLioOrderTypesAssignment))]
 
     //Workers
     [Register(typeof(CurrentOrderTimeoutBackgroundWorker), Scope.SingleInstance, typeof(IBackgroundWorker))]
@@ -248,6 +262,12 @@ namespace SolbeLio.Maui.CoreModule.Modules
             services.AddSingletonServiceUsingContainer<SolbeLioNutritionalPreferencesSubject>(container);
             services.AddSingletonServiceUsingContainer<ContactReasonsSubject>(container);
             services.AddTransientServiceUsingContainer<ISolbeLioSurveyService>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioWalletBalanceSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioMemberAddressesSubject>(container);
+            services.AddSingletonServiceUsingContainer<RecentDeliveryAddressesSubject>(container);
+            services.AddSingletonServiceUsingContainer<SolbeLioOrderTypesSubject>(container);
+            services.AddTransientServiceUsingContainer<ISolbeLioAccountProviderService>(container);
+            services.AddTransientServiceUsingContainer<NearbyAddressComponentViewModel>(container);
 
             services.AddTransientServiceUsingContainer<LatestOrderAssignment>(container);
             services.AddTransientServiceUsingContainer<LoyaltyProgramsAssignment>(container);
@@ -260,6 +280,9 @@ namespace SolbeLio.Maui.CoreModule.Modules
             services.AddTransientServiceUsingContainer<SolbeLioNutritionalPreferencesAssignment>(container);
             services.AddTransientServiceUsingContainer<VirtualBrandAssignment>(container);
             services.AddTransientServiceUsingContainer<ContactReasonsAssignment>(container);
+            services.AddTransientServiceUsingContainer<MemberDeliveryAddressesAssignment>(container);
+            services.AddTransientServiceUsingContainer<SolbeLioWalletBalanceAssignment>(container);
+            services.AddTransientServiceUsingContainer<SolbeLioOrderTypesAssignment>(container);
 
             services.AddTransientServiceUsingContainer<ISolbeLioOrderQueueService>(container);
         }

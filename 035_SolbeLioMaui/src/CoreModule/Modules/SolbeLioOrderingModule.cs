@@ -22,16 +22,16 @@ namespace SolbeLio.Maui.CoreModule.Modules
     // Scope.SingleInstance are built once per container and shared. Types without a scope get a
     // new instance on each resolution. The module registers itself as IMicrosoftDIConfigurator so
     // that RegisterServices below can be invoked through that interface.
-    [Register(typeof(SolbeLioOrderingModule), Scope.SingleInstance, registrationTypes: new Type[] {
+    [Register(typeof(SolbeLioOrderingModule), Scope.SingleInstance, registerAs: new Type[] {
         typeof(MITAREL.DependencyInjection.Abstractions.Interfaces.IMicrosoftDIConfigurator)})]
-    [Register(typeof(SolbeLioReorderingService), Scope.SingleInstance, registrationTypes: new Type[] {
+    [Register(typeof(SolbeLioReorderingService), Scope.SingleInstance, registerAs: new Type[] {
         typeof(ISolbeLioReorderingService)})]
     [Register(typeof(SolbeLioCurrentOrder), Scope.SingleInstance)]
     [Register(typeof(SelectedPaymentMethodSubject), Scope.SingleInstance)]
-    [Register(typeof(FavouriteProductsSubject), Scope.SingleInstance, registrationTypes: new Type[] {
+    [Register(typeof(FavouriteProductsSubject), Scope.SingleInstance, registerAs: new Type[] {
         typeof(FavouriteProductsSubject),
         typeof(MITAREL.PersistentStorage.Abstractions.IClearCache)})]
-    [Register(typeof(FavouriteMenuFlowsSubject), Scope.SingleInstance, registrationTypes: new Type[] {
+    [Register(typeof(FavouriteMenuFlowsSubject), Scope.SingleInstance, registerAs: new Type[] {
         typeof(FavouriteMenuFlowsSubject),
         typeof(MITAREL.PersistentStorage.Abstractions.IClearCache)})]
     [Register(typeof(SolbeLioOnlineMenusSubject), Scope.SingleInstance)]
@@ -82,13 +82,13 @@ namespace SolbeLio.Maui.CoreModule.Modules
     [Register(typeof(LocationConfigComponentViewModel))]
     [Register(typeof(SelectPickUpTimeComponentViewModel))]
 
-    [Register(typeof(SolbeLioMenuFlowService), registrationTypes: new Type[] {
+    [Register(typeof(SolbeLioMenuFlowService), registerAs: new Type[] {
         typeof(ISolbeLioMenuFlowService)})]
 
-    [Register(typeof(SolbeLioProductService), registrationTypes: new Type[] {
+    [Register(typeof(SolbeLioProductService), registerAs: new Type[] {
         typeof(ISolbeLioProductService)})]
 
-    [Register(typeof(SolbeLioMenuFlowBusinessLogic), registrationTypes: new Type[] {
+    [Register(typeof(SolbeLioMenuFlowBusinessLogic), registerAs: new Type[] {
         typeof(ISolbeLioMenuFlowBusinessLogic)})]
 
     [Register(typeof(FavouriteMenuFlowsAssignment))]
@@ -99,13 +99,13 @@ namespace SolbeLio.Maui.CoreModule.Modules
     [Register(typeof(AddFavouriteProductAssignment))]
     [Register(typeof(SolbeLioOnlineMenusAssignment))]
 
-    [Register(typeof(SolbeLioFavoritesService), registrationTypes: new Type[] {
+    [Register(typeof(SolbeLioFavoritesService), registerAs: new Type[] {
         typeof(ISolbeLioFavoritesService)})]
 
-    [Register(typeof(CancelOrderService), registrationTypes: new Type[] {
+    [Register(typeof(CancelOrderService), registerAs: new Type[] {
         typeof(ICancelOrderService)})]
 
-    [Register(typeof(SolbeLioUpsellService), registrationTypes: new Type[] {
+    [Register(typeof(SolbeLioUpsellService), registerAs: new Type[] {
         typeof(ISolbeLioUpsellService)})]
 
     [Register(typeof(UpsellMenuFlowPopup))]

@@ -5,6 +5,7 @@ using SolbeLio.Maui.CoreModule.Modules.IContainers;
 using SolbeLio.Maui.ProfileModule.Popups;
 using SolbeLio.Maui.StoresModule.Popups;
 using SolbeLio.ProfileModule.ViewModels;
+using SolbeLio.ProfileModule.ViewModels.ComponentViewModels;
 using SolbeLio.StoresModule.ViewModels;
 using MITAREL.DependencyInjection.Abstractions.Basics;
 using MITAREL.DependencyInjection.Abstractions.Interfaces;
@@ -48,6 +49,7 @@ namespace SolbeLio.Maui.CoreModule.Modules;
 [Register(typeof(ChangeStoreViewModel))]
 [Register(typeof(MyAddressesPopup))]
 [Register(typeof(MyAddressesViewModel))]
+[Register(typeof(AddNewAddressComponentViewModel))]
 public class SolbeLioProfileModule : MicrosoftDIConfigurator<ISolbeLioProfileContainer>
 {
     /// <summary>
@@ -101,5 +103,6 @@ public class SolbeLioProfileModule : MicrosoftDIConfigurator<ISolbeLioProfileCon
         services.AddTransientServiceUsingContainer<ChangeStoreViewModel>(container);
         services.AddTransientServiceUsingContainer<MyAddressesPopup>(container);
         services.AddTransientServiceUsingContainer<MyAddressesViewModel>(container);
+        services.AddTransientServiceUsingContainer<AddNewAddressComponentViewModel>(container);
     }
 }

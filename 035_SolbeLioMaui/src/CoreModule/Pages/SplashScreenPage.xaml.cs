@@ -12,8 +12,6 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.ViewModels;
 using SolbeLio.Maui.CoreModule.Components.Onboarding;
-using SolbeLio.Maui.CoreModule.Interfaces;
-using SolbeLio.Maui.HomeModule.Toolbox;
 using MITAREL.Core.Abstractions;
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Abstractions.Interfaces;

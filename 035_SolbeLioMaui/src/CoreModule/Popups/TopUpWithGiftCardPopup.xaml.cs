@@ -3,7 +3,6 @@ using SolbeLio.Maui.CoreModule.BaseObjects;
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.Maui.CoreModule.PlatformServices;
 using DynamicData.Binding;
 using NORRATEC.Interfaces;
 using ReactiveUI;

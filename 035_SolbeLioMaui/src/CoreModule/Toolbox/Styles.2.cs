@@ -1,4 +1,3 @@
-using MITAREL.Core.Toolbox;
 
 namespace SolbeLio.Maui.CoreModule.Toolbox
 {

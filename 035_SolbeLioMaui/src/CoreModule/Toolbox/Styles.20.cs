@@ -2,15 +2,8 @@
 #pragma warning disable CS1573
 
 using CommunityToolkit.Maui.Markup;
-using SolbeLio.Maui.CoreModule.Resources;
-using Microsoft.Maui.Controls.Markup;
 using Microsoft.Maui.Controls.Shapes;
-using SolbeLio.Core.Interfaces;
-using Typography = SolbeLio.Maui.CoreModule.Resources.Typography;
-using SolbeLio.BusinessLogic.Core;
-using SolbeLio.Maui.ApplicationModule;
 using Color = Microsoft.Maui.Graphics.Color;
-using SolbeLio.Core;
 
 namespace SolbeLio.Maui.CoreModule.Toolbox;
 

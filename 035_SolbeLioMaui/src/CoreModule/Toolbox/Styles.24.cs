@@ -1,7 +1,6 @@
 using Microsoft.Maui;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls;
-using SolbeLio.Maui.General.Resources.Styles;
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 namespace SolbeLio.Maui.CoreModule.Toolbox;

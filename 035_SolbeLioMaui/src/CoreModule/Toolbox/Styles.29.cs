@@ -2,16 +2,11 @@ using NORRATEC.Maui;
 using Syncfusion.Maui.Buttons;
 using System.Reactive.Linq;
 using SF = Microsoft.Maui.Controls;
-using SolbeLio.Maui.Effects;
-using SolbeLio.Maui.Converters;
-using SolbeLio.Maui.Converters.Expanders;
-using SolbeLio.Maui.Effects.Triggers;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Syncfusion.Maui.Core;
 using SkiaSharp.Views.Maui;
 using SolbeLio.Maui.CoreModule.Services;
-using static SolbeLio.Maui.CoreModule.OrderOptionsModule.Views.DeliveryAddressMapView;
 using static Microsoft.Maui.Storage.FileSystem;
 
 namespace SolbeLio.Maui.CoreModule.Toolbox;

@@ -1,5 +1,4 @@
 using Microsoft.Maui.Controls.Shapes;
-using SolbeLio.Maui.CoreModule.Toolbox.Themes;
 
 namespace SolbeLio.Maui.CoreModule.Toolbox;
 

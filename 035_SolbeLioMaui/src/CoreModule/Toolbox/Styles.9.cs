@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Core.Views;
 using Microsoft.Maui.Graphics;
 
 namespace SolbeLio.Maui.CoreModule.Toolbox;

@@ -3,11 +3,8 @@ using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Shapes;
 using SkiaSharp.Extended.UI.Controls;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Interfaces.Toolbox;
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
-using SolbeLio.Maui.CoreModule.Components.Expanders;
-using SolbeLio.Maui.CoreModule.Toolbox.Helpers;
 
 namespace SolbeLio.Maui.CoreModule.Components.Inputs;
 

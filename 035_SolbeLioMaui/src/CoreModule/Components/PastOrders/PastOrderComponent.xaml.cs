@@ -2,10 +2,8 @@ using Syncfusion.Maui.Expander;
 using System.Windows.Input;
 using Microsoft.Maui.Controls;
 using NORRATEC.Mvvm.Maui.Extensions;
-using NORRATEC.Mvvm.Maui.Toolbox.Extensions.Helpers;
 using SolbeLio.CoreModule.Models;
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
-using ApiService.DTO.PaymentMethod;
 using static NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions;
 
 namespace SolbeLio.Maui.CoreModule.Components.PastOrders;
