@@ -19,6 +19,7 @@ using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.Maui.CoreModule.Helpers;
 using SolbeLio.Maui.CoreModule.Initializers;
 using SolbeLio.Maui.CoreModule.Toolbox;
+using Colors = SolbeLio.Maui.CoreModule.Toolbox.Colors;
 using SolbeLio.OrderingModule.Subjects;
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Agnostics.Abstractions.Interfaces;

@@ -16,7 +16,7 @@ public partial class MobileNumberEntry : EntryBase
 	#region Methods
 	/// <summary>
 	/// Builds the fade-out half of a state change; the fade-in half comes from
-	/// GetFadeInNewControlsAnimation. Unvalidated has nothing to fade, so it yields an empty
+	/// GetFadeInNewControlsAnimation. NotValidated has nothing to fade, so it yields an empty
 	/// animation that child animations can still be added to.
 	/// </summary>
 	private Animation GetFadeOutOldControlsAnimation(ValidationState oldValidationState, ValidationState newValidationState)
@@ -24,7 +24,7 @@ public partial class MobileNumberEntry : EntryBase
 		Animation animation;
 		switch (oldValidationState)
 		{
-			case ValidationState.InProgress:
+			case ValidationState.Validating:
 				animation = new Animation(
 					v => { LoaderContainer.Opacity = v; },
 					LoaderContainer.Opacity,
@@ -39,7 +39,7 @@ public partial class MobileNumberEntry : EntryBase
 					});
 
 				break;
-			case ValidationState.Valid:
+			case ValidationState.Success:
 				animation = new Animation(
 					v => { GreenTickImage.Opacity = v; },
 					GreenTickImage.Opacity,
@@ -66,7 +66,7 @@ public partial class MobileNumberEntry : EntryBase
 
 				break;
 
-			case ValidationState.Unvalidated:
+			case ValidationState.NotValidated:
 				animation = new Animation();
 				break;
 			default:
@@ -103,7 +103,7 @@ public partial class MobileNumberEntry : EntryBase
 		Animation animation;
 		switch (newValidationState)
 		{
-			case ValidationState.InProgress:
+			case ValidationState.Validating:
 				// The control must be visible before its opacity animates, otherwise the fade-in
 				// would not be seen.
 				LoaderContainer.IsVisible = true;
@@ -113,7 +113,7 @@ public partial class MobileNumberEntry : EntryBase
 					1);
 
 				break;
-			case ValidationState.Valid:
+			case ValidationState.Success:
 				GreenTickImage.IsVisible = true;
 				animation = new Animation(
 					v => { GreenTickImage.Opacity = v; },
@@ -132,8 +132,8 @@ public partial class MobileNumberEntry : EntryBase
 
 				break;
 
-			case ValidationState.Unvalidated:
-				// Unvalidated fades out both the error and the tick, since either one may still be
+			case ValidationState.NotValidated:
+				// NotValidated fades out both the error and the tick, since either one may still be
 				// showing.
 				animation = new Animation();
 

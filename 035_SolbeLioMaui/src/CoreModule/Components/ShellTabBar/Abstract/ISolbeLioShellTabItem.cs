@@ -1,7 +1,6 @@
 using System.ComponentModel;
-using Xamarin.Forms;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components.ShellTabBar.Abstract
+namespace SolbeLio.Maui.CoreModule.Components.ShellTabBar.Abstract
 {
     /// <summary>
     /// This only hides the interface from editor completion lists; it stays public and can still be
