@@ -65,15 +65,15 @@ public class ProfilePageGuestView : ContentView
                             .IsExternalLink(true)
                             .Bind(ProfileTabListElementComponent.CommandProperty, static (ProfileViewModel b) => b.OpenExternalLinkCommand)
                             .CommandParameter(ExternalUrlResourcesBase.LegalExternalUrl),
-                        new ContentView()
-                            .CenterHorizontal()
-                            .Margin(0, 10)
-                            .Bind(VisualElement.IsVisibleProperty, static (ProfileViewModel b) => b.IsLoggingEnabled)
-                            .Content(
-                                new SmallPillButton()
+                        new ContentView
+                            {
+                                Content = new SmallPillButton { Text = "Share log file" }
                                     .CenterHorizontal()
                                     .Bind(SmallPillButton.CommandProperty, static (ProfileViewModel b) => b.ShareLogFileCommand)
-                                    .Text("Share log file")),
+                            }
+                            .CenterHorizontal()
+                            .Margin(0, 10)
+                            .Bind(VisualElement.IsVisibleProperty, static (ProfileViewModel b) => b.IsLoggingEnabled),
                         new VersionLabel()
                             .Margin(0,12,0,24)
                     }
