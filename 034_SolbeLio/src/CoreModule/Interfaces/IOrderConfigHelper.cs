@@ -1,4 +1,3 @@
-using NORRATEC.Core.Interfaces;
 using SolbeLio.CoreModule.Models;
 
 namespace SolbeLio.CoreModule.Interfaces;
@@ -8,5 +7,5 @@ public interface IOrderConfigHelper
     /// <summary>
     /// The bool result reports whether the order was started from the config.
     /// </summary>
-    Task<bool> StartOrderAsync(OrderConfigModel orderConfig);
+    Task<bool> StartOrderAsync(OrderConfigModel orderConfig = default);
 }

@@ -2,7 +2,6 @@ using ApiService.Services.Subjects;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Mvvm.Interfaces;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Exceptions;
 using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Models;
@@ -95,7 +94,7 @@ namespace SolbeLio.CoreModule.Services
                 }
 
                 return await _popupService.ShowPopupAsync<SeatOrderingScannerViewModel, TableOrderingScannerNavigationModel, TableOrderingScannerResultModel>(
-                    new TableOrderingScannerNavigationModel(tableOrderingType, false, null));
+                    new TableOrderingScannerNavigationModel(tableOrderingType, false, null, null));
             }
             catch (Exception e)
             {

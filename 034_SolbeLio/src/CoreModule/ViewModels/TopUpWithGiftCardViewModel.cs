@@ -1,6 +1,6 @@
 using System;
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -15,7 +15,6 @@ using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Logging.Extensions;
 using MITAREL.Agnostics.Abstractions.Extensions;
 
 namespace SolbeLio.CoreModule.ViewModels
@@ -228,7 +227,7 @@ namespace SolbeLio.CoreModule.ViewModels
             
             // The wallet refresh is not awaited, so the popup closes and the success toast shows
             // without waiting for the new balance.
-            _asyncHelper.FireTaskAndForget(() => _solbeLioWalletBalanceAssignment.GetWalletBalanceAsync(forceRefresh: true));
+            _asyncHelper.FireTaskAndForget(() => _solbeLioWalletBalanceAssignment.GetWalletBalanceAsync(CancellationToken.None, forceRefresh: true));
             // The popup closes before the toast, which is shown at shell level so it is still seen
             // after the popup is gone.
             OnClosePopupCommand();

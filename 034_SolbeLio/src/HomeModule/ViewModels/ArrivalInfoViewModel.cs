@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -12,7 +12,6 @@ using NORRATEC.Mvvm.BaseObjects;
 using NORRATEC.Mvvm.Interfaces;
 using ReactiveUI;
 using MITAREL.Agnostics.Abstractions.Extensions;
-using MITAREL.Core.Abstractions.Extensions;
 using MITAREL.Core.Collections.Concurrent;
 using SolbeLio.CommonModule.Enums;
 using SolbeLio.CoreModule.Enums;
@@ -282,7 +281,7 @@ public class ArrivalInfoViewModel : NorratecPopupViewModelBase<ArrivalInfoResult
     private static IEnumerable<ArrivalDetailDesignModel> CreateArrivalDetailsDesignModels(IEnumerable<MessageOnArrivalDetailToCollectModel> detailsToCollect)
     {
         return detailsToCollect
-               .Where(details => details.DataType != MessageOnArrivalType.Custom) // Not supported in mobile apps.
+               .Where(details => Enum.IsDefined(details.DataType)) // Other (custom) types are not supported in mobile apps.
                .Select(detail => new ArrivalDetailDesignModel(detail));
     }
 }

@@ -1,4 +1,6 @@
 using SolbeLio.OrderingModule.Models.OnlineMenu;
+using BusinessLogic.Core.Enums;
+using MITAREL.Analytics.Abstractions.Models;
 
 namespace SolbeLio.OrderingModule.Extensions;
 
@@ -14,7 +16,7 @@ public static class OnlineMenuItemModelExtensions
             solbeLioOnlineMenuItemModel.Type switch
             {
                 NorratecCartItemType.Product => solbeLioOnlineMenuItemModel.ProductId,
-                NorratecCartItemType.DealOrComboOrMenuFlow or NorratecCartItemType.Deal => solbeLioOnlineMenuItemModel.MenuFlowId,
+                NorratecCartItemType.MenuFlow => solbeLioOnlineMenuItemModel.MenuFlowId,
                 _ => throw new ArgumentOutOfRangeException(nameof(solbeLioOnlineMenuItemModel.Type), solbeLioOnlineMenuItemModel.Type, $"{solbeLioOnlineMenuItemModel.Type} is not supported"),
             },
             solbeLioOnlineMenuItemModel.ProductName,

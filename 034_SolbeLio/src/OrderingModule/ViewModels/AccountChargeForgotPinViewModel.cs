@@ -8,10 +8,8 @@ using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Subjects;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.NavigationModels;
-using MITAREL.Common.Extensions;
-using MITAREL.Core.Abstractions.Extensions;
 using MITAREL.Core.Extensions;
 
 namespace SolbeLio.OrderingModule.ViewModels;
@@ -106,7 +104,7 @@ public class AccountChargeForgotPinViewModel : NorratecPopupViewModelBase<Accoun
         // case-sensitive, and reads Email at validation time rather than the throttled value.
         EmailAddressValidationStatus = RegexMasks.EmailValidationRegex.IsMatch(signUpEmailAddress) && _solbeLioMemberSubject.Value.Email == Email
             ? ValidationState.Success
-            : ValidationState.Failure;
+            : ValidationState.Error;
 
         // The error text depends on Email and not on a stored field, so it is refreshed after each
         // validation.

@@ -8,7 +8,6 @@ using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.BaseObjects;
 using NORRATEC.Mvvm.Interfaces;
 
-using MITAREL.Common.Exceptions;
 using MITAREL.Core;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Extensions;
@@ -17,7 +16,7 @@ using SolbeLio.CommonModule.Enums;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces.Services;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Tools;
+using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.ProfileModule.NavigationModels;
 
 namespace SolbeLio.ProfileModule.ViewModels;
@@ -100,7 +99,7 @@ public sealed class ForgotPasswordViewModel : NorratecPopupViewModelBase, IDispo
                                         .Do(_ => EmailAddressValidationStatus = ValidationState.Validating)
                                         .Subscribe(email => EmailAddressValidationStatus = RegexMasks.EmailValidationRegex.IsMatch(email)
                                                                                                ? ValidationState.Success
-                                                                                               : ValidationState.Failed);
+                                                                                               : ValidationState.Error);
     }
 
     private async Task OnResetPasswordCommandAsync()
@@ -118,8 +117,7 @@ public sealed class ForgotPasswordViewModel : NorratecPopupViewModelBase, IDispo
                 _notificationToasterManager.ShowNotificationAsync(
                     ToasterState.Error,
                     TextResources.GenericErrorText,
-                    onCloseCommand: null,
-                    displayIn: NotificationToasterType.Popup
+                    type: NotificationToasterType.Popup
                 )
             );
         }

@@ -13,7 +13,6 @@ using SolbeLio.CoreModule.Extensions;
 using SolbeLio.CoreModule.Interfaces;
 using MITAREL.Agnostics.BaseObjects;
 using MITAREL.Core.Extensions;
-using MITAREL.Core.Logging.Extensions;
 using ApiService.DTO.Enums;
 using ApiService.Services.Subjects;
 using NORRATEC.Extensions;
@@ -114,7 +113,7 @@ namespace SolbeLio.CoreModule.ViewModels.ComponentViewModels
 
             // Make sure that the subsequent logic is done only when we need to refetch the address model.
             if (!IsGeolocationEnabled
-                || !_apiInfoSubject.Value.HasFeature(Feature.ServicePoint)
+                || !_apiInfoSubject.Value.HasFeature(Feature.Delivery)
                 || (_lastKnownPosition is not null
                     && _lastKnownPosition.GetDistanceToTarget(position) <= 0.100000)) 
             {

@@ -1,3 +1,7 @@
+using ApiService.DTO.MenuFlow;
+using BusinessLogic.Core.Models.MenuFlow;
+using NORRATEC.Mvvm.Models;
+using SolbeLio.OrderingModule.Models.OnlineMenu;
 namespace SolbeLio.OrderingModule.Models.MenuFlow;
 
 /// <summary>
@@ -69,7 +73,7 @@ public sealed class SolbeLioMenuFlow : NorratecMenuFlow
     {
         if (currentPage.ProductsQuantity == currentPage.PageMaxQuantity)
         {
-            if (SolbeLioVisiblePages.ElementAtOrDefault(SolbeLioVisiblePages.IndexOf(currentPage) + 1) is { } nextPage)
+            if (SolbeLioVisiblePages.ElementAtOrDefault(SolbeLioVisiblePages.ToList().IndexOf(currentPage) + 1) is { } nextPage)
             {
                 // A completed page closes only when the next page is required; if the next page is
                 // optional the current one stays open and the next stays closed.

@@ -1,8 +1,6 @@
-using BusinessLogic.Core.Models.OnlineMenu.Enums;
 using BusinessLogic.Core.Models.Product;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Validation;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using MITAREL.Agnostics.Extensions;
@@ -113,6 +111,15 @@ namespace SolbeLio.OrderingModule.Models.Product
         protected override NorratecProductExtraSection CreateExtra(ProductRecipeOptionalIngredientGroupModel productRecipeOptionalIngredientGroupModel)
         {
             return new SolbeLioProductExtraSection(productRecipeOptionalIngredientGroupModel);
+        }
+
+        /// <summary>
+        /// The size takes this product's price override and price change, as its price is worked
+        /// out the same way.
+        /// </summary>
+        protected override NorratecProductSizingOption CreateSizingOption(ProductRecipeModel productSizing, ProductSizeOption sizeOption)
+        {
+            return new SolbeLioSizingOption(productSizing, sizeOption, PriceOverride.HasValue, PriceChangeMode, PriceChangeValue);
         }
     }
 }
