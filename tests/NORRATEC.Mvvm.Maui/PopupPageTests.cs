@@ -4,6 +4,8 @@ using NORRATEC.Mvvm.Interfaces.Maui.Abstractions;
 
 namespace Tests.NORRATEC.Mvvm.Maui;
 
+// Applications made here become Application.Current: one at a time with the other tests that set it.
+[Collection(nameof(Application.Current))]
 public class PopupPageTests
 {
     private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(5);
