@@ -1,3 +1,8 @@
+using System.Globalization;
+using CommunityToolkit.Maui.Converters;
+using SolbeLio.CoreModule.Models;
+using SolbeLio.CoreModule.Resources;
+
 namespace SolbeLio.Maui.HomeModule.Converters;
 
 [AcceptEmptyServiceProvider]

@@ -1,3 +1,8 @@
+using System.Globalization;
+using ApiService.DTO.Enums;
+using CommunityToolkit.Maui.Converters;
+using SolbeLio.CoreModule.Resources;
+
 namespace SolbeLio.Maui.HomeModule.Converters;
 
 public class DeliverableActionToTextConverter : BaseConverterOneWay<DeliverableAction, string>

@@ -1,3 +1,8 @@
+using System.Globalization;
+using CommunityToolkit.Maui.Converters;
+using DynamicData;
+using SolbeLio.HomeModule.Enums;
+
 namespace SolbeLio.Maui.HomeModule.Converters;
 
 public class MemberViewLastSectionToHideDividerConverter : BaseConverterOneWay<IEnumerable<HomePageMemberSection>, bool, HomePageMemberSection>

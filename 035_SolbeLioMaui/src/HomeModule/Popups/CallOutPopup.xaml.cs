@@ -1,6 +1,5 @@
 using NORRATEC.Interfaces;
 using NORRATEC.Mvvm.BaseObjects;
-using SolbeLio.CoreModule.StyleModels;
 using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.HomeModule.NavigationModels;
 using SolbeLio.HomeModule.ViewModels;

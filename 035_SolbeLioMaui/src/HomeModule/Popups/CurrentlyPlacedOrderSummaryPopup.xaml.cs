@@ -1,8 +1,6 @@
 using NORRATEC.Interfaces;
 
 using SolbeLio.Maui.CoreModule.BaseObjects;
-using SolbeLio.Maui.CoreModule.Controls;
-using SolbeLio.Maui.CoreModule.Models;
 using SolbeLio.HomeModule.ViewModels;
 
 namespace SolbeLio.Maui.HomeModule.Popups;

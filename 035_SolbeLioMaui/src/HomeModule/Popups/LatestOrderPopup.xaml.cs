@@ -3,25 +3,16 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Devices;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Interfaces;
-using NORRATEC.Mvvm.Interfaces.Common;
-using SolbeLio.CoreModule.SpecializedServices.Maui;
 using SolbeLio.HomeModule.Services;
-using SolbeLio.HomeModule.Views;
 using Microsoft.Maui.Layouts;
-using CoreResources = SolbeLio.CoreModule.Resources.Strings;
-using SolbeLio.CoreModule.BusinessLogic.Business;
-using SolbeLio.CoreModule.Components.Actions;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.HomeModule.NavigationModels;
 using SolbeLio.HomeModule.ViewModels;
 using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.Maui.CoreModule.Components.PastOrders;
-using SolbeLio.Maui.CoreModule.Controls;
 using SolbeLio.Maui.CoreModule.Converters;
-using SolbeLio.Maui.CoreModule.Converters.GeneralConverters;
 using SolbeLio.Maui.CoreModule.Extensions;
 using SolbeLio.Maui.CoreModule.Helpers;
-using SolbeLio.Maui.CoreModule.Infrastructure;
 
 #nullable disable
 

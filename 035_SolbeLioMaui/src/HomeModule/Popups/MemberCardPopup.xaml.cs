@@ -1,8 +1,6 @@
 #region Usings
 
 using NORRATEC.Interfaces;
-using Mopups.Extensions;
-using SolbeLio.Core.Helpers;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.HomeModule.ViewModels;
 using SolbeLio.Maui.CoreModule.BaseObjects;

@@ -11,7 +11,7 @@ using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Core.Abstractions;
 using MITAREL.Core.Abstractions.Enums;
 
-using Styles = SolbeLio.Maui.CoreModule.Toolbox.Styles.SmallRewardsStatusComponent;
+using ToolboxStyles = SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 namespace SolbeLio.Maui.RewardsModule.Components;
 
@@ -21,6 +21,10 @@ public class SmallRewardsStatusComponent : ContentView
     public static readonly BindableProperty RewardsCountProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, int>(view => view.RewardsCount, propertyChanged: tuple => tuple.bindable.OnRewardsCountPropertyChanged());
     public static readonly BindableProperty IsRewardsEnabledProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, bool>(view => view.IsRewardsEnabled);
     public static readonly BindableProperty CommandProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, System.Windows.Input.ICommand>(view => view.Command, propertyChanged: tuple => tuple.bindable.OnCommandPropertyChanged());
+    /// <summary>
+    /// The component's style record; the name shadows the Toolbox Styles type inside this class.
+    /// </summary>
+    private static ToolboxStyles.SmallRewardsStatusComponentStyle Styles => ToolboxStyles.SmallRewardsStatusComponent;
     private const int MinimalLoyaltyProgramsCount = 1;
     private readonly CompositeDisposable _disposable;
     private ViewZoomingOutAnimationPressedBehavior? _viewZoomingOutAnimationPressedBehavior;

@@ -1,4 +1,3 @@
-using ApiService.DTO.RequestDTOs;
 using NORRATEC.Interfaces.Models;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;

@@ -4,8 +4,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
-using NORRATEC.Core.Extensions;
-using NORRATEC.Core.Toolbox;
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Interfaces.Maui;
 using NORRATEC.Mvvm.Maui.Extensions;
@@ -17,56 +15,19 @@ using SolbeLio;
 
 using System.Numerics;
 
-using NORRATEC.Interfaces.Components;
 
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 
-using NORRATEC.Mvvm.Interfaces.Maui.Navigation;
 
-using SolbeLio.Maui.CoreModule.ViewModels;
-using SolbeLio.Maui.HomeModule.PageViewModels;
 
-using ApiService.DTO.Calendar;
 using ApiService.DTO.Member;
-using NORRATEC.Maui.Extensions;
-using NORRATEC.Maui.Extensions.CollectionView;
-using NORRATEC.Mvvm.Interfaces.Maui.Components;
-using NORRATEC.Mvvm.Interfaces.Maui.Components.Factories;
 using NORRATEC.Mvvm.Maui.Controls;
-using NORRATEC.Mvvm.Maui.Navigation;
-using NORRATEC.Mvvm.Observable;
-using NORRATEC.Services.Maui.WindowManagement;
-using NORRATEC.Services.Navigation;
 using Microsoft.Maui.Layouts;
 using System.Windows.Input;
-using ApiService.DTO.Base;
-using SolbeLio.Maui.CoreModule.Controls.MemberAuthentication;
-using SolbeLio.Maui.CoreModule.Controls.PublicPictures;
-using NORRATEC.Core.Constants;
-using SolbeLio.Core.ViewModels;
-using SolbeLio.Maui.HomeModule.Controls;
-using SolbeLio.Core.Abstractions;
-using SolbeLio.Maui.HomeModule.Components.OpenCalendar;
-using BusinessLogic.Interfaces.Calendar;
-using NORRATEC.Mvvm.Maui.Services.WindowManagement.WindowPositions;
-using NORRATEC.Common.Helpers;
 using NORRATEC.Interfaces;
 using NORRATEC.Services;
-using SolbeLio.Maui.HomeModule.Controls.CalendarPickerControl.CurrentVisitListElement;
-using NORRATEC.Mvvm.Maui.Services.WindowManagement;
-using SolbeLio.Core.Models;
-using SolbeLio.Core.Abstractions.Services;
-using SolbeLio.Maui.HomeModule.ViewModels;
 using SolbeLio.Maui.HomeModule.Components.CurrentlyPlacedOrderSummary;
-using SolbeLio.Core.Models.Calendars.Calendar;
-using SolbeLio.Core.ViewModels.CalendarItemListPartModule;
-using SolbeLio.Core.ViewModels.CalendarItemListPartModule.CurrentVisitPart;
-using SolbeLio.Core.Factories;
-using SolbeLio.Core.Constants;
-using SolbeLio.Maui.HomeModule.ViewModels.Calendar.CurrentVisitPart;
-using SolbeLio.Maui.CoreModule.Controls.GestureCarouselControl;
-using NORRATEC.Services.Extensions;
 
 namespace SolbeLio.Maui.HomeModule.Components.CurrentlyPlacedOrderSummary;
 

@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using BusinessLogic.Core.Models;
-using BusinessLogic.Core.Toolbox;
 using CommunityToolkit.Maui.Extensions;
 using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Devices;

@@ -1,11 +1,11 @@
 using System.Windows.Input;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard
+namespace SolbeLio.Maui.HomeModule.Components.Dashboard
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LastOrderCardComponent : ContentView

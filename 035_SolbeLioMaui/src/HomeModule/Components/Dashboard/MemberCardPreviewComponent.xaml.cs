@@ -1,13 +1,13 @@
 #pragma warning disable
 
-namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard
+namespace SolbeLio.Maui.HomeModule.Components.Dashboard
 {
     using System.Windows.Input;
-    using NORRATEC.Mvvm.Xamarin.Extensions;
-    using SolbeLio.Xamarin.Forms.ProfileModule.Components;
-    using global::Xamarin.Forms;
+    using NORRATEC.Mvvm.Maui.Extensions;
+    using SolbeLio.CoreModule.Enums;
+    using Microsoft.Maui.Controls;
 
-    public partial class MemberCardPreviewComponent : global::Xamarin.Forms.ContentView
+    public partial class MemberCardPreviewComponent : global::Microsoft.Maui.Controls.ContentView
     {
         public ICommand OpenCardCommand
         {
@@ -16,9 +16,8 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard
         }
         
         /// <summary>
-        /// Shown as text and also encoded as a CODE_39 barcode, which accepts only digits,
-        /// uppercase letters and a few symbols. When the barcode binding cannot resolve this value,
-        /// it falls back to "1".
+        /// Shown as text and also encoded as the member's barcode. When the barcode binding cannot
+        /// resolve this value, it falls back to "1".
         /// </summary>
         public string CardNumber
         {
@@ -26,9 +25,33 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard
             set => SetValue(CardNumberProperty, value);
         }
 
+        public string MemberName
+        {
+            get => (string)GetValue(MemberNameProperty);
+            set => SetValue(MemberNameProperty, value);
+        }
+
+        public string MemberLastName
+        {
+            get => (string)GetValue(MemberLastNameProperty);
+            set => SetValue(MemberLastNameProperty, value);
+        }
+
+        /// <summary>
+        /// Barcode or QR code, as the instance settings choose.
+        /// </summary>
+        public MemberBarcodeFormat BarcodeFormat
+        {
+            get => (MemberBarcodeFormat)GetValue(BarcodeFormatProperty);
+            set => SetValue(BarcodeFormatProperty, value);
+        }
+
         public MemberCardPreviewComponent() => InitializeComponent();
 
-        public static readonly BindableProperty CardNumberProperty = BindablePropertyExtensions.CreateBindableProperty<MemberInfoSectionComponent, string>(nameof(CardNumber), null);
+        public static readonly BindableProperty CardNumberProperty = BindablePropertyExtensions.CreateBindableProperty<MemberCardPreviewComponent, string>(nameof(CardNumber), null);
         public static readonly BindableProperty OpenCardCommandProperty = BindablePropertyExtensions.CreateBindableProperty<MemberCardPreviewComponent, ICommand>(nameof(OpenCardCommand), null);
+        public static readonly BindableProperty MemberNameProperty = BindablePropertyExtensions.CreateBindableProperty<MemberCardPreviewComponent, string>(nameof(MemberName), null);
+        public static readonly BindableProperty MemberLastNameProperty = BindablePropertyExtensions.CreateBindableProperty<MemberCardPreviewComponent, string>(nameof(MemberLastName), null);
+        public static readonly BindableProperty BarcodeFormatProperty = BindablePropertyExtensions.CreateBindableProperty<MemberCardPreviewComponent, MemberBarcodeFormat>(nameof(BarcodeFormat), MemberBarcodeFormat.Barcode);
     }
 }

@@ -1,11 +1,10 @@
 using System.CodeDom.Compiler;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using Xamarin.Forms.PancakeView;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using SolbeLio.Maui.CoreModule.Components.Buttons;
+using SolbeLio.Maui.CoreModule.Toolbox;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard;
+namespace SolbeLio.Maui.HomeModule.Components.Dashboard;
 
 public partial class OrderPaymentFailedTile : ContentView
 {

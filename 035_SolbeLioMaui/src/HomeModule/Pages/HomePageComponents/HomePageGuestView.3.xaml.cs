@@ -1,20 +1,12 @@
-using BusinessLogic.Interfaces.Tasks;
 using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Mvvm.Messaging;
-using NORRATEC.Maui.Services;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.ViewModels;
 using SolbeLio.HomeModule.Enums;
 using SolbeLio.HomeModule.ViewModels;
-using SolbeLio.Maui.CoreModule.ViewModels;
-using SolbeLio.Maui.CoreModule.Views;
-using SolbeLio.Maui.HomeModule.Components.Auth;
-using SolbeLio.Maui.HomeModule.Components.Categories;
 using SolbeLio.Maui.HomeModule.Components.Dashboard;
-using SolbeLio.Maui.HomeModule.Components.Tasks;
-using SolbeLio.Maui.HomeModule.Components.TasksOverview;
 using Toolbox = SolbeLio.Maui.CoreModule.Toolbox;
 
 namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;

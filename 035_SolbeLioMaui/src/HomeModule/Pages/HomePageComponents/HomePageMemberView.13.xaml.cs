@@ -19,7 +19,6 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 using System.Net.Mime;
 using Microsoft.Maui.Controls.Xaml;
 
-[global::Microsoft.Maui.Controls.Xaml.XamlFilePath("HomeModule\\Pages\\HomePageComponents\\HomePageMemberView.xaml")]
 public partial class HomePageMemberView : global::Microsoft.Maui.Controls.ContentView
 {
     // Card shown for each virtual brand; tapping it runs the home view model's command with the brand.

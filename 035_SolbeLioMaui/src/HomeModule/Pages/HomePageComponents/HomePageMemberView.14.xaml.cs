@@ -2,8 +2,6 @@ using CommunityToolkit.Maui.Markup;
 using SolbeLio.HomeModule.ViewModels;
 using SolbeLio.CoreModule.Extensions;
 using Microsoft.Maui.Controls.Shapes;
-using SolbeLio.CoreModule.Events;
-using WorkloadAppNot.Resources.Localization;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.HomeModule.Models;
 using SolbeLio.HomeModule.Enums;

@@ -4,7 +4,6 @@ using SolbeLio.OrderingModule.Models;
 
 namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class HomePageMemberView
 {
 	/// <summary>

@@ -4,15 +4,9 @@ using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.Devices;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Models;
-using SolbeLio.HomeModule.HomeTiles;
 using SolbeLio.HomeModule.ViewModels;
-using SolbeLio.LoginModule.ViewModels;
 using SolbeLio.Maui.CoreModule.Extensions;
-using SolbeLio.Maui.CoreModule.Interfaces;
 using SolbeLio.Maui.HomeModule.Components.Dashboard;
-using SolbeLio.Maui.HomeModule.Pages.Dashboard;
-using SolbeLio.Maui.LoginModule.Pages;
-using SolbeLio.TelemetryModule.EntryPoints.Commands;
 using MITAREL.PersistentStorage;
 using MITAREL.PersistentStorage.Abstractions;
 

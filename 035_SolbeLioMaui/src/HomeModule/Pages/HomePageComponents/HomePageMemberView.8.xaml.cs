@@ -35,6 +35,11 @@ public partial class HomePageMemberView : ContentView
 			lastOrderComponent.SetBinding(BindableObject.BindingContextProperty, new Binding(".",
 				source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel))));
 			lastOrderComponent.Margin = new Thickness(20d, 0d);
+			// The card reads these through its own properties; fed from the home view model.
+			lastOrderComponent.SetBinding(LastOrderCardComponent.LastOrderProperty, new Binding(nameof(HomeViewModel.LatestOrder)));
+			lastOrderComponent.SetBinding(LastOrderCardComponent.MemberBalanceModelProperty, new Binding("Member.BalanceModel"));
+			lastOrderComponent.SetBinding(LastOrderCardComponent.DetailsCommandProperty, new Binding(nameof(HomeViewModel.OpenLatestOrderDetails)));
+			lastOrderComponent.SetBinding(LastOrderCardComponent.OrderAgainCommandProperty, new Binding(nameof(HomeViewModel.OrderLatestOrderAgain)));
 
 			var visibilityBinding = new MultiBinding
 			{
