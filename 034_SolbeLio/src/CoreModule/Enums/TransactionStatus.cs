@@ -7,5 +7,6 @@ public enum TransactionStatus
 {
     Unknown,
     Success,
-    Failed
+    Failed,
+    Pending
 }

@@ -23,17 +23,17 @@ public class SlideView : ContentView, IDisposable
 
     public static readonly BindableProperty ItemSourceProperty = BindablePropertyExtensions.CreateBindableProperty<SlideView, IEnumerable<object>>(
         view => view.ItemSource!,
-        bindingMode: BindingMode.OneWay,
+        defaultBindingMode: BindingMode.OneWay,
         propertyChanged: (tuple) => tuple.Item1.UpdateContent());
 
     public static readonly BindableProperty ItemTemplateProperty = BindablePropertyExtensions.CreateBindableProperty<SlideView, DataTemplate>(
         view => view.ItemTemplate!,
-        bindingMode: BindingMode.OneWay,
+        defaultBindingMode: BindingMode.OneWay,
         propertyChanged: (tuple) => tuple.Item1.UpdateContent());
 
     public static readonly BindableProperty BackgroundImageSourceProperty = BindablePropertyExtensions.CreateBindableProperty<SlideView, ImageSource>(
         view => view.BackgroundImageSource!,
-        bindingMode: BindingMode.OneWay,
+        defaultBindingMode: BindingMode.OneWay,
         propertyChanged: (tuple) => tuple.Item1._backgroundImage!.Source = tuple.Item3);
 
     public static readonly BindableProperty SelectedItemProperty = BindablePropertyExtensions.CreateBindableProperty<SlideView, object>(

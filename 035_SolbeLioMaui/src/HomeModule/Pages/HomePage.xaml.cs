@@ -53,7 +53,7 @@ public partial class HomePage : SolbeLioTabPage<HomeViewModel>
 
         MitarelCoreStatics.AsyncHelper.FireTaskAndForget(
             () => ContentScrollView.ScrollToAsync(0, 0, false),
-            source: nameof(OnAppearing));
+            callerName: nameof(OnAppearing));
     }
 
     private void SubscribeToObservables()

@@ -23,7 +23,7 @@ public class HomePageGuestViewTemplateSelector : Microsoft.Maui.Controls.DataTem
         {
             HomePageGuestSection.Welcome => WelcomeTemplate,
             HomePageGuestSection.PaymentFailed => PaymentFailedTemplate,
-            HomePageGuestSection.PendingValidation => ValidationPendingTemplate,
+            HomePageGuestSection.ValidationPending => ValidationPendingTemplate,
             HomePageGuestSection.CallOut => CallOutTemplate,
             HomePageGuestSection.Brands => BrandsTemplate,
             HomePageGuestSection.SeatOrdering => SeatOrderingTemplate,

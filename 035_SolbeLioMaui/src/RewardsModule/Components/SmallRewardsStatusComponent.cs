@@ -1,7 +1,8 @@
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using CommunityToolkit.Maui.Views;
 using NORRATEC.Mvvm.Maui.Behaviors;
+using NORRATEC.Mvvm.Models;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.Behaviors;
@@ -17,10 +18,10 @@ namespace SolbeLio.Maui.RewardsModule.Components;
 
 public class SmallRewardsStatusComponent : ContentView
 {
-    public static readonly BindableProperty LoyaltyProgramsProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, IReadOnlyCollection<SolbeLioLoyaltyProgram>>(view => view.LoyaltyPrograms, [], propertyChanged: (tuple) => tuple.bindable.OnLoyaltyProgramsChanged(tuple.newValue));
-    public static readonly BindableProperty RewardsCountProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, int>(view => view.RewardsCount, propertyChanged: tuple => tuple.bindable.OnRewardsCountPropertyChanged());
+    public static readonly BindableProperty LoyaltyProgramsProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, IReadOnlyCollection<SolbeLioLoyaltyProgram>>(view => view.LoyaltyPrograms, [], propertyChanged: (tuple) => tuple.View.OnLoyaltyProgramsChanged(tuple.NewValue));
+    public static readonly BindableProperty RewardsCountProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, int>(view => view.RewardsCount, propertyChanged: tuple => tuple.View.OnRewardsCountPropertyChanged());
     public static readonly BindableProperty IsRewardsEnabledProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, bool>(view => view.IsRewardsEnabled);
-    public static readonly BindableProperty CommandProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, System.Windows.Input.ICommand>(view => view.Command, propertyChanged: tuple => tuple.bindable.OnCommandPropertyChanged());
+    public static readonly BindableProperty CommandProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SmallRewardsStatusComponent, System.Windows.Input.ICommand>(view => view.Command, propertyChanged: tuple => tuple.View.OnCommandPropertyChanged());
     /// <summary>
     /// The component's style record; the name shadows the Toolbox Styles type inside this class.
     /// </summary>
@@ -106,7 +107,7 @@ public class SmallRewardsStatusComponent : ContentView
             {
                 LoyaltyPointsCountTile result = new();
                 result.SetBinding(LoyaltyPointsCountTile.CurrentCountProperty, nameof(SolbeLioLoyaltyProgram.CurrentCount));
-                result.SetBinding(LoyaltyPointsCountTile.ImageUrlProperty, nameof(SolbeLioLoyaltyProgram.Image) + "." + nameof(SolbeLioLoyaltyProgramImage.Url));
+                result.SetBinding(LoyaltyPointsCountTile.ImageUrlProperty, nameof(SolbeLioLoyaltyProgram.Image) + "." + nameof(NorratecImageSource.Url));
                 result.SetBinding(LoyaltyPointsCountTile.PurchaseQuantityProperty, nameof(SolbeLioLoyaltyProgram.PurchaseQuantity));
                 return result;
             }),

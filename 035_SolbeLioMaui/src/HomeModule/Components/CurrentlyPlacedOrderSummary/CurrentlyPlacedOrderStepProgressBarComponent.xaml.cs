@@ -10,22 +10,22 @@ namespace SolbeLio.Maui.HomeModule.Components.CurrentlyPlacedOrderSummary;
 public partial class CurrentlyPlacedOrderStepProgressBarComponent : ContentView
 {
     /// <summary>
-    /// Changing the order status recomputes every bar. Before any change, the default of Created
+    /// Changing the order status recomputes every bar. Before any change, the default of Received
     /// makes the first bar current and leaves the rest grey.
     /// </summary>
     public static readonly BindableProperty CurrentlyPlacedOrderStatusProperty
         = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderStepProgressBarComponent, OrderStatus>(
             propertyExpression: view => view.CurrentlyPlacedOrderStatus,
-            defaultValue: OrderStatus.Created,
-            onPropertyChanged: tuple =>
+            defaultValue: OrderStatus.Received,
+            propertyChanged: tuple =>
             {
-                tuple.component.UpdateBars();
+                tuple.View.UpdateBars();
                 return;
             });
 
     /// <summary>
     /// Maps each order stage to its bar. UpdateBars compares keys with &lt; and ==, so it relies on
-    /// the enum values running in stage order from Created to Delivered. A status outside these
+    /// the enum values running in stage order from Received to Ready. A status outside these
     /// five keys leaves no bar current.
     /// </summary>
     private readonly Dictionary<OrderStatus, CurrentlyPlacedOrderStepProgressBarStepComponent> _orderStatusToBarMapping;
@@ -44,11 +44,11 @@ public partial class CurrentlyPlacedOrderStepProgressBarComponent : ContentView
         // Built after InitializeComponent because the named bars are only assigned there.
         _orderStatusToBarMapping = new Dictionary<OrderStatus, CurrentlyPlacedOrderStepProgressBarStepComponent>()
         {
-            { OrderStatus.Created, FirstProgressBar },
-            { OrderStatus.Accepted, SecondProgressBar },
-            { OrderStatus.Preparing, ThirdProgressBar },
-            { OrderStatus.OutForDelivery, FourthProgressBar },
-            { OrderStatus.Delivered, FifthProgressBar },
+            { OrderStatus.Received, FirstProgressBar },
+            { OrderStatus.SentToKitchen, SecondProgressBar },
+            { OrderStatus.InProgress, ThirdProgressBar },
+            { OrderStatus.WrappingUp, FourthProgressBar },
+            { OrderStatus.Ready, FifthProgressBar },
         };
 
         // Applies the default status once, because a default value never fires the
@@ -67,8 +67,8 @@ public partial class CurrentlyPlacedOrderStepProgressBarComponent : ContentView
             resetProgressBar.IsPastStep = false;
             resetProgressBar.IsCurrentStep = false;
 
-            // For example, with Preparing, Created and Accepted count as past, Preparing is
-            // current, and OutForDelivery and Delivered stay grey.
+            // For example, with InProgress, Received and SentToKitchen count as past, InProgress is
+            // current, and WrappingUp and Ready stay grey.
             var isPastStep = currentStatus < CurrentlyPlacedOrderStatus;
             var isCurrentStep = currentStatus == CurrentlyPlacedOrderStatus;
             if (isPastStep)

@@ -15,9 +15,9 @@ public partial class CurrentlyPlacedOrderStepProgressBarStepComponent : ContentV
         = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderStepProgressBarStepComponent, bool>(
             propertyExpression: view => view.IsCurrentStep,
             defaultValue: false,
-            onPropertyChanged: tuple =>
+            propertyChanged: tuple =>
             {
-                tuple.component.UpdateBar();
+                tuple.View.UpdateBar();
                 return;
             });
 
@@ -25,9 +25,9 @@ public partial class CurrentlyPlacedOrderStepProgressBarStepComponent : ContentV
         = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderStepProgressBarStepComponent, bool>(
             propertyExpression: view => view.IsPastStep,
             defaultValue: false,
-            onPropertyChanged: tuple =>
+            propertyChanged: tuple =>
             {
-                tuple.component.UpdateBar();
+                tuple.View.UpdateBar();
                 return;
             });
 

@@ -100,7 +100,7 @@ public partial class CurrentlyPlacedOrderSummaryOrderDetailsComponent : ContentV
     /// Only this property has a change callback, so the pickup label is rebuilt when the order is
     /// replaced, not when its inner values change.
     /// </summary>
-    public static readonly BindableProperty CurrentlyPlacedOrderProperty = CreateBindableProperty<CurrentlyPlacedOrderSummaryOrderDetailsComponent, CurrentlyPlacedOrder>(nameof(CurrentlyPlacedOrder), propertyChanged: tuple => tuple.instance.OnCurrentlyPlacedOrderChanged());
+    public static readonly BindableProperty CurrentlyPlacedOrderProperty = CreateBindableProperty<CurrentlyPlacedOrderSummaryOrderDetailsComponent, CurrentlyPlacedOrder>(nameof(CurrentlyPlacedOrder), propertyChanged: tuple => tuple.View.OnCurrentlyPlacedOrderChanged());
     public static readonly BindableProperty GetDirectionsCommandProperty = CreateBindableProperty<CurrentlyPlacedOrderSummaryOrderDetailsComponent, ICommand>(nameof(GetDirectionsCommand));
     public static readonly BindableProperty ChangeSeatCommandProperty = CreateBindableProperty<CurrentlyPlacedOrderSummaryOrderDetailsComponent, ICommand>(nameof(ChangeSeatCommand));
     public static readonly BindableProperty SignUpCommandProperty = CreateBindableProperty<CurrentlyPlacedOrderSummaryOrderDetailsComponent, ICommand>(nameof(SignUpCommand));

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Maui.Behaviors;
 using Microsoft.Maui;

@@ -13,7 +13,7 @@ public partial class LoyaltyCallOutSection
 
     public static readonly BindableProperty CallOutSectionProperty = BindablePropertyExtensions.CreateBindableProperty<LoyaltyCallOutSection, DashboardCallOutSectionDesignModel?>(
         view => view.CallOutSection,
-        propertyChanged: (tuple) => tuple.view.OnCallOutSectionChanged());
+        propertyChanged: (tuple) => tuple.View.OnCallOutSectionChanged());
 
     /// <summary>
     /// Shares the section's change handler because each tile copies the command when it is built;
@@ -21,11 +21,11 @@ public partial class LoyaltyCallOutSection
     /// </summary>
     public static readonly BindableProperty CallOutCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LoyaltyCallOutSection, ICommand?>(
         view => view.CallOutCommand,
-        propertyChanged: (tuple) => tuple.view.OnCallOutSectionChanged());
+        propertyChanged: (tuple) => tuple.View.OnCallOutSectionChanged());
 
     public static readonly BindableProperty SignUpCommandProperty = BindablePropertyExtensions.CreateBindableProperty<LoyaltyCallOutSection, ICommand?>(
         view => view.SignUpCommand,
-        propertyChanged: (tuple) => tuple.view.OnSignUpCommandPropertyChanged());
+        propertyChanged: (tuple) => tuple.View.OnSignUpCommandPropertyChanged());
 
     public ICommand? SignUpCommand
     {

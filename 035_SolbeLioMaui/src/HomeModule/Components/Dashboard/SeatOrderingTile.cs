@@ -13,10 +13,10 @@ public partial class SeatOrderingTile : ContentView
 	public static readonly BindableProperty CommandProperty = BindablePropertyExtensions.CreateBindableProperty<SeatOrderingTile, ICommand>("Command", null, BindingMode.OneWay);
 
 	/// <summary>
-	/// Defaults to Standard, which shows the scan-code texts; any other value shows the
+	/// Defaults to StartOrder, which shows the scan-code texts; any other value shows the
 	/// table-number texts instead.
 	/// </summary>
-	public static readonly BindableProperty TableOrderingTypeProperty = BindablePropertyExtensions.CreateBindableProperty<SeatOrderingTile, TableOrderingType>("TableOrderingType", TableOrderingType.Standard, BindingMode.OneWay);
+	public static readonly BindableProperty TableOrderingTypeProperty = BindablePropertyExtensions.CreateBindableProperty<SeatOrderingTile, TableOrderingType>("TableOrderingType", TableOrderingType.StartOrder, BindingMode.OneWay);
 
 	public ICommand Command
 	{

@@ -57,14 +57,14 @@ public partial class HomePageGuestView : ContentView
                 ".",
                 source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel))));
         sectionContainer.SetValue(SectionContainer.DescriptionProperty, TextResources.HomePageBrandsContainerDescriptionText);
-        // The divider hides when VirtualBrands is the last entry in the configured guest section
+        // The divider hides when Brands is the last entry in the configured guest section
         // order.
         sectionContainer.SetBinding(
             SectionContainer.ShowDividerProperty,
             new Binding(
                 "GuestSectionsOrderSetting",
                 converter: new GuestViewLastSectionToHideDividerConverter(),
-                converterParameter: HomePageGuestSection.VirtualBrands));
+                converterParameter: HomePageGuestSection.Brands));
 
         var brandsScrollView = new ScrollView
         {

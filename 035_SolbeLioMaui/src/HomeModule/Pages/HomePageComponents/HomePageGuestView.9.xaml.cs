@@ -26,22 +26,20 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
 				// model.
 				sectionContainer.SetBinding(BindingContextProperty, new Binding
 				{
-					Source = new RelativeBindingSource
-					{
-						Mode = RelativeBindingSourceMode.FindAncestorBindingContext,
-						AncestorType = typeof(HomeViewModel)
-					},
+					Source = new RelativeBindingSource(
+						RelativeBindingSourceMode.FindAncestorBindingContext,
+						typeof(HomeViewModel)),
 					Path = "."
 				});
 
 				sectionContainer.SetValue(SectionContainer.ButtonTextProperty, HomePageWhatsNewContainerButtonText);
 				// The divider is hidden when the news section is the last entry in
-				// GuestSectionsOrderSetting; the converter gets NewsSection to compare against.
+				// GuestSectionsOrderSetting; the converter gets Promotions to compare against.
 				sectionContainer.SetBinding(SectionContainer.ShowDividerProperty, new Binding
 				{
 					Path = nameof(HomeViewModel.GuestSectionsOrderSetting),
 					Converter = new GuestViewLastSectionToHideDividerConverter(),
-					ConverterParameter = HomePageGuestSection.NewsSection
+					ConverterParameter = HomePageGuestSection.Promotions
 				});
 				sectionContainer.SetBinding(SectionContainer.ButtonCommandProperty, new Binding
 				{
@@ -77,11 +75,9 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents
 				contentView.SetValue(BindingContextProperty, null);
 				contentView.SetBinding(IsVisibleProperty, new Binding
 				{
-					Source = new RelativeBindingSource
-					{
-						Mode = RelativeBindingSourceMode.FindAncestorBindingContext,
-						AncestorType = typeof(HomeViewModel)
-					},
+					Source = new RelativeBindingSource(
+						RelativeBindingSourceMode.FindAncestorBindingContext,
+						typeof(HomeViewModel)),
 					Path = nameof(HomeViewModel.Promotions),
 					Converter = new TaskIsListNotNullOrEmptyConverter(),
 				});

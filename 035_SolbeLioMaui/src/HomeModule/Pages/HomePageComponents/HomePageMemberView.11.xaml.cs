@@ -36,12 +36,12 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 			// below, including the item source, resolve against it.
 			virtualBrandsContainer.SetBinding(BindableObject.BindingContextProperty, new Binding(".", source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel))));
 			virtualBrandsContainer.SetValue(SectionContainer.DescriptionProperty, TextResources.HomePageBrandsContainerDescriptionText);
-			// The converter compares the section order setting with VirtualBrands and hides the
+			// The converter compares the section order setting with Brands and hides the
 			// divider when this section comes last.
 			virtualBrandsContainer.SetBinding(SectionContainer.ShowDividerProperty, new Binding(
 				"MemberSectionsOrderSetting",
 				converter: new MemberViewLastSectionToHideDividerConverter(),
-				converterParameter: HomePageMemberSection.VirtualBrands));
+				converterParameter: HomePageMemberSection.Brands));
 
 			// Shows the section only when both hold: brands are not hidden and the brand list is
 			// neither null nor empty.

@@ -50,14 +50,14 @@ public partial class HomePageMemberView : ContentView
                 new Binding(nameof(HomeViewModel.Promotions), converter: new TaskIsListNotNullOrEmptyConverter()));
             promotionsContainer.SetValue(SectionContainer.ButtonTextProperty, TextResources.HomePageWhatsNewContainerButtonText);
             // The divider depends on the member's section order. The converter receives
-            // DashboardBanner as its parameter, and the divider is hidden when the section is
+            // Promotions as its parameter, and the divider is hidden when the section is
             // last.
             promotionsContainer.SetBinding(
                 SectionContainer.ShowDividerProperty,
                 new Binding(
                     nameof(HomeViewModel.MemberSectionsOrderSetting),
                     converter: new MemberViewLastSectionToHideDividerConverter(),
-                    converterParameter: HomePageMemberSection.DashboardBanner));
+                    converterParameter: HomePageMemberSection.Promotions));
             promotionsContainer.SetBinding(SectionContainer.ButtonCommandProperty, new Binding(nameof(HomeViewModel.MorePromotionsCommand)));
 
             promotionsList.SetValue(StackBase.SpacingProperty, 13d);

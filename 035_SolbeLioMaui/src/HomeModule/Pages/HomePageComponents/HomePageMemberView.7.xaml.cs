@@ -28,7 +28,7 @@ public partial class HomePageMemberView : ContentView
 				".",
 				source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel))));
 			wallet.Margin = new Thickness(20, 0);
-			wallet.SetValue(WalletComponent.BalanceProperty, 1234000m);
+			wallet.SetBinding(WalletComponent.BalanceProperty, new Binding("Member.WalletBalance.Balance"));
 			wallet.SetValue(WalletComponent.CurrentInPlayProperty, "Harbor Table Rewards");
 			wallet.SetBinding(WalletComponent.StateProperty, new Binding(nameof(HomeViewModel.WalletState)));
 

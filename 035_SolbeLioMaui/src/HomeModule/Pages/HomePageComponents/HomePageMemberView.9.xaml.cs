@@ -30,7 +30,7 @@ public partial class HomePageMemberView
                 source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel))));
             currentOrderContainer.Margin = new Thickness(20, 0);
 
-            // With condition All, the panel shows only when the status equals Completed and the
+            // With condition All, the panel shows only when the status equals Success and the
             // order has no partial member; one false value hides it.
             var containerVisibility = new MultiBinding
             {
@@ -38,7 +38,7 @@ public partial class HomePageMemberView
             };
             containerVisibility.Bindings.Add(new Binding("CurrentlyPlacedOrder.TransactionStatus",
                 converter: new IsEqualConverter(),
-                converterParameter: TransactionStatus.Completed,
+                converterParameter: TransactionStatus.Success,
                 source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel)))
             {
                 // A null status path yields "False" instead of null, so a missing order counts as

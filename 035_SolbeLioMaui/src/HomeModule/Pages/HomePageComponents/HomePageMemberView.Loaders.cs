@@ -1,4 +1,10 @@
+using CommunityToolkit.Maui.Converters;
 using Microsoft.Maui.Controls.Internals;
+using SolbeLio.HomeModule.Enums;
+using SolbeLio.HomeModule.ViewModels;
+using SolbeLio.Maui.CoreModule.Components;
+using SolbeLio.Maui.CoreModule.Converters;
+using SolbeLio.Maui.HomeModule.Converters;
 
 namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 
@@ -68,6 +74,65 @@ public partial class HomePageMemberView
     private sealed class my : SectionLoader
     {
         internal object LoadDataTemplate() => new OffersSectionTemplate().LoadDataTemplate();
+    }
+
+    /// <summary>
+    /// The For-You section, as HomePageMemberView.2.xaml lays it out: a section container titled
+    /// and described by the ForYou design model, shown while it has tiles, holding a horizontal
+    /// row of the tiles CreateForYouTileTemplate builds.
+    /// </summary>
+    private sealed class na : SectionLoader
+    {
+        internal object LoadDataTemplate()
+        {
+            var sectionView = new ContentView();
+            var forYouContainer = new SectionContainer();
+            var tilesLayout = new HorizontalStackLayout
+            {
+                Padding = new Thickness(20, 0),
+                Spacing = 12,
+            };
+
+            var nameScope = new NameScope();
+            NameScope.SetNameScope(sectionView, nameScope);
+            ((INameScope)nameScope).RegisterName("ForYouContainer", forYouContainer);
+            forYouContainer.StyleId ??= "ForYouContainer";
+
+            sectionView.SetValue(BindableObject.BindingContextProperty, null);
+            sectionView.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(VisualElement.IsVisible), source: forYouContainer));
+
+            forYouContainer.SetBinding(
+                BindableObject.BindingContextProperty,
+                new Binding(".", source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeViewModel))));
+            forYouContainer.SetBinding(SectionContainer.TitleProperty, new Binding("ForYouSectionDesignModel.Title"));
+            forYouContainer.SetBinding(SectionContainer.DescriptionProperty, new Binding("ForYouSectionDesignModel.Description"));
+            forYouContainer.SetBinding(
+                SectionContainer.ShowDividerProperty,
+                new Binding(
+                    nameof(HomeViewModel.MemberSectionsOrderSetting),
+                    converter: new MemberViewLastSectionToHideDividerConverter(),
+                    converterParameter: HomePageMemberSection.ForYou));
+            forYouContainer.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding
+            {
+                Converter = new VariableMultiValueConverter { ConditionType = MultiBindingCondition.All },
+                Bindings =
+                {
+                    new Binding("ForYouSectionDesignModel", converter: new IsNotNullConverter()),
+                    new Binding("ForYouSectionDesignModel.Tiles", converter: new TaskIsListNotNullOrEmptyConverter()),
+                },
+            });
+
+            tilesLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("ForYouSectionDesignModel.Tiles"));
+            BindableLayout.SetItemTemplate(tilesLayout, CreateForYouTileTemplate());
+
+            forYouContainer.SetValue(SectionContainer.ComponentProperty, new ScrollView
+            {
+                Orientation = ScrollOrientation.Horizontal,
+                Content = tilesLayout,
+            });
+            sectionView.SetValue(ContentView.ContentProperty, forYouContainer);
+            return sectionView;
+        }
     }
 
     private sealed class nc : SectionLoader
