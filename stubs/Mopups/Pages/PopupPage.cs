@@ -16,6 +16,9 @@ public class PopupPage : ContentPage
     public static readonly BindableProperty AnimationProperty =
         BindableProperty.Create(nameof(Animation), typeof(IPopupAnimation), typeof(PopupPage));
 
+    public static readonly BindableProperty HasSystemPaddingProperty =
+        BindableProperty.Create(nameof(HasSystemPadding), typeof(bool), typeof(PopupPage), true);
+
     public static readonly BindableProperty HasKeyboardOffsetProperty =
         BindableProperty.Create(nameof(HasKeyboardOffset), typeof(bool), typeof(PopupPage), true);
 
@@ -34,6 +37,16 @@ public class PopupPage : ContentPage
     {
         get => (IPopupAnimation?)GetValue(AnimationProperty);
         set => SetValue(AnimationProperty, value);
+    }
+
+    /// <summary>
+    /// Whether the content is kept clear of the system bars; this host has none, so nothing is
+    /// padded either way.
+    /// </summary>
+    public bool HasSystemPadding
+    {
+        get => (bool)GetValue(HasSystemPaddingProperty);
+        set => SetValue(HasSystemPaddingProperty, value);
     }
 
     /// <summary>

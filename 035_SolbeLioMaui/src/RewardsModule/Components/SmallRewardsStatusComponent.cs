@@ -13,6 +13,7 @@ using MITAREL.Core.Abstractions;
 using MITAREL.Core.Abstractions.Enums;
 
 using ToolboxStyles = SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using Colors = SolbeLio.Maui.CoreModule.Toolbox.Colors;
 
 namespace SolbeLio.Maui.RewardsModule.Components;
 
