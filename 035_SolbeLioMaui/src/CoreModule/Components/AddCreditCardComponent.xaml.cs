@@ -6,6 +6,7 @@ using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Maui.Behaviors;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Toolbox;
+using BusinessLogic.Interfaces.Extensions;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.CoreModule.Components.Inputs;
 using SolbeLio.Maui.CoreModule.Toolbox;
@@ -31,14 +32,14 @@ public partial class AddCreditCardComponent
     public static readonly BindableProperty CvvProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.Cvv, null);
     public static readonly BindableProperty IsValidProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.IsValid, false);
     public static readonly BindableProperty IsAvsRequiredProperty = CreateBindableProperty((AddCreditCardComponent view) => view.IsAvsRequired, false, BindingMode.OneWay, null,
-        tuple => tuple.view.OnIsAvsRequiredChanged());
+        tuple => tuple.View.OnIsAvsRequiredChanged());
     public static readonly BindableProperty IsMemberLoggedProperty = CreateBindableProperty((AddCreditCardComponent view) => view.IsMemberLogged, false, BindingMode.OneWay);
     public static readonly BindableProperty IsSaveCardSelectedProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.IsSaveCardSelected, false);
     public static readonly BindableProperty StreetAddressProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.StreetAddress, null);
     public static readonly BindableProperty HouseNumberProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.HouseNumber, null);
     public static readonly BindableProperty CityProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.City, null);
     public static readonly BindableProperty CountryProperty = CreateBindableProperty((AddCreditCardComponent view) => view.Country, null, BindingMode.OneWay, null,
-        tuple => tuple.view.OnCountryPropertyChanged());
+        tuple => tuple.View.OnCountryPropertyChanged());
     public static readonly BindableProperty PostcodeProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.Postcode, null);
     public static readonly BindableProperty StateProperty = CreateOneWayToSourceBindableProperty((AddCreditCardComponent view) => view.State, null);
     public static readonly BindableProperty ChooseCountryCommandProperty = CreateBindableProperty((AddCreditCardComponent view) => view.ChooseCountryCommand, null, BindingMode.OneWay);
@@ -199,7 +200,7 @@ public partial class AddCreditCardComponent
                 // text.
                 CardNumber = cardNumber.Replace(" ", string.Empty);
                 ValidateCardNumber();
-                if (CardNumberEntry.ValidationState == ValidationState.Valid)
+                if (CardNumberEntry.ValidationState == ValidationState.Success)
                 {
                     ExpiryEntry.FocusEntry();
                 }
@@ -213,7 +214,7 @@ public partial class AddCreditCardComponent
                 // ValidateExpiryDate reads ExpiryEntry.Text itself, so the text is not passed
                 // through here.
                 ValidateExpiryDate();
-                if (ExpiryEntry.ValidationState == ValidationState.Valid)
+                if (ExpiryEntry.ValidationState == ValidationState.Success)
                 {
                     CvvEntry.FocusEntry();
                 }
@@ -331,50 +332,50 @@ public partial class AddCreditCardComponent
     {
         if (!IsAvsRequired)
         {
-            IsValid = ExpiryEntry.ValidationState == ValidationState.Valid &&
-                      CardNumberEntry.ValidationState == ValidationState.Valid &&
-                      CvvEntry.ValidationState == ValidationState.Valid;
+            IsValid = ExpiryEntry.ValidationState == ValidationState.Success &&
+                      CardNumberEntry.ValidationState == ValidationState.Success &&
+                      CvvEntry.ValidationState == ValidationState.Success;
             return;
         }
 
-        IsValid = ExpiryEntry.ValidationState == ValidationState.Valid &&
-                  CardNumberEntry.ValidationState == ValidationState.Valid &&
-                  CvvEntry.ValidationState == ValidationState.Valid &&
-                  StreetAddressEntry.ValidationState == ValidationState.Valid &&
-                  HouseNumberEntry.ValidationState == ValidationState.Valid &&
-                  CityEntry.ValidationState == ValidationState.Valid &&
-                  PostcodeEntry.ValidationState == ValidationState.Valid &&
+        IsValid = ExpiryEntry.ValidationState == ValidationState.Success &&
+                  CardNumberEntry.ValidationState == ValidationState.Success &&
+                  CvvEntry.ValidationState == ValidationState.Success &&
+                  StreetAddressEntry.ValidationState == ValidationState.Success &&
+                  HouseNumberEntry.ValidationState == ValidationState.Success &&
+                  CityEntry.ValidationState == ValidationState.Success &&
+                  PostcodeEntry.ValidationState == ValidationState.Success &&
                   State != null && Country != null;
     }
 
     private void ClearValidationState()
     {
-        HouseNumberEntry.ValidationState = ValidationState.Default;
-        StateEntry.ValidationState = ValidationState.Default;
-        StreetAddressEntry.ValidationState = ValidationState.Default;
-        CityEntry.ValidationState = ValidationState.Default;
-        PostcodeEntry.ValidationState = ValidationState.Default;
+        HouseNumberEntry.ValidationState = ValidationState.NotValidated;
+        StateEntry.ValidationState = ValidationState.NotValidated;
+        StreetAddressEntry.ValidationState = ValidationState.NotValidated;
+        CityEntry.ValidationState = ValidationState.NotValidated;
+        PostcodeEntry.ValidationState = ValidationState.NotValidated;
     }
 
     private void ValidateStreetAddress()
     {
         StreetAddressEntry.ValidationState = !StreetAddressEntry.Text.IsNullOrEmpty()
-            ? ValidationState.Valid
-            : ValidationState.Invalid;
+            ? ValidationState.Success
+            : ValidationState.Error;
     }
 
     private void ValidateHouseNumber()
     {
         HouseNumberEntry.ValidationState = !HouseNumberEntry.Text.IsNullOrEmpty()
-            ? ValidationState.Valid
-            : ValidationState.Invalid;
+            ? ValidationState.Success
+            : ValidationState.Error;
     }
 
     private void ValidateCity()
     {
         CityEntry.ValidationState = !CityEntry.Text.IsNullOrEmpty()
-            ? ValidationState.Valid
-            : ValidationState.Invalid;
+            ? ValidationState.Success
+            : ValidationState.Error;
     }
 
     /// <summary>
@@ -384,10 +385,10 @@ public partial class AddCreditCardComponent
     private void ValidatePostcode()
     {
         PostcodeEntry.ValidationState = !PostcodeEntry.Text.IsNullOrEmpty()
-            ? ValidationState.Valid
-            : ValidationState.Invalid;
+            ? ValidationState.Success
+            : ValidationState.Error;
 
-        if (PostcodeEntry.ValidationState == ValidationState.Valid)
+        if (PostcodeEntry.ValidationState == ValidationState.Success)
         {
             PostcodeEntry.UnfocusEntry();
         }
@@ -396,8 +397,8 @@ public partial class AddCreditCardComponent
     private void ValidateState()
     {
         StateEntry.ValidationState = !StateEntry.Text.IsNullOrEmpty()
-            ? ValidationState.Valid
-            : ValidationState.Invalid;
+            ? ValidationState.Success
+            : ValidationState.Error;
     }
 
     /// <summary>
@@ -410,7 +411,7 @@ public partial class AddCreditCardComponent
         var text = ExpiryEntry.Text;
         if (text?.Length is not 5)
         {
-            ExpiryEntry.ValidationState = text?.Length > 5 ? ValidationState.Invalid : ValidationState.Default;
+            ExpiryEntry.ValidationState = text?.Length > 5 ? ValidationState.Error : ValidationState.NotValidated;
             return;
         }
 
@@ -426,11 +427,11 @@ public partial class AddCreditCardComponent
             if (date > DateTime.Today)
             {
                 ExpirationDate = date;
-                ExpiryEntry.ValidationState = ValidationState.Valid;
+                ExpiryEntry.ValidationState = ValidationState.Success;
                 return;
             }
         }
-        ExpiryEntry.ValidationState = ValidationState.Invalid;
+        ExpiryEntry.ValidationState = ValidationState.Error;
     }
 
     /// <summary>
@@ -443,14 +444,14 @@ public partial class AddCreditCardComponent
         if (IsLengthValid(CardNumber, () => CardNumber.Length == GetCardNumberLength(CardNumber))
             && CardNumber.All(char.IsNumber))
         {
-            CardNumberEntry.ValidationState = CardNumber.ValidateCheckDigit() ? ValidationState.Valid : ValidationState.Invalid;
+            CardNumberEntry.ValidationState = CardNumber.ValidateCheckDigit() ? ValidationState.Success : ValidationState.Error;
             return;
         }
         if (IsLengthValid(CardNumber, () => CardNumber.Length > GetCardNumberLength(CardNumber)))
         {
             return;
         }
-        CardNumberEntry.ValidationState = ValidationState.Default;
+        CardNumberEntry.ValidationState = ValidationState.NotValidated;
     }
 
     private void ValidateCvv()
@@ -461,7 +462,7 @@ public partial class AddCreditCardComponent
         if (IsLengthValid(Cvv, () => Cvv.Length >= minCvvLength)
             && Cvv.All(char.IsNumber))
         {
-            CvvEntry.ValidationState = ValidationState.Valid;
+            CvvEntry.ValidationState = ValidationState.Success;
 
             if (IsAvsRequired)
             {
@@ -471,7 +472,7 @@ public partial class AddCreditCardComponent
             CvvEntry.UnfocusEntry();
             return;
         }
-        CvvEntry.ValidationState = ValidationState.Default;
+        CvvEntry.ValidationState = ValidationState.NotValidated;
     }
 
     private void OnUnitedStatesSelected()

@@ -15,15 +15,15 @@ public class CustomBarcodeScannerView : ContentView
     
     public static readonly BindableProperty BarcodeFormatProperty = BindablePropertyExtensions
         .CreateBindableProperty<CustomBarcodeScannerView, BarcodeFormat>(nameof(BarcodeFormat), default, BindingMode.OneWay,
-            changed: (tuple) =>
+            propertyChanged: (tuple) =>
             {
                 var (component, _, _) = tuple;
                 component.OnBarcodeFormatChanged();
             });
     
     public static readonly BindableProperty ScannerStateProperty = BindablePropertyExtensions
-        .CreateBindableProperty<CustomBarcodeScannerView, ScannerState>(nameof(ScannerState), ScannerState.Disabled,
-            BindingMode.OneWay, changed: (tuple) =>
+        .CreateBindableProperty<CustomBarcodeScannerView, ScannerState>(nameof(ScannerState), ScannerState.None,
+            BindingMode.OneWay, propertyChanged: (tuple) =>
             {
                 var (component, _, _) = tuple;
                
@@ -100,7 +100,7 @@ public class CustomBarcodeScannerView : ContentView
 
         if (_scanner != null)
         {
-            _scanner.IsDetecting = ScannerState == ScannerState.Enabled;
+            _scanner.IsDetecting = ScannerState == ScannerState.Scanning;
         }
     }
     
@@ -108,7 +108,7 @@ public class CustomBarcodeScannerView : ContentView
     {
         // Creates the camera only on the first change to Enabled. Later changes just toggle
         // IsDetecting.
-        if (_scanner != null || ScannerState != ScannerState.Enabled)
+        if (_scanner != null || ScannerState != ScannerState.Scanning)
         {
             return;
         }

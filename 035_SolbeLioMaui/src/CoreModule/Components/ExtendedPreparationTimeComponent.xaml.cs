@@ -13,7 +13,7 @@ public partial class ExtendedPreparationTimeComponent
     public static readonly BindableProperty PreparationTimeMinutesProperty = BindablePropertyExtensions
         .CreateBindableProperty<ExtendedPreparationTimeComponent, int?>(
             testObject => testObject.PreparationTimeMinutes,
-            changed: tuple =>
+            propertyChanged: tuple =>
             {
                 tuple.Item1.OnPreparationTimeMinutesChanged(tuple.Item3);
             });
@@ -85,7 +85,7 @@ public partial class ExtendedPreparationTimeComponent
         InitializeComponent();
 
         IsImageVisible = true;
-        State = ExtendedPreparationTimeComponentState.Disabled;
+        State = ExtendedPreparationTimeComponentState.Base;
         
         // The text defaults are set last. Each assignment re-renders the label, which is a no-op
         // until PreparationTimeMinutes has a value.
@@ -122,14 +122,14 @@ public partial class ExtendedPreparationTimeComponent
     {
         switch (state)
         {
-            case ExtendedPreparationTimeComponentState.Disabled:
+            case ExtendedPreparationTimeComponentState.Base:
                 // Disabled shows no background fill: alpha 0 makes it fully transparent.
                 MainBorder.BackgroundColor = Color.FromRgba(0, 0, 0, 0);
                 PrepTimeLabel.Style = SolbeLio.Maui.CoreModule.Toolbox.Styles.ExtendedPreparationTimeComponent.BaseTextStyle;
                 PrepTimeLabel.TextColor = SolbeLio.Maui.CoreModule.Toolbox.Styles.ExtendedPreparationTimeComponent.BaseTextColor;
                 break;
             
-            case ExtendedPreparationTimeComponentState.Enabled:
+            case ExtendedPreparationTimeComponentState.Highlighted:
                 MainBorder.BackgroundColor = SolbeLio.Maui.CoreModule.Toolbox.Styles.ExtendedPreparationTimeComponent.BackgroundColor;
                 PrepTimeLabel.Style = SolbeLio.Maui.CoreModule.Toolbox.Styles.ExtendedPreparationTimeComponent.HighlightedTextStyle;
                 PrepTimeLabel.TextColor = SolbeLio.Maui.CoreModule.Toolbox.Styles.ExtendedPreparationTimeComponent.HighlightedTextColor;

@@ -46,7 +46,7 @@ public partial class OrderDetailsComponent
             var fiatTrigger = new DataTrigger(typeof(Label))
             {
                 Binding = new Binding("DiscountType"),
-                Value = RewardDiscountType.Fiat
+                Value = RewardDiscountType.Amount
             };
             fiatTrigger.Setters.Add(new Setter
             {

@@ -19,13 +19,13 @@ public partial class OrderDetailsComponent : ContentView
     /// <summary>
     /// Item3 of the tuple is the new value passed to the change handler.
     /// </summary>
-    public static readonly BindableProperty OnlineOrderProperty = BindablePropertyExtensions.CreateBindableProperty<OrderDetailsComponent, OnlineOrderBusinessModel>(view => view.OnlineOrder, bindingMode: BindingMode.OneWay, propertyChanged: tuple => tuple.Item1.OnOnlineOrderChanged(tuple.Item3));
+    public static readonly BindableProperty OnlineOrderProperty = BindablePropertyExtensions.CreateBindableProperty<OrderDetailsComponent, OnlineOrderBusinessModel>(view => view.OnlineOrder, defaultBindingMode: BindingMode.OneWay, propertyChanged: tuple => tuple.Item1.OnOnlineOrderChanged(tuple.Item3));
 
-    public static readonly BindableProperty CartItemsProperty = BindablePropertyExtensions.CreateCollectionBindableProperty<OrderDetailsComponent, MITAREL.Core.Collections.Concurrent.ConcurrentObservableList<BusinessLogic.Core.Interfaces.INorratecCartItem>>(nameof(CartItems), bindingMode: BindingMode.OneWay);
+    public static readonly BindableProperty CartItemsProperty = BindablePropertyExtensions.CreateCollectionBindableProperty<OrderDetailsComponent, MITAREL.Core.Collections.Concurrent.ConcurrentObservableList<BusinessLogic.Core.Interfaces.INorratecCartItem>>(nameof(CartItems), defaultBindingMode: BindingMode.OneWay);
 
-    public static readonly BindableProperty BalanceModelProperty = BindablePropertyExtensions.CreateBindableProperty<OrderDetailsComponent, SolbeLioMemberBalanceModel>(view => view.BalanceModel, bindingMode: BindingMode.OneWay, propertyChanged: tuple => tuple.Item1.OnBalanceModelChanged());
+    public static readonly BindableProperty BalanceModelProperty = BindablePropertyExtensions.CreateBindableProperty<OrderDetailsComponent, SolbeLioMemberBalanceModel>(view => view.BalanceModel, defaultBindingMode: BindingMode.OneWay, propertyChanged: tuple => tuple.Item1.OnBalanceModelChanged());
 
-    public static readonly BindableProperty RedeemedJalriLorBalanceProperty = BindablePropertyExtensions.CreateBindableProperty<OrderDetailsComponent, decimal>(view => view.RedeemedJalriLorBalance, defaultValue: 0M, bindingMode: BindingMode.OneWay);
+    public static readonly BindableProperty RedeemedJalriLorBalanceProperty = BindablePropertyExtensions.CreateBindableProperty<OrderDetailsComponent, decimal>(view => view.RedeemedJalriLorBalance, defaultValue: 0M, defaultBindingMode: BindingMode.OneWay);
 
     /// <summary>
     /// True when there is no redemption request, and also while OnlineOrder is null. The points
@@ -61,6 +61,23 @@ public partial class OrderDetailsComponent : ContentView
     public OrderDetailsComponent()
     {
         InitializeComponent();
+
+        // The rows of the three lists come from the template builders beside this file.
+        BindableLayout.SetItemTemplate(ProductsStackLayout, CreateOrderItemTemplate());
+        BindableLayout.SetItemTemplate(SurchargesStackLayout, new DataTemplate(LoadDataTemplate));
+        BindableLayout.SetItemTemplate(DiscountSection, new DataTemplate(new ra().LoadDataTemplate));
+    }
+
+    /// <summary>
+    /// The wallet credit has no change callback of its own: a new value recomputes the total to
+    /// pay once there is an order.
+    /// </summary>
+    private void this_PropertyChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
+    {
+        if (e.PropertyName == nameof(RedeemedJalriLorBalance) && OnlineOrder is not null)
+        {
+            OnRedeemedJalriLorBalanceChanged();
+        }
     }
 
     private void OnOnlineOrderChanged(OnlineOrderBusinessModel onlineOrder)
@@ -144,10 +161,10 @@ public partial class OrderDetailsComponent : ContentView
         // The member's display mode picks money or points. For example, 500 points worth 5.00
         // shows as 5.00 in Money mode and as 500 otherwise. A missing value shows as 0.
         var points = IsPastOrder
-            ? BalanceModel.CardBalanceDisplayMode == BalanceDisplayMode.Money
+            ? BalanceModel.CardBalanceDisplayMode == BalanceDisplayMode.Currency
                 ? OnlineOrder.PointsRedemptionSummary?.MoneyEquivalentTotal
                 : OnlineOrder.PointsRedemptionSummary?.PointsSpentTotal
-            : BalanceModel.CardBalanceDisplayMode == BalanceDisplayMode.Money
+            : BalanceModel.CardBalanceDisplayMode == BalanceDisplayMode.Currency
                 ? OnlineOrder.PointsCalculationResult.PointsCost?.MoneyEquivalent
                 : OnlineOrder.PointsCalculationResult.PointsCost?.Points;
         PointsLabel.Text = string.Format(TextResources.CheckoutPopupOrderDetailsPointsFormatText, points ?? 0);
@@ -229,8 +246,8 @@ public partial class OrderDetailsComponent : ContentView
 
         // Only the first payment media is considered. When there is no media, or the card type is
         // undefined, the section is hidden.
-        var creditCardType = onlineOrder.Medias?.FirstOrDefault()?.CreditCardType ?? CreditCardType.Undefined;
-        if (creditCardType == CreditCardType.Undefined)
+        var creditCardType = onlineOrder.Medias?.FirstOrDefault()?.CreditCardType ?? CreditCardType.Unknown;
+        if (creditCardType == CreditCardType.Unknown)
         {
             ClearPaidWith();
             return;

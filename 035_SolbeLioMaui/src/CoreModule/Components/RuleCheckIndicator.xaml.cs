@@ -15,7 +15,7 @@ public partial class RuleCheckIndicator : Grid, IDisposable
         nameof(ValidText),
         string.Empty,
         BindingMode.OneWay,
-        propertyChangedAction: static tuple =>
+        propertyChanged: static tuple =>
             tuple.Item1
             .OnValidTextChanged(tuple.Item3));
 
@@ -24,7 +24,7 @@ public partial class RuleCheckIndicator : Grid, IDisposable
         nameof(InvalidText),
         string.Empty,
         BindingMode.OneWay,
-        propertyChangedAction: static tuple =>
+        propertyChanged: static tuple =>
             tuple.Item1
             .OnInvalidTextChanged(tuple.Item3));
 
@@ -33,7 +33,7 @@ public partial class RuleCheckIndicator : Grid, IDisposable
         nameof(IsValid),
         false,
         BindingMode.OneWay,
-        propertyChangedAction: static tuple =>
+        propertyChanged: static tuple =>
             tuple.Item1
             .OnIsValidChanged(tuple.Item3));
 

@@ -121,14 +121,14 @@ public class ToggledLazyView<TView, TToggledView> : ContentView, IDisposable
         // fades the new view in. With the default 100 ms, each half takes 50 ms at 16 ms per
         // frame.
         new Animation()
-            .Add(0, 0.5,
+            .WithConcurrent(
                 new Animation(v => viewToHide.Opacity = v, viewToHide.Opacity, 0, null,
                     () =>
                     {
                         viewToShow.IsVisible = true;
                         viewToHide.IsVisible = false;
-                    }))
-            .Add(0.5, 1, new Animation(v => viewToShow.Opacity = v, viewToShow.Opacity, 1))
+                    }), 0, 0.5)
+            .WithConcurrent(new Animation(v => viewToShow.Opacity = v, viewToShow.Opacity, 1), 0.5, 1)
             .DisposeWith(_disposable)
             .Commit(this, "ToggleVieAnimation", 16, ToggleAnimationLength);
     }

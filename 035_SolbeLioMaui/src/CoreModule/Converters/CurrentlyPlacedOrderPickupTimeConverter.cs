@@ -40,7 +40,7 @@ public class CurrentlyPlacedOrderPickupTimeConverter : BaseConverterOneWay<Curre
             // The compare uses calendar dates only, so an order due tomorrow at 00:05 counts as a
             // future day even if that is minutes away. A null DesiredPickupDate makes the
             // comparison false and falls through to the same-day text.
-            return string.Format(currentlyPlacedOrder.IsDineInOrder
+            return string.Format(currentlyPlacedOrder.IsDeliveryOrder
                                  ? TextResources.CurrentlyPlacedOrderDeliveryNextDaysText
                                  : TextResources.CurrentlyPlacedOrderPickUpNextDaysText,
                                  string.Format(TextResources.DateWithTimeText,
@@ -50,7 +50,7 @@ public class CurrentlyPlacedOrderPickupTimeConverter : BaseConverterOneWay<Curre
         // For pickup orders today:
         // 1. Delivery today
         // 2. Pickup today
-        return string.Format(currentlyPlacedOrder.IsDineInOrder 
+        return string.Format(currentlyPlacedOrder.IsDeliveryOrder 
                              ? TextResources.CurrentlyPlacedOrderPickupDateDeliveryText
                              : TextResources.CurrentlyPlacedOrderPickupDateLabelText,
                              currentlyPlacedOrder.DesiredPickupDate);

@@ -23,7 +23,7 @@ public class EnergyModelToStringConverter : BaseConverterOneWay<EnergyModel, str
         }
 
         // Kilojoules
-        if (value.Unit == EnergyConversionTypeEnum.Kilojewel)
+        if (value.Unit == EnergyConversionTypeEnum.Kilojoules)
         {
             // Range value
             if (value.MaxEnergy is > 0 && value.MinEnergy.HasValue && (int)value.MaxEnergy != (int)value.MinEnergy)
@@ -41,7 +41,7 @@ public class EnergyModelToStringConverter : BaseConverterOneWay<EnergyModel, str
         }
 
         // Kilocalories
-        if (value.Unit == EnergyConversionTypeEnum.kCal)
+        if (value.Unit == EnergyConversionTypeEnum.Calories)
         {
             // Range value
             if (value.MaxEnergy is > 0 && value.MinEnergy.HasValue && (int)value.MaxEnergy != (int)value.MinEnergy)

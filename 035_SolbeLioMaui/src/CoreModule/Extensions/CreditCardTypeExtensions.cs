@@ -13,8 +13,8 @@ public static class CreditCardTypeExtensions
         {
             CreditCardType.Visa => "visa_logo.png",
             CreditCardType.MasterCard => "master_card_logo.png",
-            CreditCardType.Amex => "amex_logo.png",
-            CreditCardType.Diners => "diners_club_logo.png",
+            CreditCardType.AmericanExpress => "amex_logo.png",
+            CreditCardType.DinersClub => "diners_club_logo.png",
             CreditCardType.Discover => "discover_logo.png",
             CreditCardType.JCB => "jcb_logo.png",
             CreditCardType.ApplePay => "apple_pay.png",
@@ -38,8 +38,8 @@ public static class CreditCardTypeExtensions
         return creditCardType switch
         {
             CreditCardType.MasterCard => "Mastercard",
-            CreditCardType.Amex => "AMEX",
-            CreditCardType.Diners => "Diners Club",
+            CreditCardType.AmericanExpress => "AMEX",
+            CreditCardType.DinersClub => "Diners Club",
             CreditCardType.ApplePay => "Apple Pay",
             CreditCardType.GooglePay => "Google Pay",
             _ => creditCardType.ToString()

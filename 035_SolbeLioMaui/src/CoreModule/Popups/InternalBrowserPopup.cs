@@ -2,11 +2,13 @@ using System.Diagnostics.CodeAnalysis;
 using NORRATEC.Interfaces;
 using SkiaSharp;
 using SolbeLio.CoreModule.Toolbox;
+using Fonts = SolbeLio.CoreModule.Resources.Fonts;
 using SolbeLio.CoreModule.ViewModels;
 using SolbeLio.Maui.CoreModule.BaseObjects;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.CoreModule.Components.CSharp.StaticMarkup;
 using SolbeLio.Maui.CoreModule.Toolbox;
+using Colors = SolbeLio.Maui.CoreModule.Toolbox.Colors;
 using Grid = Microsoft.Maui.Controls.Grid;
 using LineBreakMode = Microsoft.Maui.LineBreakMode;
 using StackOrientation = Microsoft.Maui.Controls.StackOrientation;
@@ -80,7 +82,7 @@ public class InternalBrowserPopup : SolbeLioPopup<InternalBrowserViewModel>
                                     .Content(
                                         new IconButton()
                                             .Margin(27, 2, 27, 15)
-                                            .Icon(Fonts.TaskIcon.ArrowRight)
+                                            .Icon(Fonts.TaskIcon.NextArrow)
                                             .InputTransparent(true)
                                             .Size(22)
                                             .Color(Colors.IconDark)
@@ -97,8 +99,7 @@ public class InternalBrowserPopup : SolbeLioPopup<InternalBrowserViewModel>
                             .LineBreakMode(LineBreakMode.TailTruncation)
                             .TextColor(Colors.TextPrimary)
                             .Bind(Label.TextProperty,
-                                getter: static (InternalBrowserViewModel vm) => vm.Header,
-                                setter: static (vm, t) => vm.Header = t),
+                                getter: static (InternalBrowserViewModel vm) => vm.Header),
                         new TintedImageButton()
                             .Column(2)
                             .HorizontalOptions(LayoutOptions.End)
@@ -116,8 +117,7 @@ public class InternalBrowserPopup : SolbeLioPopup<InternalBrowserViewModel>
                     .Name(out WebView)
                     .Row(2)
                     .Bind(WebView.SourceProperty,
-                        getter: static (InternalBrowserViewModel vm) => vm.Url,
-                        setter: static (vm, u) => vm.Url = u)
+                        getter: static (InternalBrowserViewModel vm) => vm.Url)
             );
 
     }

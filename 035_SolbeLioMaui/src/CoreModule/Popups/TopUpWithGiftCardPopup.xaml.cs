@@ -46,7 +46,7 @@ public sealed partial class TopUpWithGiftCardPopup : SolbeLioPopup<TopUpWithGift
     {
         // Entering ValidateCardDetails fades the details form out and the card tile in; any other
         // state fades the tile out and the form back in.
-        var animation = popupState == TopUpWithGiftCardPopupState.ValidateCardDetails
+        var animation = popupState == TopUpWithGiftCardPopupState.ValidateCard
             ? GetChangeStateAnimation(ValidateCardView, EnterDetailsView)
             : GetChangeStateAnimation(EnterDetailsView, ValidateCardView);
         

@@ -29,7 +29,7 @@ public class PaymentMethodTypeTemplateSelector : DataTemplateSelector
         {
             PaymentMethodType.CreditCard => CreditCardTemplate,
             PaymentMethodType.TemporaryCard => TemporaryCardTemplate,
-            PaymentMethodType.ApplePay => PlatformPayTemplate,
+            PaymentMethodType.PlatformPay => PlatformPayTemplate,
             PaymentMethodType.AccountCharge => AccountChargeTemplate,
             PaymentMethodType.BankTransfer => BankTransferTemplate,
             PaymentMethodType.PayPal => PayPalTemplate,

@@ -28,7 +28,7 @@ public sealed class NotificationToasterManager(
 				case NotificationToasterType.Shell:
 					ShowShellNotification(state, messageTitle, messageDescription);
 					break;
-				case NotificationToasterType.Global:
+				case NotificationToasterType.Popup:
 					await ShowGlobalNotificationAsync(state, messageTitle, messageDescription);
 					break;
 				default:

@@ -43,16 +43,16 @@ namespace SolbeLio.Maui.CoreModule.Components.BaseComponents
         /// </summary>
         public static readonly BindableProperty ColorProperty = BindablePropertyExtensions.CreateBindableProperty<FontImage, Color>(nameof(Color),
             default(Color),
-            changed: (tuple) => tuple.Item1.Color = tuple.Item3);
+            propertyChanged: (tuple) => tuple.Item1.Color = tuple.Item3);
 
         /// <summary>
         /// Binding defaults to 30.0, but that default is not pushed into the source until a value
         /// changes.
         /// </summary>
         public static readonly BindableProperty SizeProperty = BindablePropertyExtensions.CreateBindableProperty<FontImage, double>(nameof(Size), 30.0,
-            changed: (tuple) => tuple.Item1.Size = tuple.Item3);
+            propertyChanged: (tuple) => tuple.Item1.Size = tuple.Item3);
 
         public static readonly BindableProperty FontFamilyProperty = BindablePropertyExtensions.CreateBindableProperty<FontImage, string>(nameof(FontFamily), default(string),
-            changed: (tuple) => tuple.Item1.FontFamily = tuple.Item3);
+            propertyChanged: (tuple) => tuple.Item1.FontFamily = tuple.Item3);
     }
 }

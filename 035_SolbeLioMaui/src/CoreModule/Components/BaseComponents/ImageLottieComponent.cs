@@ -9,11 +9,11 @@ public class ImageLottieComponent : ContentView
     public static readonly BindableProperty SourceProperty = BindablePropertyExtensions.CreateBindableProperty<ImageLottieComponent, ImageLottieSource>(
         nameof(Source),
         default,
-        changed: (tuple) => tuple.Item1.OnSourceChanged(tuple.Item3)
+        propertyChanged: (tuple) => tuple.Item1.OnSourceChanged(tuple.Item3)
     );
 
     public static readonly BindableProperty IsAnimatingProperty = BindablePropertyExtensions.CreateBindableProperty<ImageLottieComponent, bool>(nameof(IsAnimating), false,
-        changed: (tuple) => tuple.Item1.OnIsAnimatingChanged(tuple.Item3));
+        propertyChanged: (tuple) => tuple.Item1.OnIsAnimatingChanged(tuple.Item3));
 
     private SolbeLioLottieView _animationView;
 

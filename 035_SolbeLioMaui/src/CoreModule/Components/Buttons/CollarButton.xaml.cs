@@ -11,25 +11,25 @@ public sealed partial class CollarButton : ContentView, IDisposable
 	private const uint LoadingStateChangedAnimationDuration = 200;
 	
 	public static readonly BindableProperty TextProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButton, string>(
-		backingFieldGetterExpression: static (view) => view.Text,
+		propertyExpression: static (view) => view.Text,
 		defaultValue: string.Empty);
 	
 	public static readonly BindableProperty CommandProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButton, ICommand>(
-		backingFieldGetterExpression: static (view) => view.Command);
+		propertyExpression: static (view) => view.Command);
 	
 	public static readonly BindableProperty CommandParameterProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButton, object>(
-		backingFieldGetterExpression: static (view) => view.CommandParameter);
+		propertyExpression: static (view) => view.CommandParameter);
 	
 	/// <summary>
 	/// Only the new value is passed on, so setting the same value again does not restart the fade.
 	/// </summary>
 	public static readonly BindableProperty IsLoadingProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButton, bool>(
-		backingFieldGetterExpression: static (view) => view.IsLoading,
+		propertyExpression: static (view) => view.IsLoading,
 		defaultValue: false,
 		propertyChanged: (static (tuple) => tuple.Item1.OnIsLoadingChanged(tuple.Item3)));
 	
 	public static readonly BindableProperty AdditionalBottomPaddingProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButton, double>(
-		backingFieldGetterExpression: static (view) => view.AdditionalBottomPadding,
+		propertyExpression: static (view) => view.AdditionalBottomPadding,
 		defaultValue: 0.0,
 		propertyChanged: ((tuple) => tuple.Item1.OnAdditionalBottomPaddingChanged(tuple.Item3)));
 	

@@ -13,8 +13,8 @@ public sealed partial class CollarButtonWithPriceInfo : ContentView
 
 	public static readonly BindableProperty TextProperty =
 		BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, string>(
-			bindingMode: BindingMode.OneWay,
-			getExpression: view => view.Text,
+			defaultBindingMode: BindingMode.OneWay,
+			propertyExpression: view => view.Text,
 			defaultValue: string.Empty);
 
 	public string Text
@@ -23,7 +23,7 @@ public sealed partial class CollarButtonWithPriceInfo : ContentView
 		set => SetValue(TextProperty, value);
 	}
 
-	public static readonly BindableProperty CommandProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, System.Windows.Input.ICommand>(bindingMode: BindingMode.OneWay, getExpression: view => view.Command);
+	public static readonly BindableProperty CommandProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, System.Windows.Input.ICommand>(defaultBindingMode: BindingMode.OneWay, propertyExpression: view => view.Command);
 
 	public System.Windows.Input.ICommand Command
 	{
@@ -31,7 +31,7 @@ public sealed partial class CollarButtonWithPriceInfo : ContentView
 		set => SetValue(CommandProperty, value);
 	}
 
-	public static readonly BindableProperty CommandParameterProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, object>(bindingMode: BindingMode.OneWay, getExpression: view => view.CommandParameter);
+	public static readonly BindableProperty CommandParameterProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, object>(defaultBindingMode: BindingMode.OneWay, propertyExpression: view => view.CommandParameter);
 
 	public object CommandParameter
 	{
@@ -40,8 +40,8 @@ public sealed partial class CollarButtonWithPriceInfo : ContentView
 	}
 
 	public static readonly BindableProperty IsLoadingProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, bool>(
-		bindingMode: BindingMode.OneWay,
-		getExpression: view => view.IsLoading);
+		defaultBindingMode: BindingMode.OneWay,
+		propertyExpression: view => view.IsLoading);
 
 	public bool IsLoading
 	{
@@ -50,8 +50,8 @@ public sealed partial class CollarButtonWithPriceInfo : ContentView
 	}
 
 	public static readonly BindableProperty EnergyModelProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, EnergyModel>(
-		bindingMode: BindingMode.OneWay,
-		getExpression: view => view.EnergyModel);
+		defaultBindingMode: BindingMode.OneWay,
+		propertyExpression: view => view.EnergyModel);
 
 	public EnergyModel EnergyModel
 	{
@@ -60,8 +60,8 @@ public sealed partial class CollarButtonWithPriceInfo : ContentView
 	}
 
 	public static readonly BindableProperty PriceProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, decimal>(
-		bindingMode: BindingMode.OneWay,
-		getExpression: view => view.Price);
+		defaultBindingMode: BindingMode.OneWay,
+		propertyExpression: view => view.Price);
 
 	public decimal Price
 	{
@@ -70,9 +70,9 @@ public sealed partial class CollarButtonWithPriceInfo : ContentView
 	}
 
 	public static readonly BindableProperty AdditionalBottomPaddingProperty = BindablePropertyExtensions.CreateBindableProperty<CollarButtonWithPriceInfo, double>(
-		bindingMode: BindingMode.OneWay,
-		getExpression: view => view.AdditionalBottomPadding,
-		propertyChanged: (tuple) => tuple.thiz.OnAdditionalBottomPaddingChanged(tuple.newValue));
+		defaultBindingMode: BindingMode.OneWay,
+		propertyExpression: view => view.AdditionalBottomPadding,
+		propertyChanged: (tuple) => tuple.View.OnAdditionalBottomPaddingChanged(tuple.NewValue));
 
 	public double AdditionalBottomPadding
 	{

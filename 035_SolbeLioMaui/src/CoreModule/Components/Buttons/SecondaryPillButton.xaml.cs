@@ -31,7 +31,7 @@ public sealed partial class SecondaryPillButton : IDisposable
     public static readonly BindableProperty SidePaddingProperty = BindablePropertyExtensions.CreateBindableProperty<SecondaryPillButton, double>(
         propertyName: nameof(SidePadding),
         defaultValue: 0,
-        propertyChanged: (tuple) => tuple.sender.OnSidePaddingChanged(tuple.newValue));
+        propertyChanged: (tuple) => tuple.View.OnSidePaddingChanged(tuple.NewValue));
 
     public double SidePadding
     {
@@ -60,7 +60,7 @@ public sealed partial class SecondaryPillButton : IDisposable
     public static readonly BindableProperty IsLoadingProperty = BindablePropertyExtensions.CreateBindableProperty<SecondaryPillButton, bool>(
         propertyName: nameof(IsLoading), 
         defaultValue: false, 
-        propertyChanged: tuple => tuple.sender.OnIsLoadingChanged(tuple.newValue));
+        propertyChanged: tuple => tuple.View.OnIsLoadingChanged(tuple.NewValue));
 
     public bool IsLoading
     {

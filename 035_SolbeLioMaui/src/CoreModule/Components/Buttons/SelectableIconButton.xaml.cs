@@ -85,22 +85,22 @@ public partial class SelectableIconButton
     public static readonly BindableProperty IconProperty =
         BindablePropertyExtensions.CreateBindableProperty<SelectableIconButton, TaskIcon>(
             nameof(Icon)
-            , onChanged: b => b.Self.ToggleIcon());
+            , propertyChanged: b => b.View.ToggleIcon());
 
     public static readonly BindableProperty SelectedIconProperty =
         BindablePropertyExtensions.CreateBindableProperty<SelectableIconButton, TaskIcon>(
             nameof(SelectedIcon)
-            , onChanged: b => b.Self.ToggleIcon());
+            , propertyChanged: b => b.View.ToggleIcon());
 
     public static readonly BindableProperty ColorProperty =
         BindablePropertyExtensions.CreateBindableProperty<SelectableIconButton, Color>(
             nameof(Color)
-            , onChanged: b => b.Self.ToggleIcon());
+            , propertyChanged: b => b.View.ToggleIcon());
 
     public static readonly BindableProperty SelectedIconColorProperty =
         BindablePropertyExtensions.CreateBindableProperty<SelectableIconButton, Color>(
             nameof(SelectedIconColor)
-            , onChanged: b => b.Self.ToggleIcon());
+            , propertyChanged: b => b.View.ToggleIcon());
 
     /// <summary>
     /// Two-way, so the flip made by a tap is written back to the bound source.
@@ -108,7 +108,7 @@ public partial class SelectableIconButton
     public static readonly BindableProperty IsSelectedProperty =
         BindablePropertyExtensions.CreateTwoWayBindableProperty<SelectableIconButton, bool>(
             nameof(IsSelected)
-            , onChanged: b => b.Self.ToggleIcon());
+            , propertyChanged: b => b.View.ToggleIcon());
 
     /// <summary>
     /// Forwards straight to the inner image. The 40×40 request on the host does not change with it.
@@ -116,7 +116,7 @@ public partial class SelectableIconButton
     public static readonly BindableProperty SizeProperty =
         BindablePropertyExtensions.CreateBindableProperty<SelectableIconButton, double>(
             nameof(Size)
-            , onChanged: b => b.Self.IconImage.Size = b.NewValue);
+            , propertyChanged: b => b.View.IconImage.Size = b.NewValue);
 
     #region methods
 

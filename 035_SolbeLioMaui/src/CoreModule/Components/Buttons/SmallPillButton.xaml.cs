@@ -16,7 +16,7 @@ public sealed partial class SmallPillButton : ContentView, IDisposable
     public static readonly BindableProperty IsOutlinedProperty = BindablePropertyExtensions.CreateBindableProperty<SmallPillButton, bool>(
         nameof(IsOutlined),
         defaultValue: false,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     public bool IsLoading
     {
@@ -58,21 +58,21 @@ public sealed partial class SmallPillButton : ContentView, IDisposable
     public static readonly BindableProperty TextProperty = BindablePropertyExtensions.CreateBindableProperty<SmallPillButton, string?>(
         nameof(Text),
         defaultValue: string.Empty,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     public static readonly BindableProperty CommandProperty = BindablePropertyExtensions.CreateBindableProperty<SmallPillButton, ICommand?>(
         nameof(Command),
         defaultValue: null,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     public static readonly BindableProperty CommandParameterProperty = BindablePropertyExtensions.CreateBindableProperty<SmallPillButton, object?>(
         nameof(CommandParameter),
         defaultValue: null,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
     public static readonly BindableProperty IsLoadingProperty = BindablePropertyExtensions.CreateBindableProperty<SmallPillButton, bool>(
-        defaultValueExpression: view => view.IsLoading,
+        propertyExpression: view => view.IsLoading,
         defaultValue: false,
-        bindingMode: BindingMode.OneWay,
+        defaultBindingMode: BindingMode.OneWay,
         propertyChanged: (tuple) => tuple.Item1.OnIsLoadingPropertyChanged(tuple.Item3));
 
     private void OnIsLoadingPropertyChanged(bool isButtonLoading)
@@ -84,8 +84,8 @@ public sealed partial class SmallPillButton : ContentView, IDisposable
             containerAnimation = new Animation();
 
             containerAnimation.Add(
-                startingPoint: 0.0,
-                endingPoint: 0.5,
+                beginAt: 0.0,
+                finishAt: 0.5,
                 animation: new Animation(
                     callback: v => TextLabel.Opacity = v,
                     start: TextLabel.Opacity,
@@ -101,8 +101,8 @@ public sealed partial class SmallPillButton : ContentView, IDisposable
                 ));
 
             containerAnimation.Add(
-                startingPoint: 0.5,
-                endingPoint: 1.0,
+                beginAt: 0.5,
+                finishAt: 1.0,
                 animation: new Animation(
                     callback: v => ContentButtonLoaderContainer.Opacity = v,
                     start: ContentButtonLoaderContainer.Opacity,
@@ -126,8 +126,8 @@ public sealed partial class SmallPillButton : ContentView, IDisposable
         containerAnimation = new Animation();
 
         containerAnimation.Add(
-                startingPoint: 0.0,
-                endingPoint: 0.5,
+                beginAt: 0.0,
+                finishAt: 0.5,
                 animation: new Animation(
                     callback: v => ContentButtonLoaderContainer.Opacity = v,
                     start: ContentButtonLoaderContainer.Opacity,
@@ -142,8 +142,8 @@ public sealed partial class SmallPillButton : ContentView, IDisposable
                 ));
 
         containerAnimation.Add(
-                startingPoint: 0.5,
-                endingPoint: 1.0,
+                beginAt: 0.5,
+                finishAt: 1.0,
                 animation: new Animation(
                     callback: v => TextLabel.Opacity = v,
                     start: TextLabel.Opacity,

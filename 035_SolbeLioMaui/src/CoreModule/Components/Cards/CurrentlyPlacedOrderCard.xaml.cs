@@ -23,7 +23,7 @@ public partial class CurrentlyPlacedOrderCard : ContentView
     public static readonly BindableProperty CurrentlyPlacedOrderProperty = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderCard, CurrentlyPlacedOrder?>(
         view => view.CurrentlyPlacedOrder,
         defaultValue: null,
-        bindingMode: BindingMode.OneWay,
+        defaultBindingMode: BindingMode.OneWay,
         propertyChanged: (tuple) =>
         {
             // Progress-bar visibility depends on both the order and ForceHideProgressBar, so a
@@ -40,7 +40,7 @@ public partial class CurrentlyPlacedOrderCard : ContentView
     public static readonly BindableProperty DetailsCommandProperty = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderCard, ICommand?>(
         view => view.DetailsCommand,
         defaultValue: null,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     public ICommand? DetailsCommand
     {
@@ -51,7 +51,7 @@ public partial class CurrentlyPlacedOrderCard : ContentView
     public static readonly BindableProperty DetailsCommandParameterProperty = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderCard, object?>(
         view => view.DetailsCommandParameter,
         defaultValue: null,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     public object? DetailsCommandParameter
     {
@@ -62,7 +62,7 @@ public partial class CurrentlyPlacedOrderCard : ContentView
     public static readonly BindableProperty TrackDeliveryCommandProperty = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderCard, ICommand?>(
         view => view.TrackDeliveryCommand,
         defaultValue: null,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     public ICommand? TrackDeliveryCommand
     {
@@ -73,7 +73,7 @@ public partial class CurrentlyPlacedOrderCard : ContentView
     public static readonly BindableProperty ForceHideProgressBarProperty = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderCard, bool>(
         view => view.ForceHideProgressBar,
         defaultValue: false,
-        bindingMode: BindingMode.OneWay,
+        defaultBindingMode: BindingMode.OneWay,
         propertyChanged: (tuple) =>
         {
             // Reruns the order check rather than setting IsVisible directly, so that a future
@@ -90,7 +90,7 @@ public partial class CurrentlyPlacedOrderCard : ContentView
     public static readonly BindableProperty ArrivalCommandProperty = BindablePropertyExtensions.CreateBindableProperty<CurrentlyPlacedOrderCard, ICommand?>(
         view => view.ArrivalCommand,
         defaultValue: null,
-        bindingMode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     public ICommand? ArrivalCommand
     {

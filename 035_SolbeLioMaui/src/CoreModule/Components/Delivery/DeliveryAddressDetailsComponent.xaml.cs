@@ -36,17 +36,17 @@ public partial class DeliveryAddressDetailsComponent
     /// <summary>
     /// Building Validation State property used for setting validation state for Building entry.
     /// </summary>
-    public static readonly BindableProperty BuildingValidationStateProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressDetailsComponent, ValidationState>(view => view.BuildingValidationState, ValidationState.Idle);
+    public static readonly BindableProperty BuildingValidationStateProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressDetailsComponent, ValidationState>(view => view.BuildingValidationState, ValidationState.NotValidated);
 
     /// <summary>
     /// Address Name Validation State property used for setting validation state for Address Name entry.
     /// </summary>
-    public static readonly BindableProperty AddressNameValidationStateProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressDetailsComponent, ValidationState>(view => view.AddressNameValidationState, ValidationState.Idle);
+    public static readonly BindableProperty AddressNameValidationStateProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressDetailsComponent, ValidationState>(view => view.AddressNameValidationState, ValidationState.NotValidated);
 
     /// <summary>
     /// State property for setting visibility and layout of the view
     /// </summary>
-    public static readonly BindableProperty StateProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressDetailsComponent, DeliveryAddressDetailsState>(view => view.State, DeliveryAddressDetailsState.Preview);
+    public static readonly BindableProperty StateProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressDetailsComponent, DeliveryAddressDetailsState>(view => view.State, DeliveryAddressDetailsState.Default);
 
     /// <summary>
     /// Validate Building Number Command property for registering command for validate building number.
@@ -64,7 +64,7 @@ public partial class DeliveryAddressDetailsComponent
     public ICommand ValidateBuildingNumberCommand
     {
         // Defaults to null. The building entry then has no validate command, and
-        // BuildingValidationState stays whatever the parent sets, starting at Idle.
+        // BuildingValidationState stays whatever the parent sets, starting at NotValidated.
         get => (ICommand)GetValue(ValidateBuildingNumberCommandProperty);
         set => SetValue(ValidateBuildingNumberCommandProperty, value);
     }
@@ -141,7 +141,7 @@ public partial class DeliveryAddressDetailsComponent
     public DeliveryAddressDetailsState State
     {
         // The address label entry shows only while State equals Edit and IsGuest is false. With
-        // the default Preview it stays hidden even for signed-in customers, so the parent must set
+        // the default state it stays hidden even for signed-in customers, so the parent must set
         // Edit to collect a label.
         get => (DeliveryAddressDetailsState)GetValue(StateProperty);
         set => SetValue(StateProperty, value);

@@ -12,12 +12,12 @@ public partial class DeliveryAddressTile : ContentView
     /// Bindable so the XAML can bind AddressModel.* through the inner host's RelativeSource
     /// context; one-way, so the tile only reads the address and never writes it back.
     /// </summary>
-    public static readonly BindableProperty AddressModelProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressTile, AddressDesignModel>(view => view.AddressModel, bindingMode: BindingMode.OneWay);
+    public static readonly BindableProperty AddressModelProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressTile, AddressDesignModel>(view => view.AddressModel, defaultBindingMode: BindingMode.OneWay);
 
     /// <summary>
     /// Receives the tile's AddressModel as its parameter on tap; when unset, tapping does nothing.
     /// </summary>
-    public static readonly BindableProperty TappedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressTile, ICommand>(view => view.TappedCommand, bindingMode: BindingMode.OneWay);
+    public static readonly BindableProperty TappedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<DeliveryAddressTile, ICommand>(view => view.TappedCommand, defaultBindingMode: BindingMode.OneWay);
 
     #endregion Fields
 

@@ -40,7 +40,7 @@ public partial class MobileNumberEntry : EntryBase
     /// </summary>
     public static readonly BindableProperty ValidationStateProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, ValidationState>(
-            expression: view => view.ValidationState,
+            propertyExpression: view => view.ValidationState,
             defaultValue: default,
             defaultBindingMode: BindingMode.TwoWay,
             validateValue: null,
@@ -49,7 +49,7 @@ public partial class MobileNumberEntry : EntryBase
     #region Hint
     public static readonly BindableProperty HintProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, string>(
-            expression: view => view.Hint,
+            propertyExpression: view => view.Hint,
             defaultValue: string.Empty);
     #endregion
     #region ErrorText
@@ -59,7 +59,7 @@ public partial class MobileNumberEntry : EntryBase
     /// </summary>
     public static readonly BindableProperty ErrorTextProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, string>(
-            expression: view => view.ErrorText,
+            propertyExpression: view => view.ErrorText,
             defaultValue: default);
     #endregion
     #region HasButton
@@ -69,26 +69,26 @@ public partial class MobileNumberEntry : EntryBase
     /// </summary>
     public static readonly BindableProperty HasButtonProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, bool>(
-            expression: view => view.HasButton,
+            propertyExpression: view => view.HasButton,
             defaultValue: default,
             propertyChanged: tuple => tuple.Item1.OnHasButtonChanged(tuple.Item3));
     #endregion
     #region ButtonText
     public static readonly BindableProperty ButtonTextProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, string>(
-            expression: view => view.ButtonText,
+            propertyExpression: view => view.ButtonText,
             defaultValue: default);
     #endregion
     #region ButtonCommand
     public static readonly BindableProperty ButtonCommandProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, ICommand>(
-            expression: view => view.ButtonCommand,
+            propertyExpression: view => view.ButtonCommand,
             defaultValue: default);
     #endregion
     #region IsButtonLoading
     public static readonly BindableProperty IsButtonLoadingProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, bool>(
-            expression: view => view.IsButtonLoading,
+            propertyExpression: view => view.IsButtonLoading,
             defaultValue: default);
     #endregion
     #region IsLocked
@@ -97,7 +97,7 @@ public partial class MobileNumberEntry : EntryBase
     /// </summary>
     public static readonly BindableProperty IsLockedProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, bool>(
-            expression: view => view.IsLocked,
+            propertyExpression: view => view.IsLocked,
             defaultValue: default,
             propertyChanged: tuple => tuple.Item1.OnIsLockedChanged());
     #endregion
@@ -108,7 +108,7 @@ public partial class MobileNumberEntry : EntryBase
     /// </summary>
     public static readonly BindableProperty DefaultCountryAssignmentProperty =
         BindablePropertyExtensions.CreateBindableProperty<MobileNumberEntry, LoyaltyAppCountryAssignmentModel>(
-            expression: view => view.DefaultCountryAssignment,
+            propertyExpression: view => view.DefaultCountryAssignment,
             defaultValue: default,
             propertyChanged: tuple => tuple.Item1.OnDefaultCountryAssignmentChange(tuple.Item3));
     #endregion

@@ -14,7 +14,7 @@ namespace SolbeLio.Maui.CoreModule.Components.Inputs
                 view => view.NullableDate,
                 default(DateTime?),
                 BindingMode.TwoWay,
-                propertyChanged: tuple => tuple.self.OnNullableDateChanged(tuple.newValue));
+                propertyChanged: tuple => tuple.View.OnNullableDateChanged(tuple.NewValue));
 
         private bool _isDisposed;
 

@@ -30,10 +30,10 @@ public partial class PasswordEntry : EntryBase
     /// Dependency свойство ValidationState.
     /// </summary>
     public static readonly BindableProperty ValidationStateProperty = BindablePropertyExtensions.CreateBindableProperty<PasswordEntry, ValidationState>(nameof(ValidationState),
-                                                                                                                                                           ValidationState.None,
+                                                                                                                                                           ValidationState.NotValidated,
                                                                                                                                                            BindingMode.OneWay,
-                                                                                                                                                           changed: tuple => tuple.p.OnValidationStateChanged(tuple.oldValue,
-                                                                                                                                                                                                              tuple.newValue));
+                                                                                                                                                           propertyChanged: tuple => tuple.View.OnValidationStateChanged(tuple.OldValue,
+                                                                                                                                                                                                              tuple.NewValue));
 
     #endregion
 
@@ -53,8 +53,8 @@ public partial class PasswordEntry : EntryBase
     /// Dependency свойство ErrorText.
     /// </summary>
     public static readonly BindableProperty ErrorTextProperty = BindablePropertyExtensions.CreateTwoWayBindableProperty<PasswordEntry, string?>(nameof(ErrorText),
-                                                                                                                                               changed: tuple => tuple.p.ErrorContent.IsVisible =
-                                                                                                                                                                     tuple.p.IsErrorLabelVisible);
+                                                                                                                                               propertyChanged: tuple => tuple.View.ErrorContent.IsVisible =
+                                                                                                                                                                     tuple.View.IsErrorLabelVisible);
 
     /// <summary>
     /// Текст ошибки валидации.

@@ -62,7 +62,7 @@ public partial class SolbeLioPicker : ContentView
     /// <summary>
     /// The path has no effect on the list until this callback copies it onto the inner picker.
     /// </summary>
-    public static readonly BindableProperty ItemDisplayBindingPathProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SolbeLioPicker, string>(view => view.ItemDisplayBindingPath, propertyChanged: (tuple) => tuple.itemInstance.OnItemDisplayBindingPathChanged(tuple.newValue));
+    public static readonly BindableProperty ItemDisplayBindingPathProperty = NORRATEC.Mvvm.Maui.Extensions.BindablePropertyExtensions.CreateBindableProperty<SolbeLioPicker, string>(view => view.ItemDisplayBindingPath, propertyChanged: (tuple) => tuple.View.OnItemDisplayBindingPathChanged(tuple.NewValue));
     public string ItemDisplayBindingPath
     {
         get => (string)GetValue(ItemDisplayBindingPathProperty);

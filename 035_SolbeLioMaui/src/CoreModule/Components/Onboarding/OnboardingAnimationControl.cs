@@ -33,7 +33,7 @@ public class OnboardingAnimationControl : SolbeLioLottieView
         null,
         (tuple) =>
         {
-            tuple.control.OnBeginAnimationChanged();
+            tuple.View.OnBeginAnimationChanged();
         });
 
     public static readonly BindableProperty IntroductionPageProperty = CreateBindableProperty<OnboardingAnimationControl, SolbeLioIntroductionPage>(
@@ -43,7 +43,7 @@ public class OnboardingAnimationControl : SolbeLioLottieView
         null,
         (tuple) =>
         {
-            tuple.control.OnIntroductionPageChanged(tuple.newValue);
+            tuple.View.OnIntroductionPageChanged(tuple.NewValue);
         });
 
     #endregion

@@ -36,28 +36,28 @@ public class OnboardingIndicator : ContentView
         0,
         BindingMode.OneWay,
         null,
-        (tuple) => tuple.control.OnItemsCountChanged(tuple.newValue));
+        (tuple) => tuple.View.OnItemsCountChanged(tuple.NewValue));
 
     public static readonly BindableProperty PositionProperty = CreateBindableProperty<OnboardingIndicator, int>(
         nameof(Position),
         0,
         BindingMode.OneWay,
         null,
-        (tuple) => tuple.control.OnPositionChanged(tuple.oldValue, tuple.newValue));
+        (tuple) => tuple.View.OnPositionChanged(tuple.OldValue, tuple.NewValue));
 
     public static readonly BindableProperty SelectedColorProperty = CreateBindableProperty<OnboardingIndicator, Color>(
         nameof(SelectedColor),
         null,
         BindingMode.OneWay,
         null,
-        (tuple) => tuple.control.UpdateColors());
+        (tuple) => tuple.View.UpdateColors());
 
     public static readonly BindableProperty UnselectedColorProperty = CreateBindableProperty<OnboardingIndicator, Color>(
         nameof(UnselectedColor),
         null,
         BindingMode.OneWay,
         null,
-        (tuple) => tuple.control.UpdateColors());
+        (tuple) => tuple.View.UpdateColors());
 
     #endregion
 

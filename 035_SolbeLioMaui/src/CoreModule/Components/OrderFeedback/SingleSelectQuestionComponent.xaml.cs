@@ -13,12 +13,12 @@ public partial class SingleSelectQuestionComponent : ContentView
     /// <summary>
     /// Backing field for <see cref="Question"/> bindable property
     /// </summary>
-    public static readonly BindableProperty QuestionProperty = BindablePropertyExtensions.CreateBindableProperty<SingleSelectQuestionComponent, SolbeLioSurveySingleSelectQuestion>();
+    public static readonly BindableProperty QuestionProperty = BindablePropertyExtensions.CreateBindableProperty<SingleSelectQuestionComponent, SolbeLioSurveySingleSelectQuestion>(nameof(Question));
 
     /// <summary>
     /// Backing field for <see cref="SetAnswerCommand"/> bindable property
     /// </summary>
-    public static readonly BindableProperty SetAnswerCommandProperty = BindablePropertyExtensions.CreateBindableProperty<SingleSelectQuestionComponent, RelayCommand<SetAnswerCommandModel>>();
+    public static readonly BindableProperty SetAnswerCommandProperty = BindablePropertyExtensions.CreateBindableProperty<SingleSelectQuestionComponent, RelayCommand<SetAnswerCommandModel>>(nameof(SetAnswerCommand));
 
     /// <summary>
     /// Initializes new instance of <see cref="SingleSelectQuestionComponent"/>

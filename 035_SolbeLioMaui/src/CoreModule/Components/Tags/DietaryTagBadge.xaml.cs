@@ -12,8 +12,9 @@ public partial class DietaryTagBadge : ContentView
     /// Identifies the <see cref="DietaryTag"/> dependency property.
     /// </summary>
     public static readonly BindableProperty DietaryTagProperty = BindablePropertyExtensions.CreateBindableProperty<DietaryTagBadge, DietaryTag>(
+        nameof(DietaryTag),
         defaultValue: default!,
-        propertyChanged: tuple => tuple.self.OnDietaryTagChanged(tuple.newValue)
+        propertyChanged: tuple => tuple.View.OnDietaryTagChanged(tuple.NewValue)
     );
 
     /// <summary>

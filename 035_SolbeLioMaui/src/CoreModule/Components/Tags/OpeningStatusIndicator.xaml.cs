@@ -17,7 +17,7 @@ public partial class OpeningStatusIndicator
             defaultValue: null,
             propertyChanged: tuple =>
             {
-                tuple.declaringInstance.RefreshOpeningStatusText();
+                tuple.View.RefreshOpeningStatusText();
             });
 
     public NorratecOpeningHoursModel? OpeningHours
@@ -35,7 +35,7 @@ public partial class OpeningStatusIndicator
             defaultValue: LocationStatus.Closed,
             propertyChanged: tuple =>
             {
-                tuple.declaringInstance.RefreshOpeningStatusText();
+                tuple.View.RefreshOpeningStatusText();
             });
 
     public LocationStatus LocationStatus

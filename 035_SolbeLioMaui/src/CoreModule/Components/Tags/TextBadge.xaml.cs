@@ -14,7 +14,7 @@ namespace SolbeLio.Maui.CoreModule.Components.Tags
         public static readonly BindableProperty TextProperty = BindablePropertyExtensions.CreateBindableProperty<TextBadge, string>(
             propertyName: nameof(Text),
             defaultValue: string.Empty,
-            bindingMode: BindingMode.OneWay,
+            defaultBindingMode: BindingMode.OneWay,
             null,
             static (tuple) => tuple.Item1.OnTextChanged(tuple.Item3));
 
