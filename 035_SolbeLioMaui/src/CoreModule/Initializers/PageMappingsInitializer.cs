@@ -85,6 +85,7 @@ public static class PageMappingsInitializer
 		pageResolver.RegisterPopupMapping<StoreDetailsPopup, StoreDetailsViewModel>();
 		pageResolver.RegisterPopupMapping<StoresPopup, StoresViewModel>();
 		pageResolver.RegisterPopupMapping<TableOrderingScannerPopup, TableOrderingScannerViewModel>();
+		pageResolver.RegisterPopupMapping<SeatOrderingScannerPopup, SeatOrderingScannerViewModel>();
 		pageResolver.RegisterPopupMapping<ToasterPopup, ToasterViewModel>();
 		pageResolver.RegisterPopupMapping<UpdateEmailAddressPopup, UpdateEmailAddressViewModel>();
 		pageResolver.RegisterPopupMapping<ChangeStorePopup, ChangeStoreViewModel>();
