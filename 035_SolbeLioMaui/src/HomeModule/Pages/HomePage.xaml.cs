@@ -2,16 +2,12 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using ApiService.DTO.Member;
 using CommunityToolkit.Maui.Converters;
-using NORRATEC.Maui.Classes;
-using NORRATEC.Rx.Extensions;
 using ReactiveUI;
-using SolbeLio.CoreModule.ComponentModel;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.BaseObjects;
-using SolbeLio.Maui.CoreModule.SkiaSharp.LayoutReferences;
 using SolbeLio.Maui.CoreModule.Toolbox;
 using SolbeLio.Maui.HomeModule.Components.CurrentlyPlacedOrderSummary;
 using SolbeLio.Maui.HomeModule.Components.TableOrdering;
@@ -57,7 +53,7 @@ public partial class HomePage : SolbeLioTabPage<HomeViewModel>
 
         MitarelCoreStatics.AsyncHelper.FireTaskAndForget(
             () => ContentScrollView.ScrollToAsync(0, 0, false),
-            source: nameof(OnAppearing));
+            callerName: nameof(OnAppearing));
     }
 
     private void SubscribeToObservables()
