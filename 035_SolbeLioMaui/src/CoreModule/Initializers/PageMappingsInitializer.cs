@@ -3,7 +3,6 @@ using SolbeLio.Maui.HomeModule.Pages;
 using SolbeLio.Maui.OrderingModule.Pages;
 using SolbeLio.Maui.ProfileModule.Pages;
 using SolbeLio.Maui.RewardsModule.Pages;
-using SolbeLio.Maui.StoresModule.Pages;
 using SolbeLio.Maui.OrderingModule.Popups;
 using SolbeLio.OrderingModule.ViewModels;
 using SolbeLio.Maui.ProfileModule.Popups;
@@ -86,6 +85,7 @@ public static class PageMappingsInitializer
 		pageResolver.RegisterPopupMapping<StoreDetailsPopup, StoreDetailsViewModel>();
 		pageResolver.RegisterPopupMapping<StoresPopup, StoresViewModel>();
 		pageResolver.RegisterPopupMapping<TableOrderingScannerPopup, TableOrderingScannerViewModel>();
+		pageResolver.RegisterPopupMapping<SeatOrderingScannerPopup, SeatOrderingScannerViewModel>();
 		pageResolver.RegisterPopupMapping<ToasterPopup, ToasterViewModel>();
 		pageResolver.RegisterPopupMapping<UpdateEmailAddressPopup, UpdateEmailAddressViewModel>();
 		pageResolver.RegisterPopupMapping<ChangeStorePopup, ChangeStoreViewModel>();

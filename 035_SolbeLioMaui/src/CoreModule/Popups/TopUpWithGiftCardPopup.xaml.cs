@@ -3,7 +3,6 @@ using SolbeLio.Maui.CoreModule.BaseObjects;
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.Maui.CoreModule.PlatformServices;
 using DynamicData.Binding;
 using NORRATEC.Interfaces;
 using ReactiveUI;
@@ -47,7 +46,7 @@ public sealed partial class TopUpWithGiftCardPopup : SolbeLioPopup<TopUpWithGift
     {
         // Entering ValidateCardDetails fades the details form out and the card tile in; any other
         // state fades the tile out and the form back in.
-        var animation = popupState == TopUpWithGiftCardPopupState.ValidateCardDetails
+        var animation = popupState == TopUpWithGiftCardPopupState.ValidateCard
             ? GetChangeStateAnimation(ValidateCardView, EnterDetailsView)
             : GetChangeStateAnimation(EnterDetailsView, ValidateCardView);
         

@@ -1,25 +1,21 @@
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.Toolbox;
-using SolbeLio.Maui.CoreModule.Components.BaseComponents.Actions;
 using BusinessLogic.Interfaces.Enums;
 using ApiService.DTO.Location;
 using SolbeLio.CoreModule.Models;
-using NORRATEC.Mvvm.Maui.Components;
-using NORRATEC.Mvvm.Maui.Views;
 using StrongInject;
 using BusinessLogic.Interfaces.Models;
 using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Graphics;
-using SolbeLio.CoreModule.Utilitty.Extensions;
 
 namespace SolbeLio.Maui.StoresModule.Components;
 
 public partial class OpeningHoursComponent : ContentView
 {
-    public static readonly BindableProperty LocationProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursTileComponent, SolbeLioLocationModel>( nameof(Location), null, BindingMode.OneWay);
+    public static readonly BindableProperty LocationProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursComponent, SolbeLioLocationModel>( nameof(Location), null, BindingMode.OneWay);
 
-    public static readonly BindableProperty OpeningHoursProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursTileComponent, IEnumerable<LocationOrderingTimeInfoModel>>( nameof(OpeningHours), null, BindingMode.OneWay);
+    public static readonly BindableProperty OpeningHoursProperty = BindablePropertyExtensions.CreateBindableProperty<OpeningHoursComponent, IEnumerable<LocationOrderingTimeInfoModel>>( nameof(OpeningHours), null, BindingMode.OneWay);
 
     public SolbeLioLocationModel Location
     {
