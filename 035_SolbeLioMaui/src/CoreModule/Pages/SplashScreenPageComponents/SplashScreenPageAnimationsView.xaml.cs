@@ -1,14 +1,9 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using System.CodeDom.Compiler;
-using PanCardView;
-using NORRATEC.Mvvm.Xamarin.Extensions;
-using SolbeLio.CoreModule.ViewModels;
+using NORRATEC.Mvvm.Maui.Extensions;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Pages.SplashScreenPageComponents
+namespace SolbeLio.Maui.CoreModule.Pages.SplashScreenPageComponents
 {
     /// <summary>
-    /// Представляет компонент графического отображения страниц ознакомления с теми или иными возможностями приложения
+    /// Shows the introduction pages of the app, each with its animation, in a carousel.
     /// </summary>
     public partial class SplashScreenPageAnimationsView : ContentView
     {
@@ -24,7 +19,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Pages.SplashScreenPageComponents
             );
         
         /// <summary>
-        /// Проигрывается ли в данный момент анимации 
+        /// Whether the animations are playing now.
         /// </summary>
         public bool IsAnimationPlaying
         {
