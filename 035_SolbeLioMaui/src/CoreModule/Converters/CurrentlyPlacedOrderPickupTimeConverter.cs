@@ -1,4 +1,5 @@
 using System.Globalization;
+using ApiService.DTO.Enums;
 using CommunityToolkit.Maui.Converters;
 using Microsoft.Maui.Controls.Xaml;
 using MITAREL.Agnostics.Abstractions.Helpers;
@@ -40,7 +41,7 @@ public class CurrentlyPlacedOrderPickupTimeConverter : BaseConverterOneWay<Curre
             // The compare uses calendar dates only, so an order due tomorrow at 00:05 counts as a
             // future day even if that is minutes away. A null DesiredPickupDate makes the
             // comparison false and falls through to the same-day text.
-            return string.Format(currentlyPlacedOrder.IsDeliveryOrder
+            return string.Format(currentlyPlacedOrder.OrderType.Category == OrderTypeCategory.DineIn
                                  ? TextResources.CurrentlyPlacedOrderDeliveryNextDaysText
                                  : TextResources.CurrentlyPlacedOrderPickUpNextDaysText,
                                  string.Format(TextResources.DateWithTimeText,
@@ -50,7 +51,7 @@ public class CurrentlyPlacedOrderPickupTimeConverter : BaseConverterOneWay<Curre
         // For pickup orders today:
         // 1. Delivery today
         // 2. Pickup today
-        return string.Format(currentlyPlacedOrder.IsDeliveryOrder 
+        return string.Format(currentlyPlacedOrder.OrderType.Category == OrderTypeCategory.DineIn 
                              ? TextResources.CurrentlyPlacedOrderPickupDateDeliveryText
                              : TextResources.CurrentlyPlacedOrderPickupDateLabelText,
                              currentlyPlacedOrder.DesiredPickupDate);
