@@ -12,6 +12,7 @@ namespace ApiService.DTO.Enums
         TagsMultipleRows,
         ListNoPic,
         RadioButtonsList,
-        Combo
+        Combo,
+        NarrowTiles
     }
 }

@@ -9,6 +9,7 @@ namespace ApiService.DTO.Enums
         Pickup,
         Delivery,
         DineIn,
-        FutureOrdering
+        FutureOrdering,
+        OrderAndCollect
     }
 }

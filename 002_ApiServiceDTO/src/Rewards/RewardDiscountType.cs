@@ -7,6 +7,7 @@ namespace ApiService.DTO.Rewards
         /// </summary>
         None = -1,
         Amount,
-        Percentage
+        Percentage,
+        Free
     }
 }

@@ -1,4 +1,3 @@
-using NORRATEC.Mvvm.Maui.BaseTypes;
 using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Controls;
 using System;

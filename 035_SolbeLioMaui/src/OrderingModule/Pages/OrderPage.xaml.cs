@@ -6,7 +6,6 @@ using System.Reactive.Linq;
 using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Models;
 using SolbeLio.Maui.CoreModule.BaseObjects;
-using SolbeLio.OrderingModule.Configuration;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.Interfaces;
 using SolbeLio.OrderingModule.Models;
@@ -159,7 +158,7 @@ public partial class OrderPage : SolbeLioTabPage<OrderViewModel>, INavigateBack
                     );
 
                 break;
-            case OrderPageMode.NormalView:
+            case OrderPageMode.Menu:
                 MenuContent.IsVisible = true;
                 
                 new Animation
@@ -190,7 +189,7 @@ public partial class OrderPage : SolbeLioTabPage<OrderViewModel>, INavigateBack
                     );
 
                 break;
-            case OrderPageMode.EmptyView:
+            case OrderPageMode.LocationNotSet:
                 MenuEmptyView.IsVisible = true;
 
                 new Animation
@@ -215,7 +214,7 @@ public partial class OrderPage : SolbeLioTabPage<OrderViewModel>, INavigateBack
 
                 break;
             default:
-                // Only Loading, NormalView and EmptyView are handled.
+                // Only Loading, Menu and LocationNotSet are handled.
                 throw new ArgumentOutOfRangeException(nameof(pageMode), $"{pageMode} is not supported.");
         }
     }

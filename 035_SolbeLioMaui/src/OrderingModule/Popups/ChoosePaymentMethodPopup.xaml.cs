@@ -72,10 +72,10 @@ namespace SolbeLio.Maui.OrderingModule.Popups {
 
             switch (state)
             {
-                case ChooseCardPopupState.ShowAddNewCardView:
+                case ChooseCardPopupState.AddNewCardView:
                     animation = GetShowAddNewCardView();
                     break;
-                case ChooseCardPopupState.ShowChooseCardView:
+                case ChooseCardPopupState.ChooseCardView:
                     animation = GetShowChooseCardView();
                     break;
                 default:
@@ -159,7 +159,7 @@ namespace SolbeLio.Maui.OrderingModule.Popups {
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            if (ViewModel.PopupState == ChooseCardPopupState.ShowChooseCardView)
+            if (ViewModel.PopupState == ChooseCardPopupState.ChooseCardView)
             {
                 base.OnBackButtonPressed();
             }

@@ -40,23 +40,23 @@ public partial class ConfirmSecurityCodePopup : SolbeLioPopup<ConfirmSecurityCod
     {
         // Reset first so an edit that breaks a valid code turns the Pay button's trigger off
         // again.
-        CvvEntry.ValidationState = ValidationState.Undefined;
+        CvvEntry.ValidationState = ValidationState.NotValidated;
 
         // Amex needs at least four digits, other cards at least three. There is no upper bound
         // here, so a longer all-digit entry also passes.
-        var minCvvLengthRequired = (_viewModel.CardType == ApiService.DTO.Enums.CreditCardType.Amex)
+        var minCvvLengthRequired = (_viewModel.CardType == ApiService.DTO.Enums.CreditCardType.AmericanExpress)
             ? AmexCvvMinLength
             : CvvMinLength;
 
         if(IsLengthValid(CvvEntry.Text, minCvvLengthRequired) &&
             CvvEntry.Text.All(char.IsNumber))
         {
-            CvvEntry.ValidationState = ValidationState.Succeeded;
+            CvvEntry.ValidationState = ValidationState.Success;
         }
 
         // Only a valid code is pushed to the view model; an invalid edit leaves the last valid
         // value there.
-        if(CvvEntry.ValidationState == ValidationState.Succeeded)
+        if(CvvEntry.ValidationState == ValidationState.Success)
         {
             _viewModel.SecurityCode = CvvEntry.Text;
             CvvEntry.UnfocusEntry();

@@ -32,9 +32,9 @@ public partial class DeliveryAddressSelectorPopup : SolbeLioPopup<DeliveryAddres
         // margin.
         _stateViewMap = new Dictionary<DeliveryAddressSelectorPopupState, DeliveryAddressSelectorPopupStateViewConfig>()
         {
-            { DeliveryAddressSelectorPopupState.AddressSelectorEditor, new DeliveryAddressSelectorPopupStateViewConfig(AddressEditorView, LayoutOptions.FillAndExpand, new Thickness(0,70,0,0))},
+            { DeliveryAddressSelectorPopupState.AddressEditor, new DeliveryAddressSelectorPopupStateViewConfig(AddressEditorView, LayoutOptions.FillAndExpand, new Thickness(0,70,0,0))},
             { DeliveryAddressSelectorPopupState.CheckNewAddress, new DeliveryAddressSelectorPopupStateViewConfig(CheckNewAddressView, LayoutOptions.End, new Thickness(0,0,0,0))},
-            { DeliveryAddressSelectorPopupState.AddressWithinDeliveryRadiusConfirmation, new DeliveryAddressSelectorPopupStateViewConfig(AddressWithinDeliveryRadius, LayoutOptions.End, new Thickness(0,0,0,0))},
+            { DeliveryAddressSelectorPopupState.AddressWithinDeliveryRadius, new DeliveryAddressSelectorPopupStateViewConfig(AddressWithinDeliveryRadius, LayoutOptions.End, new Thickness(0,0,0,0))},
             { DeliveryAddressSelectorPopupState.AddressOutOfDeliveryRadius, new DeliveryAddressSelectorPopupStateViewConfig(AddressOutOfDeliveryRadius , LayoutOptions.End, new Thickness(0,0,0,0))}
         };
 

@@ -36,7 +36,7 @@ public partial class OrderSummaryPopup : SolbeLioSwipeToDismissPopupPage<OrderSu
     {
         // In the checkout view, Back returns to the cart and leaves the popup open. Returning true
         // in both branches stops the platform from handling Back again.
-        if (ViewModel.State == OrderSummaryPopupState.CheckoutView)
+        if (ViewModel.State == OrderSummaryPopupState.Checkout)
         {
             ViewModel.CheckoutGoBackCommand.Execute(null);
         }
@@ -97,7 +97,7 @@ public partial class OrderSummaryPopup : SolbeLioSwipeToDismissPopupPage<OrderSu
     {
         switch (state)
         {
-            case OrderSummaryPopupState.CartView:
+            case OrderSummaryPopupState.Cart:
                 if (_isDisappearing)
                 {
                     // While the popup is disappearing, the checkout view is reset directly and not
@@ -134,7 +134,7 @@ public partial class OrderSummaryPopup : SolbeLioSwipeToDismissPopupPage<OrderSu
                         CheckoutView.IsVisible = false;
                     });
                 break;
-            case OrderSummaryPopupState.CheckoutView:
+            case OrderSummaryPopupState.Checkout:
                 await CartViewContent.TryScrollToStartAsync(true);
                 CheckoutView.IsVisible = true;
 

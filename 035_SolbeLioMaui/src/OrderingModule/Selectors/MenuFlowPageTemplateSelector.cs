@@ -32,8 +32,8 @@ public class MenuFlowPageTemplateSelector : DataTemplateSelector
             DisplayGroupDisplayStyle.NarrowTilesWithPicMultipleRows => NarrowTilesWithPicMultipleRowsTemplate,
             DisplayGroupDisplayStyle.TagsSingleRow => TagsSingleRowTemplate,
             DisplayGroupDisplayStyle.TagsMultipleRows => TagsMultipleRowsTemplate,
-            DisplayGroupDisplayStyle.ListAllTextNoPictures => ListNoPicTemplate,
-            DisplayGroupDisplayStyle.SelectableButtons => SelectableButtonsListTemplate,
+            DisplayGroupDisplayStyle.ListNoPic => ListNoPicTemplate,
+            DisplayGroupDisplayStyle.RadioButtonsList => SelectableButtonsListTemplate,
             _ => throw new ArgumentOutOfRangeException(nameof(menuFlowPageModel.DisplayStyle), $"DisplayStyle is not supported."),
         };
 

@@ -19,7 +19,7 @@ public class ProductSectionTemplateSelector : DataTemplateSelector
         ISolbeLioSection section = (ISolbeLioSection)item;
 
         // A null style falls back to the text-only list, the same as NarrowTiles and
-        // ListAllTextNoPictures.
+        // ListNoPic.
         return section.DisplayStyle switch
         {
             DisplayGroupDisplayStyle.NarrowTiles or null => ListNoPicTemplate,
@@ -28,8 +28,8 @@ public class ProductSectionTemplateSelector : DataTemplateSelector
                 NarrowTilesWithPicSingleRowTemplate,
             DisplayGroupDisplayStyle.TagsSingleRow => TagsSingleRowTemplate,
             DisplayGroupDisplayStyle.TagsMultipleRows => TagsMultipleRowsTemplate,
-            DisplayGroupDisplayStyle.SelectableButtons => SelectableButtonsListTemplate,
-            DisplayGroupDisplayStyle.ListAllTextNoPictures => ListNoPicTemplate,
+            DisplayGroupDisplayStyle.RadioButtonsList => SelectableButtonsListTemplate,
+            DisplayGroupDisplayStyle.ListNoPic => ListNoPicTemplate,
             _ => throw new ArgumentOutOfRangeException(nameof(section.DisplayStyle), $"DisplayStyle is not supported."),
         };
     }

@@ -4,8 +4,6 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;
-using PageModels.Base;
-using PageModels.MenuFlow.Base;
 using BusinessLogic.Core.Models.MenuFlow;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using SolbeLio.CoreModule.Toolbox;

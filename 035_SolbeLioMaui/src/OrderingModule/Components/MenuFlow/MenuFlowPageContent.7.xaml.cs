@@ -1,13 +1,10 @@
 using BusinessLogic.Core.Models.MenuFlow;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
-using NORRATEC.Core.Extensions;
-using NORRATEC.Core.Models.Common;
 using NORRATEC.Maui.Storage;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;
 using System.Runtime.CompilerServices;
-using SolbeLio.OrderingModule.Popups;
 using SolbeLio.OrderingModule.Services;
 
 namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow;

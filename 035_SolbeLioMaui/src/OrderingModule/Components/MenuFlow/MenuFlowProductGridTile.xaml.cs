@@ -1,7 +1,5 @@
 using System.Windows.Input;
 using BusinessLogic.Core;
-using NORRATEC.Common.Providers;
-using SolbeLio.Maui.ApplicationModule.Models;
 using MITAREL.Core.Extensions;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
@@ -9,10 +7,7 @@ using System.Reactive.Linq;
 using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.Maui.CoreModule.Extensions;
 using SolbeLio.Maui.CoreModule.Toolbox;
-using SolbeLio.Maui.LocalizationModule.Providers;
 using BusinessLogic.Core.Models.MenuFlow;
-using SolbeLio.Maui.SearchModule.Models;
-using SolbeLio.Models.MenuFlow;
 using SolbeLio.OrderingModule.Models.MenuFlow;
 using MITAREL.Core.Abstractions;
 

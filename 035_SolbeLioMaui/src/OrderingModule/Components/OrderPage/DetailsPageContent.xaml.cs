@@ -1,7 +1,6 @@
 using NORRATEC.Mvvm.Maui.Extensions;
 using System.ComponentModel;
 using System.Windows.Input;
-using SolbeLio.OrderingModule.Components.OrderPage;
 using SolbeLio.OrderingModule.Models;
 using MITAREL.Core.Collections.Concurrent;
 
@@ -14,22 +13,22 @@ namespace SolbeLio.Maui.OrderingModule.Components.OrderPage
         public static readonly BindableProperty ProductsGroupsProperty =
             BindablePropertyExtensions.CreateCollectionBindableProperty<DetailsPageContent, ConcurrentObservableList<OnlineMenuGroupModel>>(
                 propertyName: nameof(ProductsGroups),
-                defaultMode: BindingMode.OneWay);
+                defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty SearchProductsGroupsProperty =
             BindablePropertyExtensions.CreateCollectionBindableProperty<DetailsPageContent, ConcurrentObservableList<OnlineMenuGroupModel>>(
                 propertyName: nameof(SearchProductsGroups),
-                defaultMode: BindingMode.OneWay);
+                defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty ProductTappedCommandProperty =
             BindablePropertyExtensions.CreateBindableProperty<DetailsPageContent, ICommand>(
                 view => view.ProductTappedCommand,
-                defaultMode: BindingMode.OneWay);
+                defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty IsSearchModeProperty =
             BindablePropertyExtensions.CreateBindableProperty<DetailsPageContent, bool>(
                 view => view.IsSearchMode,
-                defaultMode: BindingMode.OneWay,
+                defaultBindingMode: BindingMode.OneWay,
                 propertyChanged: tuple => tuple.Item1.OnIsSearchModeChanged(tuple.Item3));
 
         /// <summary>

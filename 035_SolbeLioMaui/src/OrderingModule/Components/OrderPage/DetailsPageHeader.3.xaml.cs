@@ -33,7 +33,7 @@ public partial class DetailsPageHeader : NotifyContentView
     /// </summary>
     public static readonly BindableProperty GroupsProperty = BindablePropertyExtensions.CreateCollectionBindableProperty<DetailsPageHeader, ConcurrentObservableList<OnlineMenuGroupModel>>(
         nameof(Groups), defaultValue: null,
-        bindingMode: Microsoft.Maui.Controls.BindingMode.OneWay)!;
+        defaultBindingMode: Microsoft.Maui.Controls.BindingMode.OneWay)!;
 
     /// <summary>
     /// Two-way, so text typed in the header is written back to the bound source. One-way would
@@ -52,7 +52,7 @@ public partial class DetailsPageHeader : NotifyContentView
     /// </summary>
     public static readonly BindableProperty NutritionalPreferencesProperty = BindablePropertyExtensions.CreateBindableProperty<DetailsPageHeader, IEnumerable<NutritionalPreferenceDesignModel>>(
         nameof(NutritionalPreferences), defaultValue: null,
-        bindingMode: Microsoft.Maui.Controls.BindingMode.OneWay)!;
+        defaultBindingMode: Microsoft.Maui.Controls.BindingMode.OneWay)!;
 
     public static readonly BindableProperty NutritionalPreferenceSelectedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<DetailsPageHeader, IRelayCommand<NutritionalPreferenceDesignModel>>(
         view => view.NutritionalPreferenceSelectedCommand,

@@ -9,7 +9,6 @@ using SolbeLio.OrderingModule.Models.OnlineMenu;
 
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Core.Abstractions;
-using MITAREL.Core.Abstractions.Conditional;
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Collections.Concurrent;
 

@@ -1,6 +1,5 @@
 using ApiService.DTO.Enums;
 using CommunityToolkit.Maui.Converters;
-using CoreModule.Extendable.TemplatedItems;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using System.Diagnostics.CodeAnalysis;

@@ -6,10 +6,7 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using Microsoft.Maui.Converters;
 using SolbeLio.CoreModule.DesignModels;
 using SolbeLio.Maui.CoreModule.BaseObjects;
-using SolbeLio.Maui.CoreModule.Services.Theme;
 using SolbeLio.Maui.Extensions;
-using SolbeLio.Maui.Logic.Configuration;
-using SolbeLio.Maui.OrderingModule.Components.OrderPage.ViewModels;
 using SolbeLio.OrderingModule.Models.OnlineMenu;
 
 namespace SolbeLio.Maui.OrderingModule.Components.OrderPage;

@@ -30,7 +30,7 @@ public partial class OnlineMenuComponent : ContentView
     public static readonly BindableProperty RegularOnlineMenuCategoryTappedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<OnlineMenuComponent, ICommand?>(
         propertyName: nameof(RegularOnlineMenuCategoryTappedCommand),
         defaultValue: default,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         validateValue: default,
         propertyChanging: default,
         propertyChanged: default,
@@ -45,7 +45,7 @@ public partial class OnlineMenuComponent : ContentView
     public static readonly BindableProperty RegularOnlineMenuSeeAllCommandProperty = BindablePropertyExtensions.CreateBindableProperty<OnlineMenuComponent, ICommand?>(
         propertyName: nameof(RegularOnlineMenuSeeAllCommand),
         defaultValue: default,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         validateValue: default,
         propertyChanging: default,
         propertyChanged: default,
@@ -60,7 +60,7 @@ public partial class OnlineMenuComponent : ContentView
     public static readonly BindableProperty VirtualOnlineMenuPageSelectedCommandProperty = BindablePropertyExtensions.CreateBindableProperty<OnlineMenuComponent, ICommand?>(
         propertyName: nameof(VirtualOnlineMenuPageSelectedCommand),
         defaultValue: default,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         validateValue: default,
         propertyChanging: default,
         propertyChanged: default,
@@ -75,7 +75,7 @@ public partial class OnlineMenuComponent : ContentView
     public static readonly BindableProperty VirtualOnlineMenuSeeAllButtonCommandProperty = BindablePropertyExtensions.CreateBindableProperty<OnlineMenuComponent, ICommand?>(
         propertyName: nameof(VirtualOnlineMenuSeeAllButtonCommand),
         defaultValue: default,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         validateValue: default,
         propertyChanging: default,
         propertyChanged: default,

@@ -21,7 +21,7 @@ public partial class CartItemTile : ContentView
     public static readonly BindableProperty ToggleFavouriteCommandProperty = NorratecBindablePropertyExtensions.CreateBindableProperty<CartItemTile, ICommand>(
         view => view.ToggleFavouriteCommand,
         defaultValue: null,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         null, null, null, null, null);
 
     public ICommand ToggleFavouriteCommand
@@ -37,7 +37,7 @@ public partial class CartItemTile : ContentView
     public static readonly BindableProperty ItemTappedCommandProperty = NorratecBindablePropertyExtensions.CreateBindableProperty<CartItemTile, ICommand>(
         view => view.ItemTappedCommand,
         defaultValue: null,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         null, null, null, null, null);
 
     public ICommand ItemTappedCommand
@@ -52,7 +52,7 @@ public partial class CartItemTile : ContentView
     public static readonly BindableProperty CanAddToFavoritesProperty = NorratecBindablePropertyExtensions.CreateBindableProperty<CartItemTile, bool>(
         view => view.CanAddToFavorites,
         defaultValue: false,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         null, null, null, null, null);
 
     public bool CanAddToFavorites
@@ -68,7 +68,7 @@ public partial class CartItemTile : ContentView
     public static readonly BindableProperty DecreaseQuantityCommandProperty = NorratecBindablePropertyExtensions.CreateBindableProperty<CartItemTile, ICommand>(
         view => view.DecreaseQuantityCommand,
         defaultValue: null,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         null, null, null, null, null);
 
     public ICommand DecreaseQuantityCommand
@@ -80,7 +80,7 @@ public partial class CartItemTile : ContentView
     public static readonly BindableProperty IncreaseQuantityCommandProperty = NorratecBindablePropertyExtensions.CreateBindableProperty<CartItemTile, ICommand>(
         view => view.IncreaseQuantityCommand,
         defaultValue: null,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         null, null, null, null, null);
 
     public ICommand IncreaseQuantityCommand
@@ -96,7 +96,7 @@ public partial class CartItemTile : ContentView
     public static readonly BindableProperty RemoveItemRewardCommandProperty = NorratecBindablePropertyExtensions.CreateBindableProperty<CartItemTile, ICommand>(
         view => view.RemoveItemRewardCommand,
         defaultValue: null,
-        bindingMode: BindingMode.TwoWay,
+        defaultBindingMode: BindingMode.TwoWay,
         null, null, null, null, null);
 
     public ICommand RemoveItemRewardCommand

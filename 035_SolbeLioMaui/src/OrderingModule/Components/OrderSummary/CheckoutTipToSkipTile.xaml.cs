@@ -1,4 +1,3 @@
-using ApiService.DTO.v1.Tipping;
 using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Models.Tipping;
 

@@ -42,7 +42,7 @@ public partial class CheckoutWithPlatformPayButton : ContentView
     /// </summary>
     public static readonly BindableProperty IsLoadingProperty =
         BindablePropertyExtensions.CreateBindableProperty<CheckoutWithPlatformPayButton, bool>(
-            expression: view => view.IsLoading,
+            propertyExpression: view => view.IsLoading,
             propertyChanged: 
             tuple => tuple.Item1.OnIsLoadingChanged(tuple.Item3));
     

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using BusinessLogic.Core.Interfaces.Services;
 using BusinessLogic.Core.Models.Product;
 using CommunityToolkit.Maui.Converters;
 using SolbeLio.CoreModule.Resources;

@@ -1,19 +1,13 @@
 using System.Collections.Generic;
 using System.Windows.Input;
 using ApiService.DTO.Dietary;
-using BusinessLogic.Core.Models.Image;
 using BusinessLogic.Core.Models.Product;
 using CommunityToolkit.Maui.Markup;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Interfaces;
-using NORRATEC.Mvvm.Interfaces.Extensions;
-using NORRATEC.Mvvm.Interfaces.Extensions.Windows;
 using NORRATEC.Mvvm.Maui.Extensions;
-using NORRATEC.Services.Maui.Extensions;
 using Microsoft.Maui.Controls.Xaml;
-using Syncfusion.Maui.Core.Carousel;
 using SolbeLio.CoreModule.Interfaces.Models;
-using SolbeLio.Maui.DbModule.Models;
 using SolbeLio.OrderingModule.Models.Product;
 using SolbeLio.OrderingModule.ViewModels;
 

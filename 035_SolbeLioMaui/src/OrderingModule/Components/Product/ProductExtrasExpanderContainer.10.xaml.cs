@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.CoreModule.Converters;
 using SolbeLio.Maui.CoreModule.Toolbox;
-using SolbeLio.Maui.CoreModule.Toolbox.Types;
 using SolbeLio.OrderingModule.Models.Product;
 
 namespace SolbeLio.Maui.OrderingModule.Components.Product;

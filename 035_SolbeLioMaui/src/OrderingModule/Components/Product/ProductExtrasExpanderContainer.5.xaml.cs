@@ -1,20 +1,10 @@
 using CommunityToolkit.Mvvm.Input;
 using Mopups.Interfaces;
 using SolbeLio.CoreModule.Interfaces;
-using SolbeLio.CoreModule.Interfaces.Dispatching;
-using SolbeLio.CoreModule.Interfaces.Helpers;
 using SolbeLio.Maui;
-using SolbeLio.Maui.BusinessModule.Components.Popups;
-using SolbeLio.Maui.CoreModule.Compatibility.Dispatching;
-using SolbeLio.Maui.CoreModule.Compatibility.Helpers;
-using SolbeLio.Maui.CoreModule.Compatibility.Popups;
 using SolbeLio.Maui.CoreModule.Converters;
-using SolbeLio.Maui.CoreModule.Handlers;
-using SolbeLio.Maui.LocationsModule.ChainLocations.LocationMenu;
 using SolbeLio.Maui.OrderingModule.Pages;
-using SolbeLio.Maui.OrderingModule.ViewModels;
 using SolbeLio.OrderingModule.Enums;
-using SolbeLio.OrderingModule.Interfaces.Dispatching;
 using SolbeLio.OrderingModule.Models.Product;
 
 namespace SolbeLio.Maui.OrderingModule.Components.Product;

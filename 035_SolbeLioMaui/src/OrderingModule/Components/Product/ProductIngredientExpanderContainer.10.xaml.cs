@@ -6,8 +6,6 @@ using SolbeLio.CoreModule.Interfaces.Models;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.CoreModule.Converters;
-using SolbeLio.Maui.CoreModule.Models;
-using SolbeLio.OrderingModule.Mappings;
 using SolbeLio.OrderingModule.Models.Product;
 using MITAREL.DependencyInjection.Abstractions;
 using CommunityToolkit.Maui.Converters;

@@ -13,8 +13,6 @@ using Microsoft.Maui.Graphics;
 using SolbeLio.CoreModule.Interfaces.Models;
 using SolbeLio.Maui.CommonModule.Components;
 using SolbeLio.Maui.CoreModule.Converters;
-using SolbeLio.Maui.CoreModule.Interfaces.Presentation.Controllers;
-using SolbeLio.Maui.OrderingModule.Components.Controls;
 using SolbeLio.Maui.OrderingModule.Components.Product;
 using SolbeLio.Maui.OrderingModule.Converters;
 using SolbeLio.OrderingModule.Models.Product;

@@ -4,7 +4,6 @@ using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Mvvm.Input;
 using Syncfusion.Maui.Expander;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.CoreModule.Events;
 using SolbeLio.OrderingModule.Models.Product;
 using SolbeLio.Maui.CommonModule.Components;
 using SolbeLio.Maui.CoreModule.Components;

@@ -7,7 +7,6 @@ using SolbeLio.CoreModule.Interfaces.Models;
 using SolbeLio.Maui.CoreModule.Converters;
 using SolbeLio.OrderingModule.Models.Product;
 using ApiService.DTO.Enums;
-using SolbeLio.OrderingModule.Messages;
 
 namespace SolbeLio.Maui.OrderingModule.Components.Product;
 
@@ -27,12 +26,12 @@ public partial class ProductIngredientExpanderContainer : ContentView, IDisposab
 			var productIngredientTile = new ProductIngredientTile();
 
 			// The tile is shown only while the item's AvailabilityState equals
-			// ProductExclusionState.ExplicitlyExcluded; any other state hides it.
+			// ProductExclusionState.Available; any other state hides it.
 			productIngredientTile.SetBinding(VisualElement.IsVisibleProperty, new Binding
 			{
 				Path = "AvailabilityState",
 				Converter = new IsEqualConverter(),
-				ConverterParameter = ProductExclusionState.ExplicitlyExcluded,
+				ConverterParameter = ProductExclusionState.Available,
 			});
 
 			// Adding depends on the section as a whole rather than on the single ingredient, so

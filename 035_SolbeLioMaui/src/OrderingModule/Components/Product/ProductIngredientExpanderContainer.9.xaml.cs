@@ -3,15 +3,7 @@ using StrongInject;
 using System;
 
 
-using BusinessLogic.Core.ExpressionManager;
-using NORRATEC.Core.BusinessLogic;
-using NORRATEC.Core.PresentationModels;
-using ApiService.DTO.Common;
-using ApiService.DTO.Response;
 using BusinessLogic.Core.Models.Product;
-using ApiService.DTO.Request;
-using NORRATEC.Core.BusinessLogic.ViewModels;
-using SolbeLio.ApiService.Interfaces;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;

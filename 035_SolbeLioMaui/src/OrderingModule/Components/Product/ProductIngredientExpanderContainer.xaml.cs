@@ -8,7 +8,6 @@ using Microsoft.Maui.Graphics;
 using Syncfusion.Maui.Expander;
 using SolbeLio.CoreModule.Interfaces.Models;
 using SolbeLio.Maui.CommonModule.Components;
-using SolbeLio.Maui.CommonModule.Components.EventArgs;
 using SolbeLio.Maui.CoreModule.Components;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.OrderingModule.Models.Product;

@@ -130,7 +130,7 @@ public partial class ProductIngredientTile
 
             // TileMode is read at the time of the change; switching the mode later does not show
             // or hide the buttons until the quantity changes again.
-            if (TileMode == ProductIngredientTileMode.Keyboard)
+            if (TileMode == ProductIngredientTileMode.Advanced)
             {
                 AdvancedModeButtonsGridView.IsVisible = true;
 
@@ -143,7 +143,7 @@ public partial class ProductIngredientTile
         {
             SwitchSelection(isSelected: false);
             
-            if (TileMode == ProductIngredientTileMode.Keyboard)
+            if (TileMode == ProductIngredientTileMode.Advanced)
             {
                 // Visibility is cleared only after the fade to 0 finishes, so the buttons stay
                 // visible while fading out; the in-direction sets IsVisible before fading for the

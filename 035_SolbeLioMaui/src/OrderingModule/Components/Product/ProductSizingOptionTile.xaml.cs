@@ -1,4 +1,3 @@
-using NORRATEC.Services.Maui.Animations;
 using static Microsoft.Maui.Controls.Grid;
 using System.Reactive.Linq;
 using System.Windows.Input;

@@ -40,7 +40,7 @@ public partial class TipSelectionComponent
             view => view.TippingOptionSelector,
             default,
             BindingMode.OneWay,
-            onPropertyChanging: (tuple) => tuple.Item1.OnTipPropertyChanged());
+            propertyChanged: (tuple) => tuple.Item1.OnTipPropertyChanged());
 
     public SolbeLioTippingOptionSelector TippingOptionSelector
     {
@@ -51,7 +51,7 @@ public partial class TipSelectionComponent
     public static readonly BindableProperty TipValueProperty = BindablePropertyExtensions.CreateTwoWayBindableProperty<TipSelectionComponent, decimal>(
         view => view.TipValue,
         defaultValue: decimal.Zero,
-        onPropertyChanging: (tuple) => tuple.Item1.OnTipPropertyChanged());
+        propertyChanged: (tuple) => tuple.Item1.OnTipPropertyChanged());
 
     public decimal TipValue
     {

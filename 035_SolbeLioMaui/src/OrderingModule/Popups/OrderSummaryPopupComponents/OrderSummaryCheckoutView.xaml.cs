@@ -3,7 +3,6 @@ using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.OrderingModule.Components.DeliveryProviders;
 using SolbeLio.Maui.OrderingModule.Components.OrderSummary;
 using SolbeLio.Maui.OrderingModule.Components.OrderSummary.CheckoutPayments;
-using SolbeLio.Maui.OrderingModule.Components.OrderSummary.Scheduling;
 using SolbeLio.Maui.OrderingModule.Components.Tips;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.ViewModels;

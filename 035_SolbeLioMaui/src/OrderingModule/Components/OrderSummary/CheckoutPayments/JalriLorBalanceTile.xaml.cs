@@ -55,7 +55,7 @@ public partial class JalriLorBalanceTile
     /// </summary>
     public static readonly BindableProperty IsTopUpAvailableProperty = BindablePropertyExtensions.CreateBindableProperty<JalriLorBalanceTile, bool>(
         view => view.IsTopUpAvailable,
-        mode: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     /// <summary>
     /// Gets or sets the JalriLor meta data.

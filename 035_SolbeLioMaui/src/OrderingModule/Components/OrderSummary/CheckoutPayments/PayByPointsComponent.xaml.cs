@@ -11,7 +11,6 @@ using SolbeLio.CoreModule.Models;
 using SolbeLio.CoreModule.Resources;
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using SolbeLio.OrderingModule.Enums;
-using MITAREL.Core.Extensions.Reactive;
 
 namespace SolbeLio.Maui.OrderingModule.Components.OrderSummary.CheckoutPayments;
 
@@ -53,9 +52,9 @@ public partial class PayByPointsComponent
     /// </summary>
     public void RefreshRedeemPoints()
     {
-        // Money display applies only when the balance model says MoneyEquivalent; a null model
+        // Money display applies only when the balance model says Currency; a null model
         // falls through to points.
-        var label = MemberBalanceModel?.CardBalanceDisplayMode == BalanceDisplayMode.MoneyEquivalent
+        var label = MemberBalanceModel?.CardBalanceDisplayMode == BalanceDisplayMode.Currency
             ? PointsCost?.MoneyEquivalent
             : PointsCost?.Points;
         
