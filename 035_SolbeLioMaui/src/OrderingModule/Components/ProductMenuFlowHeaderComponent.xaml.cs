@@ -1,6 +1,5 @@
 using ApiService.DTO.Dietary;
 using ApiService.DTO.Energy;
-using CommunityToolkit.Maui.Animations;
 using CommunityToolkit.Maui.Core;
 using NORRATEC.Mvvm.Maui.Extensions;
 using System;

@@ -1,7 +1,6 @@
 using BusinessLogic.Core.Models.MenuFlow;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
-using NORRATEC.Maui.Storage;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;
 using System.Runtime.CompilerServices;

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using CommunityToolkit.Maui.Layouts;
 using CommunityToolkit.Mvvm.Input;
 using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Interfaces.Models;

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using NORRATEC.Maui.Components;
 using Microsoft.Maui.Controls;
 using SolbeLio.CoreModule.Interfaces.Models;
 using SolbeLio.OrderingModule.Models.Product;

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
 using System.Reactive.Linq;
 using ApiService.DTO.OnlineOrder;
-using NORRATEC.Maui.Extensions;
 using NORRATEC.Mvvm.Maui.Extensions;
 using ReactiveUI;
 using Syncfusion.Maui.Buttons;

@@ -1,4 +1,3 @@
-using Rg.Plugins.Popup.Contracts;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -7,24 +6,17 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Timers;
 using System.Windows.Input;
-using SolbeLio.Xamarin.Forms.CoreModule.Helpers;
-using SolbeLio.Xamarin.Forms.CoreModule.Models.Navigation;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox.Styles;
+using SolbeLio.Maui.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.Models.MenuFlow;
-using SolbeLio.Xamarin.Forms.Plugins.LocalizedResources.Abstractions;
-using NORRATEC.Extensions;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Extensions.Fundamentals;
-using NORRATEC.Mvvm.Xamarin.Behaviors;
-using NORRATEC.Mvvm.Xamarin.ViewModels;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Extensions;
+using NORRATEC.Mvvm.Maui.Behaviors;
 using BusinessLogic.Core.Models.MenuFlow;
 using System.Threading;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using Xamarin.Forms.PancakeView;
+using Microsoft.Maui.Controls;
+using static MITAREL.Core.Abstractions.MitarelCoreStatics;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
+namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
 {
     public partial class MenuFlowProductTile : ContentView
     {
@@ -39,7 +31,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
         /// <summary>
         /// Dash pattern built once per tile and exposed for binding.
         /// </summary>
-        public DashPattern BorderDashPattern { get; } = PancakeBorderDashHelper.GetDashPattern(1);
+        public DoubleCollection BorderDashPattern { get; } = [1, 1];
 
 #endregion // Public fields...
 

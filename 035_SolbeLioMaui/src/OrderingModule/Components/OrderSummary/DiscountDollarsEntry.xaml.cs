@@ -3,18 +3,15 @@ using System.Globalization;
 using System.Linq;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
-using NORRATEC.Common.Builder;
-using NORRATEC.Extensions;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Extensions.Fundamentals;
-using NORRATEC.Mvvm.Xamarin.Behaviors;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Extensions;
+using NORRATEC.Mvvm.Maui.Behaviors;
+using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Enums;
-using Xamarin.Essentials;
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
 using static SolbeLio.CoreModule.Extensions.StringExtensions;
 using static SolbeLio.CoreModule.Resources.TextResources;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
+using static MITAREL.Core.Abstractions.MitarelCoreStatics;
 
 // ReSharper disable ArrangeAccessorOwnerBody
 // ReSharper disable ArrangeNamespaceBody
@@ -23,7 +20,7 @@ using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
 
 // ReSharper disable AssignNullToNotNullAttribute
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderSummary
+namespace SolbeLio.Maui.OrderingModule.Components.OrderSummary
 {
     public partial class DiscountDollarsEntry : ContentView
     {
@@ -39,7 +36,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderSummary
 
         public static readonly BindableProperty ValueProperty = BindablePropertyExtensions.CreateTwoWayBindableProperty<DiscountDollarsEntry, decimal>(view => view.Value, decimal.Zero, null, args => args.Item1.OnValueChanged(args.Item3));
 
-        public static readonly BindableProperty ValidationStateProperty = BindablePropertyExtensions.CreateBindableProperty<DiscountDollarsEntry, ValidationState>(view => view.ValidationState, ValidationState.None, BindingMode.OneWay);
+        public static readonly BindableProperty ValidationStateProperty = BindablePropertyExtensions.CreateBindableProperty<DiscountDollarsEntry, ValidationState>(view => view.ValidationState, ValidationState.NotValidated, BindingMode.OneWay);
 
         public decimal Value
         {
@@ -92,6 +89,11 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderSummary
         #endregion
 
         #region Events
+
+        /// <summary>
+        /// Puts the cursor in the amount, for a tap on the row that has just enabled it.
+        /// </summary>
+        public void FocusEntry() => EntryControl.Focus();
 
         public void OnEntryUnfocused()
         {

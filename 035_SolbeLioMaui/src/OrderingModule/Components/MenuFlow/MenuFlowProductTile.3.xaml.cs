@@ -1,13 +1,11 @@
 using System.Windows.Input;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Extensions;
 
 using SolbeLio.OrderingModule.Models.MenuFlow;
 
-using Xamarin.CommunityToolkit.Helpers;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow;
+namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow;
 
 public partial class MenuFlowProductTile : ContentView
 {

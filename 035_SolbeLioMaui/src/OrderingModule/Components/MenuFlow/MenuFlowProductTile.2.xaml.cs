@@ -1,27 +1,25 @@
 using System;
-using NORRATEC.Mvvm.Xamarin.AttachedProperties;
+using NORRATEC.Mvvm.Maui.AttachedProperties;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Tags;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using Xamarin.CommunityToolkit.Converters;
-using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.Helpers;
-using Xamarin.Forms;
-using Xamarin.Forms.PancakeView;
-using Xamarin.Forms.Xaml;
+using SolbeLio.Maui.CoreModule.Components.Buttons;
+using SolbeLio.Maui.CoreModule.Components.Tags;
+using SolbeLio.Maui.CoreModule.Converters;
+using SolbeLio.Maui.CoreModule.Toolbox;
+using CommunityToolkit.Maui.Converters;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Shapes;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
+namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
 {
-    public partial class MenuFlowProductTile : global::Xamarin.Forms.ContentView
+    public partial class MenuFlowProductTile : ContentView
     {
         /// <summary>
         /// Points at this instance; every binding below uses the tile itself as source, so Product
         /// and the command properties must be set on the tile, not taken from BindingContext.
         /// </summary>
         private MenuFlowProductTile MenuFlowProductTileHost;
-        private PancakeView BackgroundPancakeView;
+        private Border BackgroundPancakeView;
         private Grid AdvancedButtonsGrid;
         private CircleIconButton AddButton;
 
@@ -60,28 +58,28 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
             };
 
             // Tile background with border and selection highlight
-            BackgroundPancakeView = new PancakeView
+            BackgroundPancakeView = new Border
             {
-                CornerRadius = 10
+                StrokeShape = new RoundRectangle { CornerRadius = 10 },
+                StrokeThickness = 1
             };
             Grid.SetRow(BackgroundPancakeView, 0);
             BackgroundPancakeView.SetBinding(VisualElement.BackgroundColorProperty, new Binding("SurfaceColor", source: Styles.MenuFlowProductTile));
 
-            var border = new Border { Thickness = 1 };
-            border.SetBinding(Border.DashPatternProperty, new Binding("BorderDashPattern", source: this));
-            border.SetBinding(Border.ColorProperty, new Binding("DefaultBorderColor", source: Styles.MenuFlowProductTile));
-            BackgroundPancakeView.Border = border;
+            BackgroundPancakeView.SetBinding(Border.StrokeDashArrayProperty, new Binding("BorderDashPattern", source: this));
+            BackgroundPancakeView.SetBinding(Border.StrokeProperty, new Binding("DefaultBorderColor", source: Styles.MenuFlowProductTile));
 
-            var selectedBorder = new Border { Thickness = 1 };
-            selectedBorder.SetBinding(Border.ColorProperty, new Binding("SelectedBorderColor", source: Styles.MenuFlowProductTile));
+            // The selected stroke is solid: the trigger swaps the colour and clears the dashes.
+            var selectedBorder = new Binding("SelectedBorderColor", source: Styles.MenuFlowProductTile);
 
-            var selectedTrigger = new DataTrigger(typeof(PancakeView))
+            var selectedTrigger = new DataTrigger(typeof(Border))
             {
                 Binding = new Binding("Product.Quantity", converter: greaterThanZeroConverter, source: this),
                 Value = "True",
                 Setters =
                 {
-                    new Setter { Property = PancakeView.BorderProperty, Value = selectedBorder }
+                    new Setter { Property = Border.StrokeProperty, Value = selectedBorder },
+                    new Setter { Property = Border.StrokeDashArrayProperty, Value = new DoubleCollection() }
                 }
             };
             BackgroundPancakeView.Triggers.Add(selectedTrigger);
@@ -98,13 +96,14 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
             };
             productImage.SetBinding(ImageCacheAttachedProperty.ImageUrlProperty, new Binding("Product.Image.Url", source: this));
 
-            var imagePancakeView = new PancakeView
+            var imagePancakeView = new Border
             {
                 WidthRequest = 62,
                 HeightRequest = 62,
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
-                CornerRadius = 31,
+                StrokeThickness = 0,
+                StrokeShape = new RoundRectangle { CornerRadius = 31 },
                 Content = productImage
             };
             imagePancakeView.SetBinding(VisualElement.BackgroundColorProperty, new Binding("ImageBackgroundColor", source: Styles.MenuFlowProductGridTile));
@@ -212,23 +211,23 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
             var priceLabel = new Label();
             priceLabel.SetBinding(VisualElement.StyleProperty, new Binding("PriceFontStyle", source: Styles.MenuFlowProductTile));
             priceLabel.SetBinding(Label.TextColorProperty, new Binding("PriceFontColor", source: Styles.MenuFlowProductTile));
-            priceLabel.SetBinding(Label.TextProperty, new Binding("Product.UnitDisplayPrice", stringFormat: TextResources.PriceFormattedText, source: this));
+            priceLabel.SetBinding(Label.TextProperty, new Binding("Product.UnitPrice", stringFormat: TextResources.PriceFormattedText, source: this));
             priceLabel.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding
             {
                 Converter = new VariableMultiValueConverter { ConditionType = MultiBindingCondition.All },
                 Bindings =
                 {
                     new Binding("Product.IsInstruction", converter: new InvertedBoolConverter(), source: this),
-                    new Binding("Product.UnitDisplayPrice", converter: decimalGreaterThanZeroConverter, source: this)
+                    new Binding("Product.UnitPrice", converter: decimalGreaterThanZeroConverter, source: this)
                 }
             });
 
             // Kilojoules
             var kilojoulesLabel = new Label();
-            kilojoulesLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Product.Kilojoules", converter: greaterThanZeroConverter, source: this));
+            kilojoulesLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Product.EnergyModel", converter: new EnergyModelIsNotEmptyConverter(), source: this));
             kilojoulesLabel.SetBinding(VisualElement.StyleProperty, new Binding("CaloriesFontStyle", source: Styles.MenuFlowProductTile));
             kilojoulesLabel.SetBinding(Label.TextColorProperty, new Binding("CaloriesFontColor", source: Styles.MenuFlowProductTile));
-            kilojoulesLabel.SetBinding(Label.TextProperty, new Binding("Product.Kilojoules", stringFormat: TextResources.KilojoulesFormattedText, source: this));
+            kilojoulesLabel.SetBinding(Label.TextProperty, new Binding("Product.EnergyModel", converter: new EnergyModelToStringConverter(), source: this));
 
             var detailsStackLayout = new StackLayout
             {

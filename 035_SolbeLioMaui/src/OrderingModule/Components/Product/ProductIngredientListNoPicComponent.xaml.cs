@@ -1,13 +1,11 @@
 using CommunityToolkit.Mvvm.Input;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Interfaces.Models;
 using SolbeLio.OrderingModule.Models.Interfaces;
-using SolbeLio.Xamarin.Forms.CoreModule.Helpers;
-using Xamarin.Forms;
-using Xamarin.Forms.PancakeView;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
+namespace SolbeLio.Maui.OrderingModule.Components.Product
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductIngredientListNoPicComponent : ContentView
@@ -79,8 +77,19 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
         /// Dash pattern built once per instance with 2 passed to the helper; it is get-only, so it
         /// cannot be bound or changed later.
         /// </summary>
-        public DashPattern BorderDashPattern { get; } =
-            PancakeBorderDashHelper.GetDashPattern(2);
+        public DoubleCollection BorderDashPattern { get; } = [2, 2];
+
+        /// <summary>
+        /// Set for the last ingredient of the list, whose row has no divider below it.
+        /// </summary>
+        public static readonly BindableProperty IsLastProperty = BindablePropertyExtensions
+            .CreateBindableProperty<ProductIngredientListNoPicComponent, bool>(nameof(IsLast));
+
+        public bool IsLast
+        {
+            get => (bool)GetValue(IsLastProperty);
+            set => SetValue(IsLastProperty, value);
+        }
         
         #endregion
         
