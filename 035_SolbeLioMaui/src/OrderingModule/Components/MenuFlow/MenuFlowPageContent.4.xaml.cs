@@ -14,12 +14,11 @@ public partial class MenuFlowPageContent : ContentView
 	#region Command handlers
 
 	/// <summary>
-	/// Clears CanAddMore before running the command, so the add-more option is switched off even
-	/// when AddMoreCommand is null. PageModel must be set before this handler runs.
+	/// Runs the add-more command; the page model works out CanAddMore itself (its setter is
+	/// private), so the handler leaves it alone.
 	/// </summary>
 	private void AddMoreButton_Clicked(object? sender, EventArgs e)
 	{
-		PageModel!.CanAddMore = false;
 		AddMoreCommand?.Execute(this);
 	}
 

@@ -12,6 +12,7 @@ using Microsoft.Maui.Devices;
 using SolbeLio.Maui.CoreModule.Components.BaseComponents;
 using SolbeLio.Maui.CoreModule.Extensions;
 using static SolbeLio.Maui.CoreModule.Toolbox.Styles;
+using ToolboxStyles = SolbeLio.Maui.CoreModule.Toolbox.Styles;
 using MITAREL.Core.Abstractions;
 using MITAREL.Core.Extensions;
 
@@ -169,14 +170,14 @@ public partial class MenuFlowPageHeader : ContentView, IDisposable
         PageIndicatorLabel.Text =
             string.Format(TextResources.MenuFlowPageContainerIndicatorStringFormatText, pageModel.OrderId);
         PageIndicatorLabel.TextColor = pageModel.IsCompleted
-            ? MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedTextColor
-            : MenuFlowPageContainer.ExpandedHeaderPageIndicatorTextColor;
+            ? ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedTextColor
+            : ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorTextColor;
         ExpandedHeaderPageIndicator.BackgroundColor = pageModel.IsCompleted
-            ? MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedBackgroundColor
-            : MenuFlowPageContainer.ExpandedHeaderPageIndicatorBackgroundColor;
+            ? ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedBackgroundColor
+            : ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorBackgroundColor;
         ExpandedHeaderSelectionIndicator.BackgroundColor = pageModel.IsCompleted
-            ? MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorCompletedBackgroundColor
-            : MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorBackgroundColor;
+            ? ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorCompletedBackgroundColor
+            : ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorBackgroundColor;
         // The count and the tick share one spot, so exactly one of them is shown.
         ExpandedHeaderSelectionCountIndicator.Opacity = pageModel.IsCompleted ? 0 : 1;
         ExpandedHeaderSelectionTickIndicator.Opacity = pageModel.IsCompleted ? 1 : 0;
@@ -255,11 +256,11 @@ public partial class MenuFlowPageHeader : ContentView, IDisposable
         {
             var animation = new Animation();
             animation.Add(0, 1, new Animation(ExpandedHeaderPageIndicator.GetBackgroundColorToAnimationCallback(
-                MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedBackgroundColor, "#00000000"), 0, 1));
+                ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedBackgroundColor, "#00000000"), 0, 1));
             animation.Add(0, 1, new Animation(ExpandedHeaderSelectionIndicator.GetBackgroundColorToAnimationCallback(
-                MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorCompletedBackgroundColor, "#00000000"), 0, 1));
+                ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorCompletedBackgroundColor, "#00000000"), 0, 1));
             animation.Add(0, 1, new Animation(PageIndicatorLabel.TextColorToCallback(
-                MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedTextColor), 0, 1));
+                ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorCompletedTextColor), 0, 1));
             animation.Add(0, 0.5, new Animation(callback: v => ExpandedHeaderSelectionCountIndicator.Opacity = v,
                 start: ExpandedHeaderSelectionCountIndicator.Opacity, end: 0));
             animation.Add(0.5, 1, new Animation(callback: v => ExpandedHeaderSelectionTickIndicator.Opacity = v,
@@ -270,11 +271,11 @@ public partial class MenuFlowPageHeader : ContentView, IDisposable
         {
             var animation = new Animation();
             animation.Add(0, 1, new Animation(ExpandedHeaderPageIndicator.GetBackgroundColorToAnimationCallback(
-                MenuFlowPageContainer.ExpandedHeaderPageIndicatorBackgroundColor, "#00000000"), 0, 1));
+                ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorBackgroundColor, "#00000000"), 0, 1));
             animation.Add(0, 1, new Animation(ExpandedHeaderSelectionIndicator.GetBackgroundColorToAnimationCallback(
-                MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorBackgroundColor, "#00000000"), 0, 1));
+                ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderSelectionIndicatorBackgroundColor, "#00000000"), 0, 1));
             animation.Add(0, 1, new Animation(PageIndicatorLabel.TextColorToCallback(
-                MenuFlowPageContainer.ExpandedHeaderPageIndicatorTextColor), 0, 1));
+                ToolboxStyles.MenuFlowPageContainer.ExpandedHeaderPageIndicatorTextColor), 0, 1));
             animation.Add(0, 0.5, new Animation(callback: v => ExpandedHeaderSelectionTickIndicator.Opacity = v,
                 start: ExpandedHeaderSelectionTickIndicator.Opacity, end: 0));
             animation.Add(0.5, 1, new Animation(callback: v => ExpandedHeaderSelectionCountIndicator.Opacity = v,

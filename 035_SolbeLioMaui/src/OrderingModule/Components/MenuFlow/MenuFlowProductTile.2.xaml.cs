@@ -23,9 +23,6 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
         private Grid AdvancedButtonsGrid;
         private CircleIconButton AddButton;
 
-        public MenuFlowProductTile() =>
-            InitializeComponent();
-
         /// <summary>
         /// Builds the whole tile in code; AdvancedButtonsGrid starts hidden with zero opacity, so
         /// something else must set both before add, remove or quantity controls appear.
@@ -117,7 +114,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
             Grid.SetRow(AddButton, 0);
             Grid.SetColumn(AddButton, 1);
             AddButton.SetValue(CircleIconButton.ButtonHeightProperty, 31d);
-            AddButton.SetValue(CircleIconButton.IconTypeProperty, CircleIconButtonType.Plus);
+            AddButton.SetValue(CircleIconButton.IconTypeProperty, CircleIconButtonType.Add);
             AddButton.SetBinding(CircleIconButton.CommandProperty, new Binding("AddMoreCommand", source: this));
             AddButton.SetBinding(CircleIconButton.CommandParameterProperty, new Binding("Product", source: this));
             AddButton.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding
@@ -140,7 +137,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
             Grid.SetRow(removeButton, 1);
             Grid.SetColumn(removeButton, 0);
             removeButton.SetValue(CircleIconButton.ButtonHeightProperty, 31d);
-            removeButton.SetValue(CircleIconButton.IconTypeProperty, CircleIconButtonType.Minus);
+            removeButton.SetValue(CircleIconButton.IconTypeProperty, CircleIconButtonType.Remove);
             removeButton.SetBinding(CircleIconButton.CommandProperty, new Binding("RemoveButtonCommand", source: this));
             removeButton.SetBinding(CircleIconButton.CommandParameterProperty, new Binding("Product", source: this));
 

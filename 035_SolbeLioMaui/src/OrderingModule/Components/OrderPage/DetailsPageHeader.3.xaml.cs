@@ -66,7 +66,7 @@ public partial class DetailsPageHeader : NotifyContentView
     /// </summary>
     public static readonly BindableProperty SelectedGroupProperty = BindablePropertyExtensions.CreateTwoWayBindableProperty<DetailsPageHeader, OnlineMenuGroupModel>(
         view => view.SelectedGroup, null,
-        static (tuple) => MitarelCoreStatics.AsyncHelper.FireTaskAndForget(() => tuple.Item1.OnDetailsHeaderSelectedGroupChangedAsync(tuple.Item3), AsyncMode.Safe))!;
+        propertyChanged: static (tuple) => MitarelCoreStatics.AsyncHelper.FireTaskAndForget(() => tuple.Item1.OnDetailsHeaderSelectedGroupChangedAsync(tuple.Item3), AsyncMode.Safe))!;
 
     #endregion Public static read-only fields
 }

@@ -211,12 +211,12 @@ public partial class DetailsPageHeader : NotifyContentView
 	/// </summary>
 	public DetailsPageHeader()
 	{
-		BackToTitleHeaderCommand = new SingleExecutionAsyncCommand(ToggleSearchAsync, null, null, false);
+		BackToTitleHeaderCommand = new SingleExecutionAsyncCommand(ToggleSearchAsync);
 		InitializeComponent();
 		BorderSizeChangedObservable = BackgroundBorderView.GetSizeChangedObservable();
 		_disposable = new CompositeDisposable();
-		SearchIconTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(ToggleSearchAsync, null, null, false);
-		FilterIconTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(ToggleFiltersAsync, null, null, false);
+		SearchIconTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(ToggleSearchAsync);
+		FilterIconTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(ToggleFiltersAsync);
 		((VisualElement)base.Content).Behaviors.Add(new DisposeOnUnloadBehavior(_disposable, SubscribeToObservables));
 		if (DeviceInfo.Current.Platform == DevicePlatform.iOS)
 		{

@@ -148,7 +148,7 @@ public partial class MasterPageHeader : NotifyContentView
             VerticalOptions = LayoutOptions.Start,
         };
         nutritionalPreferencesStack.SetBinding(BindableLayout.ItemsSourceProperty, new Binding(nameof(NutritionalPreferences), source: MasterPageHeaderHost));
-        BindableLayout.SetItemTemplate(nutritionalPreferencesStack, new DataTemplate(() => new NutritionalPreferenceItemView()));
+        BindableLayout.SetItemTemplate(nutritionalPreferencesStack, CreateNutritionalPreferenceTemplate());
 
         NutritionalPreferencesContainer = new ScrollView
         {
@@ -221,7 +221,7 @@ public partial class MasterPageHeader : NotifyContentView
             VerticalOptions = LayoutOptions.Center,
         };
         virtualBrandsStack.SetBinding(BindableLayout.ItemsSourceProperty, new Binding(nameof(VirtualBrandsOnlineMenu), source: MasterPageHeaderHost));
-        BindableLayout.SetItemTemplate(virtualBrandsStack, new DataTemplate(() => new VirtualBrandItemView()));
+        BindableLayout.SetItemTemplate(virtualBrandsStack, CreateVirtualBrandTemplate());
 
         var virtualBrandsScrollView = new ScrollView
         {

@@ -9,7 +9,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.OrderPage;
 
 public partial class MasterPageHeader : NotifyContentView
 {
-    [BindableProperty] public partial VirtualBrandOnlineMenuModel VirtualBrand { get; }
+    public partial VirtualBrandOnlineMenuModel VirtualBrand { get; }
 
     private DataTemplate CreateVirtualBrandTemplate() => new(() =>
     {
