@@ -1,5 +1,6 @@
 using ApiService.DTO.OnlineOrder;
 
+using BusinessLogic.Core.Extensions;
 using BusinessLogic.Core.Interfaces;
 using BusinessLogic.Core.Models.Rewards;
 
@@ -38,8 +39,8 @@ public class CartItemToCartItemDescriptionConverter : BaseConverterOneWay<INorra
         return value switch
         {
             SolbeLioProduct product => string.Join(", ", GetProductDescription(product)),
-            SolbeLioMenuFlow menuFlow => menuFlow.GetMenuFlowDescription(stringSeparator: ", "),
-            NorratecMenuFlowReward menuFlowReward => ((SolbeLioMenuFlow)menuFlowReward.MenuFlow).GetMenuFlowDescription(stringSeparator: ", "),
+            SolbeLioMenuFlow menuFlow => menuFlow.GetMenuFlowDescription(separator: ", "),
+            NorratecMenuFlowReward menuFlowReward => ((SolbeLioMenuFlow)menuFlowReward.MenuFlow).GetMenuFlowDescription(separator: ", "),
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, $"{value.GetType().FullName} is not supported.")
         };
     }

@@ -9,9 +9,9 @@ using SolbeLio.CoreModule.Resources;
 namespace SolbeLio.Maui.OrderingModule.Converters;
 
 [AcceptEmptyServiceProvider]
-public class OrderToCartLocationSummaryConverter : MultiValueConverterExtension
+public class OrderToCartLocationSummaryConverter : MultiValueConverterExtension, ICommunityToolkitMultiValueConverter
 {
-    public override object? Convert(object?[]? values, Type targetType, object? parameter, CultureInfo? culture)
+    public object? Convert(object?[]? values, Type targetType, object? parameter, CultureInfo? culture)
     {
         // Exactly two bound values are expected, location then table number; any other count
         // yields an empty header.
@@ -43,7 +43,7 @@ public class OrderToCartLocationSummaryConverter : MultiValueConverterExtension
             tableNumber);
     }
 
-    public override object[] ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo culture)
+    public object[] ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo culture)
     {
         throw new NotImplementedException("One way converter");
     }

@@ -108,12 +108,12 @@ public partial class OrderPage : SolbeLioTabPage<OrderViewModel>, INavigateBack
 
         // Resets the view when the current order becomes unset, or when the location changes while
         // an order is set.
-        ViewModel
+        ViewModel.CurrentOrder
             .GetPropertyChangedObservable(nameof(ViewModel.CurrentOrder.IsSet))
             .Where(_ => !ViewModel.CurrentOrder.IsSet)
             .Merge(
-                ViewModel
-                    .GetPropertyChangedObservable(nameof(ViewModel.Location))
+                ViewModel.CurrentOrder
+                    .GetPropertyChangedObservable(nameof(ViewModel.CurrentOrder.Location))
                     .Where(_ => ViewModel.CurrentOrder.IsSet)
                 )
             .Subscribe(_ => ResetViewToDefault())

@@ -17,6 +17,30 @@ public partial class MenuFlowPageContent
     private object LoadNarrowTilesWithPicMultipleRowsTemplate() =>
         CreateAvailableProductsTemplate(CreateProductTileTemplate()).CreateContent();
 
+    /// <summary>
+    /// The single row of tags: the pills of .2.cs side by side in a row that scrolls sideways,
+    /// shaped as 037's single-row ingredient strip (ProductIngredientExpanderContainer.6: 8 between
+    /// items, 20 side padding, a horizontal ScrollView around the row).
+    /// </summary>
+    private object LoadTagsSingleRowTemplate()
+    {
+        var pillsLayout = new HorizontalStackLayout
+        {
+            Spacing = 8,
+            Padding = new Thickness(20, 0)
+        };
+
+        // Bound to this view, as the other section layouts, so the row follows PageModel.
+        pillsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("PageModel.AvailableProducts", source: this));
+        BindableLayout.SetItemTemplate(pillsLayout, new DataTemplate(CreateProductPillButton));
+
+        return new ScrollView
+        {
+            Orientation = ScrollOrientation.Horizontal,
+            Content = pillsLayout
+        };
+    }
+
     private object LoadTagsMultipleRowsTemplate() => CreateAvailableProductsLayout(new DataTemplate(CreateProductPillButton));
 
     private object LoadListNoPicTemplate() => CreateAvailableProductsLayout();

@@ -1,4 +1,4 @@
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows.Input;
@@ -114,7 +114,7 @@ public partial class OrderPageProductsCollectionComponent : ContentView
 				ev => ProductsCollectionComponent.Scrolled += ev,
 				ev => ProductsCollectionComponent.Scrolled -= ev)
 			.Delay(TimeSpan.FromSeconds(0.1))
-			.Where(_ => Children.Any() && !ProductsGroups.IsNullOrEmpty() && !ProductsCollectionComponent.IsProgramaticallyScrolling);
+			.Where(_ => ((IVisualTreeElement)this).GetVisualChildren().Any() && !ProductsGroups.IsNullOrEmpty() && !ProductsCollectionComponent.IsProgramaticallyScrolling);
 
 		scrollViewStateObservable
 			.Subscribe(handler => OnScrollViewComponentScrolled(handler.EventArgs.FirstVisibleItemIndex))

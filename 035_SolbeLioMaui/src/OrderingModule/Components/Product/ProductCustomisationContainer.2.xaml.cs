@@ -15,10 +15,17 @@ public partial class ProductCustomisationContainer
     {
         InitializeComponent();
         ProductCustomisationContainerHost.Loaded += OnLoaded;
-        ProductCustomisationContainerHost.Unloaded += OnUnloaded;
     }
     
     #region Private Members
+
+    /// <summary>
+    /// This view itself, the layout around the sizing options (whose spacing and padding follow
+    /// whether extras show) and the extras container; InitializeComponent assigns them.
+    /// </summary>
+    private ProductCustomisationContainer ProductCustomisationContainerHost;
+    private VerticalStackLayout ProductSelectedSizingOption;
+    private ProductExtrasExpanderContainer ProductExtras;
 
     private void InitializeComponent()
     {
@@ -38,7 +45,8 @@ public partial class ProductCustomisationContainer
         };
 
         var sizingOptionsContainer = new ProductSizingOptionsContainer();
-        Grid.SetRow(sizingOptionsContainer, 1);
+        ProductSelectedSizingOption = new VerticalStackLayout { Children = { sizingOptionsContainer } };
+        Grid.SetRow(ProductSelectedSizingOption, 1);
         sizingOptionsContainer.SetBinding(ProductSizingOptionsContainer.SelectedSizingOptionProperty, new Binding("Product.SelectedSizingOption", source: this));
         sizingOptionsContainer.SetBinding(ProductSizingOptionsContainer.SizingOptionsProperty, new Binding("Product.SolbeLioSizingOptions", source: this));
         sizingOptionsContainer.SetBinding(ProductSizingOptionsContainer.CommandProperty, new Binding("SelectSizingCommand", source: this));
@@ -52,7 +60,7 @@ public partial class ProductCustomisationContainer
                 new Binding("ShowSizingOptions", source: this)
             }
         });
-        layoutGrid.Children.Add(sizingOptionsContainer);
+        layoutGrid.Children.Add(ProductSelectedSizingOption);
 
         var sectionsLayout = new VerticalStackLayout();
         Grid.SetRow(sectionsLayout, 2);
@@ -62,6 +70,7 @@ public partial class ProductCustomisationContainer
         layoutGrid.Children.Add(sectionsLayout);
 
         var extrasContainer = new ProductExtrasExpanderContainer();
+        ProductExtras = extrasContainer;
         Grid.SetRow(extrasContainer, 3);
         extrasContainer.SetBinding(VisualElement.IsVisibleProperty, new Binding("Product.Extras", converter: new IsNotNullConverter(), source: this));
         extrasContainer.SetBinding(ProductExtrasExpanderContainer.ExtrasProperty, new Binding("Product.Extras", source: this));
@@ -120,19 +129,6 @@ public partial class ProductCustomisationContainer
         // visible section.
         ProductSelectedSizingOption.Spacing = ProductExtras.IsVisible ? 0 : 20;
         ProductSelectedSizingOption.Padding = new Thickness(20, 0, 20, 16);
-
-        // The handler is attached to the product present at load; a product assigned later is not
-        // hooked here.
-        Product.SelectedSizingOptionChanged += OnProductSelectedSizingOptionChanged;
-    }
-
-    private void OnUnloaded(object sender, EventArgs e)
-    {
-        Product.SelectedSizingOptionChanged -= OnProductSelectedSizingOptionChanged;
-    }
-
-    private void OnProductSelectedSizingOptionChanged(object? sender, EventArgs e)
-    {
     }
 
     private void OnProductChanged(SolbeLioProduct? oldProduct, SolbeLioProduct? newProduct)

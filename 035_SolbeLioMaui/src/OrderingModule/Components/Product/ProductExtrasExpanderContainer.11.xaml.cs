@@ -23,7 +23,7 @@ public partial class ProductExtrasExpanderContainer : ContentView
 
 			// The path resolves against each section's binding context.
 			ingredientsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding(nameof(SolbeLioProductExtraSection.Ingredients)));
-			BindableLayout.SetItemTemplate(ingredientsLayout, CreateIngredientTemplate());
+			BindableLayout.SetItemTemplate(ingredientsLayout, CreateIngredientItemTemplate());
 
 			return ingredientsLayout;
 		});

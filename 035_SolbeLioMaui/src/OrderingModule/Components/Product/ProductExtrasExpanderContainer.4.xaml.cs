@@ -27,7 +27,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product
             // Wrapped lines stay packed at the top because AlignContent is Start.
             ingredientsLayout.Wrap = FlexWrap.Wrap;
 
-            BindableLayout.SetItemTemplate(ingredientsLayout, new DataTemplate(CreateIngredientView));
+            BindableLayout.SetItemTemplate(ingredientsLayout, CreateExtraIngredientTemplate());
 
             return ingredientsLayout;
         }

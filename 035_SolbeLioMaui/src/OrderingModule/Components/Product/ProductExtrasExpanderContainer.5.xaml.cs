@@ -36,7 +36,7 @@ public partial class ProductExtrasExpanderContainer : ContentView
         tile.SetBinding(ProductIngredientTile.QuantityProperty, new Binding(nameof(SolbeLioProductExtraIngredient.Quantity)));
         // All tiles share the container's display mode.
         tile.SetBinding(ProductIngredientTile.TileModeProperty, new Binding("Extras.TileMode", source: this));
-        tile.SetBinding(ProductIngredientTile.DecreaseIngredientQuantityCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: this));
+        tile.SetBinding(ProductIngredientTile.DecreaseIngredientQuantityCommandProperty, new Binding("DecreaseIngredientQuantityCommand", source: this));
         tile.SetBinding(ProductIngredientTile.IncreaseIngredientQuantityCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: this));
         tile.SetBinding(ProductIngredientTile.ToggleIngredientCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: this));
 

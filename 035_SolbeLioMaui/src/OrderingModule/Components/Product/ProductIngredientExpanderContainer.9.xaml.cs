@@ -14,7 +14,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product
 {
     public partial class ProductIngredientExpanderContainer : ContentView, IDisposable
     {
-        private View CreateIngredientsLayout()
+        private View CreateIngredientsLayout(DataTemplate? ingredientTemplate = null)
         {
             // Items stack top to bottom and wrap into a new column when height runs out; the
             // 17-unit left margin gives the indent.
@@ -31,8 +31,9 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product
             // Reads Ingredients from the inherited BindingContext, which must be a
             // SolbeLioProductSection for any items to appear.
             ingredientsLayout.SetBinding(BindableLayout.ItemsSourceProperty, static (SolbeLioProductSection section) => section.Ingredients);
-            // Each ingredient gets a fresh view from CreateIngredientItemView.
-            BindableLayout.SetItemTemplate(ingredientsLayout, new DataTemplate(CreateIngredientItemView));
+            // Each ingredient gets a fresh view from the given template, by default
+            // CreateIngredientItemView.
+            BindableLayout.SetItemTemplate(ingredientsLayout, ingredientTemplate ?? new DataTemplate(CreateIngredientItemView));
 
             return ingredientsLayout;
         }

@@ -12,5 +12,15 @@ public partial class ProductIngredientExpanderContainer
 
     private object LoadTagsSingleRowTemplate() => CreateSectionIngredientsView();
 
+    /// <summary>
+    /// The wrapping layout of .9 filled with the ingredient pills of .10 (the tags).
+    /// </summary>
+    private object LoadTagsMultipleRowsTemplate() => CreateIngredientsLayout(CreateIngredientPillTemplate());
+
+    /// <summary>
+    /// The vertical list (brought over from 037) of the radio rows of .12.
+    /// </summary>
+    private object LoadSelectableButtonsListTemplate() => CreateSectionIngredientsTemplate().CreateContent();
+
     private object LoadListNoPicTemplate() => LoadIngredientsLayout();
 }

@@ -17,13 +17,13 @@ public partial class ProductIngredientTile
         view => view.Quantity,
         defaultValue: 0,
         defaultBindingMode: BindingMode.TwoWay,
-        propertyChanged: (tuple) => tuple.Self.OnQuantityChanged(tuple.NewValue));
+        propertyChanged: (tuple) => tuple.View.OnQuantityChanged(tuple.NewValue));
 
     public static readonly BindableProperty CanAddProperty = BindablePropertyExtensions.CreateBindableProperty<ProductIngredientTile, bool>(
         view => view.CanAdd,
         defaultValue: false,
         defaultBindingMode: BindingMode.TwoWay,
-        propertyChanged: (tuple) => tuple.Self.OnCanAddPropertyChanged(tuple.NewValue));
+        propertyChanged: (tuple) => tuple.View.OnCanAddPropertyChanged(tuple.NewValue));
 
     public static readonly BindableProperty TileModeProperty = BindablePropertyExtensions.CreateBindableProperty<ProductIngredientTile, ProductIngredientTileMode>(
         view => view.TileMode,

@@ -164,7 +164,7 @@ public partial class CheckoutOrderConfigTile : IDisposable
 					? DeliveryHelper.FormatSelectedPickupDate(currentOrder.SelectedPickUpDate.Value, true)
 					: string.Format(TextResources.CheckoutPopupAsapDeliveryInMinutesText, currentOrder.OrderType?.PickupTime ?? currentOrder.Location?.PickupTime ?? 0)
 			: currentOrder.SelectedPickUpDate.HasValue
-				? DeliveryHelper.FormatSelectedPickupDate(currentOrder.SelectedPickUpDate.Value)
+				? DeliveryHelper.FormatSelectedPickupDate(currentOrder.SelectedPickUpDate.Value, false)
 				: currentOrder.TableNo.HasValue && ViewModel?.RecalculatedOnlineOrder
 						?.EstimatedPreparationTimeInMinutes is int preparationTime
 					? string.Format(TextResources.CheckoutPopupOrderWillBeServedInTimeLabelText,

@@ -1,11 +1,8 @@
 using SolbeLio.OrderingModule.Models.Product;
-using SolbeLio.Services;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
+namespace SolbeLio.Maui.OrderingModule.Components.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductIngredientExpanderContainer : ContentView
     {
         /// <summary>
@@ -16,7 +13,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
         {
             return new DataTemplate(() =>
             {
-                var ingredientsLayout = new StackLayout
+                var ingredientsLayout = new VerticalStackLayout
                 {
                     Spacing = 21d,
                     Margin = new Thickness(20d, 0d)
