@@ -6,7 +6,6 @@ using SolbeLio.OrderingModule.ViewModels;
 namespace SolbeLio.Maui.OrderingModule.Popups;
 
 
-[XamlFilePath("OrderingModule\\Popups\\RewardsListPopup.xaml")]
 public partial class RewardsListPopup : SolbeLioPopup<RewardsListViewModel> {
   /// <summary>
   /// The item template binds AddCommand through the x:Reference to RewardsListPopupHost, because

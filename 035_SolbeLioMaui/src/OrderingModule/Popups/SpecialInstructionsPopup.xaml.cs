@@ -7,7 +7,6 @@ using SolbeLio.OrderingModule.NavigationModels;
 namespace SolbeLio.Maui.OrderingModule.Popups;
 
 
-[XamlFilePath("OrderingModule\\Popups\\SpecialInstructionsPopup.xaml")]
 public partial class SpecialInstructionsPopup : SolbeLioPopup<SpecialInstructionsViewModel, SpecialInstructionsResultModel> {
   /// <summary>
   /// MainBorder and the confirm button are the named parts the base popup is given; renaming either
