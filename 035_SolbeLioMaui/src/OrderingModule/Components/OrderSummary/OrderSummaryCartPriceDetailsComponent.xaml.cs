@@ -1,12 +1,12 @@
 using System.Windows.Input;
 using ApiService.DTO.OnlineOrder;
 using NORRATEC.Extensions;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.RewardsModule.Models;
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderSummary
+namespace SolbeLio.Maui.OrderingModule.Components.OrderSummary
 {
     public partial class OrderSummaryCartPriceDetailsComponent : ContentView
     {
@@ -19,7 +19,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderSummary
                 OnlineOrderBusinessModel>(
                 view => view.OnlineOrder,
                 defaultBindingMode: BindingMode.OneWay,
-                propertyChanged: (tuple => tuple.view.OnOnlineOrderChanged(tuple.newValue)));
+                propertyChanged: (tuple => tuple.View.OnOnlineOrderChanged(tuple.NewValue)));
 
         public OnlineOrderBusinessModel OnlineOrder
         {

@@ -7,20 +7,21 @@ using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using ApiService.DTO.Dietary;
-using NORRATEC.Extensions;
-using NORRATEC.Extensions.Enums;
-using NORRATEC.Extensions.Fundamentals;
-using NORRATEC.Extensions.Xamarin;
-using NORRATEC.Interfaces.Xamarin;
-using NORRATEC.Mvvm.Xamarin.Behaviors;
-using NORRATEC.Mvvm.Xamarin.Extensions;
+using ApiService.DTO.Energy;
+using MITAREL.Core.Abstractions.Enums;
+using MITAREL.Core.Extensions;
+using MITAREL.DependencyInjection.Abstractions;
+using NORRATEC.Interfaces;
+using NORRATEC.Interfaces.Models;
+using NORRATEC.Mvvm.Maui.Behaviors;
+using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
 using SolbeLio.OrderingModule.Enums;
 using SolbeLio.OrderingModule.Models.MenuFlow;
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
+using static MITAREL.Core.Abstractions.MitarelCoreStatics;
 
-namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
+namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
 {
     public partial class MenuFlowCustomisationPopupContentComponent : ContentView
     {
@@ -41,8 +42,8 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
         public static readonly BindableProperty ImageProperty =
             BindablePropertyExtensions.CreateBindableProperty<MenuFlowCustomisationPopupContentComponent, Uri?>(nameof(Image));
 
-        public static readonly BindableProperty KilojoulesProperty =
-            BindablePropertyExtensions.CreateBindableProperty<MenuFlowCustomisationPopupContentComponent, int>(nameof(Kilojoules));
+        public static readonly BindableProperty EnergyModelProperty =
+            BindablePropertyExtensions.CreateBindableProperty<MenuFlowCustomisationPopupContentComponent, EnergyModel?>(nameof(EnergyModel));
 
         public static readonly BindableProperty ButtonContentProperty =
             BindablePropertyExtensions.CreateBindableProperty<MenuFlowCustomisationPopupContentComponent, View?>(nameof(ButtonContent));
@@ -73,7 +74,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
         private readonly CompositeDisposable _disposable;
         private readonly double _defaultPageTopMargin;
 
-        private readonly Thickness _safeArea;
+        private readonly NorratecThickness _safeArea;
 
         public MenuFlowCustomisationPopupContentComponent()
         {
@@ -81,7 +82,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 
             // Row 0 of the compact header starts at 0 in XAML. Sizing it to the top inset pushes
             // the title and close button below the status bar area.
-            _safeArea = ServiceProvider.ResolveService<IDeviceSpecificServiceXamarin>().GetSafeAreaInsets();
+            _safeArea = MitarelServiceProvider.Get<IDeviceSpecificService>().GetSafeAreaInsets();
 
             SmallHeaderGrid.RowDefinitions[0].Height = _safeArea.Top;
 
@@ -123,10 +124,10 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
             set => SetValue(ImageProperty, value);
         }
 
-        public int Kilojoules
+        public EnergyModel? EnergyModel
         {
-            get => (int)GetValue(KilojoulesProperty);
-            set => SetValue(KilojoulesProperty, value);
+            get => (EnergyModel?)GetValue(EnergyModelProperty);
+            set => SetValue(EnergyModelProperty, value);
         }
 
         public View? ButtonContent
@@ -293,5 +294,14 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
                 .Subscribe(OnPageContainerIsExpandedChanged)
                 .DisposeWith(_disposable);
         }
+
+        /// <summary>
+        /// Brings the page that has just opened to the top of the scroll view once its expander
+        /// has run. The throttled notification arrives on a pool thread, so the scroll is started
+        /// on the main thread.
+        /// </summary>
+        private void OnPageContainerIsExpandedChanged(MenuFlowPageContainer pageContainer) =>
+            MITAREL.Core.Abstractions.MitarelCoreStatics.Dispatcher.BeginInvokeOnMainThread(() =>
+                AsyncHelper.FireTaskAndForget(() => MainScrollView.ScrollToAsync(pageContainer, ScrollToPosition.Start, true)));
     }
 }
