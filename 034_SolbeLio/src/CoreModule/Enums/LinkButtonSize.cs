@@ -6,5 +6,6 @@ namespace SolbeLio.CoreModule.Enums;
 public enum LinkButtonSize
 {
     Small = 0,
-    Large = 1
+    Large = 1,
+    Medium = 2
 }

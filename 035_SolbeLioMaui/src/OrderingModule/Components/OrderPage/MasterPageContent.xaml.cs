@@ -155,6 +155,11 @@ public partial class MasterPageContent : ContentView
     public MasterPageContent()
     {
         InitializeComponent();
+
+        // The favourites' item templates stand empty in the XAML; the cards are made by the
+        // builders of .3 (products) and .4 (menu flows).
+        ((DataTemplate)Resources["FavouriteProductTemplate"]).LoadTemplate = LoadDataTemplate;
+        ((DataTemplate)Resources["FavouriteMenuFlowTemplate"]).LoadTemplate = new FavouriteMenuItemTemplate().LoadDataTemplate;
     }
 
     /// <summary>
