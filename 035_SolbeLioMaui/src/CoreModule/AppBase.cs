@@ -1,4 +1,4 @@
-using System.Reactive.Disposables;
+using CompositeDisposable = System.Reactive.Disposables.CompositeDisposable;
 using System.Reactive.Linq;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;
@@ -23,6 +23,7 @@ using Colors = SolbeLio.Maui.CoreModule.Toolbox.Colors;
 using SolbeLio.OrderingModule.Subjects;
 using MITAREL.Agnostics.Abstractions.Extensions;
 using MITAREL.Agnostics.Abstractions.Interfaces;
+using MITAREL.Common.Abstractions.Enums;
 using MITAREL.Common.Abstractions.Interfaces;
 using MITAREL.Core.Abstractions.Interfaces;
 using MITAREL.Core.Extensions;
@@ -182,10 +183,10 @@ public abstract class AppBase<TTextResources, TPngPaths, TSvgPaths, TAnimationPa
             return;
         }
 
-        // FirstAsync completes after the first value that is not NoConnection, so tracking is
+        // FirstAsync completes after the first value that is not None, so tracking is
         // cleared at most once per start or resume.
         _pushNotificationTrackingClearSubscription = _connectivityChangedSubject
-            .FirstAsync(networkAccess => networkAccess != MitarelNetworkAccess.NoConnection)
+            .FirstAsync(networkAccess => networkAccess != MitarelNetworkAccess.None)
             .SubscribeTask(async (_, _) => await ClearPushNotificationTrackingIfMemberLoggedAsync());
     }
 
@@ -219,7 +220,7 @@ public abstract class AppBase<TTextResources, TPngPaths, TSvgPaths, TAnimationPa
     private async Task OnNetworkAccessNoConnectionAsync()
     {
         // The popup is shown on the main thread because Throttle emits on a timer thread.
-        await _dispatcher.InvokeOnMainThreadAsync(() => _genericPopupService.ShowGenericPopupAsync(GenericPopupType.NoInternetConnection));
+        await _dispatcher.InvokeOnMainThreadAsync(() => _genericPopupService.ShowGenericPopupAsync(GenericPopupType.NoConnection));
     }
 
     private void StartTrackingLostInternetAccess()

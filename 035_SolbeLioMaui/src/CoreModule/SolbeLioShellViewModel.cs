@@ -116,19 +116,26 @@ public sealed partial class SolbeLioShellViewModel : ShellViewModelBase, IDispos
 
     /// <summary>
     /// Starts all loads in parallel without awaiting; one failing does not stop the others, and
-    /// forceExecute asks each to fetch again.
+    /// forceRefresh asks each to fetch again.
     /// </summary>
     private void InitializeAllData()
     {
          _asyncHelper.FireTasksAndForget(new List<Func<Task>>
         {
             InitializeLoggedUserAsync,
-            () => _solbeLioLocationService.GetLocationsAsync(_cancellationToken, forceExecute: true),
-            () => _solbeLioLoyaltyAppService.GetVirtualBrandsAsync(_cancellationToken, forceExecute: true),
-            () => _solbeLioPromotionService.GetPromotionsAsync(_cancellationToken, forceExecute: true),
-            () => _orderTypesAssignment.GetOrderTypesAsync(_cancellationToken, forceExecute: true)
+            () => _solbeLioLocationService.GetLocationsAsync(_cancellationToken, forceRefresh: true),
+            () => _solbeLioLoyaltyAppService.GetVirtualBrandsAsync(_cancellationToken, forceRefresh: true),
+            () => _solbeLioPromotionService.GetPromotionsAsync(_cancellationToken, forceRefresh: true),
+            () => _orderTypesAssignment.GetOrderTypesAsync(_cancellationToken, forceRefresh: true)
         });
     }
+
+    /// <summary>
+    /// A newly granted location permission brings the user's position: the stores are fetched
+    /// again, so their distances and the nearest store follow it.
+    /// </summary>
+    private Task OnLocationPermissionGrantedChanged(GeolocationInfo _) =>
+        _solbeLioLocationService.GetLocationsAsync(_cancellationToken, forceRefresh: true);
 
     private async Task InitializeLoggedUserAsync()
     {
@@ -137,7 +144,7 @@ public sealed partial class SolbeLioShellViewModel : ShellViewModelBase, IDispos
         // Member data is fetched only when someone is logged in.
         if (user is not null)
         {
-            await _solbeLioMemberService.GetMemberAsync(_cancellationToken, forceExecute: true);
+            await _solbeLioMemberService.GetMemberAsync(_cancellationToken, forceRefresh: true);
         }
     }
 

@@ -12,6 +12,7 @@ using NORRATEC.Mvvm.Maui.Extensions;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.ViewModels;
 using SolbeLio.Maui.CoreModule.Components.Onboarding;
+using SolbeLio.Maui.CoreModule.Interfaces;
 using MITAREL.Core.Abstractions;
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Abstractions.Interfaces;
@@ -81,12 +82,12 @@ public partial class SplashScreenPage : NorratecShellPage<SplashScreenViewModel>
     
     private void SubscribeToObservables()
     {
-        // Only the first transition into WaitingForUserToStartTutorial counts, because FirstAsync
+        // Only the first transition into Onboarding counts, because FirstAsync
         // completes after one match. If the page disappears and reappears, the subscription is
         // rebuilt and fires again once that state is raised again.
         ViewModel.GetPropertyChangedObservable(nameof(ViewModel.State))
             .Select(_ => ViewModel.State)
-            .FirstAsync(state => state == SplashScreenState.WaitingForUserToStartTutorial)
+            .FirstAsync(state => state == SplashScreenState.Onboarding)
             .Subscribe(_ => MitarelCoreStatics.AsyncHelper.FireAndForget(ShowOnboarding))
             .DisposeWith(_disposable);
 

@@ -6,7 +6,7 @@ namespace SolbeLio.Maui.CoreModule.Components.Buttons;
 
 /// <summary>
 /// A filter chip with Text, drawn selected or unselected after IsSelected (Styles.FilterButton). A
-/// tap runs Command when one is set; otherwise it flips IsSelected, which is two-way so the filter
+/// tap runs Command (with CommandParameter) when one is set; otherwise it flips IsSelected, which is two-way so the filter
 /// reaches whoever binds it.
 /// </summary>
 public class FilterButton : ContentView
@@ -21,6 +21,9 @@ public class FilterButton : ContentView
 
     public static readonly BindableProperty CommandProperty =
         BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(FilterButton));
+
+    public static readonly BindableProperty CommandParameterProperty =
+        BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(FilterButton));
 
     private readonly RoundedBorderView _border;
     private readonly Label _label;
@@ -65,12 +68,18 @@ public class FilterButton : ContentView
         set => SetValue(CommandProperty, value);
     }
 
+    public object? CommandParameter
+    {
+        get => GetValue(CommandParameterProperty);
+        set => SetValue(CommandParameterProperty, value);
+    }
+
     private void OnTapped()
     {
         if (Command is not null)
         {
-            if (Command.CanExecute(null))
-                Command.Execute(null);
+            if (Command.CanExecute(CommandParameter))
+                Command.Execute(CommandParameter);
             return;
         }
 

@@ -46,11 +46,16 @@ public class TintedImageButton : ContentView
         };
         Content = _image;
 
-        var tap = new TapGestureRecognizer();
-        tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(nameof(Command), source: this));
-        tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding(nameof(CommandParameter), source: this));
-        GestureRecognizers.Add(tap);
+        TapGestureRecognizer = new TapGestureRecognizer();
+        TapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(nameof(Command), source: this));
+        TapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding(nameof(CommandParameter), source: this));
+        GestureRecognizers.Add(TapGestureRecognizer);
     }
+
+    /// <summary>
+    /// The button's tap, for whoever wants to follow the taps themselves.
+    /// </summary>
+    public TapGestureRecognizer TapGestureRecognizer { get; }
 
     public ImageSource? Source
     {

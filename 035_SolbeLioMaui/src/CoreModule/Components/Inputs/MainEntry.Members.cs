@@ -41,6 +41,11 @@ public partial class MainEntry
         set => SetValue(ValidateCommandProperty, value);
     }
 
+    /// <summary>
+    /// Whether the inner entry has the focus; its changes are raised as this entry's own.
+    /// </summary>
+    public bool IsEntryFocused => ContentPlaceholderEntry.IsEntryFocused;
+
     public override void FocusEntry() => ContentPlaceholderEntry.FocusEntry();
 
     public override void UnfocusEntry() => ContentPlaceholderEntry.UnfocusEntry();
@@ -64,13 +69,15 @@ public partial class MainEntry
 
     /// <summary>
     /// The underline follows the inner entry's focus (bound in InitializeComponent); whether it is
-    /// drawn at all is IsUnderlineVisible, applied whenever the focus changes.
+    /// drawn at all is IsUnderlineVisible, applied whenever the focus changes, which is also raised
+    /// as IsEntryFocused.
     /// </summary>
     private void OnContentPlaceholderEntryPropertyChanged(object? sender, PropertyChangedEventArgs e)
     {
         if (e.PropertyName == nameof(PlaceholderEntry.IsEntryFocused))
         {
             EntryUnderline.IsVisible = IsUnderlineVisible;
+            OnPropertyChanged(nameof(IsEntryFocused));
         }
     }
 

@@ -1,6 +1,4 @@
-using Xamarin.Forms;
-
-namespace SolbeLio.Xamarin.Forms.CoreModule.Interfaces
+namespace SolbeLio.Maui.CoreModule.Interfaces
 {
     public interface IBrandOverriddenItemsProvider
     {
