@@ -1,4 +1,5 @@
 using System.Globalization;
+using Microsoft.Maui.Controls;
 using ApiService.DTO.CustomerSurvey;
 using ApiService.DTO.Energy;
 using SolbeLio.CoreModule.Models.Survey.Questions;
