@@ -11,6 +11,7 @@ using MITAREL.DependencyInjection.Abstractions;
 using MITAREL.Logging.Abstractions.Interfaces;
 using NORRATEC.Interfaces;
 using NORRATEC.Maui;
+using NORRATEC.Maui.FeaturesModules;
 using NORRATEC.Mvvm.Interfaces;
 using SelmeTra.Maui.Configurations;
 using SolbeLio.CoreModule.Interfaces;
@@ -28,6 +29,8 @@ namespace SelmeTra.Maui;
 /// type (MitarelServiceProvider.Get).
 /// </summary>
 [RegisterModule(typeof(SolbeLioCoreModule))]
+// The brand's card payments go through Windcave (its Google Pay gateway too).
+[RegisterModule(typeof(WindcavePaymentModule))]
 [RegisterModule(typeof(MitarelAnalyticsModule))]
 [RegisterModule(typeof(MitarelDependencyInjectionModule))]
 // The services only Android files implement: their stand-ins on this build.

@@ -1,11 +1,5 @@
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;
-using NORRATEC.Maui.Models.Navigation;
-using NORRATEC.Maui.Pages;
-using NORRATEC.Maui.Resources.Styles;
-using NORRATEC.Maui.Services.Entities.Core.Models.BrandAssets.Toolbox.Png;
-using NORRATEC.Maui.Services.Entities.Core.Models.BrandAssets.Toolbox.Svg;
-using NORRATEC.Maui.Services.Entities.Core.Models.BrandColours;
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Interfaces.Maui;
 using NORRATEC.Mvvm.Subjects;

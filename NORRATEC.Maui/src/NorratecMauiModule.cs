@@ -13,6 +13,7 @@ using NORRATEC.Interfaces;
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Interfaces.Maui;
 using NORRATEC.Mvvm.Maui.Services;
+using NORRATEC.Services;
 using NORRATEC.Services.Maui;
 using NORRATEC.Services.Maui.BackgroundWorkers;
 using NORRATEC.Services.Maui.Helpers;
@@ -63,6 +64,10 @@ namespace NORRATEC.Maui;
 [Register(typeof(AppVersionProvider), Scope.SingleInstance, typeof(IAppVersionProvider))]
 // Keeps the status bar's colours in step with the page or popup on top.
 [Register(typeof(StatusBarStyleAdjusterWorker), Scope.SingleInstance, typeof(IBackgroundWorker))]
+[Register(typeof(SignWithAppleService), typeof(ISignWithAppleService))]
+// The local log files (written while logging is enabled) the profile offers to share.
+[Register(typeof(NORRATEC.Logging.LoggingConfiguration), Scope.SingleInstance, typeof(NORRATEC.Logging.Abstractions.ILoggingConfiguration))]
+[Register(typeof(NORRATEC.Logging.SerilogConfigurator), Scope.SingleInstance, typeof(NORRATEC.Logging.Abstractions.ISerilogConfigurator), typeof(IConfigurator))]
 public class NorratecMauiModule : MicrosoftDIConfigurator<INorratecMauiContainer>
 {
     /// <summary>
@@ -70,6 +75,14 @@ public class NorratecMauiModule : MicrosoftDIConfigurator<INorratecMauiContainer
     /// </summary>
     [Instance]
     public static IPopupNavigation PopupNavigationInstance => MopupService.Instance;
+
+    /// <summary>
+    /// Sign in with Apple on the device is an iOS service: the iOS build registers it with MAUI's
+    /// DependencyService; elsewhere there is none (null), and SignWithAppleService reports Sign in
+    /// with Apple as unavailable.
+    /// </summary>
+    [Factory(Scope.SingleInstance)]
+    public static ISignWithAppleIosService SignWithAppleIosServiceFactory() => DependencyService.Get<ISignWithAppleIosService>();
 
     /// <summary>
     /// What MAUI builds itself needs from the container: the application's dependencies.

@@ -36,7 +36,7 @@ public sealed class BrandImageLottiePaths : ImageLottiePaths
     /// the type must match the asset kind.
     /// </summary>
     protected override ImageLottieSource TurnOnNotificationsPopupImageLottieSourceInner { get; } =
-        new("turnonnotificationspopupicon", ImageLottieSourceType.Png);
+        new("turnonnotificationspopupicon", ImageLottieSourceType.Image);
 
     protected override ImageLottieSource StoreClosedPopupImageLottieSourceInner { get; } =
         new("Closed.json", ImageLottieSourceType.Lottie);

@@ -19,7 +19,6 @@ public sealed class BrandPngPaths : PngPaths
     /// </summary>
     protected override string WideOnboardingBackgroundImageInner { get; }
 
-    protected override string OnlineOrderingMenuEmptyIconInner { get; } = "online_ordering_menu_empty_icon.png";
     /// <summary>
     /// The progress bar and pay-by-points icons share one small logo file.
     /// </summary>

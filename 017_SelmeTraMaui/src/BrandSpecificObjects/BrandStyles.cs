@@ -1,6 +1,7 @@
 using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.Maui.CoreModule.Toolbox;
 using Border = SolbeLio.Maui.CoreModule.Toolbox.Styles.Border;
+using Colors = SolbeLio.Maui.CoreModule.Toolbox.Colors;
 
 namespace SelmeTra.Maui.BrandSpecificObjects;
 
@@ -138,7 +139,7 @@ public sealed record BrandStyles : Styles
     /// styles. Check the record's parameter order before reordering anything.
     /// </summary>
     protected override SelectablePillButtonStyle SelectablePillButtonInner
-        => new(Microsoft.Maui.Graphics.Colors.Transparent, Colors.ComponentSecondaryBackground, Colors.BorderMedium, Microsoft.Maui.Graphics.Colors.Transparent, Colors.TextDark, SecondarySmallBody, Colors.ComponentSecondaryText, SecondarySmallBodyBold, 1);
+        => new(Microsoft.Maui.Graphics.Colors.Transparent, Colors.ComponentSecondaryBackground, Colors.BorderMedium, Microsoft.Maui.Graphics.Colors.Transparent, Colors.TextDark, SecondarySmallBody, Colors.ComponentSecondaryText, SecondarySmallBodyBold, 1, null);
 
     #endregion SelectablePillButtonStyle
 
@@ -694,7 +695,7 @@ public sealed record BrandStyles : Styles
     /// registered under.
     /// </summary>
     protected override TabBarBadgeStyle TabBarBadgeTextStyleInner { get; }
-        = new(12, "FontSecondaryAlt", Colors.ComponentSecondaryText, Colors.BrandPrimary);
+        = new(12, "FontSecondaryAlt", Colors.ComponentSecondaryText, Colors.BrandPrimary, false);
 
     #endregion TabBarBadgeTextStyle
 
@@ -705,14 +706,14 @@ public sealed record BrandStyles : Styles
     /// alternate font family.
     /// </summary>
     protected override TextStyle TabBarSelectedTextStyleInner { get; }
-        = new(11, "FontSecondaryAlt", Colors.BrandPrimary);
+        = new(11, "FontSecondaryAlt", Colors.BrandPrimary, false);
 
     #endregion TabBarSelectedTextStyle
 
     #region TabBarUnselectedTextStyle
 
     protected override TextStyle TabBarUnselectedTextStyleInner { get; }
-        = new(10, "FontSecondary", Colors.TextPrimary);
+        = new(10, "FontSecondary", Colors.TextPrimary, false);
 
     #endregion TabBarUnselectedTextStyle
 

@@ -97,4 +97,8 @@ public sealed class BrandSvgPaths : SolbeLio.CoreModule.Toolbox.SvgPaths
     protected override string OrderConfigOrderTypeSelectedIconInner { get; } = "order_config_selected_order_type_icon.png";
     protected override string AddToAppleWalletButtonIconInner { get; } = "add_to_apple_wallet_button_icon.png";
     protected override string AddToGoogleWalletButtonIconInner { get; } = "add_to_google_wallet_button_icon.png";
+    protected override string PinIconInner { get; } = "pin_icon";
+    protected override string ClearCountrySearchIconInner { get; } = "clear_country_search_icon";
+    protected override string GoBackArrowIconInner { get; } = "go_back_arrow_icon";
+    protected override string OnlineOrderingMenuEmptyIconInner { get; } = "online_ordering_menu_empty_icon.png";
 }

@@ -3,6 +3,7 @@ using SolbeLio.CoreModule.Configuration;
 using SolbeLio.CoreModule.Enums;
 using SolbeLio.CoreModule.Interfaces;
 using SolbeLio.CoreModule.Models;
+using SolbeLio.CoreModule.Models.Tipping;
 
 namespace SelmeTra.Maui.Configurations;
 

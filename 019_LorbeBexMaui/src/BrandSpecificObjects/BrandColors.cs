@@ -1,4 +1,3 @@
-using NORRATEC.Mvvm.Interfaces.V2;
 using Microsoft.Maui.Graphics;
 using System;
 

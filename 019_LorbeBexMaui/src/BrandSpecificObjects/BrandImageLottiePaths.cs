@@ -34,7 +34,7 @@ public sealed class BrandImageLottiePaths : ImageLottiePaths
 	/// This is the only entry given as a PNG; its name has no extension, unlike the Lottie entries,
 	/// which name a .json file.
 	/// </summary>
-	protected override ImageLottieSource TurnOnNotificationsPopupImageLottieSourceInner => new("turnonnotificationspopupicon", ImageLottieSourceType.Png);
+	protected override ImageLottieSource TurnOnNotificationsPopupImageLottieSourceInner => new("turnonnotificationspopupicon", ImageLottieSourceType.Image);
 
 	protected override ImageLottieSource StoreClosedPopupImageLottieSourceInner => new("Closed.json", ImageLottieSourceType.Lottie);
 

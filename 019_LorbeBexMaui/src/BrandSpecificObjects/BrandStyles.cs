@@ -1,4 +1,3 @@
-using LorbeBex.Maui.CoreModule;
 using Microsoft.Maui.Graphics;
 using CollarButtonStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.CollarButtonStyle;
 using CollarButtonWithPriceInfoStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.CollarButtonWithPriceInfoStyle;
@@ -16,15 +15,10 @@ using TabBarBadgeStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.TabBarBadgeStyl
 using TextBadgeStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.TextBadgeStyle;
 using TextColorStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.TextStyle;
 using Thickness = Microsoft.Maui.Thickness;
-using DietaryTagComponentStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.DietaryTagComponentStyle;
-using GwcGenericButtonStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.GwcGenericButtonStyle;
 using Setter = Microsoft.Maui.Controls.Setter;
 using LogInSignUpTabComponentStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.LogInSignUpTabComponentStyle;
 using SmallRewardsStatusComponentStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.SmallRewardsStatusComponentStyle;
 using SmallRewardTileStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.SmallRewardTileStyle;
-using VoucherCodeComponentStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.VoucherCodeComponentStyle;
-using VoucherCodePageHeaderComponentStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.VoucherCodePageHeaderComponentStyle;
-using RewardsCountComponentStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.RewardsCountComponentStyle;
 using ActivateVoucherComponentStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.ActivateVoucherComponentStyle;
 using OfferTileStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.OfferTileStyle;
 using MemberCardStyle = SolbeLio.Maui.CoreModule.Toolbox.Styles.MemberCardStyle;
@@ -173,17 +167,18 @@ public sealed record BrandStyles : Styles
     {
         get
         {
-            // The empty with-expression copies the base record first, so the assignments below
-            // change only this copy and leave the object returned by the base getter untouched.
-            // Writing straight onto the base result would change that object instead. Every read
-            // of this property builds a fresh copy.
-            var result = base.TabBarBadgeTextStyleInner with { };
-            result.FontFamily = "FontSecondaryAlt";
-            result.FontColor = Colors.ComponentSecondaryText;
-            result.BackgroundColor = Colors.ComponentSecondaryBackground;
-            // 12 is the same size used by the tiny label, dietary tag and nav-selected label
-            // styles.
-            result.FontSize = 12;
+            // The with-expression copies the base record first, so the values set in it change
+            // only this copy and leave the object returned by the base getter untouched (the
+            // record's properties are init-only). Every read of this property builds a fresh copy.
+            var result = base.TabBarBadgeTextStyleInner with
+            {
+                FontFamily = "FontSecondaryAlt",
+                FontColor = Colors.ComponentSecondaryText,
+                BackgroundColor = Colors.ComponentSecondaryBackground,
+                // 12 is the same size used by the tiny label, dietary tag and nav-selected label
+                // styles.
+                FontSize = 12
+            };
             return result;
         }
     }
