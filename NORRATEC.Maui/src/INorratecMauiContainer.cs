@@ -26,6 +26,8 @@ public interface INorratecMauiContainer :
     IContainer<IShellNavigationService>,
     IContainer<ICacheService>,
     IContainer<IPushNotificationsHandler>,
+    IContainer<IMitarelDispatcher>,
+    IContainer<IDeviceSpecificService>,
     IContainer<INavigationFlowSubject>,
     IContainer<IPageResolver>,
     IContainer<IPopupService>,

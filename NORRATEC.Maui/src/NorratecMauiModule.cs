@@ -96,5 +96,8 @@ public class NorratecMauiModule : MicrosoftDIConfigurator<INorratecMauiContainer
         services.AddSingletonServiceUsingContainer<IShellNavigationService>(container);
         services.AddSingletonServiceUsingContainer<ICacheService>(container);
         services.AddSingletonServiceUsingContainer<IPushNotificationsHandler>(container);
+        // Pages MAUI creates itself (a shell's contents) take these in their constructors.
+        services.AddSingletonServiceUsingContainer<IMitarelDispatcher>(container);
+        services.AddSingletonServiceUsingContainer<IDeviceSpecificService>(container);
     }
 }

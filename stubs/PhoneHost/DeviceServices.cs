@@ -33,6 +33,9 @@ public static class DeviceServices
         Invoke(typeof(Preferences), "SetDefault", new PhonePreferences(folder));
         Invoke(typeof(SecureStorage), "SetDefault", new PhoneSecureStorage(Path.Combine(folder, "secure-storage.json")));
         Invoke(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(folder, appAssembly));
+        // On Android the app's documents folder (Environment.SpecialFolder.MyDocuments) is its files
+        // folder; .NET on this machine reads it from XDG_DOCUMENTS_DIR.
+        Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(folder, "files")).FullName);
         Invoke(typeof(AppInfo), "SetCurrent", appInfo);
         Invoke(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
         Invoke(typeof(DeviceDisplay), "SetCurrent", new PhoneDisplay());

@@ -50,13 +50,13 @@ public static class Program
     }
 
     /// <summary>
-    /// The brands: each maps to its MauiProgram class (and needs a ProjectReference to the brand's
-    /// project in PhoneHost.csproj).
+    /// The brands: each maps to its MauiProgram class with the phone's additions (BrandPrograms.cs;
+    /// the brand's project is referenced in PhoneHost.csproj).
     /// </summary>
     private static Type? BrandProgram(string brand) => brand.ToLowerInvariant() switch
     {
-        // "selmetra" => typeof(SelmeTra.Maui.MauiProgram),
-        // "lorbebex" => typeof(LorbeBex.Maui.MauiProgram),
+        "selmetra" => typeof(SelmeTraOnPhone),
+        "lorbebex" => typeof(LorbeBexOnPhone),
         _ => null
     };
 
