@@ -18,31 +18,31 @@ public sealed record IxdaDorAppInstanceSettings : SolbeLioInstanceSettingsBase, 
     public bool IsBirthdayRequired { get; }
 
     /// <inheritdoc />
-    public double DefaultMapLatitude { get; }
+    public double DefaultMapLatitude { get; } = -33.835354;
 
     /// <inheritdoc />
-    public double DefaultMapLongitude { get; }
+    public double DefaultMapLongitude { get; } = 151.064852;
 
     /// <inheritdoc />
-    public bool IsSignWithAppleEnabled { get; }
+    public bool IsSignWithAppleEnabled { get; } = true;
 
     /// <inheritdoc />
-    public string SaleNameStringFormat { get; }
+    public string SaleNameStringFormat { get; } = "LorbeBex Order: {0}";
 
     /// <inheritdoc />
     public bool AreOffersEnabled { get; }
 
     /// <inheritdoc />
-    public bool ShouldProductsShowAverageDailyIntake { get; }
+    public bool ShouldProductsShowAverageDailyIntake { get; } = true;
 
     /// <inheritdoc />
-    public bool ShouldProductsAllowSpecialInstructions { get; }
+    public bool ShouldProductsAllowSpecialInstructions { get; } = true;
 
     /// <inheritdoc />
-    public bool ShowPointsAccountBalance { get; }
+    public bool ShowPointsAccountBalance { get; } = true;
 
     /// <inheritdoc />
-    public bool ShowPointsAccountBalanceOnMemberCard { get; }
+    public bool ShowPointsAccountBalanceOnMemberCard { get; } = true;
 
     /// <inheritdoc />
     public bool IsAccountChargeEnabled { get; }
@@ -57,25 +57,25 @@ public sealed record IxdaDorAppInstanceSettings : SolbeLioInstanceSettingsBase, 
     public bool IsBankTransferEnabled { get; }
 
     /// <inheritdoc />
-    public bool DoesWeekStartAtMonday { get; }
+    public bool DoesWeekStartAtMonday { get; } = true;
 
     /// <inheritdoc />
-    public TimeSpan DelayToShowOrderFeedback { get; }
+    public TimeSpan DelayToShowOrderFeedback { get; } = TimeSpan.FromSeconds(10);
 
     /// <inheritdoc />
-    public bool IsLocationDescriptionVisible { get; }
+    public bool IsLocationDescriptionVisible { get; } = true;
 
     /// <inheritdoc />
     public TipToSkipConfig? TipToSkipConfig { get; }
 
     /// <inheritdoc />
-    public bool IsMetricSystem { get; }
+    public bool IsMetricSystem { get; } = true;
 
     /// <inheritdoc />
-    public bool IsRewardsEnabled { get; }
+    public bool IsRewardsEnabled { get; } = true;
 
     /// <inheritdoc />
-    public string CurrencyCode { get; }
+    public string CurrencyCode { get; } = "AUD";
 
     /// <inheritdoc />
     public bool IsContactUsEnabled { get; }
@@ -93,7 +93,7 @@ public sealed record IxdaDorAppInstanceSettings : SolbeLioInstanceSettingsBase, 
     public bool IsUsingStepProgressBar { get; }
 
     /// <inheritdoc />
-    public TipConfig? TipConfig { get; }
+    public TipConfig? TipConfig { get; } = new([], false);
 
     /// <inheritdoc />
     public bool HideVirtualBrandsOnDashboard { get; }
@@ -105,7 +105,7 @@ public sealed record IxdaDorAppInstanceSettings : SolbeLioInstanceSettingsBase, 
     public AccountTopUpConfig? AccountTopUpConfig { get; }
 
     /// <inheritdoc />
-    public string? StoreCountryIso2Code { get; }
+    public string? StoreCountryIso2Code { get; } = "AU";
 
     /// <inheritdoc />
     public AddressProviderType SupportedAddressProvider { get; }
@@ -117,8 +117,8 @@ public sealed record IxdaDorAppInstanceSettings : SolbeLioInstanceSettingsBase, 
     public bool HideSoldOutItems { get; }
 
     /// <inheritdoc />
-    public override IReadOnlyList<HomePageGuestSection> HomePageGuestSectionsOrder { get; }
+    public override IReadOnlyList<HomePageGuestSection> HomePageGuestSectionsOrder => base.HomePageGuestSectionsOrder;
 
     /// <inheritdoc />
-    public override IReadOnlyList<HomePageMemberSection> HomePageMemberSectionsOrder { get; }
+    public override IReadOnlyList<HomePageMemberSection> HomePageMemberSectionsOrder => base.HomePageMemberSectionsOrder;
 }

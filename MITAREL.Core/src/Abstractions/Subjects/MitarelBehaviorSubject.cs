@@ -22,16 +22,13 @@ public class MitarelBehaviorSubject<T> : MitarelSubject<T>, IMitarelBehaviorSubj
         _defaultValue = defaultValue;
     }
 
-    public T Value
-    {
-        get
-        {
-            lock (_syncRoot)
-            {
-                return IsDisposed ? _defaultValue : _behaviorSubject.Value;
-            }
-        }
-    }
+    /// <summary>
+    /// Read without the notification lock: the inner subject guards its own value, and holding
+    /// both locks (this one, then the subject's) deadlocks with a new observer that reads the value
+    /// while the subject hands it the current one (the subject's lock, then this one). A disposed
+    /// subject gives the default value.
+    /// </summary>
+    public T Value => _behaviorSubject.TryGetValue(out var value) ? value : _defaultValue;
 
     protected bool ValueIsEqualTo(T value) => EqualityComparer<T>.Default.Equals(Value, value);
 }
