@@ -9,5 +9,6 @@ public enum CircleIconButtonType
     Add = 2,
     Fav = 3,
     Remove = 4,
-    InvertedAdd = 5
+    InvertedAdd = 5,
+    Edit = 6
 }

@@ -27,6 +27,19 @@ namespace SolbeLio.Maui.HomeModule.Components
             get => GetValue(CommandParameterProperty);
             set => SetValue(CommandParameterProperty, value);
         }
+        /// <summary>
+        /// Space between the round surface and the cross icon inside it.
+        /// </summary>
+        public Thickness IconMargin
+        {
+            get => (Thickness)GetValue(IconMarginProperty);
+            set => SetValue(IconMarginProperty, value);
+        }
+        public static readonly BindableProperty IconMarginProperty =
+               BindablePropertyExtensions.CreateBindableProperty<RoundedCloseButton, Thickness>(
+           propertyName: nameof(IconMargin),
+           defaultValue: new Thickness(10));
+
         public static readonly BindableProperty CommandProperty =
                BindablePropertyExtensions.CreateBindableProperty<RoundedCloseButton, ICommand>(
            propertyName: nameof(Command),

@@ -92,6 +92,7 @@ public class CircleIconButton : ContentView
             CircleIconButtonType.Fav => SvgPaths.CircleIconButtonFav,
             CircleIconButtonType.Remove => SvgPaths.CircleIconButtonRemove,
             CircleIconButtonType.InvertedAdd => SvgPaths.InvertedCircleIconButtonAdd,
+            CircleIconButtonType.Edit => SvgPaths.EditPasswordIcon,
             _ => throw new NotSupportedException($"{nameof(CircleIconButtonType)} {IconType} is not supported")
         };
         _border.BackgroundColor = IconType == CircleIconButtonType.InvertedAdd

@@ -1,13 +1,8 @@
-using NORRATEC.Mvvm.Xamarin.MarkupExtensions;
-using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Models.PaymentMethods;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.CoreModule.Toolbox;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using TileStyles = SolbeLio.Xamarin.Forms.CoreModule.Toolbox.Styles;
+using TileStyles = SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components
+namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile : ContentView
     {
@@ -30,7 +25,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
                     HeightRequest = 23,
                     HorizontalOptions = LayoutOptions.Center,
                     VerticalOptions = LayoutOptions.Center,
-                    Source = ((IMarkupExtension<ImageSource>)new EmbeddedImage { ResourceId = PngPaths.AccountChargeIcon }).ProvideValue(null)
+                    Source = PngPaths.AccountChargeIcon
                 };
                 Grid.SetColumn(icon, 0);
                 grid.Children.Add(icon);
@@ -56,7 +51,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
         /// Looks in the view's own resources first, then the application's; returns null when the
         /// key is absent in both or the entry is not a Style.
         /// </summary>
-        private Style FindStyle(string key)
+        private Style? FindStyle(string key)
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return value as Style;

@@ -1,13 +1,8 @@
-using NORRATEC.Mvvm.Xamarin.MarkupExtensions;
-using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Extensions;
-using SolbeLio.CoreModule.Models.PaymentMethods;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using SolbeLio.CoreModule.Toolbox;
+using Styles = SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components
+namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile : ContentView
     {
@@ -21,7 +16,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
             {
                 var grid = new Grid
                 {
-                    Style = (Style)FindResource("PaymentMethodGridStyle")
+                    Style = (Style?)FindResource("PaymentMethodGridStyle")
                 };
 
                 var logo = new Image
@@ -29,13 +24,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
                     HorizontalOptions = LayoutOptions.Center,
                     VerticalOptions = LayoutOptions.Center
                 };
-                var logoImage = new EmbeddedImage
-                {
-                    ResourceId = OnPlatformValue("ApplePay.png", "GooglePay.png")
-                };
-                // The markup extension is called directly because this template is built in code
-                // rather than XAML; no service provider is passed.
-                logo.Source = ((IMarkupExtension<ImageSource>)logoImage).ProvideValue(null);
+                logo.Source = OnPlatformValue(PngPaths.ApplePay, PngPaths.GooglePay);
                 Grid.SetColumn(logo, 0);
                 grid.Children.Add(logo);
 
@@ -56,7 +45,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
             });
         }
 
-        private object FindResource(string key)
+        private object? FindResource(string key)
         {
             // The view's own resources win over application resources for the same key; when
             // neither holds the key, null comes back and the grid keeps its default style.
@@ -73,13 +62,13 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
             return null;
         }
 
-        private static string OnPlatformValue(string iOS, string android)
+        private static string? OnPlatformValue(string iOS, string android)
         {
-            switch (Device.RuntimePlatform)
+            switch (DeviceInfo.Platform)
             {
-                case Device.iOS:
+                case var platform when platform == DevicePlatform.iOS:
                     return iOS;
-                case Device.Android:
+                case var platform when platform == DevicePlatform.Android:
                     return android;
                 // Any platform other than iOS or Android yields null, so there the logo has no
                 // resource id and the caption has no text.

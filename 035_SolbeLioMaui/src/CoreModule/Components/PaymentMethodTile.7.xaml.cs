@@ -1,14 +1,14 @@
-using System.Collections.Generic;
-using NORRATEC.Mvvm.Xamarin.MarkupExtensions;
 using SolbeLio.CoreModule.Resources;
-using Xamarin.Forms;
+using SolbeLio.CoreModule.Toolbox;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components
+namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile : ContentView
     {
         private sealed partial class ln
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var grid = new Grid();
@@ -24,8 +24,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
                 // AspectFit keeps the logo's proportions inside the 32 × 8 box, leaving empty
                 // space on one axis rather than stretching the image.
                 image.Aspect = Aspect.AspectFit;
-                var embeddedImage = new EmbeddedImage { ResourceId = "PayPal.png" };
-                image.Source = ((IMarkupExtension<ImageSource>)embeddedImage).ProvideValue(null);
+                image.Source = PngPaths.PayPal;
                 grid.Children.Add(image);
 
                 var label = new Label();

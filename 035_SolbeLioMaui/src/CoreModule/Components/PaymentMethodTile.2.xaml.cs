@@ -1,14 +1,10 @@
-using Xamarin.CommunityToolkit.Converters;
-using Xamarin.Forms;
-using Xamarin.Forms.PancakeView;
 using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Models.PaymentMethods;
-using SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons;
-using SolbeLio.Xamarin.Forms.CoreModule.Converters;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using SolbeLio.Xamarin.Forms.OrderingModule.Selectors;
+using SolbeLio.Maui.CoreModule.Components.Buttons;
+using SolbeLio.Maui.CoreModule.Toolbox;
+using SolbeLio.Maui.OrderingModule.Selectors;
+using CommunityToolkit.Maui.Converters;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components
+namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile : ContentView
     {
@@ -36,34 +32,22 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
 
             var templates = new ResourceDictionary();
 
-            var creditCardLoader = new CreditCardTemplateLoader { root = this };
-            var creditCardTemplate = new DataTemplate(creditCardLoader.LoadDataTemplate);
-            creditCardLoader.parentValues = new object[] { creditCardTemplate, templates, this };
+            var creditCardTemplate = new DataTemplate(CreateCreditCardView);
             templates.Add("CreditCardTemplate", creditCardTemplate);
 
-            var temporaryCardLoader = new TemporaryCardTemplateLoader { root = this };
-            var temporaryCardTemplate = new DataTemplate(temporaryCardLoader.LoadDataTemplate);
-            temporaryCardLoader.parentValues = new object[] { temporaryCardTemplate, templates, this };
+            var temporaryCardTemplate = new DataTemplate(CreateTemporaryCreditCardView);
             templates.Add("TemporaryCardTemplate", temporaryCardTemplate);
 
-            var platformPayLoader = new PlatformPayTemplateLoader { root = this };
-            var platformPayTemplate = new DataTemplate(platformPayLoader.LoadDataTemplate);
-            platformPayLoader.parentValues = new object[] { platformPayTemplate, templates, this };
+            var platformPayTemplate = CreateDigitalWalletTemplate();
             templates.Add("PlatformPayTemplate", platformPayTemplate);
 
-            var accountChargeLoader = new AccountChargeTemplateLoader { root = this };
-            var accountChargeTemplate = new DataTemplate(accountChargeLoader.LoadDataTemplate);
-            accountChargeLoader.parentValues = new object[] { accountChargeTemplate, templates, this };
+            var accountChargeTemplate = CreateAccountChargeTemplate();
             templates.Add("AccountChargeTemplate", accountChargeTemplate);
 
-            var payPalLoader = new PayPalTemplateLoader { root = this };
-            var payPalTemplate = new DataTemplate(payPalLoader.LoadDataTemplate);
-            payPalLoader.parentValues = new object[] { payPalTemplate, templates, this };
+            var payPalTemplate = new DataTemplate(new ln { parentValues = new object[] { this } }.LoadDataTemplate);
             templates.Add("PayPalTemplate", payPalTemplate);
 
-            var bankTransferLoader = new BankTransferTemplateLoader { root = this };
-            var bankTransferTemplate = new DataTemplate(bankTransferLoader.LoadDataTemplate);
-            bankTransferLoader.parentValues = new object[] { bankTransferTemplate, templates, this };
+            var bankTransferTemplate = new DataTemplate(new lo { parentValues = new object[] { this }, root = this }.LoadDataTemplate);
             templates.Add("BankTransferTemplate", bankTransferTemplate);
 
             var templateSelector = new PaymentMethodTemplateSelector
@@ -95,36 +79,18 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
             Resources.Add("PaymentMethodGridStyle", gridStyle);
             Resources.Add(templates);
 
-            var card = new PancakeView { CornerRadius = new CornerRadius(10) };
+            var card = new Border { StrokeShape = new Microsoft.Maui.Controls.Shapes.RoundRectangle { CornerRadius = new CornerRadius(10) } };
             card.SetBinding(VisualElement.BackgroundColorProperty, new Binding("BackgroundColor", source: Styles.PaymentMethodTile));
+            card.SetBinding(Border.StrokeProperty, new Binding("BorderColor", source: Styles.PaymentMethodTile));
+            card.StrokeThickness = 1;
 
-            var selectedTrigger = new DataTrigger(typeof(PancakeView))
+            var selectedTrigger = new DataTrigger(typeof(Border))
             {
                 Binding = new Binding("PaymentMethodDesignModel.IsSelected", source: this),
-                Value = "True"
+                Value = true
             };
-            selectedTrigger.Setters.Add(new Setter
-            {
-                Property = PancakeView.ShadowProperty,
-                Value = new Binding("Shadow", source: Styles.PaymentMethodTile)
-            });
-            var selectedBorder = new Border { Thickness = 1 };
-            selectedBorder.SetBinding(Border.ColorProperty, new Binding("BorderColor", source: Styles.PaymentMethodTile));
-            selectedTrigger.Setters.Add(new Setter { Property = PancakeView.BorderProperty, Value = selectedBorder });
+            selectedTrigger.Setters.Add(new Setter { Property = VisualElement.ShadowProperty, Value = Styles.PaymentMethodTile.Shadow });
             card.Triggers.Add(selectedTrigger);
-
-            var unselectedTrigger = new DataTrigger(typeof(PancakeView))
-            {
-                Binding = new Binding("PaymentMethodDesignModel.IsSelected", source: this),
-                Value = "False"
-            };
-            unselectedTrigger.Setters.Add(new Setter { Property = PancakeView.ShadowProperty, Value = null });
-            var unselectedBorder = new Border();
-            unselectedBorder.SetBinding(Border.DashPatternProperty, new Binding("BorderDashPattern", source: this));
-            unselectedBorder.Thickness = 1;
-            unselectedBorder.SetBinding(Border.ColorProperty, new Binding("BorderColor", source: Styles.PaymentMethodTile));
-            unselectedTrigger.Setters.Add(new Setter { Property = PancakeView.BorderProperty, Value = unselectedBorder });
-            card.Triggers.Add(unselectedTrigger);
 
             var grid = new Grid
             {
@@ -150,7 +116,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
 
             var selectionIndicator = new Buttons.RadioButton();
             Grid.SetColumn(selectionIndicator, 1);
-            selectionIndicator.SetBinding(VisualElement.IsVisibleProperty, new Binding("TileType", converter: new EqualConverter(), converterParameter: PaymentMethodTileType.Selectable, source: this));
+            selectionIndicator.SetBinding(VisualElement.IsVisibleProperty, new Binding("TileType", converter: new IsEqualConverter(), converterParameter: PaymentMethodTileType.Select, source: this));
             selectionIndicator.HeightRequest = 18;
             selectionIndicator.VerticalOptions = LayoutOptions.Center;
             selectionIndicator.InputTransparent = true;
@@ -163,10 +129,10 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
                 DeletePaymentMethodButton.StyleId = "DeletePaymentMethodButton";
             }
             Grid.SetColumn(DeletePaymentMethodButton, 1);
-            DeletePaymentMethodButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("TileType", converter: new EqualConverter(), converterParameter: PaymentMethodTileType.Editable, source: this));
+            DeletePaymentMethodButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("TileType", converter: new IsEqualConverter(), converterParameter: PaymentMethodTileType.Remove, source: this));
             DeletePaymentMethodButton.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
             DeletePaymentMethodButton.SetValue(CircleIconButton.ButtonHeightProperty, 28d);
-            DeletePaymentMethodButton.SetValue(CircleIconButton.IconTypeProperty, CircleIconButtonType.Delete);
+            DeletePaymentMethodButton.SetValue(CircleIconButton.IconTypeProperty, CircleIconButtonType.Bin);
             DeletePaymentMethodButton.SetBinding(CircleIconButton.CommandProperty, new Binding("DeleteCommand", source: this));
             DeletePaymentMethodButton.SetBinding(CircleIconButton.CommandParameterProperty, new Binding("PaymentMethodDesignModel.PaymentMethod", source: this));
             grid.Children.Add(DeletePaymentMethodButton);

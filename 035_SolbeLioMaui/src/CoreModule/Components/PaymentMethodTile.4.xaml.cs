@@ -1,10 +1,9 @@
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components;
+namespace SolbeLio.Maui.CoreModule.Components;
 
-using SolbeLio.Xamarin.Forms.CoreModule.Converters;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
+using SolbeLio.Maui.CoreModule.Converters;
+using SolbeLio.Maui.CoreModule.Toolbox;
 using SolbeLio.CoreModule.Models.PaymentMethods;
 using SolbeLio.CoreModule.Resources;
-using global::Xamarin.Forms;
 
 public partial class PaymentMethodTile : ContentView
 {
@@ -54,7 +53,7 @@ public partial class PaymentMethodTile : ContentView
         return grid;
     }
 
-    private Style FindStaticStyle(string key)
+    private Style? FindStaticStyle(string key)
     {
         if (Resources.TryGetValue(key, out var value))
             return (Style)value;

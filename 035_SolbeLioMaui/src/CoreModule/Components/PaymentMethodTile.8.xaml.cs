@@ -1,15 +1,8 @@
-using NORRATEC.Mvvm.Xamarin;
-using NORRATEC.Mvvm.Xamarin.MarkupExtensions;
-using SolbeLio.CoreModule.Enums;
-using SolbeLio.CoreModule.Extensions;
-using SolbeLio.CoreModule.Mappers;
-using SolbeLio.CoreModule.Models.PaymentMethods;
 using SolbeLio.CoreModule.Resources;
-using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using SolbeLio.CoreModule.Toolbox;
+using Styles = SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components
+namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile : ContentView
     {
@@ -33,7 +26,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
                 Grid.SetColumn(icon, 0);
                 // ProvideValue gets no service provider here, so the image resolves from its
                 // resource id alone.
-                icon.Source = ((IMarkupExtension<ImageSource>)new EmbeddedImage { ResourceId = "BankTransfer.png" }).ProvideValue(null);
+                icon.Source = PngPaths.BankTransfer;
                 grid.Children.Add(icon);
 
                 var label = new Label();

@@ -1,9 +1,9 @@
 using SolbeLio.CoreModule.DesignModels;
+using SolbeLio.CoreModule.Enums;
 using System.Windows.Input;
-using NORRATEC.Mvvm.Xamarin.Extensions;
-using Xamarin.Forms;
+using NORRATEC.Mvvm.Maui.Extensions;
 
-namespace SolbeLio.Xamarin.Forms.CoreModule.Components
+namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile
     {
@@ -31,6 +31,37 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
         public static readonly BindableProperty DeleteCommandProperty = 
             BindablePropertyExtensions.CreateBindableProperty<PaymentMethodTile, ICommand?>(
                 (@this) => @this.DeleteCommand, null, BindingMode.TwoWay);
+
+        /// <summary>
+        /// Select shows the selection indicator, Remove the delete button.
+        /// </summary>
+        public static readonly BindableProperty TileTypeProperty =
+            BindablePropertyExtensions.CreateBindableProperty<PaymentMethodTile, PaymentMethodTileType>(
+                (@this) => @this.TileType, PaymentMethodTileType.Select);
+
+        public SolbeLioPaymentMethodDesignModel? PaymentMethodDesignModel
+        {
+            get => (SolbeLioPaymentMethodDesignModel?)GetValue(PaymentMethodDesignModelProperty);
+            set => SetValue(PaymentMethodDesignModelProperty, value);
+        }
+
+        public ICommand? SelectCommand
+        {
+            get => (ICommand?)GetValue(SelectCommandProperty);
+            set => SetValue(SelectCommandProperty, value);
+        }
+
+        public ICommand? DeleteCommand
+        {
+            get => (ICommand?)GetValue(DeleteCommandProperty);
+            set => SetValue(DeleteCommandProperty, value);
+        }
+
+        public PaymentMethodTileType TileType
+        {
+            get => (PaymentMethodTileType)GetValue(TileTypeProperty);
+            set => SetValue(TileTypeProperty, value);
+        }
 
         #endregion
     }
