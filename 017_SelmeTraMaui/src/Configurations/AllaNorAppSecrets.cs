@@ -1,5 +1,4 @@
 using ApiService.Interfaces;
-using NORRATEC.Core.Interfaces;
 using NORRATEC.Interfaces;
 using System.Runtime.CompilerServices;
 using MITAREL.Analytics.Abstractions.Interfaces;
@@ -10,7 +9,7 @@ namespace SelmeTra.Maui.Configurations;
 
 public sealed class AllaNorAppSecrets : IAppAuthModel, IAppThreadingSettings, IForcedLoggingConfig, IMitarelAnalyticsSettings, IPushNotificationsSettings, ISentryConfig
 {
-    public string ApiUrl { get; } = "https://api.ordering.example/api/";
+    public string ApiUrl { get; } = Environment.GetEnvironmentVariable("SOLBELIO_API_URL") ?? "https://api.ordering.example/api/";
     public string ApiKey { get; } = "YOUR_API_KEY";
 
     public string NotificationHubConnectionString { get; } = "";

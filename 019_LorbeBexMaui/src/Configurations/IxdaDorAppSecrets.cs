@@ -1,5 +1,4 @@
 using ApiService.Interfaces;
-using NORRATEC.Core.Interfaces;
 using NORRATEC.Interfaces;
 using MITAREL.Analytics.Abstractions.Interfaces;
 using MITAREL.Common.Abstractions.Interfaces;
@@ -16,7 +15,7 @@ namespace LorbeBex.Maui.Configurations;
 public sealed class IxdaDorAppSecrets : IAppAuthModel, IAppThreadingSettings, IForcedLoggingConfig, IMitarelAnalyticsSettings, IPushNotificationsSettings, ISentryConfig
 {
     /// <inheritdoc />
-    public string ApiUrl { get; } = "https://ordering-api.example/api/";
+    public string ApiUrl { get; } = Environment.GetEnvironmentVariable("SOLBELIO_API_URL") ?? "https://ordering-api.example/api/";
 
     /// <inheritdoc />
     public string ApiKey { get; } = "YOUR_API_KEY";
