@@ -33,9 +33,12 @@ public static class DeviceServices
         Invoke(typeof(Preferences), "SetDefault", new PhonePreferences(folder));
         Invoke(typeof(SecureStorage), "SetDefault", new PhoneSecureStorage(Path.Combine(folder, "secure-storage.json")));
         Invoke(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(folder, appAssembly));
-        // On Android the app's documents folder (Environment.SpecialFolder.MyDocuments) is its files
-        // folder; .NET on this machine reads it from XDG_DOCUMENTS_DIR.
-        Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(folder, "files")).FullName);
+        // On Android the app's documents and local data folders (Environment.SpecialFolder.MyDocuments,
+        // LocalApplicationData) are in its files folder; .NET on this machine reads them from
+        // XDG_DOCUMENTS_DIR and XDG_DATA_HOME.
+        var files = Directory.CreateDirectory(Path.Combine(folder, "files")).FullName;
+        Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", files);
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", files);
         Invoke(typeof(AppInfo), "SetCurrent", appInfo);
         Invoke(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
         Invoke(typeof(DeviceDisplay), "SetCurrent", new PhoneDisplay());

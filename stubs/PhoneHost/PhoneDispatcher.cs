@@ -227,7 +227,14 @@ public sealed class PhoneDispatcher : IDispatcher, IDispatcherProvider
             _generation++;
         }
 
-        private void Schedule(int generation) => dispatcher.DispatchDelayed(Interval, () =>
+        /// <summary>
+        /// A timer that ticks at the display's frame rate (60 a second) draws an animation's frames,
+        /// as the phone's frame clock does: the host's work, so an endless animation does not keep
+        /// the app busy.
+        /// </summary>
+        private bool IsFrameTimer => Interval.TotalMilliseconds <= 1000.0 / 60;
+
+        private void Schedule(int generation) => dispatcher.Post(() =>
         {
             if (generation != _generation || !IsRunning)
             {
@@ -244,7 +251,7 @@ public sealed class PhoneDispatcher : IDispatcher, IDispatcherProvider
             {
                 Schedule(generation);
             }
-        });
+        }, Interval, host: IsFrameTimer);
     }
 
     /// <summary>
