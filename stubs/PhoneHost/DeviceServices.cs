@@ -24,6 +24,7 @@ public static class DeviceServices
     public static void Install(PhoneDispatcher dispatcher, string folder, Assembly appAssembly)
     {
         Directory.CreateDirectory(folder);
+        LoadPackage(appAssembly, []);
         DispatcherProvider.SetCurrent(dispatcher);
         // MainThread.IsMainThread / BeginInvokeOnMainThread go to the dispatcher's thread.
         Invoke(typeof(MainThread), "SetCustomImplementation",
@@ -64,6 +65,26 @@ public static class DeviceServices
         harmony.Patch(platformPermission.GetMethod(nameof(Microsoft.Maui.ApplicationModel.Permissions.BasePermission.EnsureDeclared)),
             prefix: new HarmonyMethod(typeof(DeviceServices), nameof(EnsureDeclared)));
         PhoneDialogs.Install(harmony);
+    }
+
+    /// <summary>
+    /// Loads the app's package (its assemblies and those they use) as the phone does when it starts
+    /// the app: XAML read at run time finds the XML namespaces of the libraries only in assemblies
+    /// already loaded when it first reads one.
+    /// </summary>
+    private static void LoadPackage(Assembly assembly, HashSet<string> loaded)
+    {
+        foreach (var reference in assembly.GetReferencedAssemblies().Where(reference => loaded.Add(reference.FullName)))
+        {
+            try
+            {
+                LoadPackage(Assembly.Load(reference), loaded);
+            }
+            catch (FileNotFoundException)
+            {
+                // Referenced by a library but not shipped with the app (a platform-only assembly).
+            }
+        }
     }
 
     private static void Invoke(Type type, string method, params object[] args) =>
