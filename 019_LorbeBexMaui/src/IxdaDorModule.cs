@@ -52,10 +52,8 @@ public partial class IxdaDorModule :
     ISolbeLioRewardsContainer,
     ISolbeLioProfileContainer,
     ISolbeLioStoresContainer,
-    IContainer<IMitarelDispatcher>,
     IContainer<IGeoLocationService>,
     IContainer<IAudioPlayer>,
-    IContainer<IDeviceSpecificService>,
     IContainer<IStatusBarService>
 {
 }
