@@ -135,8 +135,11 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
         }
     }
 
-    /// <summary>Runs one command on the main thread; returns a message to show, if any.</summary>
-    private string? Execute(string line)
+    /// <summary>
+    /// Runs one command (a line as typed, e.g. "tap 3") on the main thread, against the numbers of
+    /// the printer's last screen; returns a message to show, if any. Tests drive the phone with it too.
+    /// </summary>
+    public string? Execute(string line)
     {
         var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         var command = parts[0].ToLowerInvariant();

@@ -1,0 +1,46 @@
+using System.Reflection;
+using PhoneHost;
+
+namespace Tests.Jobs.Harness;
+
+/// <summary>
+/// One brand app for a test class (IClassFixture): a fresh API stand-in and the brand's MauiProgram,
+/// as the phone stand-in starts it, on a phone with fresh data pointed at that stand-in.
+/// </summary>
+public abstract class JobApp : IAsyncLifetime
+{
+    public ApiStandIn Api { get; private set; } = null!;
+
+    public JobPhone Phone { get; private set; } = null!;
+
+    protected abstract Assembly AppAssembly { get; }
+
+    protected abstract MauiApp CreateMauiApp();
+
+    public async Task InitializeAsync()
+    {
+        Api = await ApiStandIn.StartAsync();
+        Phone = await JobPhone.StartAsync(CreateMauiApp, AppAssembly, Api.AppUrl);
+    }
+
+    public Task DisposeAsync()
+    {
+        Phone?.Dispose();
+        Api?.Dispose();
+        return Task.CompletedTask;
+    }
+}
+
+public sealed class SelmeTraApp : JobApp
+{
+    protected override Assembly AppAssembly => typeof(global::SelmeTra.Maui.MauiProgram).Assembly;
+
+    protected override MauiApp CreateMauiApp() => new SelmeTraOnPhone().CreateMauiApp();
+}
+
+public sealed class LorbeBexApp : JobApp
+{
+    protected override Assembly AppAssembly => typeof(global::LorbeBex.Maui.MauiProgram).Assembly;
+
+    protected override MauiApp CreateMauiApp() => new LorbeBexOnPhone().CreateMauiApp();
+}
