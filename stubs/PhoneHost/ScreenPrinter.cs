@@ -226,12 +226,12 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
             return;
         }
 
-        if (element is View view and not (Button or ImageButton or InputView or SearchBar) && Taps(view).Count > 0)
+        if (element is View view and not (Button or ImageButton or InputView or SearchBar) && Taps(view).Count > 0 && TakesTouch(view))
         {
             var number = Add(new Target("tap", view));
             Block(indent, $"[{number}] >", () => Content(view, indent + 1), view);
         }
-        else if (element is View commandView and not (Button or ImageButton) && CommandOf(commandView) is not null && !HasOwnTouch(commandView))
+        else if (element is View commandView and not (Button or ImageButton) && CommandOf(commandView) is not null && !HasOwnTouch(commandView) && TakesTouch(commandView))
         {
             var number = Add(new Target("command", commandView));
             Block(indent, $"[{number}] >", () => Content(commandView, indent + 1), commandView);
@@ -252,6 +252,9 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
                     Line(indent, text);
                 }
 
+                break;
+            case Button button when !TakesTouch(button):
+                Line(indent, $"({button.Text})");
                 break;
             case Button button:
                 Line(indent, $"[{Add(new Target("button", button))}] ({(string.IsNullOrEmpty(button.Text) ? Describe(button) : button.Text)}){Disabled(button)}");
@@ -522,6 +525,28 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
     /// <summary>A custom control's own Command (a bindable "Command" property set to a command).</summary>
     public static ICommand? CommandOf(Element element) =>
         element.GetType().GetProperty("Command")?.GetValue(element) as ICommand;
+
+    /// <summary>
+    /// Whether a touch reaches the element: not when it or an ancestor that cascades it is input transparent
+    /// (the touch goes to what lies under it, as on the phone).
+    /// </summary>
+    private static bool TakesTouch(VisualElement element)
+    {
+        if (element.InputTransparent)
+        {
+            return false;
+        }
+
+        for (var parent = element.Parent; parent is not null; parent = parent.Parent)
+        {
+            if (parent is VisualElement { InputTransparent: true } and not (Layout { CascadeInputTransparent: false } or Microsoft.Maui.Controls.Compatibility.Layout { CascadeInputTransparent: false }))
+            {
+                return false;
+            }
+        }
+
+        return true;
+    }
 
     /// <summary>Whether the control's inside has its own buttons or tap recognizers.</summary>
     private static bool HasOwnTouch(Element element) =>
