@@ -277,6 +277,7 @@ api.MapGet("OnlineMenu/locations/{locationNo:int}", (int locationNo, HttpRequest
             Name = page.Name,
             Description = page.Description,
             DisplayIndex = page.DisplayIndex,
+            ParentPageId = page.ParentPageId,
             Products = page.ProductIds.Select(productId => store.ProductById(productId)).OfType<ProductSeed>().Select((product, index) => MenuProduct(product, index, includePrices))
                 .Concat(page.MenuFlowIds.Select(store.Flow).OfType<ApiService.DTO.MenuFlow.MenuFlowDetailsModel>().Select((flow, index) => MenuFlowItem(flow, page.ProductIds.Count + index, includePrices)))
                 .ToList()

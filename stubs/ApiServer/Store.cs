@@ -103,6 +103,8 @@ public sealed class MenuPageSeed
     public string Name { get; set; } = "";
     public string? Description { get; set; }
     public int DisplayIndex { get; set; }
+    /// <summary>The page this one is a category of; the app lists a top page's categories.</summary>
+    public int? ParentPageId { get; set; }
     public List<long> ProductIds { get; set; } = [];
     public List<int> MenuFlowIds { get; set; } = [];
 }

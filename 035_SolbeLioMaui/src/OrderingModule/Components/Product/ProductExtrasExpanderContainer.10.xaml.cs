@@ -34,18 +34,9 @@ public partial class ProductExtrasExpanderContainer
             tapGesture.SetBinding(TapGestureRecognizer.CommandProperty,
                 new Binding("IncreaseIngredientQuantityCommand", source: this));
 
-            // Passes both the row's ingredient and the container's Extras, so the command receives
-            // the item and its surrounding selection state in one converted parameter.
-            var commandParameterBinding = new MultiBinding
-            {
-                Converter = new SelectIngredientToProductIngredientTappedModel(),
-                Bindings =
-                {
-                    new Binding("."),
-                    new Binding("Extras", source: this)
-                }
-            };
-            tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, commandParameterBinding);
+            // The row's extra ingredient is handed to the command as its tapped model.
+            tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty,
+                new Binding(".", converter: new SelectIngredientToProductExtraIngredientTappedModel()));
 
             var decreaseTrigger = new DataTrigger(typeof(HorizontalStackLayout))
             {

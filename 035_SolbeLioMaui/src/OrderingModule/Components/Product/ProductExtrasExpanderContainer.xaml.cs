@@ -14,6 +14,7 @@ public partial class ProductExtrasExpanderContainer : ContentView
 	public ProductExtrasExpanderContainer()
 	{
 		InitializeComponent();
+		SetSectionTemplates();
 
 		ExpanderHeaderGestureRecognizer.Command = new Command(ToggleExpander);
 		ChangeButton.Command = new Command(ToggleExpander);
