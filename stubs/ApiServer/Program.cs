@@ -311,7 +311,8 @@ api.MapGet("products/{productId:long}", (long productId) =>
 api.MapGet("products/recipes/location/{locationNo:int}", (int locationNo, HttpRequest request) =>
 {
     var location = store.Location(locationNo);
-    return new JsonAnswer(QueryLongs(request, "productIDs").Select(store.ProductById).OfType<ProductSeed>().Distinct().Select(product => store.Recipe(product, location)));
+    // One recipe per product id asked for: a size is a product of its own (its id, PLU, name and price).
+    return new JsonAnswer(QueryLongs(request, "productIDs").Distinct().Select(productId => store.ProductById(productId) is { } product ? store.Recipe(product, location, productId) : null).OfType<ProductRecipeModel>());
 });
 
 api.MapGet("lookup/productCategories", () => new JsonAnswer(store.Data.Categories));

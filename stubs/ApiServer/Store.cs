@@ -434,18 +434,23 @@ public sealed class Store
         => product.DefaultIngredients.SelectMany(group => group.Options ?? []).Where(option => option.IngredientPlu == plu).Select(option => (decimal?)(option.ExtraPrice ?? 0)).FirstOrDefault()
            ?? product.OptionalGroups.SelectMany(group => group.Options ?? []).Where(option => option.IngredientPlu == plu).Select(option => (decimal?)(option.ExtraPrice ?? 0)).FirstOrDefault();
 
-    public ProductRecipeModel Recipe(ProductSeed product, LocationSeed? location) => new()
+    /// <summary>The recipe of the product, or of its size whose product id is sizeProductId.</summary>
+    public ProductRecipeModel Recipe(ProductSeed product, LocationSeed? location, long sizeProductId = 0)
     {
-        ProductId = product.ProductId,
-        Plu = product.Plu,
-        ProductName = product.Name,
-        Price = product.Price,
-        StockQuantity = product.StockQuantity,
-        ExclusionState = location is null || OnMenu(location, product.ProductId) ? ProductExclusionState.Available : ProductExclusionState.Unavailable,
-        ProductSizeOptions = product.Sizes,
-        DefaultIngredients = product.DefaultIngredients,
-        OptionalIngredientsGroups = product.OptionalGroups
-    };
+        var size = sizeProductId == product.ProductId ? null : product.Sizes.FirstOrDefault(size => size.ProductId == sizeProductId);
+        return new()
+        {
+            ProductId = size?.ProductId ?? product.ProductId,
+            Plu = size?.Plu ?? product.Plu,
+            ProductName = size?.ProductName ?? product.Name,
+            Price = size?.Price ?? product.Price,
+            StockQuantity = product.StockQuantity,
+            ExclusionState = location is null || OnMenu(location, product.ProductId) ? ProductExclusionState.Available : ProductExclusionState.Unavailable,
+            ProductSizeOptions = product.Sizes,
+            DefaultIngredients = product.DefaultIngredients,
+            OptionalIngredientsGroups = product.OptionalGroups
+        };
+    }
 
     public static TimeZoneInfo Zone(OnlineOrderingLocationModel info)
     {
