@@ -125,7 +125,7 @@ public static class DeviceServices
 /// </summary>
 public static class PhoneDialogs
 {
-    /// <summary>The open dialogs, oldest first: AlertArguments, ActionSheetArguments or PromptArguments.</summary>
+    /// <summary>The open dialogs, oldest first: AlertArguments, ActionSheetArguments, PromptArguments or PhoneTimePickerDialog.</summary>
     public static List<object> Open { get; } = [];
 
     /// <summary>What was typed into an open prompt.</summary>
@@ -136,6 +136,7 @@ public static class PhoneDialogs
         Patch(harmony, nameof(Page.DisplayAlertAsync), [typeof(string), typeof(string), typeof(string), typeof(string), typeof(FlowDirection)], nameof(Alert));
         Patch(harmony, nameof(Page.DisplayActionSheetAsync), [typeof(string), typeof(string), typeof(string), typeof(FlowDirection), typeof(string[])], nameof(ActionSheet));
         Patch(harmony, nameof(Page.DisplayPromptAsync), [typeof(string), typeof(string), typeof(string), typeof(string), typeof(string), typeof(int), typeof(Keyboard), typeof(string)], nameof(Prompt));
+        PhoneTimePickerDialog.Install(harmony);
     }
 
     private static void Patch(Harmony harmony, string method, Type[] parameters, string prefix) =>
@@ -183,6 +184,9 @@ public static class PhoneDialogs
             case PromptArguments prompt:
                 PromptText.Remove(prompt);
                 prompt.SetResult(answer as string);
+                break;
+            case PhoneTimePickerDialog { Chosen: { } chosen } picker when answer is true:
+                picker.Owner.SelectedDateTime = chosen;
                 break;
         }
     }

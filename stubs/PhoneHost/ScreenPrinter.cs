@@ -128,6 +128,12 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
                 Line(0, $"[{Add(new Target("prompt", null, prompt))}] Entry \"{prompt.Placeholder}\": {PhoneDialogs.PromptText.GetValueOrDefault(prompt)}");
                 Line(0, $"{Button(prompt.Accept, prompt)}  {Button(prompt.Cancel, null)}");
                 break;
+            case PhoneTimePickerDialog timePicker:
+                Line(0, "== choose a time ==");
+                Content(timePicker.Day, 0);
+                Content(timePicker.Time, 0);
+                Line(0, $"{Button("Done", true)}  {Button("Cancel", false)}");
+                break;
         }
     }
 
