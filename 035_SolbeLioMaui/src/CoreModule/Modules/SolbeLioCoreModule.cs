@@ -172,6 +172,7 @@ namespace SolbeLio.Maui.CoreModule.Modules
     [Register(typeof(PastOrdersBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
     [Register(typeof(AnalyticsEventsBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
     [Register(typeof(PromotionsBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
+    [Register(typeof(OrderStartedBackgroundManager), Scope.SingleInstance, typeof(IBackgroundWorker))]
     [Register(typeof(SolbeLioOrderQueueService), typeof(ISolbeLioOrderQueueService))]
     public class SolbeLioCoreModule : MicrosoftDIConfigurator<ISolbeLioCoreContainer>
     {
