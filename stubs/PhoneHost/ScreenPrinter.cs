@@ -180,7 +180,9 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
             return;
         }
 
-        var sections = ((IShellItemController)item).GetItems();
+        // The shell's visible sections, and the action tabs (a section with no page, only a command)
+        // that the app's tab bar draws beside them.
+        var sections = item.Items.Where(section => section.IsVisible && (((IShellSectionController)section).GetItems().Count > 0 || CommandOf(section) is not null)).ToList();
         if (sections.Count > 1 && Shell.GetTabBarIsVisible((BindableObject?)shell.CurrentPage ?? shell))
         {
             Line(0, "tabs: " + string.Join("  ", sections.Select(section =>
