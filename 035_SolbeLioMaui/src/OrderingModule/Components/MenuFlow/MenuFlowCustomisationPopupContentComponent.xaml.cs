@@ -8,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ApiService.DTO.Dietary;
 using ApiService.DTO.Energy;
+using BusinessLogic.Core.Models.MenuFlow;
 using MITAREL.Core.Abstractions.Enums;
 using MITAREL.Core.Extensions;
 using MITAREL.DependencyInjection.Abstractions;
@@ -30,7 +31,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
 
         public static readonly BindableProperty VisiblePagesProperty =
             BindablePropertyExtensions.CreateBindableProperty<MenuFlowCustomisationPopupContentComponent,
-                IEnumerable<SolbeLioMenuFlowPageModel>?>(
+                IEnumerable<NorratecMenuFlowPageModel>?>(
                 nameof(VisiblePages));
 
         public static readonly BindableProperty TitleProperty =
@@ -100,9 +101,9 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
             set => SetValue(DietaryTagsProperty, value);
         }
 
-        public IEnumerable<SolbeLioMenuFlowPageModel>? VisiblePages
+        public IEnumerable<NorratecMenuFlowPageModel>? VisiblePages
         {
-            get => (IEnumerable<SolbeLioMenuFlowPageModel>?)GetValue(VisiblePagesProperty);
+            get => (IEnumerable<NorratecMenuFlowPageModel>?)GetValue(VisiblePagesProperty);
             set => SetValue(VisiblePagesProperty, value);
         }
 
