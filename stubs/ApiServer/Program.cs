@@ -55,6 +55,7 @@ app.Use(async (context, next) =>
 });
 
 var api = app.MapGroup("/api/v3");
+var emailConfirmations = new Dictionary<string, (long MemberId, string Email)>();
 
 // ------------------------------------------------------------------ AuthService: auth/...
 
@@ -145,7 +146,8 @@ api.MapPost("auth/temporaryCode", async (HttpRequest request) =>
     var codeRequest = await Json.BodyAsync<PhoneTemporaryCodeRequest>(request);
     var phone = Store.Digits(codeRequest.PhoneNumber);
     if (phone.Length < 6) throw new ApiError(400, "A mobile number is required");
-    var code = RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6");
+    // The app takes codes of 4 digits (034 MobileNumberValidator.VerificationCodeLength).
+    var code = RandomNumberGenerator.GetInt32(0, 10_000).ToString("D4");
     store.PhoneCodes[phone] = code;
     Console.WriteLine($"[sms] to {codeRequest.PhoneNumber}: your verification code is {code}");
     return new JsonAnswer(true);
@@ -170,8 +172,26 @@ api.MapPost("auth/member/resendEmailConfirmation", async (HttpRequest request) =
 {
     var email = (await Json.BodyAsync<MemberEmailConfirmationRequestModel>(request)).MemberEmail;
     var member = store.FindMember(email, null);
-    if (member is not null) Console.WriteLine($"[mail] to {email}: please confirm your e-mail address (member {member.Id})");
+    if (member is not null)
+    {
+        // The link the member opens to confirm the address (GET below, outside the app's API).
+        var token = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
+        emailConfirmations[token] = (member.Id, member.Email!);
+        Console.WriteLine($"[mail] to {email}: please confirm your e-mail address (member {member.Id}): {request.Scheme}://{request.Host}/confirmEmail/{token}");
+    }
+
     return new JsonAnswer(member is not null);
+});
+
+// A confirmation link confirms the address it was sent to, while it is still the member's address.
+app.MapGet("/confirmEmail/{token}", (string token) =>
+{
+    if (!emailConfirmations.Remove(token, out var sent) || !store.Members.TryGetValue(sent.MemberId, out var member)
+        || !string.Equals(member.Email, sent.Email, StringComparison.OrdinalIgnoreCase))
+        throw new ApiError(404, "This confirmation link is not valid");
+    member.IsEmailValidated = true;
+    Console.WriteLine($"[members] member {member.Id} confirmed the e-mail address {member.Email}");
+    return Results.Text($"{member.Email} is confirmed.");
 });
 
 api.MapPost("auth/member/resendForgotPasswordEmail", async (HttpRequest request) =>

@@ -18,7 +18,7 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
     public const string Help = """
         commands (N is a number shown on the screen):
           tap N | N             tap a button, tab, list item, switch, anything numbered
-          type N some text      type into an entry (replaces its text), or choose a picker's choice
+          type N some text      type into an entry (replaces its text), choose a picker's choice or a date (yyyy-MM-dd)
           enter N [some text]   type (if text is given) and press the keyboard's Enter/Done key
           scroll N              show more items of list N (loads more at its end)
           tab N                 choose the N-th tab of the tab bar
@@ -405,6 +405,16 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                 }
 
                 picker.SelectedIndex = index;
+                return null;
+            case DatePicker datePicker:
+                // The phone's date dialog: a date within the picker's range (written yyyy-MM-dd).
+                if (!DateTime.TryParse(text, System.Globalization.CultureInfo.InvariantCulture, out var date)
+                    || date < datePicker.MinimumDate || date > datePicker.MaximumDate)
+                {
+                    return $"[phone] the date picker takes a date from {datePicker.MinimumDate:yyyy-MM-dd} to {datePicker.MaximumDate:yyyy-MM-dd}";
+                }
+
+                datePicker.Date = date.Date;
                 return null;
             case InputView input and (Entry or Editor or SearchBar):
                 if (!input.IsEnabled || input.IsReadOnly)

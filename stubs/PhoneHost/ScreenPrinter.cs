@@ -221,7 +221,9 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
 
     private void Walk(Element element, int indent)
     {
-        if (element is VisualElement { IsVisible: false })
+        // What the user cannot see: hidden, or fully transparent (faded out, or not yet faded in);
+        // a transparent field still takes touches (a date field under its placeholder).
+        if (element is VisualElement { IsVisible: false } or VisualElement { Opacity: <= 0 } and not (InputView or Picker or DatePicker))
         {
             return;
         }
@@ -293,7 +295,7 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
                 Line(indent, $"[{Add(new Target("picker", picker))}] Picker \"{picker.Title}\": {(picker.SelectedIndex >= 0 && picker.SelectedIndex < options.Count ? options[picker.SelectedIndex] : "")}  (choices: {string.Join(" | ", options)})");
                 break;
             case DatePicker datePicker:
-                Line(indent, $"Date: {datePicker.Date:d}");
+                Line(indent, $"[{Add(new Target("picker", datePicker))}] Date: {(datePicker.Opacity > 0 ? $"{datePicker.Date:d}" : "")}{Disabled(datePicker)}");
                 break;
             case TimePicker timePicker:
                 Line(indent, $"Time: {timePicker.Time}");

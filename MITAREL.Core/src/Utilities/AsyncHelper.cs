@@ -91,8 +91,8 @@ public class AsyncHelper : IAsyncHelper
         var running = mode switch
         {
             AsyncMode.MainThread => ExecuteDeferredTaskOnMainThreadAsync(task),
-            AsyncMode.Synchronous or AsyncMode.CapturedContext => task(),
-            _ => Task.Run(task, cancellationToken),
+            AsyncMode.NewThread => Task.Run(task, cancellationToken),
+            _ => StartHere(task),
         };
 
         return new TaskWrapper(ObserveAsync(running, mode == AsyncMode.CapturedContext, callerName));
@@ -110,6 +110,19 @@ public class AsyncHelper : IAsyncHelper
         catch (Exception exception)
         {
             _logger?.Error(exception, callerName);
+        }
+    }
+
+    /// <summary>Starts the job on the calling thread; what it throws before its first await is observed like the rest.</summary>
+    private static Task StartHere(Func<Task> task)
+    {
+        try
+        {
+            return task();
+        }
+        catch (Exception exception)
+        {
+            return Task.FromException(exception);
         }
     }
 

@@ -70,7 +70,7 @@ public sealed class ApiStandIn : IDisposable
         }
     }
 
-    /// <summary>Calls the stand-in's API (path under api/v3/); answers the status and the JSON body.</summary>
+    /// <summary>Calls the stand-in's API (path under api/v3/, or a whole address); answers the status and the body (JSON, or text).</summary>
     public async Task<(HttpStatusCode Status, JToken? Body)> CallAsync(HttpMethod method, string path, object? body = null, string? accessToken = null)
     {
         using var request = new HttpRequestMessage(method, path);
@@ -86,7 +86,7 @@ public sealed class ApiStandIn : IDisposable
 
         using var response = await _http.SendAsync(request);
         var text = await response.Content.ReadAsStringAsync();
-        return (response.StatusCode, text.Length == 0 ? null : JToken.Parse(text));
+        return (response.StatusCode, text.Length == 0 ? null : response.Content.Headers.ContentType?.MediaType == "application/json" ? JToken.Parse(text) : new JValue(text));
     }
 
     /// <summary>

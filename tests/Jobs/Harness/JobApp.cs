@@ -23,6 +23,20 @@ public abstract class JobApp : IAsyncLifetime
         Phone = await JobPhone.StartAsync(CreateMauiApp, AppAssembly, Api.AppUrl);
     }
 
+    /// <summary>
+    /// From the app's first start to its home page: the introduction pages (shown on a first start)
+    /// are closed with their cross.
+    /// </summary>
+    public async Task ToHomeAsync()
+    {
+        if (!(await Phone.WaitUntil("the introduction or the home page", screen => screen.Contains("light_cross") || screen.Contains("== HomePage =="))).Contains("== HomePage =="))
+        {
+            await Phone.Tap("light_cross");
+        }
+
+        await Phone.WaitFor("== HomePage ==");
+    }
+
     public Task DisposeAsync()
     {
         Phone?.Dispose();

@@ -73,6 +73,9 @@ public sealed partial class JobPhone : IDisposable
     public Task Enter(string field, string? text = null) =>
         Act($"a field \"{field}\"", (_, labels) => Find(labels, field, inputs: true), n => $"enter {n} {text}".TrimEnd());
 
+    /// <summary>Taps the switch, check box or radio button beside the text.</summary>
+    public Task Check(string text) => Act($"a switch beside \"{text}\"", (_, labels) => SwitchBeside(labels, text), n => $"tap {n}");
+
     /// <summary>Runs a phone stand-in command as typed at its prompt ("back", "net off", "push {...}"...).</summary>
     public Task Do(string command) => Act(command, (_, _) => 0, _ => command);
 
@@ -111,7 +114,7 @@ public sealed partial class JobPhone : IDisposable
     /// Waits until choose finds its number on a screen printed just now, runs the command for it on
     /// the same screen (the numbers change with each print), then waits until the app has settled.
     /// </summary>
-    private Task Act(string what, Func<string, List<(int Number, string Label, string Kind)>, int?> choose, Func<int, string> command) => Task.Run(() =>
+    private Task Act(string what, Func<string, List<Mark>, int?> choose, Func<int, string> command) => Task.Run(() =>
     {
         var end = DateTime.UtcNow + Timeout;
         while (true)
@@ -152,7 +155,7 @@ public sealed partial class JobPhone : IDisposable
     /// holding it (a button rather than the card around it). A field is found by its placeholder or
     /// title, else as the first field below a text holding the name. Disabled elements are waited out.
     /// </summary>
-    private int? Find(List<(int Number, string Label, string Kind)> labels, string text, bool inputs)
+    private int? Find(List<Mark> labels, string text, bool inputs)
     {
         var candidates = labels.Where(l => inputs == l.Kind is "input" or "picker" or "prompt" && !l.Label.EndsWith("(disabled)")).ToList();
         if (inputs)
@@ -165,7 +168,15 @@ public sealed partial class JobPhone : IDisposable
                ?? candidates.Where(l => l.Label.Contains(text, StringComparison.OrdinalIgnoreCase)).OrderBy(l => l.Label.Length).Select(l => (int?)l.Number).FirstOrDefault();
     }
 
-    private int? FieldBelow(List<(int Number, string Label, string Kind)> fields, string text)
+    /// <summary>The switch or check box beside the text: on its line or the nearest line above or below it.</summary>
+    private int? SwitchBeside(List<Mark> labels, string text)
+    {
+        var at = Array.FindIndex(_screenLines, line => line.Contains(text, StringComparison.OrdinalIgnoreCase));
+        return at < 0 ? null : labels.Where(l => l.Kind == "switch").OrderBy(l => Math.Abs(l.Line - at) * 2 + (l.Line > at ? 1 : 0))
+            .Select(l => (int?)l.Number).FirstOrDefault();
+    }
+
+    private int? FieldBelow(List<Mark> fields, string text)
     {
         var lines = _screenLines;
         var at = Array.FindIndex(lines, line => !NumberMark().IsMatch(line) && line.Contains(text, StringComparison.OrdinalIgnoreCase));
@@ -184,10 +195,10 @@ public sealed partial class JobPhone : IDisposable
     /// Each number on the printed screen with its label: the text after it up to the next number on
     /// the line; for a block ("[N] &gt;" alone) the lines indented under it.
     /// </summary>
-    private List<(int Number, string Label, string Kind)> Labels(string screen)
+    private List<Mark> Labels(string screen)
     {
         var lines = _screenLines = screen.Split('\n');
-        var labels = new List<(int, string, string)>();
+        var labels = new List<Mark>();
         for (var i = 0; i < lines.Length; i++)
         {
             var marks = NumberMark().Matches(lines[i]);
@@ -202,7 +213,7 @@ public sealed partial class JobPhone : IDisposable
                 }
 
                 var number = int.Parse(marks[m].Groups[1].Value);
-                labels.Add((number, label, _printer.Targets.ElementAtOrDefault(number - 1)?.Kind ?? ""));
+                labels.Add(new Mark(number, label, _printer.Targets.ElementAtOrDefault(number - 1)?.Kind ?? "", i));
             }
         }
 
@@ -221,6 +232,9 @@ public sealed partial class JobPhone : IDisposable
     /// <summary>Entry "placeholder": text, Picker "title": choice, Search "placeholder": text.</summary>
     private static string FieldName(string label) => FieldNameMark().Match(label) is { Success: true } match ? match.Groups[1].Value : "";
 
+    /// <summary>A number on the printed screen: what it is labelled, the kind of target, its line.</summary>
+    private sealed record Mark(int Number, string Label, string Kind, int Line);
+
     [GeneratedRegex(@"\[(\d+)\]")]
     private static partial Regex NumberMark();
 
@@ -238,6 +252,9 @@ public sealed partial class JobPhone : IDisposable
         DeviceServices.Connectivity.SetOnline(true);
         DeviceServices.Geolocation.Latitude = new PhoneGeolocation().Latitude;
         DeviceServices.Geolocation.Longitude = new PhoneGeolocation().Longitude;
+        // As in a new app process: no popup pages kept from an app started before in this one.
+        (typeof(global::NORRATEC.Services.Maui.PopupService).GetField("CachedPopups", BindingFlags.NonPublic | BindingFlags.Static)?
+            .GetValue(null) as System.Collections.IDictionary)?.Clear();
 
         using var started = new ManualResetEventSlim();
         Exception? error = null;

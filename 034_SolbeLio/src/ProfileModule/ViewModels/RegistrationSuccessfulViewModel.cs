@@ -29,7 +29,7 @@ public sealed class RegistrationSuccessfulViewModel : NorratecPopupViewModelBase
     public string Email
     {
         get => _email;
-        private set => SetProperty(ref _email, value);
+        private set => SetProperty(ref _email, value, () => (ResendEmailCommand as AsyncRelayCommand)?.NotifyCanExecuteChanged());
     }
 
     public ICommand ResendEmailCommand { get; }
@@ -51,8 +51,7 @@ public sealed class RegistrationSuccessfulViewModel : NorratecPopupViewModelBase
         _asyncHelper = asyncHelper;
         _externalBrowserService = externalBrowserService;
 
-        // Resend is enabled only when an address is known; CanExecute is evaluated when the
-        // command is queried, so a later Email change does not by itself refresh the button state.
+        // Resend is enabled only when an address is known; Email tells the button when it is set.
         ResendEmailCommand = new AsyncRelayCommand(OnResendEmailCommandAsync, () => !string.IsNullOrEmpty(Email));
         ChangeEmailCommand = new AsyncRelayCommand(OnChangeEmailCommandAsync);
         ContactSupportCommand = new AsyncRelayCommand<string>(OnOpenExternalLinkCommandAsync);

@@ -2,9 +2,10 @@ namespace MITAREL.Core.Abstractions.Enums;
 
 /// <summary>
 /// How a fire-and-forget job runs. Callers name the same few ways in several words, so the
-/// synonyms share one value: Default runs on the thread pool without the caller's context,
-/// MainThread runs on the main (UI) context, Synchronous starts on the calling thread and
-/// CapturedContext continues on the caller's context.
+/// synonyms share one value: Default starts on the calling thread (views touched from the main
+/// thread stay on it) and is not awaited, NewThread runs on the thread pool, MainThread runs on
+/// the main (UI) context, Synchronous starts on the calling thread and CapturedContext continues
+/// on the caller's context.
 /// </summary>
 public enum AsyncMode
 {
@@ -12,10 +13,6 @@ public enum AsyncMode
     None = Default,
     Automatic = Default,
     FireAndForget = Default,
-    ThreadPool = Default,
-    Background = Default,
-    NewTask = Default,
-    Parallel = Default,
     ShortRunning = Default,
     Operational = Default,
     ExecuteAsync = Default,
@@ -23,13 +20,19 @@ public enum AsyncMode
     ExceptionLogging = Default,
     Safe = Default,
     OnlyOneActionAllowed = Default,
-    AwaitedOnNewThread = Default,
     ConfigureAwaitFalse = Default,
     NoContext = Default,
     NoContextNoAwait = Default,
-    NoSynchronizationContext = Default,
-    SkipMarshalling = Default,
     Raw = Default,
+
+    NewThread = 4,
+    ThreadPool = NewThread,
+    Background = NewThread,
+    NewTask = NewThread,
+    Parallel = NewThread,
+    AwaitedOnNewThread = NewThread,
+    SkipMarshalling = NewThread,
+    NoSynchronizationContext = NewThread,
 
     MainThread = 1,
     ApplicationDispatcher = MainThread,
