@@ -30,7 +30,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
 
         public static readonly BindableProperty VisiblePagesProperty =
             BindablePropertyExtensions.CreateBindableProperty<MenuFlowCustomisationPopupContentComponent,
-                IEnumerable<SolbeLioMenuFlowPageModel>?>(
+                IEnumerable<BusinessLogic.Core.Models.MenuFlow.NorratecMenuFlowPageModel>?>(
                 nameof(VisiblePages));
 
         public static readonly BindableProperty TitleProperty =
@@ -100,9 +100,9 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
             set => SetValue(DietaryTagsProperty, value);
         }
 
-        public IEnumerable<SolbeLioMenuFlowPageModel>? VisiblePages
+        public IEnumerable<BusinessLogic.Core.Models.MenuFlow.NorratecMenuFlowPageModel>? VisiblePages
         {
-            get => (IEnumerable<SolbeLioMenuFlowPageModel>?)GetValue(VisiblePagesProperty);
+            get => (IEnumerable<BusinessLogic.Core.Models.MenuFlow.NorratecMenuFlowPageModel>?)GetValue(VisiblePagesProperty);
             set => SetValue(VisiblePagesProperty, value);
         }
 
