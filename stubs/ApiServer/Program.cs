@@ -288,8 +288,9 @@ api.MapGet("OnlineMenu/locations/{locationNo:int}", (int locationNo, HttpRequest
 api.MapGet("menuFlows/{menuFlowId:int}/details/{locationNo:int}", (int menuFlowId, int locationNo) =>
 {
     var flow = store.Flow(menuFlowId);
-    // An upsell flow is offered with a product, not listed on the menu itself.
-    if (flow is null || (!store.FlowOnMenu(store.Location(locationNo), menuFlowId) && !store.Data.Products.Any(product => product.UpsellMenuFlowId == menuFlowId)))
+    // An upsell flow is offered with a product or another flow, not listed on the menu itself.
+    if (flow is null || (!store.FlowOnMenu(store.Location(locationNo), menuFlowId) && !store.Data.Products.Any(product => product.UpsellMenuFlowId == menuFlowId)
+        && !store.Data.MenuFlows.Any(other => other.UpsellMenuFlowId == menuFlowId)))
         throw new ApiError(404, $"Menu flow {menuFlowId} is not offered at location {locationNo}");
     return new JsonAnswer(flow);
 });
