@@ -287,8 +287,9 @@ api.MapGet("OnlineMenu/locations/{locationNo:int}", (int locationNo, HttpRequest
 api.MapGet("menuFlows/{menuFlowId:int}/details/{locationNo:int}", (int menuFlowId, int locationNo) =>
 {
     var flow = store.Flow(menuFlowId);
-    // An upsell flow is offered with a product, not listed on the menu itself.
-    if (flow is null || (!store.FlowOnMenu(store.Location(locationNo), menuFlowId) && !store.Data.Products.Any(product => product.UpsellMenuFlowId == menuFlowId)))
+    // An upsell flow is offered with a product, and a reward's flow with the reward, not listed on the menu itself.
+    if (flow is null || (!store.FlowOnMenu(store.Location(locationNo), menuFlowId) && !store.Data.Products.Any(product => product.UpsellMenuFlowId == menuFlowId)
+                         && !store.Data.Rewards.Any(reward => reward.MenuFlowId == menuFlowId)))
         throw new ApiError(404, $"Menu flow {menuFlowId} is not offered at location {locationNo}");
     return new JsonAnswer(flow);
 });
@@ -1243,7 +1244,8 @@ GetMemberRewardsResponseModel Rewards(IEnumerable<IssuedReward> rewards)
             {
                 ProductId = reward.Template.ProductId ?? 0,
                 Plu = store.ProductById(reward.Template.ProductId ?? 0)?.Plu ?? 0,
-                AssociatedMenuFlows = store.Data.MenuFlows.Where(flow => (flow.Pages ?? []).Any(page => (page.Products ?? []).Any(option => option.ProductId == reward.Template.ProductId)))
+                // The app redeems a product reward through its (first) associated flow.
+                AssociatedMenuFlows = store.Data.MenuFlows.Where(flow => Store.RewardFlow(reward.Template, flow))
                     .Select(flow => new AssociatedMenuFlow { MenuFlowId = flow.MenuFlowId }).ToList()
             },
             "MenuFlow" => new MemberMenuFlowRewardModel { MenuFlowId = reward.Template.MenuFlowId ?? 0 },

@@ -413,6 +413,11 @@ public sealed class Store
 
     public MenuFlowDetailsModel? Flow(int menuFlowId) => Data.MenuFlows.FirstOrDefault(flow => flow.MenuFlowId == menuFlowId);
 
+    /// <summary>A flow a reward is redeemed through: the one it names, else (a product reward) any that offers its product.</summary>
+    public static bool RewardFlow(RewardSeed template, MenuFlowDetailsModel flow)
+        => template.MenuFlowId is { } flowId ? flow.MenuFlowId == flowId
+            : template.Kind == "Product" && (flow.Pages ?? []).Any(page => (page.Products ?? []).Any(option => option.ProductId == template.ProductId));
+
     /// <summary>The product (of any size) a PLU or product id names, with that size's id, name and price.</summary>
     public (ProductSeed Product, long ProductId, string Name, decimal Price)? Resolve(long plu, long productId = 0)
     {
@@ -619,8 +624,8 @@ public sealed class Store
             if (activation.RewardRedemption is { } redemption)
             {
                 itemDiscounts += Math.Min(activation.Value, Redeem(redemption, member, order.Id, (reward, result) =>
-                    reward.Template.Kind != "MenuFlow" ? Fail(result, RewardRedemptionError.InvalidRewardTypeForMenuFlow)
-                    : reward.Template.MenuFlowId != flow.MenuFlowId ? Fail(result, RewardRedemptionError.RewardCannotBeRedeemedWithGivenMenuFlow)
+                    reward.Template.Kind is not ("MenuFlow" or "Product") ? Fail(result, RewardRedemptionError.InvalidRewardTypeForMenuFlow)
+                    : !RewardFlow(reward.Template, flow) ? Fail(result, RewardRedemptionError.RewardCannotBeRedeemedWithGivenMenuFlow)
                     : Apply(result, RewardDiscountType.Amount, unit, activation.Value)));
             }
         }
@@ -815,7 +820,7 @@ public sealed class Store
         var redemptions = (record.Model.Items ?? []).SelectMany(item => item.RewardRedemptions ?? [])
             .Concat((record.Model.MenuFlowActivations ?? []).Select(activation => activation.RewardRedemption).OfType<RewardRedemptionModel>())
             .Concat(record.Model.OrderRewardRedemptions ?? [])
-            .Where(redemption => redemption.Result?.Error == RewardRedemptionError.None && redemption.Result.AmountApplied > 0);
+            .Where(redemption => redemption.Result?.Error == RewardRedemptionError.None);
         foreach (var redemption in redemptions)
         {
             if (!string.IsNullOrEmpty(redemption.Arguments?.RedemptionCode)) member.UsedPromoCodes.Add(redemption.Arguments.RedemptionCode.ToUpperInvariant());
@@ -836,7 +841,7 @@ public sealed class Store
         foreach (var program in Data.LoyaltyPrograms)
         {
             var bought = (record.Model.Items ?? []).Where(item => ProductById(item.ProductId)?.ProductId == program.ProductId && !(item.RewardRedemptions ?? []).Any()).Sum(item => item.Quantity)
-                         + (record.Model.MenuFlowActivations ?? []).Sum(activation => (activation.MenuFlowItems ?? []).Where(item => Resolve(item.PLU)?.Product.ProductId == program.ProductId).Sum(item => item.Quantity) * activation.Quantity);
+                         + (record.Model.MenuFlowActivations ?? []).Where(activation => activation.RewardRedemption is null).Sum(activation => (activation.MenuFlowItems ?? []).Where(item => Resolve(item.PLU)?.Product.ProductId == program.ProductId).Sum(item => item.Quantity) * activation.Quantity);
             var progress = member.ProgramProgress.GetValueOrDefault(program.Id) + bought;
             var template = Data.Rewards.FirstOrDefault(reward => reward.Id == program.RewardId);
             while (template is not null && program.PurchaseQuantity > 0 && progress >= program.PurchaseQuantity)
