@@ -146,6 +146,13 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
                     Line(0, "(the shell shows no page yet)");
                 }
 
+                // The app's tab bar renderer draws the shell's notification toaster over the page while it shows.
+                if (shell.GetType().GetProperty("NotificationToasterView")?.GetValue(shell) is View { IsVisible: true } toaster)
+                {
+                    Line(0, "-- notification --");
+                    Walk(toaster, 0);
+                }
+
                 break;
             case NavigationPage navigation:
                 PageChain(navigation.CurrentPage);
