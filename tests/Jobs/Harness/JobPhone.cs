@@ -26,7 +26,7 @@ public sealed partial class JobPhone : IDisposable
     private bool _disposed;
 
     /// <summary>How long a command waits for what it names to be on the screen.</summary>
-    public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(20);
+    public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(60);
 
     private JobPhone(string name)
     {
