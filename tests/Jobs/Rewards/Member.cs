@@ -61,9 +61,11 @@ internal static class Member
         while (true)
         {
             var screen = await phone.WaitUntil("a page", s => s.Contains("== "));
-            if (screen.Contains("== popup:") || screen.Contains("-- under the dialog"))
+            if (System.Text.RegularExpressions.Regex.Match(screen, "== (popup: .*|choose .*) ==") is { Success: true } top)
             {
+                // Closes the popup or dialog on top, and waits until it has gone (a popup closes with an animation).
                 await phone.Back();
+                await phone.WaitGone(top.Value);
                 continue;
             }
 

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Tests.Jobs.Harness;
 
 namespace Tests.Jobs.Rewards;
@@ -21,7 +22,7 @@ public class PromotionsTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
 
         var bag = await Phone.WaitFor("Blueberry Muffin");
         Assert.Contains("== popup: OrderSummaryPopup ==", bag);
-        Assert.Contains("$4.50", await Phone.WaitFor("Checkout"));
+        Assert.Matches(@"Total\s+\$4\.50\s", await Phone.WaitUntil("the order's total", screen => Regex.IsMatch(screen, @"Total\s+\$")));
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Tests.Jobs.Harness;
 
@@ -53,7 +54,8 @@ public class RewardsTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         Assert.Contains("Free coffee", bag);
         Assert.Contains("Welcome coffee", bag);
         Assert.Contains("Flat White", bag);
-        Assert.Matches(@"Total\s+\$0\.00", await Phone.WaitFor("Checkout"));
+        // The total is shown once the backend has recalculated the order.
+        Assert.Matches(@"Total\s+\$0\.00\s", await Phone.WaitUntil("the order's total", screen => Regex.IsMatch(screen, @"Total\s+\$")));
     }
 
     [Fact]
@@ -68,7 +70,26 @@ public class RewardsTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
 
         var rewards = await Phone.WaitFor("Free breakfast combo");
         Assert.Contains("== RewardsPage ==", rewards);
-        var (_, active) = await app.Api.CallAsync(HttpMethod.Get, "members/my/Rewards/Active", accessToken: Member.AccessToken(app));
-        Assert.Contains("Free breakfast combo", active!.ToString());
+        Assert.Contains(await ActiveRewardsAsync(), reward => reward.ToString().Contains("Free breakfast combo"));
     }
+
+    [Fact]
+    public async Task An_unknown_voucher_code_is_refused_and_the_popup_stays_open_for_another_try()
+    {
+        await Member.ToHomeAsync(app);
+        var before = await ActiveRewardsAsync();
+        await Phone.Tap("Rewards");
+        await Phone.WaitFor("Add discount code");
+        await Phone.Tap("ImageButton");
+        await Phone.Type("promotion code", "NOSUCHCODE");
+        await Phone.Tap("Add");
+
+        await Phone.WaitFor("Something went wrong");
+        Assert.Contains("NOSUCHCODE", await Phone.WaitFor("== popup: ActivateVoucherPopup =="));
+        Assert.Equal(before.Count, (await ActiveRewardsAsync()).Count);
+    }
+
+    /// <summary>The member's active rewards as the backend holds them (one list per kind of reward).</summary>
+    private async Task<List<JToken>> ActiveRewardsAsync() =>
+        (await app.Api.CallAsync(HttpMethod.Get, "members/my/Rewards/Active", accessToken: Member.AccessToken(app))).Body!.SelectTokens("$.*[*]").ToList();
 }
