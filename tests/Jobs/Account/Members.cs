@@ -1,0 +1,48 @@
+using System.Net;
+using Tests.Jobs.Harness;
+
+namespace Tests.Jobs.Account;
+
+/// <summary>A member for the account jobs: signed up through the API with a verified mobile and e-mail, logged in through the app.</summary>
+public static class Members
+{
+    public const string Password = "Passw0rd!";
+
+    public static async Task SignUpAsync(ApiStandIn api, string firstName, string mobile)
+    {
+        var (status, body) = await api.CallAsync(HttpMethod.Post, "auth/member/signup", new
+        {
+            Email = $"{firstName.ToLowerInvariant()}@example.com",
+            Password,
+            MemberName = firstName,
+            MemberSurname = "Tester",
+            MobilePhone = mobile,
+            MobilePhoneCountryId = 1,
+            IsMobileValidated = true,
+            IsEmailValidated = true,
+            IsTermsAndConditionsAccepted = true,
+            IsPrivacyPolicyAccepted = true
+        });
+        Assert.True(status == HttpStatusCode.Created, $"sign-up of {firstName}: {(int)status} {body}");
+    }
+
+    /// <summary>From the home page: logs in with the mobile number on the Account tab; answers the profile page.</summary>
+    public static async Task<string> LogInAsync(JobPhone phone, string mobile, string password = Password)
+    {
+        await phone.Tap("Account");
+        await phone.Tap("Log in or sign up");
+        await phone.Tap("Log in with mobile number");
+        await phone.Type("Mobile Number", mobile);
+        await phone.Type("Password", password);
+        // The app looks the number up half a second after the typing stops; until it is found,
+        // the keyboard's Enter (like the Log In button) does nothing.
+        for (var attempt = 0; phone.Screen.Contains("LogInSignUpPopup"); attempt++)
+        {
+            Assert.True(attempt < 50, "the login did not go through:\n" + phone.Screen);
+            await phone.Enter("Password");
+            await Task.Delay(200);
+        }
+
+        return await phone.WaitFor("== ProfilePage ==");
+    }
+}
