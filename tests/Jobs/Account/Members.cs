@@ -45,4 +45,21 @@ public static class Members
 
         return await phone.WaitFor("== ProfilePage ==");
     }
+
+    /// <summary>Taps a button that the app enables once it has checked what was typed (after a short pause in the typing).</summary>
+    public static async Task TapOnceEnabled(JobPhone phone, string text)
+    {
+        for (var attempt = 0; ; attempt++)
+        {
+            try
+            {
+                await phone.Tap(text);
+                return;
+            }
+            catch (InvalidOperationException e) when (e.Message.Contains("that is disabled") && attempt < 50)
+            {
+                await Task.Delay(200);
+            }
+        }
+    }
 }
