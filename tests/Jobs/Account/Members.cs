@@ -33,17 +33,38 @@ public static class Members
         await phone.Tap("Log in or sign up");
         await phone.Tap("Log in with mobile number");
         await phone.Type("Mobile Number", mobile);
+        await SubmitLogInAsync(phone, password, screen => !screen.Contains("LogInSignUpPopup"));
+        return await phone.WaitFor("== ProfilePage ==");
+    }
+
+    /// <summary>
+    /// Types the password on the login form and presses the keyboard's Enter until the screen shows
+    /// the outcome. The app looks the number up half a second after the typing stops; until it is
+    /// found, Enter (like the Log In button) does nothing.
+    /// </summary>
+    public static async Task<string> SubmitLogInAsync(JobPhone phone, string password, Func<string, bool> outcome)
+    {
         await phone.Type("Password", password);
-        // The app looks the number up half a second after the typing stops; until it is found,
-        // the keyboard's Enter (like the Log In button) does nothing.
-        for (var attempt = 0; phone.Screen.Contains("LogInSignUpPopup"); attempt++)
+        for (var attempt = 0; ; attempt++)
         {
-            Assert.True(attempt < 50, "the login did not go through:\n" + phone.Screen);
+            var screen = phone.Screen;
+            if (outcome(screen))
+            {
+                return screen;
+            }
+
+            Assert.True(attempt < 50, "the login did not go through:\n" + screen);
             await phone.Enter("Password");
             await Task.Delay(200);
         }
+    }
 
-        return await phone.WaitFor("== ProfilePage ==");
+    /// <summary>From the home page: the logged-in member's account settings.</summary>
+    public static async Task OpenAccountSettingsAsync(JobPhone phone)
+    {
+        await phone.Tap("Account");
+        await phone.Tap("cog_icon");
+        await phone.WaitFor("Account settings");
     }
 
     /// <summary>Taps a button that the app enables once it has checked what was typed (after a short pause in the typing).</summary>
