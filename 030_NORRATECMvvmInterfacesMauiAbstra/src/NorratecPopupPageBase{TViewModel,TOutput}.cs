@@ -31,16 +31,17 @@ public abstract class NorratecPopupPageBase<TViewModel, TOutput> : NorratecPopup
     protected abstract void SetClosePopup();
 
     /// <summary>
-    /// The view model closes the popup: its result completes the closing source, once.
+    /// The view model closes the popup: its result completes the closing source, once. A popup
+    /// already closed and disposed (its view model let go) is not closed again.
     /// </summary>
     protected void OnPopupViewModelClose(TOutput result)
     {
-        if (ViewModel.IsPopupClosing)
+        if (ViewModel is not { IsPopupClosing: false } viewModel)
         {
             return;
         }
 
-        ViewModel.IsPopupClosing = true;
+        viewModel.IsPopupClosing = true;
         PageClosingTaskCompletionSource.TrySetResult(result);
     }
 

@@ -186,9 +186,9 @@ public partial class PasswordEntry : EntryBase
             return;
         }
 
-        // Raising this first updates the bound IsVisible of ErrorContent, so the block is shown
-        // before its opacity rises to 1.
-        OnPropertyChanged(nameof(IsErrorLabelVisible));
+        // ErrorContent is shown first, before its opacity rises to 1. It is set as the ErrorText
+        // change and the fade-out set it: once set from code, its binding no longer updates it.
+        ErrorContent.IsVisible = IsErrorLabelVisible;
         // The fade starts from the current opacity, not from 0, so a half-finished fade-out
         // carries on from where it stopped. It shares its animation name with the fade-out above.
         new Animation(hideErrorContentCallback, ErrorContent.Opacity, 1).DisposeWith(_disposable).Commit(this, "ChangedValidationStateAnimation", 16, 200);
