@@ -8,7 +8,7 @@ public static class Members
 {
     public const string Password = "Passw0rd!";
 
-    public static async Task SignUpAsync(ApiStandIn api, string firstName, string mobile)
+    public static async Task SignUpAsync(ApiStandIn api, string firstName, string mobile, bool emailConfirmed = true)
     {
         var (status, body) = await api.CallAsync(HttpMethod.Post, "auth/member/signup", new
         {
@@ -19,7 +19,7 @@ public static class Members
             MobilePhone = mobile,
             MobilePhoneCountryId = 1,
             IsMobileValidated = true,
-            IsEmailValidated = true,
+            IsEmailValidated = emailConfirmed,
             IsTermsAndConditionsAccepted = true,
             IsPrivacyPolicyAccepted = true
         });
