@@ -24,3 +24,22 @@ public class LogInOutTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         await phone.WaitFor("Log in or sign up");
     }
 }
+
+public class LorbeBexLogInOutTests(LorbeBexApp app) : IClassFixture<LorbeBexApp>
+{
+    [Fact]
+    public async Task A_LorbeBex_member_logs_in_and_out()
+    {
+        var phone = app.Phone;
+        await Members.SignUpAsync(app.Api, "Lex", "215550008");
+        await app.ToHomeAsync();
+
+        await Members.LogInAsync(phone, "215550008");
+        Assert.Contains("Lex Tester", await phone.WaitFor("Looks like you don't have any past orders yet."));
+        await phone.Tap("cog_icon");
+        await phone.Tap("Log out");
+        await phone.WaitFor("Are you sure you want to log out");
+        await phone.Tap("Log out");
+        Assert.DoesNotContain("Lex Tester", await phone.WaitFor("Sign up to receive exclusive deals"));
+    }
+}
