@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IAndroidPushNotificationService (032 AndroidPushNotificationService, Firebase and the notification hub): registration hands out a token made on this machine, received notifications are shown by logging them.
+// Stand-in for the Android implementation of IAndroidPushNotificationService (032 AndroidPushNotificationService, Firebase and the notification hub): registration hands out a token made on this machine, received notifications are shown as the phone stand-in shows what it opens: printed on its console.
 using System.Collections;
 using System.Text.Json;
 using MITAREL.Agnostics.Abstractions.Interfaces;
@@ -70,7 +70,8 @@ public class AndroidPushNotificationService : IAndroidPushNotificationService
         try
         {
             var (title, message) = ReadTitleAndMessage(pushNotification.Payload);
-            _logger.Information($"[notification] {title}: {message}");
+            // The system tray of this machine's phone: the notification is printed where the phone prints.
+            Console.WriteLine($"[phone] notification \"{title}\": {message}");
         }
         catch (Exception exception)
         {

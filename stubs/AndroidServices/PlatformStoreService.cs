@@ -14,11 +14,13 @@ public class PlatformStoreService : IPlatformStoreService
     /// Null (unknown), as the Android service answers when the store page gives no version, unless
     /// the setting names one.
     /// </summary>
-    public Task<Version> GetLatestStoreVersionAsync(string storeCountryIso2Code, CancellationToken cancellationToken)
+    public async Task<Version> GetLatestStoreVersionAsync(string storeCountryIso2Code, CancellationToken cancellationToken)
     {
+        // Android asks the store's page over the network: the answer never comes at once.
+        await Task.Yield();
         var latestVersion = Environment.GetEnvironmentVariable(LatestVersionVariable);
 
-        return Task.FromResult<Version>(Version.TryParse(latestVersion, out var version) ? version : null!);
+        return Version.TryParse(latestVersion, out var version) ? version : null!;
     }
 
     /// <summary>

@@ -30,7 +30,8 @@ builder.Logging.AddFilter("Microsoft", LogLevel.Warning);
 // The app always calls its API over https (TaskApiServiceBase), so https endpoints get a certificate made at start.
 builder.WebHost.ConfigureKestrel(kestrel => kestrel.ConfigureHttpsDefaults(https => https.ServerCertificate = SelfSignedCertificate()));
 
-var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+// --seed-changes JSON: changes laid over the seed for this run (a test's own settings).
+var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"), builder.Configuration["seed-changes"]);
 var started = DateTime.Now;
 var gate = new SemaphoreSlim(1, 1);
 var app = builder.Build();

@@ -14,6 +14,7 @@ using ApiService.DTO.OnlineOrder;
 using ApiService.DTO.Product;
 using ApiService.DTO.Rewards;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace ApiServer;
 
@@ -231,9 +232,22 @@ public sealed class Store
     public readonly List<CustomerSurveyResponseModel> SurveyResponses = [];
     private long _sequence = 1000;
 
-    public Store(string seedPath)
+    /// <summary>
+    /// The seed file, with the changes given (JSON) laid over it: objects merge, values and arrays replace.
+    /// </summary>
+    public Store(string seedPath, string? seedChanges = null)
     {
-        Data = JsonConvert.DeserializeObject<Seed>(File.ReadAllText(seedPath), Json.In)
+        var text = File.ReadAllText(seedPath);
+        if (!string.IsNullOrEmpty(seedChanges))
+        {
+            // Read as written (dates stay text), so the merged seed reads as the file does.
+            static JObject Read(string json) => JObject.Load(new JsonTextReader(new StringReader(json)) { DateParseHandling = DateParseHandling.None });
+            var seed = Read(text);
+            seed.Merge(Read(seedChanges), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+            text = seed.ToString();
+        }
+
+        Data = JsonConvert.DeserializeObject<Seed>(text, Json.In)
                ?? throw new InvalidOperationException($"{seedPath} holds no data");
     }
 

@@ -292,7 +292,7 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                 button.Released();
                 button.Clicked();
                 return null;
-            case ("tap", View view):
+            case ("tap" or "switch", View view) when ScreenPrinter.Taps(view).Count > 0:
                 var taps = ScreenPrinter.Taps(view);
                 var fewest = taps.Min(t => t.NumberOfTapsRequired);
                 foreach (var tap in taps.Where(t => t.NumberOfTapsRequired == fewest))

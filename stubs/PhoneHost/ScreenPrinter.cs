@@ -243,7 +243,12 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
             return;
         }
 
-        if (element is View view and not (Button or ImageButton or InputView or SearchBar) && Taps(view).Count > 0 && TakesTouch(view))
+        // Syncfusion's switch draws its own track and thumb: shown as a switch with its state.
+        if (element is Syncfusion.Maui.Buttons.SfSwitch sfSwitch && Taps(sfSwitch).Count > 0 && TakesTouch(sfSwitch))
+        {
+            Line(indent, $"[{Add(new Target("switch", sfSwitch))}] Switch {(sfSwitch.IsOn == true ? "on" : "off")}{Disabled(sfSwitch)}");
+        }
+        else if (element is View view and not (Button or ImageButton or InputView or SearchBar) && Taps(view).Count > 0 && TakesTouch(view))
         {
             var number = Add(new Target("tap", view));
             Block(indent, $"[{number}] >", () => Content(view, indent + 1), view);

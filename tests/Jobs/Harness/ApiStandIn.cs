@@ -48,11 +48,19 @@ public sealed class ApiStandIn : IDisposable
         get { lock (_output) return _output.ToString(); }
     }
 
-    public static async Task<ApiStandIn> StartAsync()
+    /// <summary>Starts the stand-in; seedChanges (JSON, optional) is laid over its seed for this run.</summary>
+    public static async Task<ApiStandIn> StartAsync(string? seedChanges = null)
     {
         for (var attempt = 1; ; attempt++)
         {
-            var process = Process.Start(StartInfo(FreePort(), out var port))!;
+            var info = StartInfo(FreePort(), out var port);
+            if (seedChanges is not null)
+            {
+                info.ArgumentList.Add("--seed-changes");
+                info.ArgumentList.Add(seedChanges);
+            }
+
+            var process = Process.Start(info)!;
             var server = new ApiStandIn(process, port);
             ProcessExit += server.Dispose;
             if (await server.WaitReadyAsync())

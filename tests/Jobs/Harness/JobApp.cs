@@ -17,9 +17,12 @@ public abstract class JobApp : IAsyncLifetime
 
     protected abstract MauiApp CreateMauiApp();
 
+    /// <summary>Changes (JSON) laid over the API stand-in's seed for this app, none by default.</summary>
+    protected virtual string? SeedChanges => null;
+
     public async Task InitializeAsync()
     {
-        Api = await ApiStandIn.StartAsync();
+        Api = await ApiStandIn.StartAsync(SeedChanges);
         Phone = await JobPhone.StartAsync(CreateMauiApp, AppAssembly, Api.AppUrl);
     }
 
