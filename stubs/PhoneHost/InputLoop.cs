@@ -397,7 +397,8 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
 
                 var choices = picker.Items.Count > 0 ? picker.Items.Cast<object>().ToList() : picker.ItemsSource?.Cast<object>().ToList() ?? [];
                 var index = int.TryParse(text, out var n) && n >= 1 && n <= choices.Count ? n - 1
-                    : choices.FindIndex(c => string.Equals(picker.ItemDisplayBinding is Binding { Path: { Length: > 0 } path }
+                    // Items holds the texts shown (ItemDisplayBinding already applied); ItemsSource the objects.
+                    : choices.FindIndex(c => string.Equals(picker.Items.Count == 0 && picker.ItemDisplayBinding is Binding { Path: { Length: > 0 } path }
                         ? c.GetType().GetProperty(path)?.GetValue(c)?.ToString() : c.ToString(), text, StringComparison.OrdinalIgnoreCase));
                 if (index < 0)
                 {

@@ -26,6 +26,28 @@ public class MemberTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     }
 
     [Fact]
+    public async Task A_member_sends_a_message_through_contact_us()
+    {
+        var phone = app.Phone;
+        await Member.ToHomeLoggedInAsync(app);
+        await phone.Tap("Account");
+        await phone.Tap("cog_icon");
+        await phone.Tap("Contact us");
+        await phone.WaitFor("Question about my rewards");
+        Assert.Contains(Member.Email, await phone.WaitFor("Demo Coffee Petone"));
+        await phone.Type("Reason", "Question about my rewards");
+        await phone.Type("Location", "Demo Coffee Petone");
+        await phone.Type("Comment", "Where is my free coffee?");
+        await phone.Tap("Send");
+
+        await phone.WaitFor("Your message has been sent");
+        await app.Api.WaitForOutputAsync($@"\[contact\] {Member.Email}: Where is my free coffee\?");
+        await phone.WaitFor("Nutritional information");
+        await phone.Back();
+        await phone.WaitGone("== popup:");
+    }
+
+    [Fact]
     public async Task A_member_opens_the_member_card_from_the_home_page()
     {
         var phone = app.Phone;
