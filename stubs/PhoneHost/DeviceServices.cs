@@ -419,6 +419,17 @@ public class PhoneGeolocation : IGeolocation
 
     public void StopListeningForeground() => IsListeningForeground = false;
 
+    /// <summary>Moves the phone; a listening app is told the new position, as a phone's location provider does.</summary>
+    public void MoveTo(double latitude, double longitude)
+    {
+        Latitude = latitude;
+        Longitude = longitude;
+        if (IsListeningForeground)
+        {
+            LocationChanged?.Invoke(this, new GeolocationLocationChangedEventArgs(Here));
+        }
+    }
+
     public event EventHandler<GeolocationLocationChangedEventArgs>? LocationChanged;
 
     public event EventHandler<GeolocationListeningFailedEventArgs>? ListeningFailed { add { } remove { } }

@@ -186,8 +186,7 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                 return $"[phone] permission {(parts.Length == 3 ? parts[1] : "all")}: {status}";
             case "location" when parts.Length == 3 && double.TryParse(parts[1], System.Globalization.CultureInfo.InvariantCulture, out var latitude)
                                  && double.TryParse(parts[2], System.Globalization.CultureInfo.InvariantCulture, out var longitude):
-                DeviceServices.Geolocation.Latitude = latitude;
-                DeviceServices.Geolocation.Longitude = longitude;
+                DeviceServices.Geolocation.MoveTo(latitude, longitude);
                 return $"[phone] at {latitude}, {longitude}";
             case "back":
                 Back();
