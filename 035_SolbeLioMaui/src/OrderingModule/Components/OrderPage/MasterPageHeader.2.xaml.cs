@@ -185,7 +185,7 @@ public partial class MasterPageHeader : NotifyContentView
         pickUpAtLabel.Triggers.Add(new DataTrigger(typeof(Label))
         {
             Binding = new Binding("CurrentOrder.OrderType.Category"),
-            Value = OrderTypeCategory.Pickup,
+            Value = OrderTypeCategory.Delivery,
             Setters = { new Setter { Property = Label.TextProperty, Value = TextResources.OrderMasterPageHeaderTableOrderText } },
         });
 
