@@ -7,7 +7,8 @@ namespace SolbeLio.Maui.CoreModule.Components.Buttons;
 /// <summary>
 /// A pill with Text, drawn selected or unselected after IsSelected (colours, border and text
 /// style of Styles.SelectablePillButton); a tap runs CustomTapCommand with CommandParameter and
-/// leaves IsSelected to whoever binds it.
+/// leaves IsSelected to whoever binds it, or, where no command is set (a plain toggle such as a
+/// nutritional preference), turns IsSelected over.
 /// </summary>
 public class SelectablePillButton : ContentView
 {
@@ -49,6 +50,13 @@ public class SelectablePillButton : ContentView
         var tap = new TapGestureRecognizer();
         tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(nameof(CustomTapCommand), source: this));
         tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding(nameof(CommandParameter), source: this));
+        tap.Tapped += (_, _) =>
+        {
+            if (CustomTapCommand is null)
+            {
+                IsSelected = !IsSelected;
+            }
+        };
         GestureRecognizers.Add(tap);
 
         UpdateLook();
