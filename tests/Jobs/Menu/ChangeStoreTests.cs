@@ -22,12 +22,7 @@ public class ChangeStoreTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         // The order configuration opens again on the store of the order type chosen before.
         MenuSteps.ShowsInOrder(await phone.WaitFor("Change store"), "Pick up", "Demo Coffee Lambton Quay");
         await MenuSteps.ChooseStoreAsync(app, "Cuba");
-        await phone.Tap("Confirm store");
-        await phone.Tap("Order for later");
-        await phone.Tap("Done");
-        await phone.Tap("Start order");
-
-        MenuSteps.ShowsInOrder(await phone.WaitFor("Hot breakfast"), "Pick up at:", "Demo Coffee Cuba Street", "Drinks");
+        MenuSteps.ShowsInOrder(await MenuSteps.ForLaterAsync(app), "Pick up at:", "Demo Coffee Cuba Street", "Drinks");
         await phone.Tap("Bag");
         await phone.WaitFor("popup");
         Assert.DoesNotContain("Long Black", phone.Screen);

@@ -55,15 +55,21 @@ public static class MenuSteps
         return await app.Phone.WaitFor("Find a store");
     }
 
-    /// <summary>In the order configuration: Change store, a search for the store's name, Order here.</summary>
+    /// <summary>In the order configuration: Change store, then the store found by its name.</summary>
     public static async Task ChooseStoreAsync(JobApp app, string name)
     {
         await app.Phone.Tap("Change store");
+        await OrderHereAsync(app, name);
+        await app.Phone.WaitFor("Confirm store");
+    }
+
+    /// <summary>In the store list: a search for the store's name, Order here.</summary>
+    public static async Task OrderHereAsync(JobApp app, string name)
+    {
         await app.Phone.Tap("image magnifier");
         await app.Phone.Type("Suburb, postcode or city", name);
         await app.Phone.WaitUntil($"only the store {name}", screen => screen.Contains(name) && Regex.Matches(screen, "Order here").Count == 1);
         await app.Phone.Tap("Order here");
-        await app.Phone.WaitFor("Confirm store");
     }
 
     /// <summary>
@@ -83,18 +89,34 @@ public static class MenuSteps
             return screen;
         }
 
+        await PickUpAsync(app, screen);
+        await ChooseStoreAsync(app, "Lambton");
+        return await ForLaterAsync(app);
+    }
+
+    /// <summary>
+    /// In the order configuration's first step: Schedule for later where all stores are closed at
+    /// this hour, then Pick up and Continue (to the store step).
+    /// </summary>
+    public static async Task PickUpAsync(JobApp app, string screen)
+    {
         if (screen.Contains("Schedule for later"))
         {
-            await phone.Tap("Schedule for later");
+            await app.Phone.Tap("Schedule for later");
         }
 
-        await phone.Tap("Pick up");
-        await phone.Tap("Continue");
-        await ChooseStoreAsync(app, "Lambton");
-        await phone.Tap("Confirm store");
-        await phone.Tap("Order for later");
-        await phone.Tap("Done");
-        await phone.Tap("Start order");
-        return await phone.WaitFor("Hot breakfast");
+        await app.Phone.Tap("Pick up");
+        await app.Phone.Tap("Continue");
+        await app.Phone.WaitFor("Confirm store");
+    }
+
+    /// <summary>In the order configuration's store step: Confirm store, the first time offered for later, Start order; answers the menu.</summary>
+    public static async Task<string> ForLaterAsync(JobApp app)
+    {
+        await app.Phone.Tap("Confirm store");
+        await app.Phone.Tap("Order for later");
+        await app.Phone.Tap("Done");
+        await app.Phone.Tap("Start order");
+        return await app.Phone.WaitFor("Hot breakfast");
     }
 }

@@ -48,4 +48,17 @@ public class StoresTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         await app.Phone.Tap("CALL");
         Assert.Contains("dialer opens +64 4 555 0100", app.Phone.Log);
     }
+
+    [Fact]
+    public async Task A_visitor_orders_from_a_store_of_the_list_and_gets_its_menu()
+    {
+        await MenuSteps.FromHomeAsync(app);
+        await app.Phone.Do(MenuSteps.InWellington);
+        await MenuSteps.OpenStoresAsync(app);
+        await MenuSteps.OrderHereAsync(app, "Cuba");
+
+        await MenuSteps.PickUpAsync(app, await app.Phone.WaitUntil("the order configuration", s => s.Contains("Schedule for later") || s.Contains("How do you want")));
+        Assert.Contains("Demo Coffee Cuba Street", app.Phone.Screen);
+        MenuSteps.ShowsInOrder(await MenuSteps.ForLaterAsync(app), "Pick up at:", "Demo Coffee Cuba Street", "Drinks", "Coffee", "Food", "Bakery");
+    }
 }

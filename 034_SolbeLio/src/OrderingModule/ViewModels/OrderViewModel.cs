@@ -331,6 +331,25 @@ public sealed class OrderViewModel : ShellViewModelBase, IDisposable
             })
             .DisposeWith(_disposable);
 
+        // With no order set, the initial value of the order start is skipped. With
+        // an order already set, the current start model is replayed so the page mode and state
+        // update straight away.
+        if (!CurrentOrder.IsSet)
+        {
+            CurrentOrder.StartOrderObservable
+                .SkipInitialValueIfBehaviorSubject()
+                .SubscribeTask((startOrderModel, _) => OnStartOrderChangedAsync(startOrderModel))
+                .DisposeWith(_disposable);
+        }
+        else
+        {
+            CurrentOrder.StartOrderObservable
+                .SubscribeTask((startOrderModel, _) => OnStartOrderChangedAsync(startOrderModel))
+                .DisposeWith(_disposable);
+        }
+
+        // Subscribed after the order start, so that when both are replayed (an order started
+        // before this page was first shown) the menus come last and end the Loading it set.
         // When no menus are loaded yet, the initial empty value is skipped so the loading flow is
         // not run for an empty list. Otherwise the current menus are delivered at once and
         // processed like any later change.
@@ -345,23 +364,6 @@ public sealed class OrderViewModel : ShellViewModelBase, IDisposable
         {
             _solbeLioOnlineMenusAssignment.Subject
                 .SubscribeTask(OnOnlineMenusChangedAsync)
-                .DisposeWith(_disposable);
-        }
-
-        // Same pattern for the order start: with no order set, the initial value is skipped. With
-        // an order already set, the current start model is replayed so the page mode and state
-        // update straight away.
-        if (!CurrentOrder.IsSet)
-        {
-            CurrentOrder.StartOrderObservable
-                .SkipInitialValueIfBehaviorSubject()
-                .SubscribeTask((startOrderModel, _) => OnStartOrderChangedAsync(startOrderModel))
-                .DisposeWith(_disposable);
-        }
-        else
-        {
-            CurrentOrder.StartOrderObservable
-                .SubscribeTask((startOrderModel, _) => OnStartOrderChangedAsync(startOrderModel))
                 .DisposeWith(_disposable);
         }
 

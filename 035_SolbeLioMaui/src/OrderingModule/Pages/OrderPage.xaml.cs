@@ -87,9 +87,12 @@ public partial class OrderPage : SolbeLioTabPage<OrderViewModel>, INavigateBack
             .RegisterHandler(interaction => ChangePageState(interaction.Input))
             .DisposeWith(_disposable);
 
+        // The mode the view model is in already comes first: it may have reached it before this
+        // page was made (an order started from another tab, its menus loaded).
         ViewModel
             .GetPropertyChangedObservable(nameof(ViewModel.PageMode))
             .Select(_ => ViewModel.PageMode)
+            .StartWith(ViewModel.PageMode)
             .DistinctUntilChanged()
             .Subscribe(pageMode =>
                 MitarelCoreStatics.Dispatcher.BeginInvokeOnMainThread(() => OnPageModeChanged(pageMode))

@@ -16,7 +16,8 @@ public partial class OnlineMenuComponent : ContentView
         default,
         BindingMode.TwoWay,
         default,
-        default,
+        // A collection already filled when bound (the page made after the menus loaded) is shown too.
+        (tuple) => { if (tuple.NewValue is not null) tuple.View.OnOnlineMenusCollectionChanged(); },
         (tuple) => tuple.Item1.OnOnlineMenusCollectionChanged(),
         default,
         default,
