@@ -1,0 +1,28 @@
+using Tests.Jobs.Harness;
+
+namespace Tests.Jobs.Customisation;
+
+public class ProductCustomisationTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
+{
+    [Fact]
+    public async Task A_flat_white_with_oat_milk_and_an_extra_shot_goes_to_the_bag_at_its_price()
+    {
+        var phone = app.Phone;
+        await Ordering.ToMenuAsync(app);
+        await phone.Tap("Coffee");
+        await phone.Tap("Flat White");
+        await phone.Tap("Milk");
+        await phone.Tap("Oat milk");
+        await phone.WaitFor("$5.80");
+        await phone.Tap("Extras");
+        await Ordering.TapBelow(phone, "Extra shot");
+        await phone.WaitFor("1/3");
+        await phone.WaitFor("$6.80");
+        await phone.Tap("Add to order");
+        await phone.WaitGone("popup: ProductPopup");
+
+        var bag = await Ordering.ToBagAsync(phone);
+        Assert.Contains("Flat White\n  $6.80\n  Regular, Extra shot", bag);
+        Assert.Contains("Total\n$6.80", bag);
+    }
+}
