@@ -567,11 +567,17 @@ public sealed class Store
         foreach (var item in order.Items ?? [])
         {
             var (product, productId, name, basePrice) = Resolve(item.PLU, item.ProductId) ?? throw new ApiError(400, $"Unknown product PLU {item.PLU}");
-            if (item.UpsellMenuFlowId is { } upsellFlowId
-                && Flow(upsellFlowId)?.Pages?.SelectMany(page => page.Products ?? []).FirstOrDefault(option => option.Plu == item.PLU) is { OverridenPrice: { } upsellPrice })
+            if (item.UpsellMenuFlowId is { } upsellFlowId)
             {
-                basePrice = upsellPrice;
-                item.UpsellPrice = upsellPrice;
+                // An upsell holds while another item of the order offers its flow and the flow offers this PLU.
+                var offered = (order.Items ?? []).Any(other => other != item && Resolve(other.PLU, other.ProductId)?.Product.UpsellMenuFlowId == upsellFlowId);
+                var option = Flow(upsellFlowId)?.Pages?.SelectMany(page => page.Products ?? []).FirstOrDefault(option => option.Plu == item.PLU);
+                item.UpsellValidationResult = offered && option is not null ? MenuFlowUpsellValidationResult.UpsellValidated : MenuFlowUpsellValidationResult.CannotActivateUpsell;
+                if (offered && option is { OverridenPrice: { } upsellPrice })
+                {
+                    basePrice = upsellPrice;
+                    item.UpsellPrice = upsellPrice;
+                }
             }
 
             var quantity = Math.Max(1, item.Quantity);

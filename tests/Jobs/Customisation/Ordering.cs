@@ -14,12 +14,19 @@ internal static partial class Ordering
     public static async Task ToMenuAsync(JobApp app)
     {
         var phone = app.Phone;
-        await app.ToHomeAsync();
+        await ToHomeAsync(app);
         await phone.Do("tab 2");
         var screen = await phone.WaitUntil("the order set-up or the menu",
-            s => s.Contains("Schedule for later") || s.Contains("How do you want") || s.Contains("Hot breakfast"));
+            s => s.Contains("Schedule for later") || s.Contains("How do you want") || (s.Contains("== OrderPage ==") && !s.Contains("-- under the popup")));
         if (!screen.Contains("popup: OrderConfigPopup"))
         {
+            // A later visit shows the menu page last seen.
+            if (screen.Contains("go_back_arrow_icon"))
+            {
+                await phone.Tap("go_back_arrow_icon");
+            }
+
+            await phone.WaitFor("Hot breakfast");
             return;
         }
 
@@ -37,6 +44,29 @@ internal static partial class Ordering
         await phone.WaitFor("Hot breakfast");
     }
 
+    /// <summary>
+    /// To the home page: from the app's first start (its introduction), or from where a test of the
+    /// same app left it (popups closed with the back button, then the Home tab).
+    /// </summary>
+    public static async Task ToHomeAsync(JobApp app)
+    {
+        var phone = app.Phone;
+        var screen = await phone.WaitUntil("the introduction or a page", s => s.Contains("light_cross") || s.Contains("tabs:"));
+        if (screen.Contains("== SplashScreenPage"))
+        {
+            await app.ToHomeAsync();
+            return;
+        }
+
+        while (phone.Screen.Contains("-- under the popup"))
+        {
+            await phone.Back();
+        }
+
+        await phone.Do("tab 1");
+        await phone.WaitFor("== HomePage ==");
+    }
+
     /// <summary>Opens the bag (the Bag tab) and waits for its totals.</summary>
     public static async Task<string> ToBagAsync(JobPhone phone)
     {
@@ -44,11 +74,11 @@ internal static partial class Ordering
         return await phone.WaitUntil("the bag's totals", screen => screen.Contains("popup: OrderSummaryPopup") && Regex.IsMatch(screen, @"Total\n\$\d"));
     }
 
-    /// <summary>Taps the first element at or below the line showing the text (an option's add button beside its name).</summary>
+    /// <summary>Taps the first element below the line that is the text (an option's add button under its name).</summary>
     public static async Task TapBelow(JobPhone phone, string text, int skip = 0)
     {
-        var lines = (await phone.WaitFor(text)).Split('\n');
-        var at = Array.FindIndex(lines, line => line.Contains(text, StringComparison.OrdinalIgnoreCase));
+        var lines = (await phone.WaitUntil($"a line \"{text}\"", screen => screen.Split('\n').Any(line => line.Trim() == text))).Split('\n');
+        var at = Array.FindIndex(lines, line => line.Trim() == text);
         var number = lines.Skip(at).SelectMany(line => Number().Matches(line)).Skip(skip).First().Groups[1].Value;
         await phone.Do($"tap {number}");
     }
