@@ -58,7 +58,7 @@ internal static partial class Ordering
             return;
         }
 
-        while (phone.Screen.Contains("-- under the popup"))
+        for (var attempt = 0; attempt < 20 && phone.Screen.Contains("-- under the popup"); attempt++)
         {
             await phone.Back();
         }
@@ -72,6 +72,18 @@ internal static partial class Ordering
     {
         await phone.Do("tab 5");
         return await phone.WaitUntil("the bag's totals", screen => screen.Contains("popup: OrderSummaryPopup") && Regex.IsMatch(screen, @"Total\n\$\d"));
+    }
+
+    /// <summary>Closes the popup with its cross, which takes a tap only once the popup's opening animation has ended.</summary>
+    public static async Task CloseAsync(JobPhone phone, string popup)
+    {
+        for (var attempt = 0; attempt < 50 && phone.Screen.Contains($"== popup: {popup} =="); attempt++)
+        {
+            await phone.Tap("light_cross");
+            await Task.Delay(200);
+        }
+
+        await phone.WaitGone($"== popup: {popup} ==");
     }
 
     /// <summary>Taps the first element below the line that is the text (an option's add button under its name).</summary>
