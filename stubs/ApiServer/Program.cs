@@ -30,7 +30,8 @@ builder.Logging.AddFilter("Microsoft", LogLevel.Warning);
 // The app always calls its API over https (TaskApiServiceBase), so https endpoints get a certificate made at start.
 builder.WebHost.ConfigureKestrel(kestrel => kestrel.ConfigureHttpsDefaults(https => https.ServerCertificate = SelfSignedCertificate()));
 
-var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+// --seed names another data file (a test's own variant of seed.json).
+var store = new Store(builder.Configuration["seed"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
 var started = DateTime.Now;
 var gate = new SemaphoreSlim(1, 1);
 var app = builder.Build();

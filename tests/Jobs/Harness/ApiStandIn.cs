@@ -48,11 +48,12 @@ public sealed class ApiStandIn : IDisposable
         get { lock (_output) return _output.ToString(); }
     }
 
-    public static async Task<ApiStandIn> StartAsync()
+    /// <summary>Starts the stand-in; arguments are added to its command line (e.g. --seed with a test's own data file).</summary>
+    public static async Task<ApiStandIn> StartAsync(params string[] arguments)
     {
         for (var attempt = 1; ; attempt++)
         {
-            var process = Process.Start(StartInfo(FreePort(), out var port))!;
+            var process = Process.Start(StartInfo(FreePort(), arguments, out var port))!;
             var server = new ApiStandIn(process, port);
             ProcessExit += server.Dispose;
             if (await server.WaitReadyAsync())
@@ -198,7 +199,7 @@ public sealed class ApiStandIn : IDisposable
     /// The stand-in's dll as the solution builds it: the tests' own output folder is
     /// tests/bin/&lt;Configuration&gt;/&lt;framework&gt;/, the stand-in's is the same under stubs/ApiServer.
     /// </summary>
-    private static ProcessStartInfo StartInfo(int freePort, out int port)
+    private static ProcessStartInfo StartInfo(int freePort, string[] arguments, out int port)
     {
         port = freePort;
         var output = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
@@ -221,6 +222,11 @@ public sealed class ApiStandIn : IDisposable
         info.ArgumentList.Add(dll);
         info.ArgumentList.Add("--urls");
         info.ArgumentList.Add($"https://127.0.0.1:{port}");
+        foreach (var argument in arguments)
+        {
+            info.ArgumentList.Add(argument);
+        }
+
         info.Environment.Remove("ASPNETCORE_URLS");
         return info;
     }

@@ -17,9 +17,12 @@ public abstract class JobApp : IAsyncLifetime
 
     protected abstract MauiApp CreateMauiApp();
 
+    /// <summary>Added to the API stand-in's command line (e.g. --seed with the class's own data).</summary>
+    protected virtual string[] ApiArguments => [];
+
     public async Task InitializeAsync()
     {
-        Api = await ApiStandIn.StartAsync();
+        Api = await ApiStandIn.StartAsync(ApiArguments);
         Phone = await JobPhone.StartAsync(CreateMauiApp, AppAssembly, Api.AppUrl);
     }
 

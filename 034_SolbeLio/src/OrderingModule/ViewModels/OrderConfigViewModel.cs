@@ -245,6 +245,7 @@ public sealed class OrderConfigViewModel : NorratecPopupViewModelBase<OrderConfi
         // it is disabled only on the delivery step itself.
         return DeliveryAddressSelectorComponentViewModel.State is
                    DeliveryAddressDetailsState.AddNew or
+                   DeliveryAddressDetailsState.Select or
                    DeliveryAddressDetailsState.Edit
                  ? DeliveryAddressSelectorComponentViewModel.IsCompleted
                  : CurrentState != OrderConfigState.DeliveryConfig;
