@@ -1064,7 +1064,23 @@ api.MapGet("customerSurveys", (HttpRequest request) =>
     var member = store.Caller(request, false);
     var surveys = store.Data.Surveys.Where(survey => survey.Status == CustomerSurveyStatusType.Published
         && (survey.Assignments ?? []).Any(assignment => assignment.AppId == store.Data.LoyaltyApp.Id)
-        && (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.All || (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.RegisteredMembersOnly) == (member is not null)));
+        && (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.All || (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.RegisteredMembersOnly) == (member is not null))).ToList();
+    // Each rule's current count is the caller's: their orders placed (paid) or finalised since they last answered the survey.
+    foreach (var survey in surveys)
+    {
+        var answered = store.SurveyResponses.Where(response => response.CustomerSurveyId == survey.Id && member is not null && response.MemberId == member.Id)
+            .Select(response => (DateTime?)response.ResponseDate).Max();
+        var orders = store.Orders.Values.Where(record => member is not null && record.Model.MemberId == member.Id && record.PaidAt > answered.GetValueOrDefault()).ToList();
+        foreach (var rule in survey.TriggerRules ?? [])
+        {
+            rule.TriggerCurrentCount = rule.TriggerEvent switch
+            {
+                CustomerSurveyTriggerEvent.OrderPlaced => orders.Count,
+                CustomerSurveyTriggerEvent.OrderFinalized => orders.Count(record => Store.Status(record) == OnlineOrderStatus.Finalized),
+                _ => 0
+            };
+        }
+    }
     return new JsonAnswer(Paged(surveys, request));
 });
 

@@ -11,15 +11,20 @@ namespace Tests.Jobs.Orders;
 /// SelmeTra against the API stand-in with the seed's data, but every store open all day, every day,
 /// in the phone's own time zone: ordering for now works whatever the clock and the machine's zone.
 /// </summary>
-public sealed class OpenStoresSelmeTraApp : JobApp
+public class OpenStoresSelmeTraApp : JobApp
 {
-    private static readonly Lazy<string> OpenSeed = new(WriteOpenSeed);
+    private string? _seed;
 
     protected override Assembly AppAssembly => typeof(global::SelmeTra.Maui.MauiProgram).Assembly;
 
     protected override MauiApp CreateMauiApp() => new SelmeTraOnPhone().CreateMauiApp();
 
-    protected override string[] ApiArguments => ["--seed", OpenSeed.Value];
+    protected override string[] ApiArguments => ["--seed", _seed ??= WriteSeed()];
+
+    /// <summary>Changes a store's details in the class's copy of the seed.</summary>
+    protected virtual void Adjust(JToken info)
+    {
+    }
 
     private bool _loggedIn;
 
@@ -31,6 +36,12 @@ public sealed class OpenStoresSelmeTraApp : JobApp
     {
         if (_loggedIn)
         {
+            // Popups a test left open are closed with the back button.
+            for (var i = 0; i < 4 && (await Phone.WaitUntil("the app settled", _ => true)).StartsWith("-- under the popup"); i++)
+            {
+                await Phone.Back();
+            }
+
             await Phone.Tap("Home");
             await Phone.WaitFor("== HomePage ==");
             return;
@@ -65,7 +76,55 @@ public sealed class OpenStoresSelmeTraApp : JobApp
         await Phone.WaitFor("Welcome back, Pat");
     }
 
-    private static string WriteOpenSeed()
+    /// <summary>
+    /// Places a pick-up order of a bacon roll at the first store, paid with a new card; ends on the
+    /// home page. Answers the order's number.
+    /// </summary>
+    public async Task<string> PlaceOrderAsync()
+    {
+        await Phone.Tap("Order");
+        await Phone.Tap("Pick up");
+        await Phone.Tap("Continue");
+        await Phone.Tap("Confirm store");
+        await Phone.Tap("Start order");
+        await Phone.Tap("Hot breakfast");
+        await Phone.Tap("Bacon Roll");
+        await Phone.Tap("Add to order");
+        await Phone.WaitGone("Add to order");
+        await Phone.Tap("Bag");
+        // A tap on Checkout while the cart is still being recalculated is sometimes lost: tap again.
+        for (var attempt = 1; ; attempt++)
+        {
+            await Phone.Tap("Checkout");
+            var timeout = Phone.Timeout;
+            Phone.Timeout = TimeSpan.FromSeconds(10);
+            try
+            {
+                await Phone.WaitFor("Confirm & Pay");
+                break;
+            }
+            catch (TimeoutException) when (attempt < 3)
+            {
+            }
+            finally
+            {
+                Phone.Timeout = timeout;
+            }
+        }
+
+        await Phone.Tap("Add payment method");
+        await Phone.Tap("Add new card");
+        await Phone.Type("Card number", "4111111111111111");
+        await Phone.Type("Expiry", "12/49");
+        await Phone.Type("CVV", "123");
+        await Phone.Tap("Add card");
+        await Phone.WaitFor("Visa X-1111");
+        await Phone.Tap("Confirm & Pay");
+        await Phone.WaitFor("Your order has been successfully placed");
+        return (await Api.WaitForOutputAsync(@"\[orders\] order (\d+) paid, total 9\.00")).Groups[1].Value;
+    }
+
+    private string WriteSeed()
     {
         var root = new DirectoryInfo(AppContext.BaseDirectory);
         while (root is not null && !File.Exists(Path.Combine(root.FullName, "SolbeLio.slnx")))
@@ -81,10 +140,24 @@ public sealed class OpenStoresSelmeTraApp : JobApp
                 new { Days = Enum.GetNames<DayOfWeek>(), Open = "00:00", Close = "1.00:00:00" }
             });
             location["Info"]!["TimeZoneId"] = TimeZoneInfo.Local.Id;
+            Adjust(location["Info"]!);
         }
 
         var path = Path.Combine(Path.GetTempPath(), $"solbelio-jobs-open-seed-{Guid.NewGuid():N}.json");
         File.WriteAllText(path, seed.ToString());
         return path;
+    }
+}
+
+/// <summary>
+/// As <see cref="OpenStoresSelmeTraApp"/>, with stores that take no time to prepare an order: an
+/// order is ready for pick-up (finalised) as soon as it is paid.
+/// </summary>
+public sealed class InstantOrdersSelmeTraApp : OpenStoresSelmeTraApp
+{
+    protected override void Adjust(JToken info)
+    {
+        info["MinimumPickupTime"] = 0;
+        info["OnlineOrderDefaultPreparationTimeInMinutes"] = 0;
     }
 }

@@ -21,29 +21,8 @@ public class PlacedOrderTests(OpenStoresSelmeTraApp app) : IClassFixture<OpenSto
                 return _orderId;
             }
 
-            var phone = app.Phone;
             await app.MemberOnHomeAsync();
-            await phone.Tap("Order");
-            await phone.Tap("Pick up");
-            await phone.Tap("Continue");
-            await phone.Tap("Confirm store");
-            await phone.Tap("Start order");
-            await phone.Tap("Hot breakfast");
-            await phone.Tap("Bacon Roll");
-            await phone.Tap("Add to order");
-            await phone.WaitGone("Add to order");
-            await phone.Tap("Bag");
-            await phone.Tap("Checkout");
-            await phone.Tap("Add payment method");
-            await phone.Tap("Add new card");
-            await phone.Type("Card number", "4111111111111111");
-            await phone.Type("Expiry", "12/49");
-            await phone.Type("CVV", "123");
-            await phone.Tap("Add card");
-            await phone.WaitFor("Visa X-1111");
-            await phone.Tap("Confirm & Pay");
-            await phone.WaitFor("Your order has been successfully placed");
-            _orderId = (await app.Api.WaitForOutputAsync(@"\[orders\] order (\d+) paid, total 9\.00")).Groups[1].Value;
+            _orderId = await app.PlaceOrderAsync();
             return _orderId;
         }
         finally

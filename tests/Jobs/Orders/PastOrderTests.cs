@@ -1,0 +1,69 @@
+using Tests.Jobs.Harness;
+
+namespace Tests.Jobs.Orders;
+
+/// <summary>A member's order that the store has finished (picked up), seen again from the home page and the account.</summary>
+public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<InstantOrdersSelmeTraApp>
+{
+    private static readonly SemaphoreSlim Placing = new(1, 1);
+    private static string? _orderId;
+
+    /// <summary>
+    /// Places the class's one order (the first test to need it does); once the home page is refreshed
+    /// it is the latest order and the feedback survey opens, which the member closes. Answers its number.
+    /// </summary>
+    private async Task<string> FinishedOrderAsync()
+    {
+        await Placing.WaitAsync();
+        try
+        {
+            await app.MemberOnHomeAsync();
+            if (_orderId is null)
+            {
+                _orderId = await app.PlaceOrderAsync();
+                await app.Phone.Tap("pull to refresh");
+                await app.Phone.WaitFor("Rate your order");
+                await app.Phone.Back();
+                await app.Phone.WaitGone("Rate your order");
+            }
+
+            return _orderId;
+        }
+        finally
+        {
+            Placing.Release();
+        }
+    }
+
+    [Fact]
+    public async Task A_member_sees_their_latest_order_on_the_home_page_and_opens_it()
+    {
+        var id = await FinishedOrderAsync();
+        var phone = app.Phone;
+
+        var home = await phone.WaitFor("LAST ORDER");
+        Assert.Contains("Pick up at Demo Coffee Lambton Quay", home);
+        Assert.Contains("$9.00", home);
+        await phone.Tap("View order");
+        Assert.Contains("Demo Coffee Lambton Quay", await phone.WaitFor($"#{id}"));
+        await phone.Back();
+        await phone.WaitGone($"#{id}");
+    }
+
+    [Fact]
+    public async Task A_member_lists_their_past_orders()
+    {
+        var id = await FinishedOrderAsync();
+        var phone = app.Phone;
+        await phone.Tap("Account");
+        await phone.Tap("cog_icon");
+        await phone.Tap("Past orders");
+
+        var orders = await phone.WaitFor("PAST ORDER");
+        Assert.Contains($"#{id}", orders);
+        Assert.Contains("Pick up at Demo Coffee Lambton Quay", orders);
+        Assert.Contains("1 item", orders);
+        Assert.Contains("$9.00", orders);
+        Assert.Contains("(Order it again)", orders);
+    }
+}
