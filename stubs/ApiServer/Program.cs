@@ -30,8 +30,8 @@ builder.Logging.AddFilter("Microsoft", LogLevel.Warning);
 // The app always calls its API over https (TaskApiServiceBase), so https endpoints get a certificate made at start.
 builder.WebHost.ConfigureKestrel(kestrel => kestrel.ConfigureHttpsDefaults(https => https.ServerCertificate = SelfSignedCertificate()));
 
-// --seed-changes JSON: changes laid over the seed for this run (a test's own settings).
-var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"), builder.Configuration["seed-changes"]);
+// --seed names another data file (a test's own variant of seed.json); --seed-changes JSON: changes laid over the seed for this run (a test's own settings).
+var store = new Store(builder.Configuration["seed"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json"), builder.Configuration["seed-changes"]);
 var started = DateTime.Now;
 var gate = new SemaphoreSlim(1, 1);
 var app = builder.Build();
@@ -1064,7 +1064,23 @@ api.MapGet("customerSurveys", (HttpRequest request) =>
     var member = store.Caller(request, false);
     var surveys = store.Data.Surveys.Where(survey => survey.Status == CustomerSurveyStatusType.Published
         && (survey.Assignments ?? []).Any(assignment => assignment.AppId == store.Data.LoyaltyApp.Id)
-        && (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.All || (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.RegisteredMembersOnly) == (member is not null)));
+        && (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.All || (survey.TargetedCustomers == CustomerSurveyTargetedCustomers.RegisteredMembersOnly) == (member is not null))).ToList();
+    // Each rule's current count is the caller's: their orders placed (paid) or finalised since they last answered the survey.
+    foreach (var survey in surveys)
+    {
+        var answered = store.SurveyResponses.Where(response => response.CustomerSurveyId == survey.Id && member is not null && response.MemberId == member.Id)
+            .Select(response => (DateTime?)response.ResponseDate).Max();
+        var orders = store.Orders.Values.Where(record => member is not null && record.Model.MemberId == member.Id && record.PaidAt > answered.GetValueOrDefault()).ToList();
+        foreach (var rule in survey.TriggerRules ?? [])
+        {
+            rule.TriggerCurrentCount = rule.TriggerEvent switch
+            {
+                CustomerSurveyTriggerEvent.OrderPlaced => orders.Count,
+                CustomerSurveyTriggerEvent.OrderFinalized => orders.Count(record => Store.Status(record) == OnlineOrderStatus.Finalized),
+                _ => 0
+            };
+        }
+    }
     return new JsonAnswer(Paged(surveys, request));
 });
 

@@ -20,9 +20,12 @@ public abstract class JobApp : IAsyncLifetime
     /// <summary>Changes (JSON) laid over the API stand-in's seed for this app, none by default.</summary>
     protected virtual string? SeedChanges => null;
 
+    /// <summary>Added to the API stand-in's command line (e.g. --seed with the class's own data).</summary>
+    protected virtual string[] ApiArguments => [];
+
     public async Task InitializeAsync()
     {
-        Api = await ApiStandIn.StartAsync(SeedChanges);
+        Api = await ApiStandIn.StartAsync(SeedChanges, ApiArguments);
         Phone = await JobPhone.StartAsync(CreateMauiApp, AppAssembly, Api.AppUrl);
     }
 

@@ -1,0 +1,163 @@
+using System.Net;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using PhoneHost;
+using Tests.Jobs.Harness;
+
+namespace Tests.Jobs.Orders;
+
+/// <summary>
+/// SelmeTra against the API stand-in with the seed's data, but every store open all day, every day,
+/// in the phone's own time zone: ordering for now works whatever the clock and the machine's zone.
+/// </summary>
+public class OpenStoresSelmeTraApp : JobApp
+{
+    private string? _seed;
+
+    protected override Assembly AppAssembly => typeof(global::SelmeTra.Maui.MauiProgram).Assembly;
+
+    protected override MauiApp CreateMauiApp() => new SelmeTraOnPhone().CreateMauiApp();
+
+    protected override string[] ApiArguments => ["--seed", _seed ??= WriteSeed()];
+
+    /// <summary>Changes a store's details in the class's copy of the seed.</summary>
+    protected virtual void Adjust(JToken info)
+    {
+    }
+
+    private bool _loggedIn;
+
+    /// <summary>
+    /// The first time: signs a member up with a validated mobile number (the app logs in by mobile
+    /// number) and logs them in through the Account tab. Ends on the home page.
+    /// </summary>
+    public async Task MemberOnHomeAsync(string mobile = "211110001", string email = "pat@example.com", string password = "Passw0rd!")
+    {
+        if (_loggedIn)
+        {
+            // Popups a test left open are closed with the back button.
+            for (var i = 0; i < 4 && (await Phone.WaitUntil("the app settled", _ => true)).StartsWith("-- under the popup"); i++)
+            {
+                await Phone.Back();
+            }
+
+            await Phone.Tap("Home");
+            await Phone.WaitFor("== HomePage ==");
+            return;
+        }
+
+        var (status, body) = await Api.CallAsync(HttpMethod.Post, "auth/member/signup", new
+        {
+            Email = email,
+            MobilePhone = mobile,
+            Password = password,
+            MemberName = "Pat",
+            MemberSurname = "Orders",
+            IsTermsAndConditionsAccepted = true,
+            IsPrivacyPolicyAccepted = true,
+            IsEmailValidated = true,
+            IsMobileValidated = true
+        });
+        Assert.True(status == HttpStatusCode.Created, $"sign-up of {mobile}: {(int)status} {body}");
+        await ToHomeAsync();
+        await Phone.Tap("Account");
+        await Phone.Tap("Log in or sign up");
+        await Phone.Tap("Log in with mobile number");
+        await Phone.Type("Mobile Number", mobile);
+        await Phone.Type("Password", password);
+        // The Log In button is the second "Log In" on the screen (the first is the popup's tab).
+        var logIn = Regex.Matches(await Phone.WaitFor("Forgot password?"), @"\[(\d+)\] > Log In").Last().Groups[1].Value;
+        await Phone.Do($"tap {logIn}");
+        await Phone.WaitFor("== ProfilePage ==");
+        await Phone.WaitFor("Pat Orders");
+        _loggedIn = true;
+        await Phone.Tap("Home");
+        await Phone.WaitFor("Welcome back, Pat");
+    }
+
+    /// <summary>
+    /// Places a pick-up order of a bacon roll at the first store, paid with a new card; ends on the
+    /// home page. Answers the order's number.
+    /// </summary>
+    public async Task<string> PlaceOrderAsync()
+    {
+        await Phone.Tap("Order");
+        await Phone.Tap("Pick up");
+        await Phone.Tap("Continue");
+        await Phone.Tap("Confirm store");
+        await Phone.Tap("Start order");
+        await Phone.Tap("Hot breakfast");
+        await Phone.Tap("Bacon Roll");
+        await Phone.Tap("Add to order");
+        await Phone.WaitGone("Add to order");
+        await Phone.Tap("Bag");
+        // A tap on Checkout while the cart is still being recalculated is sometimes lost: tap again.
+        for (var attempt = 1; ; attempt++)
+        {
+            await Phone.Tap("Checkout");
+            var timeout = Phone.Timeout;
+            Phone.Timeout = TimeSpan.FromSeconds(10);
+            try
+            {
+                await Phone.WaitFor("Confirm & Pay");
+                break;
+            }
+            catch (TimeoutException) when (attempt < 3)
+            {
+            }
+            finally
+            {
+                Phone.Timeout = timeout;
+            }
+        }
+
+        await Phone.Tap("Add payment method");
+        await Phone.Tap("Add new card");
+        await Phone.Type("Card number", "4111111111111111");
+        await Phone.Type("Expiry", "12/49");
+        await Phone.Type("CVV", "123");
+        await Phone.Tap("Add card");
+        await Phone.WaitFor("Visa X-1111");
+        await Phone.Tap("Confirm & Pay");
+        await Phone.WaitFor("Your order has been successfully placed");
+        return (await Api.WaitForOutputAsync(@"\[orders\] order (\d+) paid, total 9\.00")).Groups[1].Value;
+    }
+
+    private string WriteSeed()
+    {
+        var root = new DirectoryInfo(AppContext.BaseDirectory);
+        while (root is not null && !File.Exists(Path.Combine(root.FullName, "SolbeLio.slnx")))
+        {
+            root = root.Parent;
+        }
+
+        var seed = JObject.Parse(File.ReadAllText(Path.Combine(root!.FullName, "stubs", "ApiServer", "seed.json")));
+        foreach (var location in seed["Locations"]!)
+        {
+            location["Hours"] = JArray.FromObject(new[]
+            {
+                new { Days = Enum.GetNames<DayOfWeek>(), Open = "00:00", Close = "1.00:00:00" }
+            });
+            location["Info"]!["TimeZoneId"] = TimeZoneInfo.Local.Id;
+            Adjust(location["Info"]!);
+        }
+
+        var path = Path.Combine(Path.GetTempPath(), $"solbelio-jobs-open-seed-{Guid.NewGuid():N}.json");
+        File.WriteAllText(path, seed.ToString());
+        return path;
+    }
+}
+
+/// <summary>
+/// As <see cref="OpenStoresSelmeTraApp"/>, with stores that take no time to prepare an order: an
+/// order is ready for pick-up (finalised) as soon as it is paid.
+/// </summary>
+public sealed class InstantOrdersSelmeTraApp : OpenStoresSelmeTraApp
+{
+    protected override void Adjust(JToken info)
+    {
+        info["MinimumPickupTime"] = 0;
+        info["OnlineOrderDefaultPreparationTimeInMinutes"] = 0;
+    }
+}
