@@ -21,5 +21,6 @@ public class DeleteAccountTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
 
         await phone.WaitFor("Log in or sign up");
         Assert.Null(await app.Api.LogInAsync("del@example.com", Members.Password));
+        Assert.DoesNotContain("unhandled exception", phone.Log);
     }
 }

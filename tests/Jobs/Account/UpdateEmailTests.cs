@@ -29,6 +29,7 @@ public class UpdateEmailTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         await phone.Tap("My details");
         await phone.WaitFor("em.new@example.com");
         Assert.NotNull(await app.Api.LogInAsync("em.new@example.com", Members.Password));
+        Assert.DoesNotContain("unhandled exception", phone.Log);
     }
 }
 
