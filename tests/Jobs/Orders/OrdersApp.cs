@@ -8,16 +8,12 @@ using Tests.Jobs.Harness;
 namespace Tests.Jobs.Orders;
 
 /// <summary>
-/// SelmeTra against the API stand-in with the seed's data, but every store open all day, every day,
-/// in the phone's own time zone: ordering for now works whatever the clock and the machine's zone.
+/// A brand app against the API stand-in with the seed's data, but every store open all day, every
+/// day, in the phone's own time zone: ordering for now works whatever the clock and the machine's zone.
 /// </summary>
-public class OpenStoresSelmeTraApp : JobApp
+public abstract class OpenStoresApp : JobApp
 {
     private string? _seed;
-
-    protected override Assembly AppAssembly => typeof(global::SelmeTra.Maui.MauiProgram).Assembly;
-
-    protected override MauiApp CreateMauiApp() => new SelmeTraOnPhone().CreateMauiApp();
 
     protected override string[] ApiArguments => ["--seed", _seed ??= WriteSeed()];
 
@@ -147,6 +143,13 @@ public class OpenStoresSelmeTraApp : JobApp
         File.WriteAllText(path, seed.ToString());
         return path;
     }
+}
+
+public class OpenStoresSelmeTraApp : OpenStoresApp
+{
+    protected override Assembly AppAssembly => typeof(global::SelmeTra.Maui.MauiProgram).Assembly;
+
+    protected override MauiApp CreateMauiApp() => new SelmeTraOnPhone().CreateMauiApp();
 }
 
 /// <summary>
