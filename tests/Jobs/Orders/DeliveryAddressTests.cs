@@ -5,7 +5,7 @@ namespace Tests.Jobs.Orders;
 public class DeliveryAddressTests(OpenStoresSelmeTraApp app) : IClassFixture<OpenStoresSelmeTraApp>
 {
     [Fact]
-    public async Task A_member_searches_a_delivery_address_chooses_it_and_goes_on_to_the_store()
+    public async Task A_member_searches_a_delivery_address_and_their_order_is_delivered_there()
     {
         var phone = app.Phone;
         await app.MemberOnHomeAsync();
@@ -17,9 +17,18 @@ public class DeliveryAddressTests(OpenStoresSelmeTraApp app) : IClassFixture<Ope
         await phone.Tap("Willis Street");
         Assert.Contains("Wellington 6011, Wellington", await phone.WaitFor("1 Willis Street"));
         await phone.Tap("Confirm address");
-
         var store = await phone.WaitFor("Confirm store");
         Assert.Contains("Delivery", store);
         Assert.Contains("Demo Coffee Lambton Quay", store);
+        await phone.Tap("Confirm store");
+        await phone.Tap("Start order");
+        // Two rolls and the delivery fee pass the delivery order type's minimum of 15.00.
+        var id = await app.PayForBaconRollsAsync(2);
+
+        await app.Api.WaitForOutputAsync($@"\[delivery\] order {id} booked");
+        await phone.Tap("RECEIVED YOUR ORDER");
+        var status = await phone.WaitFor($"Your order - #{id}");
+        Assert.Contains("Deliver to 1 Willis Street", status);
+        Assert.Contains("Meet at my door", status);
     }
 }

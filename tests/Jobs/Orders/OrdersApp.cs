@@ -72,10 +72,7 @@ public abstract class OpenStoresApp : JobApp
         await Phone.WaitFor("Welcome back, Pat");
     }
 
-    /// <summary>
-    /// Places a pick-up order of a bacon roll at the first store, paid with a new card; ends on the
-    /// home page. Answers the order's number.
-    /// </summary>
+    /// <summary>Places a pick-up order of a bacon roll at the first store (see <see cref="PayForBaconRollsAsync"/>).</summary>
     public async Task<string> PlaceOrderAsync()
     {
         await Phone.Tap("Order");
@@ -83,10 +80,23 @@ public abstract class OpenStoresApp : JobApp
         await Phone.Tap("Continue");
         await Phone.Tap("Confirm store");
         await Phone.Tap("Start order");
+        return await PayForBaconRollsAsync(1);
+    }
+
+    /// <summary>
+    /// In a started order: puts bacon rolls in the bag and checks out, paying with a new card; ends
+    /// on the home page. Answers the order's number.
+    /// </summary>
+    public async Task<string> PayForBaconRollsAsync(int count)
+    {
         await Phone.Tap("Hot breakfast");
-        await Phone.Tap("Bacon Roll");
-        await Phone.Tap("Add to order");
-        await Phone.WaitGone("Add to order");
+        for (var i = 0; i < count; i++)
+        {
+            await Phone.Tap("Bacon Roll");
+            await Phone.Tap("Add to order");
+            await Phone.WaitGone("Add to order");
+        }
+
         await Phone.Tap("Bag");
         // A tap on Checkout while the cart is still being recalculated is sometimes lost: tap again.
         for (var attempt = 1; ; attempt++)
@@ -117,7 +127,7 @@ public abstract class OpenStoresApp : JobApp
         await Phone.WaitFor("Visa X-1111");
         await Phone.Tap("Confirm & Pay");
         await Phone.WaitFor("Your order has been successfully placed");
-        return (await Api.WaitForOutputAsync(@"\[orders\] order (\d+) paid, total 9\.00")).Groups[1].Value;
+        return (await Api.WaitForOutputAsync(@"\[orders\] order (\d+) paid")).Groups[1].Value;
     }
 
     private string WriteSeed()
