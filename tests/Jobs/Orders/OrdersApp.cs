@@ -146,11 +146,18 @@ public abstract class OpenStoresApp : JobApp
                 new { Days = Enum.GetNames<DayOfWeek>(), Open = "00:00", Close = "1.00:00:00" }
             });
             location["Info"]!["TimeZoneId"] = TimeZoneInfo.Local.Id;
+            // Ordering does not stop before closing time (midnight) either.
+            if (location["Info"]!["AvailablePickupTimes"] is JObject pickupTimes)
+            {
+                pickupTimes["OrderingTimeEndOffsetInMinutes"] = 0;
+            }
+
             Adjust(location["Info"]!);
         }
 
         var path = Path.Combine(Path.GetTempPath(), $"solbelio-jobs-open-seed-{Guid.NewGuid():N}.json");
         File.WriteAllText(path, seed.ToString());
+        AppDomain.CurrentDomain.ProcessExit += (_, _) => File.Delete(path);
         return path;
     }
 }
