@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Tests.Jobs.Harness;
 
 namespace Tests.Jobs.Orders;
