@@ -8,16 +8,12 @@ using Tests.Jobs.Harness;
 namespace Tests.Jobs.Orders;
 
 /// <summary>
-/// SelmeTra against the API stand-in with the seed's data, but every store open all day, every day,
-/// in the phone's own time zone: ordering for now works whatever the clock and the machine's zone.
+/// A brand app against the API stand-in with the seed's data, but every store open all day, every
+/// day, in the phone's own time zone: ordering for now works whatever the clock and the machine's zone.
 /// </summary>
-public class OpenStoresSelmeTraApp : JobApp
+public abstract class OpenStoresApp : JobApp
 {
     private string? _seed;
-
-    protected override Assembly AppAssembly => typeof(global::SelmeTra.Maui.MauiProgram).Assembly;
-
-    protected override MauiApp CreateMauiApp() => new SelmeTraOnPhone().CreateMauiApp();
 
     protected override string[] ApiArguments => ["--seed", _seed ??= WriteSeed()];
 
@@ -76,10 +72,7 @@ public class OpenStoresSelmeTraApp : JobApp
         await Phone.WaitFor("Welcome back, Pat");
     }
 
-    /// <summary>
-    /// Places a pick-up order of a bacon roll at the first store, paid with a new card; ends on the
-    /// home page. Answers the order's number.
-    /// </summary>
+    /// <summary>Places a pick-up order of a bacon roll at the first store (see <see cref="PayForBaconRollsAsync"/>).</summary>
     public async Task<string> PlaceOrderAsync()
     {
         await Phone.Tap("Order");
@@ -87,10 +80,23 @@ public class OpenStoresSelmeTraApp : JobApp
         await Phone.Tap("Continue");
         await Phone.Tap("Confirm store");
         await Phone.Tap("Start order");
+        return await PayForBaconRollsAsync(1);
+    }
+
+    /// <summary>
+    /// In a started order: puts bacon rolls in the bag and checks out, paying with a new card; ends
+    /// on the home page. Answers the order's number.
+    /// </summary>
+    public async Task<string> PayForBaconRollsAsync(int count)
+    {
         await Phone.Tap("Hot breakfast");
-        await Phone.Tap("Bacon Roll");
-        await Phone.Tap("Add to order");
-        await Phone.WaitGone("Add to order");
+        for (var i = 0; i < count; i++)
+        {
+            await Phone.Tap("Bacon Roll");
+            await Phone.Tap("Add to order");
+            await Phone.WaitGone("Add to order");
+        }
+
         await Phone.Tap("Bag");
         // A tap on Checkout while the cart is still being recalculated is sometimes lost: tap again.
         for (var attempt = 1; ; attempt++)
@@ -121,7 +127,7 @@ public class OpenStoresSelmeTraApp : JobApp
         await Phone.WaitFor("Visa X-1111");
         await Phone.Tap("Confirm & Pay");
         await Phone.WaitFor("Your order has been successfully placed");
-        return (await Api.WaitForOutputAsync(@"\[orders\] order (\d+) paid, total 9\.00")).Groups[1].Value;
+        return (await Api.WaitForOutputAsync(@"\[orders\] order (\d+) paid")).Groups[1].Value;
     }
 
     private string WriteSeed()
@@ -140,13 +146,27 @@ public class OpenStoresSelmeTraApp : JobApp
                 new { Days = Enum.GetNames<DayOfWeek>(), Open = "00:00", Close = "1.00:00:00" }
             });
             location["Info"]!["TimeZoneId"] = TimeZoneInfo.Local.Id;
+            // Ordering does not stop before closing time (midnight) either.
+            if (location["Info"]!["AvailablePickupTimes"] is JObject pickupTimes)
+            {
+                pickupTimes["OrderingTimeEndOffsetInMinutes"] = 0;
+            }
+
             Adjust(location["Info"]!);
         }
 
         var path = Path.Combine(Path.GetTempPath(), $"solbelio-jobs-open-seed-{Guid.NewGuid():N}.json");
         File.WriteAllText(path, seed.ToString());
+        AppDomain.CurrentDomain.ProcessExit += (_, _) => File.Delete(path);
         return path;
     }
+}
+
+public class OpenStoresSelmeTraApp : OpenStoresApp
+{
+    protected override Assembly AppAssembly => typeof(global::SelmeTra.Maui.MauiProgram).Assembly;
+
+    protected override MauiApp CreateMauiApp() => new SelmeTraOnPhone().CreateMauiApp();
 }
 
 /// <summary>
