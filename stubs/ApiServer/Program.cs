@@ -1231,7 +1231,8 @@ OnlineMenuProductResponseModel MenuProduct(ProductSeed product, int index, bool 
     DisplayMinimumPrice = product.Sizes.Count > 1,
     MinimumPrice = includePrices ? product.Sizes.Select(size => size.Price).DefaultIfEmpty(product.Price).Min() : 0,
     Tags = [],
-    DietaryTags = []
+    DietaryTags = store.Data.DietaryTags.Where(tag => tag.ProductIds.Contains(product.ProductId))
+        .Select(tag => new ApiService.DTO.Dietary.DietaryTag { Id = tag.Id, Name = tag.Name, CustomerFriendlyIconText = tag.CustomerFriendlyIconText }).ToList()
 };
 
 OnlineMenuProductResponseModel MenuFlowItem(ApiService.DTO.MenuFlow.MenuFlowDetailsModel flow, int index, bool includePrices) => new()

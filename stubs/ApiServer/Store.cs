@@ -53,6 +53,16 @@ public sealed class Seed
     public List<CustomerSurveyModel> Surveys { get; set; } = [];
     /// <summary>Image addresses by kind ("location", "Products", ...) and id.</summary>
     public Dictionary<string, Dictionary<string, string>> Images { get; set; } = [];
+    /// <summary>Dietary tags (vegetarian, dairy free...) and the products that carry each.</summary>
+    public List<DietaryTagSeed> DietaryTags { get; set; } = [];
+}
+
+public sealed class DietaryTagSeed
+{
+    public long Id { get; set; }
+    public string Name { get; set; } = "";
+    public string CustomerFriendlyIconText { get; set; } = "";
+    public List<long> ProductIds { get; set; } = [];
 }
 
 public sealed class LocationSeed
