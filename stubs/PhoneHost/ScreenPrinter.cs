@@ -612,7 +612,7 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
             Image img => img.Source,
             ImageButton imageButton => imageButton.Source,
             Button button => button.ImageSource,
-            _ => ((IVisualTreeElement)element).GetVisualChildren().OfType<Image>().FirstOrDefault()?.Source
+            _ => ((IVisualTreeElement)element).GetVisualChildren().OfType<Image>().FirstOrDefault(img => img.IsVisible)?.Source
         };
         return image switch
         {
