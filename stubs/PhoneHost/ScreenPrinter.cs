@@ -246,12 +246,12 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
         if (element is View view and not (Button or ImageButton or InputView or SearchBar) && Taps(view).Count > 0 && TakesTouch(view))
         {
             var number = Add(new Target("tap", view));
-            Block(indent, $"[{number}] >", () => Content(view, indent + 1), view);
+            Block(indent, $"[{number}] >", () => Content(view, indent + 1), view, Disabled(view));
         }
         else if (element is View commandView and not (Button or ImageButton) && CommandOf(commandView) is not null && !HasOwnTouch(commandView) && TakesTouch(commandView))
         {
             var number = Add(new Target("command", commandView));
-            Block(indent, $"[{number}] >", () => Content(commandView, indent + 1), commandView);
+            Block(indent, $"[{number}] >", () => Content(commandView, indent + 1), commandView, Disabled(commandView));
         }
         else
         {
@@ -345,9 +345,10 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
     }
 
     /// <summary>
-    /// Writes a head line and what body writes under it; a body of one line joins the head.
+    /// Writes a head line and what body writes under it; a body of one line joins the head. The
+    /// suffix ends the line of the head (" (disabled)" for a view that takes no touch).
     /// </summary>
-    private void Block(int indent, string head, Action body, Element? element)
+    private void Block(int indent, string head, Action body, Element? element, string suffix = "")
     {
         var outer = _text;
         _text = new StringBuilder();
@@ -357,15 +358,15 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
         var lines = inner.Split('\n', StringSplitOptions.RemoveEmptyEntries);
         if (lines.Length == 0)
         {
-            Line(indent, $"{head} {(element is null ? "" : Describe(element))}".TrimEnd());
+            Line(indent, $"{head} {(element is null ? "" : Describe(element))}".TrimEnd() + suffix);
         }
         else if (lines.Length == 1)
         {
-            Line(indent, $"{head} {lines[0].Trim()}");
+            Line(indent, $"{head} {lines[0].Trim()}{suffix}");
         }
         else
         {
-            Line(indent, head);
+            Line(indent, head + suffix);
             _text.Append(inner);
         }
     }
