@@ -17,7 +17,8 @@ public class ProductCustomisationTests(SelmeTraApp app) : IClassFixture<SelmeTra
         await phone.Tap("Extras");
         await Ordering.TapBelow(phone, "Extra shot");
         await phone.WaitFor("1/3");
-        await phone.WaitFor("$6.80");
+        // The milk section, closed as the extras opened, names the milk chosen.
+        Assert.Contains("Milk\n  Change\n  Oat milk\n", await phone.WaitFor("$6.80"));
         await phone.Tap("Add to order");
         await phone.WaitGone("popup: ProductPopup");
 

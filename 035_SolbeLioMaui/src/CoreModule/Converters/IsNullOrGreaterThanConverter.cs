@@ -12,14 +12,15 @@ public class IsNullOrGreaterThanConverter : BaseConverterOneWay<object?, bool>
     public override bool DefaultConvertReturnValue { get; set; } = false;
 
     /// <summary>
-    /// Only boxed int values are compared. Long, decimal or string inputs always give false, even
-    /// when numerically larger than CompareValue.
+    /// Boxed int and double values (a count, a view's opacity) are compared. Long, decimal or string
+    /// inputs always give false, even when numerically larger than CompareValue.
     /// </summary>
     public override bool ConvertFrom(object? value, CultureInfo culture) =>
         value switch
         {
             null => true,
             int number => number > CompareValue,
+            double number => number > CompareValue,
             _ => false
         };
 }
