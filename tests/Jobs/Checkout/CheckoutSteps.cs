@@ -96,7 +96,8 @@ public static partial class CheckoutSteps
     /// <summary>From the bag to checkout, where a new card is added (saved to the account when asked).</summary>
     public static async Task CheckoutWithNewCardAsync(JobPhone phone, string number, bool save = false)
     {
-        await phone.Tap("Checkout");
+        // The bag takes the tap only once its order is recalculated: the member taps again until checkout opens.
+        await TapUntilAsync(phone, "Checkout", "Add payment method");
         await phone.Tap("Add payment method");
         await phone.Tap("Add new card");
         await phone.Type("Card number", number);
@@ -109,6 +110,29 @@ public static partial class CheckoutSteps
 
         await phone.Tap("Add card");
         await phone.WaitFor("Confirm & Pay");
+    }
+
+    /// <summary>Taps the element until the screen shows the text (three tries, 10 s apart).</summary>
+    public static async Task TapUntilAsync(JobPhone phone, string element, string text)
+    {
+        var timeout = phone.Timeout;
+        for (var attempt = 1; ; attempt++)
+        {
+            await phone.Tap(element);
+            phone.Timeout = attempt < 3 ? TimeSpan.FromSeconds(10) : timeout;
+            try
+            {
+                await phone.WaitFor(text);
+                return;
+            }
+            catch (TimeoutException) when (attempt < 3 && !phone.Screen.Contains(text))
+            {
+            }
+            finally
+            {
+                phone.Timeout = timeout;
+            }
+        }
     }
 
     /// <summary>The number of the last element labelled exactly with the text.</summary>
