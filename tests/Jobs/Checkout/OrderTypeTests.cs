@@ -13,9 +13,9 @@ public class OrderTypeTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         Assert.Contains("Demo Coffee Lambton Quay", phone.Screen);
         await CheckoutSteps.AddLongBlackAndOpenBagAsync(phone);
 
-        var bag = phone.Screen;
+        // The bag's header: the order type, the store and the chosen pick-up time ("15 DEC 26 - 10:00AM").
+        var bag = await phone.WaitFor("- 10:00");
         Assert.Contains("Pick up", bag);
         Assert.Contains("Demo Coffee Lambton Quay", bag);
-        Assert.Contains("10:00AM", bag);
     }
 }
