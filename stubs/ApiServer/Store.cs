@@ -542,7 +542,8 @@ public sealed class Store
             token = saved.Token;
         }
         if (string.IsNullOrEmpty(token) || !GatewayTokens.TryGetValue(token, out var card)) return (null, "Card token not recognised");
-        return card.Expiry < DateTime.Now ? (null, "Card expired") : (card, null);
+        // Expiry is the last day of the card's month: the card is good through that day.
+        return card.Expiry.AddDays(1) <= DateTime.Now ? (null, "Card expired") : (card, null);
     }
 
     // ---------------------------------------------------------------- orders
