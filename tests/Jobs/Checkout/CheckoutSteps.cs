@@ -77,7 +77,7 @@ public static partial class CheckoutSteps
         await phone.Type("Time", "10:00");
         await phone.Tap("Done");
         await phone.Tap("Start order");
-        await phone.WaitFor("Deliver to:");
+        await phone.WaitFor("Pick up at:");
     }
 
     /// <summary>Puts a Long Black ($4.50) in the bag and opens the bag.</summary>
@@ -105,7 +105,9 @@ public static partial class CheckoutSteps
         await phone.Type("CVV", "123");
         if (save)
         {
-            await phone.Tap("check_box_tick");
+            // The check box is the view above its text.
+            var box = Regex.Match(await phone.WaitFor("Save this card"), @"\[(\d+)\] > [^\n]*\nSave this card").Groups[1].Value;
+            await phone.Do($"tap {box}");
         }
 
         await phone.Tap("Add card");
