@@ -1,4 +1,3 @@
-using System.Net;
 using Tests.Jobs.Harness;
 
 namespace Tests.Jobs.Account;
@@ -10,20 +9,7 @@ public static class Members
 
     public static async Task SignUpAsync(ApiStandIn api, string firstName, string mobile, bool emailConfirmed = true)
     {
-        var (status, body) = await api.CallAsync(HttpMethod.Post, "auth/member/signup", new
-        {
-            Email = $"{firstName.ToLowerInvariant()}@example.com",
-            Password,
-            MemberName = firstName,
-            MemberSurname = "Tester",
-            MobilePhone = mobile,
-            MobilePhoneCountryId = 1,
-            IsMobileValidated = true,
-            IsEmailValidated = emailConfirmed,
-            IsTermsAndConditionsAccepted = true,
-            IsPrivacyPolicyAccepted = true
-        });
-        Assert.True(status == HttpStatusCode.Created, $"sign-up of {firstName}: {(int)status} {body}");
+        await api.SignUpAsync($"{firstName.ToLowerInvariant()}@example.com", mobile, Password, firstName, "Tester", emailConfirmed);
     }
 
     /// <summary>From the home page: logs in with the mobile number on the Account tab; answers the profile page.</summary>

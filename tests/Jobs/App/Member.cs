@@ -1,4 +1,3 @@
-using System.Net;
 using Tests.Jobs.Harness;
 
 namespace Tests.Jobs.App;
@@ -28,20 +27,7 @@ public static class Member
         await phone.Tap("Account");
         if ((await phone.WaitUntil("the profile", screen => screen.Contains("Log in or sign up") || screen.Contains("Dana Tester"))).Contains("Log in or sign up"))
         {
-            var (status, body) = await app.Api.CallAsync(HttpMethod.Post, "auth/member/signup", new
-            {
-                Email,
-                MobilePhone = Mobile,
-                MobilePhoneCountryId = 1,
-                IsMobileValidated = true,
-                IsEmailValidated = true,
-                Password,
-                MemberName = "Dana",
-                MemberSurname = "Tester",
-                IsTermsAndConditionsAccepted = true,
-                IsPrivacyPolicyAccepted = true
-            });
-            Assert.True(status == HttpStatusCode.Created, $"sign-up: {(int)status} {body}");
+            await app.Api.SignUpAsync(Email, Mobile, Password, "Dana", "Tester");
             await phone.Tap("Log in or sign up");
             await phone.Tap("Log in with mobile number");
             await phone.Type("Mobile Number", Mobile);

@@ -101,21 +101,26 @@ public sealed class ApiStandIn : IDisposable
     }
 
     /// <summary>
-    /// Signs a member up as the app does (terms and privacy accepted); answers the member's access
-    /// token. For jobs that need a member but are not the sign-up itself.
+    /// Signs a member up as a finished sign-up leaves them (terms and privacy accepted, mobile number
+    /// and, unless told otherwise, e-mail address verified: the app logs in only verified members);
+    /// answers the member's access token. For jobs that need a member but are not the sign-up itself.
     /// </summary>
-    public async Task<string> SignUpAsync(string email, string password, string firstName = "Sam", string lastName = "Tester")
+    public async Task<string> SignUpAsync(string email, string mobile, string password, string firstName, string lastName, bool emailConfirmed = true)
     {
         var (status, body) = await CallAsync(HttpMethod.Post, "auth/member/signup", new
         {
             Email = email,
+            MobilePhone = mobile,
+            MobilePhoneCountryId = 1,
+            IsMobileValidated = true,
+            IsEmailValidated = emailConfirmed,
             Password = password,
             MemberName = firstName,
             MemberSurname = lastName,
             IsTermsAndConditionsAccepted = true,
             IsPrivacyPolicyAccepted = true
         });
-        Assert.True(status == HttpStatusCode.Created, $"sign-up of {email}: {(int)status} {body}");
+        Assert.True(status == HttpStatusCode.Created, $"sign-up of {mobile}: {(int)status} {body}");
         return (string)body!["AccessToken"]!;
     }
 

@@ -1,4 +1,3 @@
-using System.Net;
 using System.Text.RegularExpressions;
 using Tests.Jobs.Harness;
 
@@ -59,20 +58,7 @@ public class MemberMenuTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         await phone.Tap("Account");
         if ((await phone.WaitUntil("the profile", s => s.Contains("Log in or sign up") || s.Contains("Nora Tester"))).Contains("Log in or sign up"))
         {
-            var (status, body) = await app.Api.CallAsync(HttpMethod.Post, "auth/member/signup", new
-            {
-                Email,
-                MobilePhone = Mobile,
-                MobilePhoneCountryId = 1,
-                IsMobileValidated = true,
-                IsEmailValidated = true,
-                Password,
-                MemberName = "Nora",
-                MemberSurname = "Tester",
-                IsTermsAndConditionsAccepted = true,
-                IsPrivacyPolicyAccepted = true
-            });
-            Assert.True(status == HttpStatusCode.Created, $"sign-up: {(int)status} {body}");
+            await app.Api.SignUpAsync(Email, Mobile, Password, "Nora", "Tester");
             await phone.Tap("Log in or sign up");
             await phone.Tap("Log in with mobile number");
             await phone.Type("Mobile Number", Mobile);

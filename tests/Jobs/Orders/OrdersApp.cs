@@ -1,4 +1,3 @@
-using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -43,19 +42,7 @@ public abstract class OpenStoresApp : JobApp
             return;
         }
 
-        var (status, body) = await Api.CallAsync(HttpMethod.Post, "auth/member/signup", new
-        {
-            Email = email,
-            MobilePhone = mobile,
-            Password = password,
-            MemberName = "Pat",
-            MemberSurname = "Orders",
-            IsTermsAndConditionsAccepted = true,
-            IsPrivacyPolicyAccepted = true,
-            IsEmailValidated = true,
-            IsMobileValidated = true
-        });
-        Assert.True(status == HttpStatusCode.Created, $"sign-up of {mobile}: {(int)status} {body}");
+        await Api.SignUpAsync(email, mobile, password, "Pat", "Orders");
         await ToHomeAsync();
         await Phone.Tap("Account");
         await Phone.Tap("Log in or sign up");

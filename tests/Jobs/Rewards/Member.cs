@@ -27,20 +27,7 @@ internal static class Member
             return;
         }
 
-        var (_, body) = await app.Api.CallAsync(HttpMethod.Post, "auth/member/signup", new
-        {
-            Email = "rita@example.com",
-            MobilePhone = Mobile,
-            MobilePhoneCountryId = 1,
-            IsMobileValidated = true,
-            IsEmailValidated = true,
-            Password,
-            MemberName = "Rita",
-            MemberSurname = "Rewards",
-            IsTermsAndConditionsAccepted = true,
-            IsPrivacyPolicyAccepted = true
-        });
-        AccessTokens.AddOrUpdate(app, (string)body!["AccessToken"]!);
+        AccessTokens.AddOrUpdate(app, await app.Api.SignUpAsync("rita@example.com", Mobile, Password, "Rita", "Rewards"));
 
         await phone.Tap("Account");
         await phone.Tap("Log in or sign up");
