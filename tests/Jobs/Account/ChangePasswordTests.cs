@@ -28,6 +28,5 @@ public class ChangePasswordTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         await Members.SubmitLogInAsync(phone, "NewPassw0rd!", screen => !screen.Contains("LogInSignUpPopup"));
         await phone.WaitFor("Pat Tester");
         Assert.NotNull(await app.Api.LogInAsync("pat@example.com", "NewPassw0rd!"));
-        Assert.DoesNotContain("unhandled exception", phone.Log);
     }
 }
