@@ -46,8 +46,9 @@ public abstract class NorratecPopupPageBase<TOutput> : NorratecPopupPageBase, IN
     {
         base.OnDisappearing();
 
-        // The popup is gone: the closed result is the closing one, or the default when the popup
-        // was removed without being closed.
+        // The popup is gone: a caller still waiting for its closing result (the app removed it, e.g.
+        // with CloseAllPopupsAsync) gets the default one, and the closed result is the closing one.
+        SetDefaultClosingResult();
         var closingTask = PageClosingTaskCompletionSource.Task;
         PageClosedTaskCompletionSource.TrySetResult(closingTask.IsCompletedSuccessfully ? closingTask.Result : default!);
     }

@@ -55,6 +55,18 @@ public class PopupPageTests
     }
 
     [Fact]
+    public async Task A_popup_the_app_removes_unclosed_hands_its_waiting_caller_the_default_result()
+    {
+        var popup = new Popup(new PopupViewModel());
+        popup.SendAppearing();
+
+        popup.SendDisappearing();
+
+        Assert.Null(await popup.PageClosingTaskCompletionSource.Task.WaitAsync(Timeout));
+        Assert.Null(await popup.PageClosedTaskCompletionSource.Task.WaitAsync(Timeout));
+    }
+
+    [Fact]
     public async Task Back_button_closes_with_no_result_only_where_allowed()
     {
         var closing = new Popup(new PopupViewModel());
