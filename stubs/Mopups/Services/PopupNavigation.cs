@@ -20,7 +20,11 @@ internal sealed class PopupNavigation : IPopupNavigation
 
     public IReadOnlyList<PopupPage> PopupStack => _popupStack.ToArray();
 
-    public async Task PushAsync(PopupPage page, bool animate = true)
+    /// <summary>Shown on the main thread, whichever thread asks.</summary>
+    public Task PushAsync(PopupPage page, bool animate = true)
+        => MainThread.IsMainThread ? PushPageAsync(page, animate) : MainThread.InvokeOnMainThreadAsync(() => PushPageAsync(page, animate));
+
+    private async Task PushPageAsync(PopupPage page, bool animate)
     {
         if (_popupStack.Contains(page))
         {
@@ -58,9 +62,13 @@ internal sealed class PopupNavigation : IPopupNavigation
     }
 
     /// <summary>
-    /// A page already being removed is not removed twice: the second caller waits for the first.
+    /// Removed on the main thread, whichever thread asks. A page already being removed is not
+    /// removed twice: the second caller waits for the first.
     /// </summary>
     public Task RemovePageAsync(PopupPage page, bool animate = true)
+        => MainThread.IsMainThread ? RemovePageHereAsync(page, animate) : MainThread.InvokeOnMainThreadAsync(() => RemovePageHereAsync(page, animate));
+
+    private Task RemovePageHereAsync(PopupPage page, bool animate)
     {
         if (_removals.TryGetValue(page, out var removal))
         {
