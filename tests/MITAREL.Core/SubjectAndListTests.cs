@@ -99,4 +99,34 @@ public class SubjectAndListTests
         Assert.Equal(1, nameChanges);
         Assert.Equal(2, allChanges);
     }
+
+    [Fact]
+    public async Task A_new_value_cancels_the_running_job_and_its_own_job_starts_once_that_one_has_ended()
+    {
+        var values = new System.Reactive.Subjects.Subject<int>();
+        var firstMayEnd = new TaskCompletionSource();
+        var secondStarted = new TaskCompletionSource();
+        var log = new List<string>();
+        using var jobs = values.SubscribeTask(async (value, token) =>
+        {
+            lock (log) log.Add($"start {value}");
+            if (value == 1)
+            {
+                await firstMayEnd.Task;
+                lock (log) log.Add($"end 1, cancelled: {token.IsCancellationRequested}");
+            }
+            else
+            {
+                secondStarted.SetResult();
+            }
+        });
+
+        values.OnNext(1);
+        values.OnNext(2);
+        lock (log) Assert.Equal(["start 1"], log);
+
+        firstMayEnd.SetResult();
+        await secondStarted.Task.WaitAsync(TimeSpan.FromSeconds(5));
+        lock (log) Assert.Equal(["start 1", "end 1, cancelled: True", "start 2"], log);
+    }
 }

@@ -78,9 +78,9 @@ namespace NORRATEC.Services.BackgroundWorkers
 				if (latestPlayStoreVersion <= currentVersion)
 					return;
 
-				// Only an exception, or a newer loyalty app that takes the check over (it cancels this
-				// one), ends this loop. OnForceUpdateAsync runs again each time it completes.
-				while (!cancellationToken.IsCancellationRequested)
+				// Only an exception ends this loop. OnForceUpdateAsync runs again each time it
+				// completes.
+				while (true)
 					await OnForceUpdateAsync();
 			}
 			catch (Exception e)

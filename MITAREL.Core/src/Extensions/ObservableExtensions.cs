@@ -12,7 +12,7 @@ public static class ObservableExtensions
 {
     /// <summary>
     /// Runs the job for every value; a new value cancels the job still running for the previous
-    /// one. A failing job is traced and does not end the subscription.
+    /// one and runs once it has ended. A failing job is traced and does not end the subscription.
     /// </summary>
     public static IDisposable SubscribeTask<T>(this IObservable<T> source, Func<T, CancellationToken, Task> onNext,
         CancellationToken cancellationToken = default)
@@ -25,27 +25,43 @@ public static class ObservableExtensions
 
     /// <summary>
     /// Maps every value through the job and gives the job's results; a new value cancels the job
-    /// still running for the previous one, so only the latest value's result comes out.
+    /// still running for the previous one and starts once that job has ended, so the jobs never run
+    /// side by side and only the latest value's result comes out.
     /// </summary>
     public static IObservable<TResult> SelectTask<T, TResult>(this IObservable<T> source,
         Func<T, CancellationToken, Task<TResult>> selector, CancellationToken cancellationToken = default)
-        => source
-            .TakeWhile(_ => !cancellationToken.IsCancellationRequested)
-            .Select(value => Observable.FromAsync(async token =>
-                {
-                    using var linked = CancellationTokenSource.CreateLinkedTokenSource(token, cancellationToken);
-                    return await selector(value, linked.Token);
-                })
-                .Catch<TResult, Exception>(exception =>
-                {
-                    if (exception is not OperationCanceledException)
+        => Observable.Defer(() =>
+        {
+            var previousJob = Task.CompletedTask;
+            return source
+                .TakeWhile(_ => !cancellationToken.IsCancellationRequested)
+                .Select(value => Observable.FromAsync(async token =>
                     {
-                        Trace.TraceError(exception.ToString());
-                    }
+                        var job = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+                        var previous = Interlocked.Exchange(ref previousJob, job.Task);
+                        try
+                        {
+                            await previous;
+                            using var linked = CancellationTokenSource.CreateLinkedTokenSource(token, cancellationToken);
+                            linked.Token.ThrowIfCancellationRequested();
+                            return await selector(value, linked.Token);
+                        }
+                        finally
+                        {
+                            job.SetResult();
+                        }
+                    })
+                    .Catch<TResult, Exception>(exception =>
+                    {
+                        if (exception is not OperationCanceledException)
+                        {
+                            Trace.TraceError(exception.ToString());
+                        }
 
-                    return Observable.Empty<TResult>();
-                }))
-            .Switch();
+                        return Observable.Empty<TResult>();
+                    }))
+                .Switch();
+        });
 
     /// <summary>
     /// Hands every value to the job without holding up the producer; the jobs run one after
