@@ -26,7 +26,9 @@ public static class Program
 
         var dispatcher = new PhoneDispatcher();
         var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".phonehost", name.ToLowerInvariant());
-        DeviceServices.Install(dispatcher, folder, programType.Assembly);
+        // A brand's program here derives from the brand's MauiProgram: the app is the brand's assembly.
+        var appAssembly = programType.Assembly == typeof(Program).Assembly ? programType.BaseType!.Assembly : programType.Assembly;
+        DeviceServices.Install(dispatcher, folder, appAssembly);
         Console.WriteLine($"[phone] {name}: app data in {folder}");
 
         var phone = Phone.Create(dispatcher);
