@@ -299,7 +299,7 @@ public sealed partial class JobPhone : IDisposable
         _disposed = true;
         if (_dispatcher is not null)
         {
-            // Dialogs and popups are process-wide on the phone stand-in: none is left for the next app.
+            // Dialogs are process-wide on the phone stand-in: none is left for the next app.
             _dispatcher.Run(() =>
             {
                 foreach (var dialog in PhoneDialogs.Open.ToList())
@@ -309,14 +309,12 @@ public sealed partial class JobPhone : IDisposable
 
                 return 0;
             }, host: false);
-            for (var i = 0; i < 10 && _dispatcher.Run(() => _printer.Popups.Stack.Count, host: true) > 0; i++)
-            {
-                _dispatcher.Run(() => _printer.Popups.PopAsync(), host: false);
-                _dispatcher.WaitIdle(QuietMs, 5000);
-            }
-
             _dispatcher.Stop();
             _mainThread.Join(TimeSpan.FromSeconds(10));
+            // As when the app's process ends, its popups are gone and nothing of the app runs on their going
+            // (Mopups' popup stack is process-wide, and the apps of a test run share the process).
+            var popups = Mopups.Services.MopupService.Instance;
+            (popups.GetType().GetField("_popupStack", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(popups) as System.Collections.IList)?.Clear();
         }
 
         Console.SetOut(_console);
