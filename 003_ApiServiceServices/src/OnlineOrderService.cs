@@ -71,7 +71,7 @@ namespace ApiService.Services
         {
             return new PatchRequestInfo<bool>(BaseUrl
                 .AppendPathSegments(OnlineOrders, id, "cancel")
-                .SetQueryParam("sendNotification", sendNotification.ToString(), isEncoded: false), null);
+                .SetQueryParam("sendNotification", sendNotification.ToString(), isEncoded: false));
         }
 
         /// <summary>

@@ -56,6 +56,7 @@ public class SessionTests
             => (201, $$"""{"AccessToken":"{{validToken}}","RefreshToken":"{{NewRefresh}}"}"""),
         CurrentUser when request.Header("Authorization") == $"Bearer {validToken}" => (200, """{"UserId":7,"AuthNiceName":"Ann","CardNumber":"42"}"""),
         CurrentUser when request.Header("Authorization") == "Bearer expired" => (440, "{}"),
+        "/api/v3/onlineOrders/1010/cancel?sendNotification=True" when request.Method == "PATCH" => (200, "true"),
         _ => (401, "{}")
     };
 
@@ -144,5 +145,18 @@ public class SessionTests
         Assert.Equal(HttpResponseStatusCode.Unauthorized, user.ResponseCode);
         Assert.Equal(4, stack.Server.Count(CurrentUser));
         Assert.Equal(3, stack.Logger.Errors.OfType<ArgumentOutOfRangeException>().Count());
+    }
+
+    [Fact]
+    public async Task An_unpaid_order_is_cancelled_with_a_PATCH_without_body()
+    {
+        var (stack, _, _) = Services();
+        using var _ = stack;
+
+        var cancelled = await new OnlineOrderService(stack.RequestHandler, new AppAuth(stack.Server.ApiUrl, ApiKey)).CancelOnlineOrderAsync(1010);
+
+        Assert.True(cancelled.IsSuccess);
+        Assert.True(cancelled.Response);
+        Assert.Equal("", Assert.Single(stack.Server.Requests).Body);
     }
 }
