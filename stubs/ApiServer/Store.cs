@@ -575,8 +575,10 @@ public sealed class Store
     /// <summary>
     /// Prices an order from the data: each item from its PLU's price plus the recipe prices of the
     /// ingredients added or swapped in, each meal from its menu flow price plus the page prices of the
-    /// products chosen, then rewards and promo codes, order type surcharges, discount dollars, tax, tip and
-    /// what is already paid. Fills the totals in and returns the same order.
+    /// products chosen and their ingredients (as the app prices them: a product customised in a meal whose
+    /// flow has a price override is at 0 before its ingredients), then rewards and promo codes, order type
+    /// surcharges, discount dollars, tax, tip and what is already paid. Fills the totals in and returns the
+    /// same order.
     /// </summary>
     public OnlineOrderBusinessModel Price(OnlineOrderBusinessModel order, MemberRecord? member, bool calculatePoints, bool calculateAccrual, OrderRecord? existing = null)
     {
@@ -646,7 +648,7 @@ public sealed class Store
                 var quantity = Math.Max(1, flowItem.Quantity);
                 flowItem.MenuFlowPageId = page.PageIdentifier;
                 flowItem.DisplayName = string.IsNullOrEmpty(flowItem.DisplayName) ? option.ProductName : flowItem.DisplayName;
-                flowItem.UnitPrice = (option.OverridenPrice ?? 0) + Extras(product, flowItem.IngredientsChanges);
+                flowItem.UnitPrice = (flow.OverridePrice > 0 && flowItem.IngredientsChanges is not null ? 0 : option.OverridenPrice ?? 0) + Extras(product, flowItem.IngredientsChanges);
                 flowItem.Quantity = quantity;
                 flowItem.Value = flowItem.SaleValueInitial = flowItem.SaleValueFinal = flowItem.GrossValue = flowItem.UnitPrice * quantity;
                 unit += flowItem.Value.Value;

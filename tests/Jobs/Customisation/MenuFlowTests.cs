@@ -30,5 +30,7 @@ public class MenuFlowTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
 
         var bag = await Ordering.ToBagAsync(phone);
         Assert.Contains("Breakfast Combo\n  $15.30\n  Flat White Large, Bacon Roll", bag);
+        // The total is the sum of the lines, the meal's alone.
+        Assert.Contains("Total\n$15.30", bag);
     }
 }
