@@ -611,7 +611,9 @@ public sealed class Store
             var unit = basePrice + Extras(product, item.IngredientsChanges);
             item.ProductId = productId;
             item.DisplayName = string.IsNullOrEmpty(item.DisplayName) ? name : item.DisplayName;
-            item.InitialUnitPrice = item.UnitPrice = unit;
+            item.UnitPrice = unit;
+            // The price before the swaps: the app shows it plus each swapped ingredient's price.
+            item.InitialUnitPrice = unit - (item.IngredientsChanges?.IngredientsSwapped ?? []).Sum(swap => swap.ExtraPrice ?? 0);
             item.Quantity = item.InitialQuantity = quantity;
             item.Value = item.SaleValueInitial = unit * quantity;
 

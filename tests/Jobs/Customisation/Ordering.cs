@@ -74,6 +74,14 @@ internal static partial class Ordering
         return await phone.WaitUntil("the bag's totals", screen => screen.Contains("popup: OrderSummaryPopup") && Regex.IsMatch(screen, @"Total\n\$\d"));
     }
 
+    /// <summary>From the bag to checkout as a guest; waits for the order's lines and totals there.</summary>
+    public static async Task<string> ToCheckoutAsGuestAsync(JobPhone phone)
+    {
+        await Checkout.CheckoutSteps.TapUntilAsync(phone, "Checkout", "Continue as guest");
+        await phone.Tap("Continue as guest");
+        return await phone.WaitUntil("the checkout's totals", screen => screen.Contains("Confirm & Pay") && Regex.IsMatch(screen, @"Subtotal \+ Tax\n\$\d"));
+    }
+
     /// <summary>Closes the popup with its cross, which takes a tap only once the popup's opening animation has ended.</summary>
     public static async Task CloseAsync(JobPhone phone, string popup)
     {

@@ -25,5 +25,8 @@ public class ProductCustomisationTests(SelmeTraApp app) : IClassFixture<SelmeTra
         var bag = await Ordering.ToBagAsync(phone);
         Assert.Contains("Flat White\n  $6.80\n  Regular, Extra shot", bag);
         Assert.Contains("Total\n$6.80", bag);
+
+        // At checkout the line is at its price too, the oat milk counted once.
+        Assert.Contains("Flat White\n$6.80\n", await Ordering.ToCheckoutAsGuestAsync(phone));
     }
 }
