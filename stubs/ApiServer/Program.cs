@@ -722,6 +722,8 @@ api.MapPost("onlineOrders/QuoteDelivery", async (HttpRequest request) =>
     var order = quote.Order ?? throw new ApiError(400, "Order is required");
     var distance = DeliveryDistance(order);
     store.Price(order, member, false, false);
+    // The delivery surcharges are the quoted provider's.
+    order.Surcharges = order.Surcharges.Select(surcharge => surcharge with { DeliveryProvider = quote.DeliveryProvider }).ToList();
     order.DeliveryDetails.EstimatedDeliveryTimeInMinutes = (int)Math.Ceiling(10 + 3 * distance);
     order.DeliveryDetails.ExternalQuoteId = $"Q{store.NextId()}";
     return new JsonAnswer(order);

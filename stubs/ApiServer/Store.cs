@@ -682,6 +682,8 @@ public sealed class Store
             IsVisibleForCustomer = surcharge.IsVisibleForCustomer,
             ProductId = surcharge.ProductId,
             PLU = surcharge.Plu,
+            // The delivery provider a quote gave the surcharge stays on it.
+            DeliveryProvider = order.Surcharges?.FirstOrDefault(given => given.OrderSurchargeDefinitionId == surcharge.Id).DeliveryProvider,
             Value = surcharge.Value,
             AmountApplied = surcharge.Value
         }).ToList();
