@@ -1095,7 +1095,8 @@ api.MapPost("customerSurveys/surveyResponse", async (HttpRequest request) =>
     foreach (var question in survey.Questions ?? [])
     {
         var given = answers.Where(answer => answer.CustomerSurveyQuestionId == question.Id).ToList();
-        if (question.IsRequired && given.Count == 0) throw new ApiError(400, $"\"{question.CustomerFriendlyQuestion}\" needs an answer");
+        // An empty answer set is the member closing the survey: kept as their dismissal, so it is not asked again.
+        if (question.IsRequired && given.Count == 0 && answers.Count > 0) throw new ApiError(400, $"\"{question.CustomerFriendlyQuestion}\" needs an answer");
         if (question.RatingMinValue is { } min && question.RatingMaxValue is { } max
             && given.Any(answer => !int.TryParse(answer.SelectedQuestionAnswerValue, out var rating) || rating < min || rating > max))
             throw new ApiError(400, $"\"{question.CustomerFriendlyQuestion}\" takes a rating from {min} to {max}");
