@@ -32,5 +32,8 @@ public class MenuFlowTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         Assert.Contains("Breakfast Combo\n  $15.30\n  Flat White Large, Bacon Roll", bag);
         // The total is the sum of the lines, the meal's alone.
         Assert.Contains("Total\n$15.30", bag);
+
+        var checkout = await Ordering.ToCheckoutAsGuestAsync(phone);
+        Assert.Contains("Breakfast Combo\n$15.30\nFlat White Large, Bacon Roll\n", checkout);
     }
 }

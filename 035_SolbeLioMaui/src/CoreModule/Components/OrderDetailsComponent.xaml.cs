@@ -62,8 +62,9 @@ public partial class OrderDetailsComponent : ContentView
     {
         InitializeComponent();
 
-        // The rows of the three lists come from the template builders beside this file.
+        // The rows of the four lists come from the template builders beside this file.
         BindableLayout.SetItemTemplate(ProductsStackLayout, CreateOrderItemTemplate());
+        BindableLayout.SetItemTemplate(MenuFlowActivationsStackLayout, CreateMenuFlowActivationTemplate());
         BindableLayout.SetItemTemplate(SurchargesStackLayout, new DataTemplate(LoadDataTemplate));
         BindableLayout.SetItemTemplate(DiscountSection, new DataTemplate(new ra().LoadDataTemplate));
     }
@@ -139,6 +140,8 @@ public partial class OrderDetailsComponent : ContentView
         PointsLabel.Text = string.Empty;
         PointsRedeemedContainer.IsVisible = false;
         ClearProducts();
+        BindableLayout.SetItemsSource(MenuFlowActivationsStackLayout, Enumerable.Empty<OnlineOrderMenuFlowActivation>());
+        MenuFlowActivationsStackLayout.IsVisible = false;
         ClearDiscount();
         ClearPaidWith();
     }
@@ -180,6 +183,11 @@ public partial class OrderDetailsComponent : ContentView
 
     private void SetProducts(OnlineOrderBusinessModel onlineOrder)
     {
+        // Meals are listed by their activations, under the items.
+        var menuFlowActivations = (onlineOrder.MenuFlowActivations ?? []).ToList();
+        MenuFlowActivationsStackLayout.IsVisible = menuFlowActivations.Count > 0;
+        BindableLayout.SetItemsSource(MenuFlowActivationsStackLayout, menuFlowActivations);
+
         // Menu-flow items and items hidden from the user are left out. If nothing remains, the
         // products list is cleared and hidden.
         var items = onlineOrder.GetItemsWithoutMenuFlowItems().Where(itemModel => !itemModel.IsHiddenFromUser);
