@@ -22,8 +22,10 @@ public class DeliveryAddressTests(OpenStoresSelmeTraApp app) : IClassFixture<Ope
         Assert.Contains("Demo Coffee Lambton Quay", store);
         await phone.Tap("Confirm store");
         await phone.Tap("Start order");
-        // Two rolls and the delivery fee pass the delivery order type's minimum of 15.00.
-        var id = await app.PayForBaconRollsAsync(2);
+        // Two rolls and the delivery fee pass the delivery order type's minimum of 15.00; the checkout
+        // shows the address and the drop-off choice.
+        var id = await app.PayForBaconRollsAsync(2, async () =>
+            Assert.Matches(@"1 Willis Street\n *Meet at my door", await phone.WaitFor("1 Willis Street")));
 
         await app.Api.WaitForOutputAsync($@"\[delivery\] order {id} booked");
         await phone.Tap("RECEIVED YOUR ORDER");

@@ -71,10 +71,10 @@ public abstract class OpenStoresApp : JobApp
     }
 
     /// <summary>
-    /// In a started order: puts bacon rolls in the bag and checks out, paying with a new card; ends
-    /// on the home page. Answers the order's number.
+    /// In a started order: puts bacon rolls in the bag and checks out (then runs atCheckout, if given),
+    /// paying with a new card; ends on the home page. Answers the order's number.
     /// </summary>
-    public async Task<string> PayForBaconRollsAsync(int count)
+    public async Task<string> PayForBaconRollsAsync(int count, Func<Task>? atCheckout = null)
     {
         await Phone.Tap("Hot breakfast");
         for (var i = 0; i < count; i++)
@@ -103,6 +103,11 @@ public abstract class OpenStoresApp : JobApp
             {
                 Phone.Timeout = timeout;
             }
+        }
+
+        if (atCheckout is not null)
+        {
+            await atCheckout();
         }
 
         await Phone.Tap("Add payment method");
