@@ -45,7 +45,13 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
         Assert.Contains("Pick up at Demo Coffee Lambton Quay", home);
         Assert.Contains("$9.00", home);
         await phone.Tap("View order");
-        Assert.Contains("Demo Coffee Lambton Quay", await phone.WaitFor($"#{id}"));
+        var order = await phone.WaitFor($"PICK UP ORDER #{id}");
+        Assert.Contains("Demo Coffee Lambton Quay", order);
+        Assert.Contains("Bacon Roll", order);
+        Assert.Contains("Total\n$9.00", order);
+        // The order number opens the store's address and distance.
+        await phone.Tap($"PICK UP ORDER #{id}");
+        Assert.Contains("km away", await phone.WaitFor("100 Lambton Quay"));
         await phone.Back();
         await phone.WaitGone($"#{id}");
     }
@@ -65,5 +71,10 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
         Assert.Contains("1 item", orders);
         Assert.Contains("$9.00", orders);
         Assert.Contains("(Order it again)", orders);
+
+        await phone.Tap($"#{id}");
+        var order = await phone.WaitFor($"PICK UP ORDER #{id}");
+        Assert.Contains("Bacon Roll", order);
+        Assert.Contains("Total\n$9.00", order);
     }
 }

@@ -56,9 +56,6 @@ public partial class PastOrderComponent
         0
     );
 
-    /// <summary>
-    /// Nothing in the layout binds to this value.
-    /// </summary>
     public static readonly BindableProperty BalanceModelProperty = CreateBindableProperty<PastOrderComponent,
         SolbeLioMemberBalanceModel>(
         view => view.BalanceModel,
