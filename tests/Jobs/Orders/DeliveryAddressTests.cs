@@ -23,9 +23,12 @@ public class DeliveryAddressTests(OpenStoresSelmeTraApp app) : IClassFixture<Ope
         await phone.Tap("Confirm store");
         await phone.Tap("Start order");
         // Two rolls and the delivery fee pass the delivery order type's minimum of 15.00; the checkout
-        // shows the address and the drop-off choice.
+        // shows the address, the drop-off choice and the delivery fee as the delivery total.
         var id = await app.PayForBaconRollsAsync(2, async () =>
-            Assert.Matches(@"1 Willis Street\n *Meet at my door", await phone.WaitFor("1 Willis Street")));
+        {
+            Assert.Matches(@"1 Willis Street\n *Meet at my door", await phone.WaitFor("1 Willis Street"));
+            await phone.WaitFor("Delivery Total $05.00");
+        });
 
         await app.Api.WaitForOutputAsync($@"\[delivery\] order {id} booked");
         await phone.Tap("RECEIVED YOUR ORDER");

@@ -25,6 +25,8 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
                 await app.Phone.WaitFor("Rate your order");
                 await app.Phone.Back();
                 await app.Phone.WaitGone("Rate your order");
+                // Closing the survey unanswered is the member's dismissal, which the API accepts.
+                await app.Api.WaitForOutputAsync(@"POST /api/v3/customerSurveys/surveyResponse -> 200");
             }
 
             return _orderId;
