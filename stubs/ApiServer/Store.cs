@@ -845,6 +845,9 @@ public sealed class Store
         Transactions[payment.TransactionId] = payment;
         record.Payments.Add(payment);
         record.Model.TotalPaid = record.Paid;
+        // The order's tenders: each approved payment, with its card's type when by card.
+        record.Model.Medias = record.Payments.Where(paid => paid.Approved).Select(paid => new OnlineOrderMediaModel
+            { OrderId = record.Model.Id, Value = paid.Amount, PaymentTransactionId = paid.TransactionId, CreditCardType = paid.CardType, CustomerFriendlyName = paid.Kind }).ToList();
         record.Model.TotalLeftToPay = Math.Max(0, record.Model.TotalSaleValueFinal.GetValueOrDefault() + (record.Model.Tip?.Amount ?? 0) - record.Paid);
         if (record.Model.TotalLeftToPay == 0) Settle(record);
     }

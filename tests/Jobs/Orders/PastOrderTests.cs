@@ -51,6 +51,7 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
         Assert.Contains("Demo Coffee Lambton Quay", order);
         Assert.Contains("Bacon Roll", order);
         Assert.Contains("Total\n$9.00", order);
+        Assert.Contains("Paid with:\nVisa", order);
         // The order number opens the store's address and distance.
         await phone.Tap($"PICK UP ORDER #{id}");
         Assert.Contains("km away", await phone.WaitFor("100 Lambton Quay"));
