@@ -736,6 +736,8 @@ api.MapPost("onlineOrders", async (HttpRequest request) =>
     if (member is null && order.PartialMember is null) throw new ApiError(400, "A guest order needs the guest's details");
     if (order.IsDelivery) DeliveryDistance(order);
     order.Id = store.NextId();
+    // Each item gets its own id, as the backend's; a meal part the app did not link keeps 0.
+    foreach (var item in order.Items ?? []) item.Id = store.NextId();
     order.AccessToken = Guid.NewGuid();
     order.MemberId = member?.Id;
     order.AddedDate = DateTime.Now;

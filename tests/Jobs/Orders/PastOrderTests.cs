@@ -9,7 +9,8 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
     private static string? _orderId;
 
     /// <summary>
-    /// Places the class's one order (the first test to need it does); once the home page is refreshed
+    /// Places the class's one order, a breakfast combo (flat white, bacon roll) and a bacon roll, $21.50
+    /// (the first test to need it does); once the home page is refreshed
     /// it is the latest order and the feedback survey opens, which the member closes. Answers its number.
     /// </summary>
     private async Task<string> FinishedOrderAsync()
@@ -20,7 +21,7 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
             await app.MemberOnHomeAsync();
             if (_orderId is null)
             {
-                _orderId = await app.PlaceOrderAsync();
+                _orderId = await PlaceMealAndRollAsync();
                 await app.Phone.Tap("pull to refresh");
                 await app.Phone.WaitFor("Rate your order");
                 await app.Phone.Back();
@@ -37,6 +38,31 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
         }
     }
 
+    private async Task<string> PlaceMealAndRollAsync()
+    {
+        var phone = app.Phone;
+        await phone.Tap("Order");
+        await phone.Tap("Pick up");
+        await phone.Tap("Continue");
+        await phone.Tap("Confirm store");
+        await phone.Tap("Start order");
+        await phone.Tap("Hot breakfast");
+        await phone.Tap("Breakfast Combo");
+        await phone.WaitFor("Choose your coffee");
+        // The first choice of each step (Flat White, then Bacon Roll), as it comes.
+        await phone.Tap("CircleIconButton");
+        await phone.WaitFor("popup: MenuFlowProductCustomisationPopup");
+        await phone.Tap("Add to order");
+        await phone.WaitFor("STEP 2");
+        await phone.Tap("CircleIconButton");
+        await phone.WaitFor("popup: MenuFlowProductCustomisationPopup");
+        await phone.Tap("Add to order");
+        await phone.WaitFor("01");
+        await phone.Tap("Add to order");
+        await phone.WaitGone("popup: MenuFlowPopup");
+        return await app.PayForBaconRollsAsync(1);
+    }
+
     [Fact]
     public async Task A_member_sees_their_latest_order_on_the_home_page_and_opens_it()
     {
@@ -45,12 +71,13 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
 
         var home = await phone.WaitFor("LAST ORDER");
         Assert.Contains("Pick up at Demo Coffee Lambton Quay", home);
-        Assert.Contains("$9.00", home);
+        Assert.Contains("$21.50", home);
         await phone.Tap("View order");
         var order = await phone.WaitFor($"PICK UP ORDER #{id}");
         Assert.Contains("Demo Coffee Lambton Quay", order);
-        Assert.Contains("Bacon Roll", order);
-        Assert.Contains("Total\n$9.00", order);
+        Assert.Contains("Breakfast Combo\n$12.50\nFlat White, Bacon Roll", order);
+        Assert.Contains("Bacon Roll\n$9.00", order);
+        Assert.Contains("Total\n$21.50", order);
         Assert.Contains("Paid with:\nVisa", order);
         // The order number opens the store's address and distance.
         await phone.Tap($"PICK UP ORDER #{id}");
@@ -71,13 +98,33 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
         var orders = await phone.WaitFor("PAST ORDER");
         Assert.Contains($"#{id}", orders);
         Assert.Contains("Pick up at Demo Coffee Lambton Quay", orders);
-        Assert.Contains("1 item", orders);
-        Assert.Contains("$9.00", orders);
+        Assert.Contains("2 items", orders);
+        Assert.Contains("$21.50", orders);
         Assert.Contains("(Order it again)", orders);
 
         await phone.Tap($"#{id}");
         var order = await phone.WaitFor($"PICK UP ORDER #{id}");
         Assert.Contains("Bacon Roll", order);
-        Assert.Contains("Total\n$9.00", order);
+        Assert.Contains("Total\n$21.50", order);
+    }
+
+    [Fact]
+    public async Task A_member_orders_a_past_order_with_a_meal_again()
+    {
+        await FinishedOrderAsync();
+        var phone = app.Phone;
+        await phone.Tap("Account");
+        await phone.Tap("cog_icon");
+        await phone.Tap("Past orders");
+        await phone.Tap("Order it again");
+        await phone.Tap("Confirm store");
+        await phone.Tap("Start order");
+        await phone.WaitGone("Start order");
+
+        // The meal and the plain item both come back.
+        var bag = await Customisation.Ordering.ToBagAsync(phone);
+        Assert.Contains("Breakfast Combo\n  $12.50\n  Flat White, Bacon Roll", bag);
+        Assert.Contains("Bacon Roll\n  $9.00", bag);
+        Assert.Contains("Total\n$21.50", bag);
     }
 }
