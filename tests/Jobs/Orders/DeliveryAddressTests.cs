@@ -35,5 +35,9 @@ public class DeliveryAddressTests(OpenStoresSelmeTraApp app) : IClassFixture<Ope
         var status = await phone.WaitFor($"Your order - #{id}");
         Assert.Contains("Deliver to 1 Willis Street", status);
         Assert.Contains("Meet at my door", status);
+
+        // The next order, a pick-up, shows no delivery total at checkout.
+        await app.MemberOnHomeAsync();
+        await app.PlaceOrderAsync(async () => Assert.DoesNotContain("Delivery Total", await phone.WaitFor("Pick up in")));
     }
 }

@@ -60,14 +60,14 @@ public abstract class OpenStoresApp : JobApp
     }
 
     /// <summary>Places a pick-up order of a bacon roll at the first store (see <see cref="PayForBaconRollsAsync"/>).</summary>
-    public async Task<string> PlaceOrderAsync()
+    public async Task<string> PlaceOrderAsync(Func<Task>? atCheckout = null)
     {
         await Phone.Tap("Order");
         await Phone.Tap("Pick up");
         await Phone.Tap("Continue");
         await Phone.Tap("Confirm store");
         await Phone.Tap("Start order");
-        return await PayForBaconRollsAsync(1);
+        return await PayForBaconRollsAsync(1, atCheckout);
     }
 
     /// <summary>

@@ -147,11 +147,10 @@ public partial class CheckoutOrderConfigTile : IDisposable
 	{
 		RefreshOrderTypeText(currentOrder);
 
-		if (currentOrder.OrderType.Category is OrderTypeCategory.Delivery)
-		{
-			DeliveryPriceLabel.Text = string.Format(TextResources.CheckoutPopupDeliveryTotalFormatText,
-				ViewModel.DeliveryTotal);
-		}
+		// The popup is reused, so an order that is not a delivery clears the last delivery's total.
+		DeliveryPriceLabel.Text = currentOrder.OrderType.Category is OrderTypeCategory.Delivery
+			? string.Format(TextResources.CheckoutPopupDeliveryTotalFormatText, ViewModel.DeliveryTotal)
+			: string.Empty;
 
 		// Delivery uses the recalculated estimate; seat orders use the chosen date or an ASAP
 		// minute count; otherwise a chosen date, table serving time, estimate-based text, or
