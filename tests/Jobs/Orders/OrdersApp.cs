@@ -62,12 +62,18 @@ public abstract class OpenStoresApp : JobApp
     /// <summary>Places a pick-up order of a bacon roll at the first store (see <see cref="PayForBaconRollsAsync"/>).</summary>
     public async Task<string> PlaceOrderAsync(Func<Task>? atCheckout = null)
     {
+        await StartPickUpOrderAsync();
+        return await PayForBaconRollsAsync(1, atCheckout);
+    }
+
+    /// <summary>From the home page: starts an order for pick-up now at the first store.</summary>
+    public async Task StartPickUpOrderAsync()
+    {
         await Phone.Tap("Order");
         await Phone.Tap("Pick up");
         await Phone.Tap("Continue");
         await Phone.Tap("Confirm store");
         await Phone.Tap("Start order");
-        return await PayForBaconRollsAsync(1, atCheckout);
     }
 
     /// <summary>

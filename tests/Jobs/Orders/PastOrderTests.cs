@@ -41,11 +41,7 @@ public class PastOrderTests(InstantOrdersSelmeTraApp app) : IClassFixture<Instan
     private async Task<string> PlaceMealAndRollAsync()
     {
         var phone = app.Phone;
-        await phone.Tap("Order");
-        await phone.Tap("Pick up");
-        await phone.Tap("Continue");
-        await phone.Tap("Confirm store");
-        await phone.Tap("Start order");
+        await app.StartPickUpOrderAsync();
         await phone.Tap("Hot breakfast");
         await phone.Tap("Breakfast Combo");
         await phone.WaitFor("Choose your coffee");
