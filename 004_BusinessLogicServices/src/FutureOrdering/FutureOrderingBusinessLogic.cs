@@ -83,10 +83,10 @@ public sealed class FutureOrderingBusinessLogic : IFutureOrderingBusinessLogic
   {
     var closeTime = timeInfo.ClosingTime.Add(TimeSpan.FromMinutes(-pickupTimeSchema.OrderingTimeEndOffsetInMinutes));
 
-    // Steps back to a whole interval only when the minutes don't divide by the end offset.
+    // Steps back to a whole interval only when the minutes don't divide by the interval.
     // Example: close 22:00, offset 15 gives 21:45, which stays; offset 20 gives 21:40, and with
     // interval 15 that becomes 21:30.
-    return closeTime.Minutes % pickupTimeSchema.OrderingTimeEndOffsetInMinutes != 0 ? closeTime.Add(-TimeSpan.FromMinutes(closeTime.Minutes % _futureOrderingConfiguration.Interval)) : closeTime;
+    return closeTime.Minutes % _futureOrderingConfiguration.Interval != 0 ? closeTime.Add(-TimeSpan.FromMinutes(closeTime.Minutes % _futureOrderingConfiguration.Interval)) : closeTime;
   }
 
   private static TimeSpan GetStartTime(LocationOrderingTimeInfoModel timeInfo, DateTime currentDateTime, AvailablePickupTimeSchemaModel pickupTimeSchema)
