@@ -6,6 +6,7 @@ using LocalStorageService.DTO.Location;
 using NORRATEC.Extensions;
 using NORRATEC.Interfaces.Models;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;
@@ -24,6 +25,7 @@ namespace BusinessLogic.Services
         private readonly IImageService _imageService;
         private readonly IMitarelLogger _logger;
         private readonly ICacheService _cacheService;
+        private readonly ConcurrentDictionary<Type, (int LocationNo, DateTime? Date, DurationEnum Duration)> _openingHoursCacheKeys = new();
 
         public LocationsBusinessLogicService(
                             ILocationService locationService,
@@ -183,10 +185,12 @@ namespace BusinessLogic.Services
                 }
             }
 
-            if (forceUpdate)
+            var cacheKey = (locationNo, date, duration);
+            if (forceUpdate || !_openingHoursCacheKeys.TryGetValue(typeof(T), out var cachedKey) || cachedKey != cacheKey)
             {
                 // Deletes every cached opening-hours entry of type T, not just those for
                 // locationNo.
+                _openingHoursCacheKeys[typeof(T)] = cacheKey;
                 _cacheService.Delete<T>();
                 return await UpdateCacheLocalAndGetLocationOpeningHoursAsync<T>(this, locationNo, cancellationToken, date, duration);
             }
@@ -194,8 +198,8 @@ namespace BusinessLogic.Services
             {
                 var cachedItems = _cacheService.Get<T>().ToList();
 
-                // Because the cache is keyed by type only, hours cached for one location, date or
-                // duration are returned for any other until forceUpdate is used.
+                // The cache holds hours for the last requested location, date and duration only;
+                // a request for any other refreshes it above.
                 if (!cachedItems.Any())
                 {
                     return await UpdateCacheLocalAndGetLocationOpeningHoursAsync<T>(this, locationNo, cancellationToken, date, duration);
