@@ -107,6 +107,8 @@ namespace BusinessLogic.Services
 					if (successfulLogin)
 					{
 						var membersCurrentUserResult = await _memberService.GetCurrentUserAsync(cancellationToken);
+						if (membersCurrentUserResult.Exception != null || membersCurrentUserResult.Response == null)
+							return membersCurrentUserResult.Map<RegisterMemberResult>();
 
 						var existingMemberResult =
 							await GetMemberAsync(membersCurrentUserResult.Response.UserId, cancellationToken);
@@ -141,6 +143,12 @@ namespace BusinessLogic.Services
 							// handled, so no new member is signed up; false lets the flow fall
 							// through to a fresh sign-up.
 							isCardNumberTaken = member.Response;
+							if (member.Response)
+							{
+								return new ServiceResult<RegisterMemberResult>(
+									new RegisterMemberResult(RegisterMemberResultStatus.Success, addedMember),
+									HttpResponseStatusCode.Created);
+							}
 						}
 					}
 					else
@@ -466,6 +474,8 @@ namespace BusinessLogic.Services
 		private async Task<ServiceResult<MemberModel>> GetCurrentAuthMemberAsync(CancellationToken cancellationToken)
 		{
 			var currentMemberResult = await _memberService.GetCurrentUserAsync(cancellationToken);
+			if (currentMemberResult.Exception != null || currentMemberResult.Response == null)
+				return currentMemberResult.Map<MemberModel>();
 			// The user id comes from the current session, so this must run only after a login or
 			// sign-up has set that session.
 			return await GetMemberAsync(currentMemberResult.Response.UserId, cancellationToken);
