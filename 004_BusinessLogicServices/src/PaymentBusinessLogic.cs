@@ -134,6 +134,8 @@ namespace BusinessLogic.Services
                 return new PaymentResult(false);
 
             var resultToExecutePaymentModel = await _paymentProviderService.ConvertPaymentInfoToExecutePaymentModelAsync(paymentRequestModel, platformPaymentToken);
+            if (resultToExecutePaymentModel.IsFailure)
+                return new PaymentResult(false);
 
             var paymentResult = await _creditCardService.PayAsync(paymentRequestModel.OnlineOrderId.Value,
                 resultToExecutePaymentModel.Data);
