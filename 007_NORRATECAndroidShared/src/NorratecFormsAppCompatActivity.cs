@@ -93,6 +93,9 @@ namespace NORRATEC.Android.Shared
 
         protected override void OnDestroy()
         {
+            AppDomain.CurrentDomain.UnhandledException -= CurrentDomainOnUnhandledException;
+            TaskScheduler.UnobservedTaskException -= TaskSchedulerOnUnobservedTaskException;
+            global::Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser -= AndroidEnvironmentOnUnhandledException;
             // Releases the service provider when the screen is destroyed, before the base
             // teardown.
             ServiceProvider.Release();
