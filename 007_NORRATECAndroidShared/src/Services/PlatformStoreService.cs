@@ -82,6 +82,7 @@ namespace NORRATEC.Android.Shared.Services
                 // Used when no Play Store app can handle the intent; it opens the same listing in
                 // a browser.
                 using var intent = new Intent(Intent.ActionView, global::Android.Net.Uri.Parse($"https://play.google.com/store/apps/details?id=" + AppInfo.PackageName));
+                intent.SetFlags(ActivityFlags.NewTask);
                 global::Android.App.Application.Context.StartActivity(intent);
             }
             catch (System.Exception exception)
