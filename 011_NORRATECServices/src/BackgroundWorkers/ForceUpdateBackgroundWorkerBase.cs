@@ -78,9 +78,9 @@ namespace NORRATEC.Services.BackgroundWorkers
 				if (latestPlayStoreVersion <= currentVersion)
 					return;
 
-				// Only an exception ends this loop. OnForceUpdateAsync runs again each time it
+				// Only an exception or cancellation ends this loop. OnForceUpdateAsync runs again each time it
 				// completes.
-				while (true)
+				while (!cancellationToken.IsCancellationRequested)
 					await OnForceUpdateAsync();
 			}
 			catch (Exception e)
