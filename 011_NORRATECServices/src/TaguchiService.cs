@@ -87,7 +87,7 @@ namespace NORRATEC.Services
 				// payload model differs.
 				var eventName = ViewEvent;
 				var data = JsonConvert.SerializeObject(eventModel);
-				var eventQuerySuffix = $"&event=" + eventName + "&data=" + data;
+				var eventQuerySuffix = $"&event=" + eventName + "&data=" + Uri.EscapeDataString(data);
 
 				await SendEventAsync(eventQuerySuffix);
 			}
@@ -99,7 +99,7 @@ namespace NORRATEC.Services
 			{
 				var eventName = CartAbandonmentEvent;
 				var data = JsonConvert.SerializeObject(eventModel);
-				var eventQuerySuffix = $"&event=" + eventName + "&data=" + data;
+				var eventQuerySuffix = $"&event=" + eventName + "&data=" + Uri.EscapeDataString(data);
 
 				await SendEventAsync(eventQuerySuffix);
 			}
@@ -111,7 +111,7 @@ namespace NORRATEC.Services
 			{
 				var eventName = ViewEvent;
 				var data = JsonConvert.SerializeObject(eventModel);
-				var eventQuerySuffix = $"&event=" + eventName + "&data=" + data;
+				var eventQuerySuffix = $"&event=" + eventName + "&data=" + Uri.EscapeDataString(data);
 
 				await SendEventAsync(eventQuerySuffix);
 			}
@@ -140,7 +140,7 @@ namespace NORRATEC.Services
 			var eventModel = new { c = openedElement };
 			var eventName = OpenEvent;
 			var data = JsonConvert.SerializeObject(eventModel);
-			var eventQuerySuffix = $"&event=" + eventName + "&data=" + data;
+			var eventQuerySuffix = $"&event=" + eventName + "&data=" + Uri.EscapeDataString(data);
 
 			await SendEventAsync(eventQuerySuffix);
 		}
@@ -149,7 +149,7 @@ namespace NORRATEC.Services
 		{
 			var organizationId = _organizationId;
 			var subscribedEmailHash = _subscribedEmailHash;
-			// Every caller passes a suffix of the form &event=<code>&data=<json>, which is
+			// Every caller passes a suffix of the form &event=<code>&data=<escaped json>, which is
 			// appended after email_hash.
 			var getRqStr = $"https://{_domain}.taguchimail.com/t/?organization_id={organizationId}&email_hash={subscribedEmailHash}" + querySuffix;
 
