@@ -46,6 +46,12 @@ namespace LocalStorageService.DTO.Member
             IsBirthDayProduct = model.IsBirthDayProduct;
             MemberId = model.MemberId;
             ProductId = model.ProductId;
+            PLU = model.PLU;
+            DateIssued = model.DateIssued;
+            IsRedeemed = model.IsRedeemed;
+            DateRedeemed = model.DateRedeemed;
+            RedeemedTerminalNo = model.RedeemedTerminalNo;
+            AvailabilityTemplateId = model.AvailabilityTemplateId;
             POSDisplay = model.POSDisplay;
             ExpiryDate = model.ExpiryDate;
             ProductDescription = model.ProductDescription;
