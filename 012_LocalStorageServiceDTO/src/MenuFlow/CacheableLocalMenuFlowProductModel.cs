@@ -146,6 +146,8 @@ namespace LocalStorageService.DTO.MenuFlow
             DietaryTags = model.DietaryTags;
             UniversalTags = model.UniversalTags;
             TemplateMenuFlowDataOnlyId = model.TemplateMenuFlowDataOnlyId;
+            DefaultSizePlu = model.DefaultSizePlu;
+            SimpleName = model.SimpleName;
         }
     }
 }
