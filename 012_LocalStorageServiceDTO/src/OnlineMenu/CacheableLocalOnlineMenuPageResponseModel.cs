@@ -50,6 +50,10 @@ namespace LocalStorageService.DTO.OnlineMenu
 			Name = model.Name;
 
 			DisplayIndex = model.DisplayIndex;
+			Description = model.Description;
+			BackgroundColour = model.BackgroundColour;
+			ParentPageId = model.ParentPageId;
+			PageType = model.PageType;
 			MenuId = menuId;
 		}
 	}
