@@ -68,6 +68,22 @@ namespace LocalStorageService.DTO.OnlineMenu
             Plu = model.Plu;
             Price = model.Price;
             ProductId = model.ProductId;
+            DietaryTags = model.DietaryTags;
+            Kilojoules = model.Kilojoules;
+            PosDisplay = model.PosDisplay;
+            PosDescription = model.PosDescription;
+            State = model.State;
+            StockAmount = model.StockAmount;
+            Tags = model.Tags;
+            ProductCategoryId = model.ProductCategoryId;
+            ExternalUrl = model.ExternalUrl;
+            ProductFamilyIds = model.ProductFamilyIds;
+            ProductSizeOptions = model.ProductSizeOptions;
+            CanCustomize = model.CanCustomize;
+            HasSizeOptions = model.HasSizeOptions;
+            SizeName = model.SizeName;
+            DisplayMinimumPrice = model.DisplayMinimumPrice;
+            MinimumPrice = model.MinimumPrice;
             // Comes from the caller, which links this product to its stored page.
             MenuPageId = menuPageId;
 		}
