@@ -44,6 +44,10 @@ namespace LocalStorageService.DTO.OnlineMenu
 		{
 			Id = model.Id;
 			Name = model.Name;
+			VirtualLocationNo = model.VirtualLocationNo;
+			StartTime = model.StartTime;
+			EndTime = model.EndTime;
+			DayOfWeek = model.DayOfWeek;
 		}
 	}
 }
