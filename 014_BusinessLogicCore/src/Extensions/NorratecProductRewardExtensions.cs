@@ -25,8 +25,8 @@ namespace BusinessLogic.Core.Extensions
             productReward.Name, productReward.TotalPrice, productReward.Quantity, locationNo, productReward.Id);
 
         /// <summary>
-        /// Unit price and value come from the reward, but quantity comes from the product, so a
-        /// reward quantity above one raises Value without raising Quantity.
+        /// Unit price, value and quantity come from the reward, so Value always matches
+        /// UnitPrice times Quantity.
         /// </summary>
         private static OnlineOrderItemModel ToOnlineOrderItemModel(this NorratecProductReward productReward) =>
             new OnlineOrderItemModel
@@ -37,7 +37,7 @@ namespace BusinessLogic.Core.Extensions
                 UnitPrice = productReward.TotalPrice,
                 Value = productReward.TotalPrice * productReward.Quantity,
                 SpecialInstructions = productReward.Product.SpecialInstructions,
-                Quantity = productReward.Product.Quantity,
+                Quantity = productReward.Quantity,
                 IngredientsChanges = productReward.Product.GetOnlineOrderItemIngredientsChanges(),
                 BrandId = productReward.Product.BrandId,
                 RewardRedemptions = new List<RewardRedemptionModel>
