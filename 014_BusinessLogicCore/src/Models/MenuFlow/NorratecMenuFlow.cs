@@ -249,9 +249,9 @@ public abstract class NorratecMenuFlow : NorratecCartItem
 
     protected void RefreshVisiblePages()
     {
-        // Returns early when nothing is selectable or when every non-hidden page is already
-        // visible. In that second case no branching has removed pages.
-        if (_allNotHiddenPages.IsNullOrEmpty() || _allNotHiddenPages.SequenceEqual(VisiblePages))
+        // Returns early when nothing is selectable. Otherwise the chain is rebuilt every time,
+        // because a changed selection can drop pages even when all of them are visible now.
+        if (_allNotHiddenPages.IsNullOrEmpty())
         {
             return;
         }
