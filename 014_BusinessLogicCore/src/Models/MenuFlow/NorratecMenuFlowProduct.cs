@@ -99,6 +99,7 @@ public abstract class NorratecMenuFlowProduct : NotifyPropertyChanged, INorratec
     {
         ProductWithIngredients = productWithIngredients;
         CanCustomize = canCustomize;
+        RefreshProperties();
     }
 
     private NorratecMenuFlowProduct(
