@@ -281,6 +281,7 @@ namespace BusinessLogic.Core.Models.Product
             HasSizingOptions = false;
             SizingOptions = new List<NorratecProductSizingOption>().AsReadOnly();
             UpsellPrice = upsellPrice;
+            PriceOverride = upsellPrice;
             UpsellMenuFlowId = upsellMenuFlowId;
             ScheduledPrice = menuItem.ScheduledPrice;
 
