@@ -161,9 +161,9 @@ namespace BusinessLogic.Core.Models.Product
             CanAddMoreIngredients = MaxCount == null || SelectedIngredientsCount < MaxCount;
             // True when nothing is selected, because All over an empty sequence is true.
             AreAllSelectedIngredientsAvailable = Ingredients.Where(ingredient => ingredient.Quantity > 0).All(ingredient => ingredient.AvailabilityState == ProductExclusionState.Available);
-            // Every selected extra must have ExtraPrice, since Value throws on null; for example,
+            // A selected extra without ExtraPrice counts as free; for example,
             // 2 × 1.50 plus 1 × 0.80 gives 3.80.
-            TotalPrice = Ingredients.Where(ingredient => ingredient.Quantity > 0).Sum(product => product.Quantity * product.ExtraPrice.Value);
+            TotalPrice = Ingredients.Where(ingredient => ingredient.Quantity > 0).Sum(product => product.Quantity * product.ExtraPrice.GetValueOrDefault());
         }
 
         protected abstract NorratecProductExtraIngredient CreateExtraIngredient(ProductRecipeOptionalIngredientGroupOptionModel option);
