@@ -28,9 +28,9 @@ public abstract class NorratecRewardBase : NotifyPropertyChanged, INorratecRewar
     public DateTime IssuedDate { get; }
 
     /// <summary>
-    /// A reward with no expiry date compares DateTime.MinValue against now, so it reads as expired.
+    /// A reward with no expiry date never reads as expired.
     /// </summary>
-    public bool IsExpired => ExpiryDate.GetValueOrDefault() < DateTime.Now.ToUniversalTime();
+    public bool IsExpired => ExpiryDate.HasValue && ExpiryDate.Value < DateTime.Now.ToUniversalTime();
 
     public string RedemptionCode { get; }
 
