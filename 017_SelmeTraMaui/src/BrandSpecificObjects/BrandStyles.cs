@@ -434,7 +434,7 @@ public sealed record BrandStyles : Styles
             ApplyToDerivedTypes = true,
             Setters =
                 {
-                    new Setter { Property = Label.FontFamilyProperty, Value = "FontSecondary" },
+                    new Setter { Property = Label.FontFamilyProperty, Value = "FontSecondaryAlt" },
                     new Setter { Property = Label.FontSizeProperty, Value = 15 },
                     new Setter { Property = Label.CharacterSpacingProperty, Value = 0.3 }
                 }
