@@ -48,9 +48,16 @@ namespace NORRATEC.Extensions
                     continue;
                 }
 
-                // IndexOf finds the first match only; with duplicate items that copy is moved
-                // rather than a new one inserted.
-                var oldIndex = observable.IndexOf(item);
+                // Search only the unplaced tail so copies already in position stay put.
+                var oldIndex = -1;
+                for (var j = i; j < observable.Count; j++)
+                {
+                    if (EqualityComparer<T>.Default.Equals(observable[j], item))
+                    {
+                        oldIndex = j;
+                        break;
+                    }
+                }
                 if (oldIndex < 0)
                 {
                     observable.Insert(i, item);
@@ -59,6 +66,12 @@ namespace NORRATEC.Extensions
                 {
                     observable.Move(oldIndex, i);
                 }
+            }
+
+            // third loop: drop surplus duplicate copies left past the end
+            while (observable.Count > synrchronizedList.Count)
+            {
+                observable.RemoveAt(observable.Count - 1);
             }
         }
     }
