@@ -68,7 +68,13 @@ public static class ImageCacheAttachedProperty
                 // Clears the old picture at once so a reused image never shows the previous URL
                 // while the new one loads.
                 image.Source = null;
+                image.Loaded -= OnBindableLoaded;
+                image.Loaded += OnBindableLoaded;
+                image.Unloaded -= OnBindableUnloaded;
+                image.Unloaded += OnBindableUnloaded;
             }
+
+            RemoveBindable(bindable);
 
             if (value == null)
             {
@@ -85,18 +91,7 @@ public static class ImageCacheAttachedProperty
             }
 
             // A bindable is listed once per URL even if the same URL is set again.
-            ImagesToBindables.AddOrUpdate(imageUrl.ToString(), new ConcurrentList<BindableObject>
-            {
-                bindable
-            }, (_, bindables) =>
-            {
-                if (!bindables.Contains(bindable))
-                {
-                    bindables.Add(bindable);
-                }
-
-                return bindables;
-            });
+            AddBindable(bindable, imageUrl);
 
             AsyncHelper.FireTaskAndForget(() => GetImageAsync(bindable, imageUrl),
                 AsyncMode.AwaitedOnCurrentThread, nameof(OnImageUrlChanged));
@@ -104,6 +99,50 @@ public static class ImageCacheAttachedProperty
         catch (Exception ex)
         {
             MitarelStaticLogger.Error(ex, bindable.GetParentTreeString());
+        }
+    }
+
+    private static void AddBindable(BindableObject bindable, Uri imageUrl)
+    {
+        ImagesToBindables.AddOrUpdate(imageUrl.ToString(), new ConcurrentList<BindableObject>
+        {
+            bindable
+        }, (_, bindables) =>
+        {
+            if (!bindables.Contains(bindable))
+            {
+                bindables.Add(bindable);
+            }
+
+            return bindables;
+        });
+    }
+
+    private static void RemoveBindable(BindableObject bindable)
+    {
+        foreach (var pair in ImagesToBindables)
+        {
+            pair.Value.Remove(bindable);
+            if (pair.Value.Count == 0)
+            {
+                ImagesToBindables.TryRemove(pair);
+            }
+        }
+    }
+
+    private static void OnBindableLoaded(object? sender, EventArgs e)
+    {
+        if (sender is BindableObject bindable && GetImageUrl(bindable) is Uri imageUrl)
+        {
+            AddBindable(bindable, imageUrl);
+        }
+    }
+
+    private static void OnBindableUnloaded(object? sender, EventArgs e)
+    {
+        if (sender is BindableObject bindable)
+        {
+            RemoveBindable(bindable);
         }
     }
 
@@ -181,7 +220,10 @@ public static class ImageCacheAttachedProperty
         {
             MitarelStaticLogger.Error(ex, bindable.GetParentTreeString());
             // A failing bindable is no longer refreshed for this URL.
-            ImagesToBindables[imageUri.ToString()].Remove(bindable);
+            if (ImagesToBindables.TryGetValue(imageUri.ToString(), out var bindables))
+            {
+                bindables.Remove(bindable);
+            }
         }
     }
 
