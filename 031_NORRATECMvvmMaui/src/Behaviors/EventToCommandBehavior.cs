@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Input;
 using Microsoft.Maui.Controls;
+using MITAREL.Agnostics.Abstractions.Logging;
 
 namespace NORRATEC.Mvvm.Maui.Behaviors {
 
@@ -85,7 +86,10 @@ namespace NORRATEC.Mvvm.Maui.Behaviors {
                     this.Command.Execute (parameter);
                 }
             }
-            catch { }
+            catch (Exception exception)
+            {
+                MitarelStaticLogger.Error(exception, null);
+            }
             }
         }
     }
