@@ -36,11 +36,17 @@ public class SortableObservableCollection<T> : ObservableCollection<T>
         // Materialized once, so each target index comes from a fixed sorted order.
         var itemsList = sortedItems.ToList();
 
-        foreach (var item in itemsList)
+        for (var i = 0; i < itemsList.Count; i++)
         {
             // Moving items one by one keeps the same instances and raises Move notifications
-            // instead of a Reset. With duplicate values, IndexOf finds the first match both times.
-            Move(IndexOf(item), itemsList.IndexOf(item));
+            // instead of a Reset. The search starts at the target index, past the already placed items.
+            var oldIndex = i;
+            while (!EqualityComparer<T>.Default.Equals(this[oldIndex], itemsList[i]))
+            {
+                oldIndex++;
+            }
+
+            Move(oldIndex, i);
         }
     }
 }
