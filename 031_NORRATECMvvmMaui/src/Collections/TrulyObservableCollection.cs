@@ -45,8 +45,8 @@ public sealed class TrulyObservableCollection<T> : ObservableCollection<T> where
     {
         if (e.NewItems != null)
         {
-            // Only items listed in the event are hooked; a Reset lists none, so items added
-            // earlier stay subscribed.
+            // Only items listed in the event are hooked; a Reset lists none, so ClearItems
+            // unhooks the items before they are removed.
             foreach (var newModel in e.NewItems.Cast<INotifyPropertyChanged>())
             {
                 newModel.PropertyChanged += ItemPropertyChanged;
@@ -61,6 +61,17 @@ public sealed class TrulyObservableCollection<T> : ObservableCollection<T> where
                 oldModel.PropertyChanged -= ItemPropertyChanged;
             }
         }
+    }
+
+    /// <inheritdoc />
+    protected override void ClearItems()
+    {
+        foreach (var item in this)
+        {
+            item.PropertyChanged -= ItemPropertyChanged;
+        }
+
+        base.ClearItems();
     }
 
     private void ItemPropertyChanged(
