@@ -60,15 +60,16 @@ namespace NORRATEC.Mvvm.Maui.Controls
         public string Placeholder { get; set; }
 
         /// <summary>
-        /// One-way and with no change callback, so a binding updates the stored value but not the
-        /// shown text; only the property setter calls SetDisplayValue.
+        /// One-way, with a change callback, so a binding updates both the stored value and the
+        /// shown text through SetDisplayValue.
         /// </summary>
         public static readonly BindableProperty SelectedValueProperty = BindableProperty.Create(
             nameof(SelectedValue),
             typeof(DayMonthModel),
             typeof(DayMonthPicker),
             null,
-            defaultBindingMode: BindingMode.OneWay);
+            defaultBindingMode: BindingMode.OneWay,
+            propertyChanged: (bindable, oldValue, newValue) => ((DayMonthPicker)bindable).SetDisplayValue((DayMonthModel)newValue));
 
         public DayMonthModel SelectedValue
         {
