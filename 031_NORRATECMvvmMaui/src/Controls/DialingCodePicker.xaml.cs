@@ -88,8 +88,8 @@ namespace NORRATEC.Mvvm.Maui.Controls
 
         /// <summary>
         /// Flag and dialing-code table for every known country, loaded in OnParentSet. The join in
-        /// OnCountryCodesChanged reads it, so CountryCodes must not be set before the control has a
-        /// parent.
+        /// OnCountryCodesChanged reads it and loads it itself if CountryCodes is set before the
+        /// control has a parent.
         /// </summary>
         private IEnumerable<DialingCodeWithFlag> _dialingCodesWithFlags;
         /// <summary>
@@ -219,7 +219,7 @@ namespace NORRATEC.Mvvm.Maui.Controls
             {
                 // Inner join on the dialing code. A country whose PhonePrefix is null or has no
                 // flag entry is dropped. Two countries sharing a prefix each get their own entry.
-                dialingCodePicker._dialingCodes = dialingCodePicker._dialingCodesWithFlags.Join(
+                dialingCodePicker._dialingCodes = (dialingCodePicker._dialingCodesWithFlags ??= CountryTools.GetImageCountryFlagsWithDialingCodes()).Join(
                     dialingCodes,
                     dcwf => (int?)dcwf.DialingCode,
                     dc => dc.PhonePrefix,
@@ -305,7 +305,7 @@ namespace NORRATEC.Mvvm.Maui.Controls
         /// <inheritdoc/>
         protected override void OnParentSet()
         {
-            // Must run before CountryCodes is applied, because the join dereferences this field.
+            // The join in OnCountryCodesChanged loads this field itself if it runs first.
             // Each time the parent is set, another set of handlers and another tap recognizer is
             // added.
             _dialingCodesWithFlags = CountryTools.GetImageCountryFlagsWithDialingCodes();
