@@ -56,7 +56,9 @@ public class ListActionContextItem : ScrollView
             TouchPoints = 1
         };
         panGesture.PanUpdated += PanGestureOnPanUpdated;
+        GestureRecognizers.Add(panGesture);
 
+        Orientation = ScrollOrientation.Horizontal;
         Content = _stackLayout;
     }
 
