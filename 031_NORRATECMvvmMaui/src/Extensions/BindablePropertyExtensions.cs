@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Specialized;
 using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
 using NORRATEC.Mvvm.Interfaces.Maui.Abstractions;
 using Microsoft.Maui.Controls;
 using MITAREL.Agnostics.Extensions;
@@ -165,9 +166,9 @@ public static class BindablePropertyExtensions
         BindableProperty.CoerceValueDelegate coerceValue = null,
         BindableProperty.CreateDefaultValueDelegate defaultValueCreator = null) where TView : BindableObject where TProperty : INotifyCollectionChanged
     {
-        // This variable is declared once per created property, not once per view instance, and the
-        // handler reads it when a collection event fires.
-        TView view = null;
+        // This table is declared once per created property and keeps one handler per view instance,
+        // so each handler reports the view that owns the collection.
+        var handlers = new ConditionalWeakTable<BindableObject, NotifyCollectionChangedEventHandler>();
 
         return BindableProperty.Create(
             propertyName: propertyName,
@@ -184,14 +185,12 @@ public static class BindablePropertyExtensions
                 {
                     // The old collection is unhooked before the new one is hooked, so events from
                     // a replaced collection stop reaching the callback.
-                    view = (TView)bindable;
-                    
-                    ((INotifyCollectionChanged)oldValue).TryExecuteAction(x => x.CollectionChanged -= Handler);
-                    ((INotifyCollectionChanged)newValue).TryExecuteAction(x => x.CollectionChanged += Handler);
-                    
                     // On a Reset notification both OldItems and NewItems are null. On an Add only
                     // NewItems is set, and on a Remove only OldItems is set.
-                    void Handler(object sender, NotifyCollectionChangedEventArgs e) => collectionChanged((view, e.OldItems, e.NewItems));
+                    var handler = handlers.GetValue(bindable, b => (sender, e) => collectionChanged(((TView)b, e.OldItems, e.NewItems)));
+                    
+                    ((INotifyCollectionChanged)oldValue).TryExecuteAction(x => x.CollectionChanged -= handler);
+                    ((INotifyCollectionChanged)newValue).TryExecuteAction(x => x.CollectionChanged += handler);
                 }
                 
                 // propertyChanged runs after the collection hooks are moved, so by then the
