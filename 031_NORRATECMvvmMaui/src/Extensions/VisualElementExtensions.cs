@@ -169,10 +169,11 @@ public static class VisualElementExtensions
 
         Color transform(double t)
         {
-            var cr = self.BackgroundColor.Red + t * (toColor.Red - self.BackgroundColor.Red);
-            var cg = self.BackgroundColor.Green + t * (toColor.Green - self.BackgroundColor.Green);
-            var cb = self.BackgroundColor.Blue + t * (toColor.Blue - self.BackgroundColor.Blue);
-            var ca = self.BackgroundColor.Alpha + t * (toColor.Alpha - self.BackgroundColor.Alpha);
+            var from = self.BackgroundColor ?? Colors.Transparent;
+            var cr = from.Red + t * (toColor.Red - from.Red);
+            var cg = from.Green + t * (toColor.Green - from.Green);
+            var cb = from.Blue + t * (toColor.Blue - from.Blue);
+            var ca = from.Alpha + t * (toColor.Alpha - from.Alpha);
             return Color.FromRgba(cr, cg, cb, ca);
         }
         void action(Color w) => self.BackgroundColor = w;
@@ -195,10 +196,11 @@ public static class VisualElementExtensions
 
         Color transform(double t)
         {
-            var cr = visualElement.BackgroundColor.Red + t * (colorToApply.Red - visualElement.BackgroundColor.Red);
-            var cg = visualElement.BackgroundColor.Green + t * (colorToApply.Green - visualElement.BackgroundColor.Green);
-            var cb = visualElement.BackgroundColor.Blue + t * (colorToApply.Blue - visualElement.BackgroundColor.Blue);
-            var ca = visualElement.BackgroundColor.Alpha + t * (colorToApply.Alpha - visualElement.BackgroundColor.Alpha);
+            var from = visualElement.BackgroundColor ?? Colors.Transparent;
+            var cr = from.Red + t * (colorToApply.Red - from.Red);
+            var cg = from.Green + t * (colorToApply.Green - from.Green);
+            var cb = from.Blue + t * (colorToApply.Blue - from.Blue);
+            var ca = from.Alpha + t * (colorToApply.Alpha - from.Alpha);
             return Color.FromRgba(cr, cg, cb, ca);
         }
 
