@@ -229,9 +229,18 @@ public sealed class AndroidPushNotificationService : IAndroidPushNotificationSer
 
             var hub = GetHub(connectionString, appIdentifier);
             var registrationKey = GetRegistrationKey();
-            // An existing hub registration is reused, so repeated calls do not create duplicates.
+            // An existing hub registration is reused, so repeated calls do not create duplicates;
+            // its tags are brought up to date when the member id is missing from them.
             if (!string.IsNullOrEmpty(registrationKey) && await hub.RegistrationExistsAsync(registrationKey))
             {
+                var registration = await hub.GetRegistrationAsync<RegistrationDescription>(registrationKey);
+                var tags = GetTags(memberId).ToList();
+                if (registration is not null && !tags.All(tag => registration.Tags?.Contains(tag) == true))
+                {
+                    registration.Tags = new HashSet<string>(tags);
+                    await hub.UpdateRegistrationAsync(registration);
+                }
+
                 return;
             }
 
@@ -248,20 +257,24 @@ public sealed class AndroidPushNotificationService : IAndroidPushNotificationSer
 
     private void ShowRemoteNotification(string messageTitle, string messageBody, int notificationImage, string notificationChannel)
     {
-        // Tapping the notification reopens the current activity type; ClearTop reuses it if it is
-        // already on the stack.
-        using var intent = new Intent(Platform.AppContext, Platform.CurrentActivity.GetType());
+        // Tapping the notification reopens the current activity type, or the launch activity when
+        // none is current; ClearTop reuses it if it is already on the stack.
+        using var intent = Platform.CurrentActivity is not null
+            ? new Intent(Platform.AppContext, Platform.CurrentActivity.GetType())
+            : Platform.AppContext.PackageManager?.GetLaunchIntentForPackage(Platform.AppContext.PackageName);
         intent.AddFlags(ActivityFlags.ClearTop);
         intent.PutExtra(MessageTitleName, messageTitle);
         intent.PutExtra(MessageBodyName, messageBody);
 
         // From API 31 a pending intent must declare mutability, so Immutable is used there and
-        // OneShot before.
+        // OneShot before; UpdateCurrent keeps the extras of this message.
         var pendingIntentFlags = Build.VERSION.SdkInt >= BuildVersionCodes.S
-            ? PendingIntentFlags.Immutable
-            : PendingIntentFlags.OneShot;
+            ? PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent
+            : PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent;
 
-        var pendingIntent = PendingIntent.GetActivity(Platform.AppContext, 0, intent, pendingIntentFlags);
+        var notificationId = GenerateNotificationId();
+
+        var pendingIntent = PendingIntent.GetActivity(Platform.AppContext, notificationId, intent, pendingIntentFlags);
 
         using var notificationBuilder = new NotificationCompat.Builder(Platform.AppContext, notificationChannel)
             .SetContentTitle(messageTitle)
@@ -271,8 +284,6 @@ public sealed class AndroidPushNotificationService : IAndroidPushNotificationSer
             .SetAutoCancel(true)
                 .SetVisibility(NotificationCompat.VisibilityPublic)
             .SetContentIntent(pendingIntent);
-
-        var notificationId = GenerateNotificationId();
 
         var manager = NotificationManager.FromContext(Platform.AppContext);
         using var notification = notificationBuilder.Build();
@@ -341,7 +352,7 @@ public sealed class AndroidPushNotificationService : IAndroidPushNotificationSer
     private static string GetFirebaseToken()
     {
         var firebaseTokenTask = FirebaseMessaging.Instance.GetToken();
-        var result = firebaseTokenTask.GetResult(Java.Lang.Class.FromType(typeof(InstallationTokenResult)));
+        var result = Task.Run(() => Android.Gms.Tasks.TasksClass.Await(firebaseTokenTask)).GetAwaiter().GetResult();
         return result.ToString();
     }
 
