@@ -179,6 +179,7 @@ namespace NORRATEC.Services.Maui
         private void LogOutInternal()
         {
             LoginManager.Logout();
+            _accessToken = null;
         }
 
         /// <summary>
