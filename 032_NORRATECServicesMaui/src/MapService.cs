@@ -67,8 +67,8 @@ public class MapService : IMapService
         }
 
         // ll is always set, even when an address is given as q. The coordinates are formatted with
-        // the current culture, so a comma decimal separator would garble the pair.
-        url.SetQueryParam("ll", $"{openMapArgs.Position.Latitude},{openMapArgs.Position.Longitude}");
+        // the invariant culture, so the decimal separator is always a dot.
+        url.SetQueryParam("ll", FormattableString.Invariant($"{openMapArgs.Position.Latitude},{openMapArgs.Position.Longitude}"));
 
         return url.ToString();
     }
@@ -79,7 +79,7 @@ public class MapService : IMapService
         // becomes "51.5,-0.12".
         var query = !string.IsNullOrEmpty(openMapArgs.Address)
             ? openMapArgs.Address
-            : $"{openMapArgs.Position.Latitude},{openMapArgs.Position.Longitude}";
+            : FormattableString.Invariant($"{openMapArgs.Position.Latitude},{openMapArgs.Position.Longitude}");
 
         var url = new Url(GoogleMapsBaseLink);
         url.SetQueryParam("query", query);
