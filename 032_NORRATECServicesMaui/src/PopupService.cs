@@ -222,12 +222,12 @@ public class PopupService : IPopupService
     {
         try
         {
-            // The Task.Run wrapper is used only when a real token is supplied and cancelResultTask
-            // is set. A token already cancelled before Task.Run starts gives a cancelled task,
+            // The cancellable wait is used only when a real token is supplied and cancelResultTask
+            // is set. A token cancelled before or during the wait gives a cancelled task,
             // while the popup stays on the stack until the finally block closes it.
             if (cancelResultTask && cancellationToken != CancellationToken.None)
             {
-                return await Task.Run(async () => await popupPage.PageClosingTaskCompletionSource.Task, cancellationToken);
+                return await popupPage.PageClosingTaskCompletionSource.Task.WaitAsync(cancellationToken);
             }
 
             return await popupPage.PageClosingTaskCompletionSource.Task;
