@@ -134,19 +134,21 @@ public class ScreenBrightnessManager : IScreenBrightnessManager
 
 	private void SetFullBrightness(bool animated = false)
 	{
-		// The current value is captured on each raise so that it can be restored later; if none
+		// The current value is captured on the first raise so that it can be restored later; if none
 		// can be read, nothing changes.
-		_defaultBrightness = _screenService.GetBrightness();
-		if (_defaultBrightness is null)
+		float? currentBrightness = _screenService.GetBrightness();
+		if (currentBrightness is null)
 		{
 			return;
 		}
+
+		_defaultBrightness ??= currentBrightness;
 
 		_animationCts?.Cancel();
 
 		if (animated)
 		{
-			AnimateScreenBrightness(_defaultBrightness.Value, FullBrightnessValue);
+			AnimateScreenBrightness(currentBrightness.Value, FullBrightnessValue);
 		}
 		else
 		{
