@@ -89,8 +89,9 @@ namespace NORRATEC.Services.Xamarin
 
 				if (fbLoginResponse.Status != FacebookActionStatus.Completed || !fbLoginResponse.Data || !IsSignedIn())
 				{
-					return new FacebookLoginResult(
-						ConvertToNorratecFacebookActionStatus(fbLoginResponse.Status));
+					return new FacebookLoginResult(fbLoginResponse.Status == FacebookActionStatus.Completed
+						? NorratecFacebookActionStatus.ErrorRequiredParamsWhileLogin
+						: ConvertToNorratecFacebookActionStatus(fbLoginResponse.Status));
 				}
 				
 				var facebookSettings = await _facebookSettingsProvider.GetSettingsAsync(cancellationToken);
