@@ -61,8 +61,7 @@ namespace NORRATEC.Services.Xamarin
         public IObservable<NorratecPosition?> PositionChangedObservable => _positionChangedSubject;
 
         /// <summary>
-        /// Returns true even when the locator reports it did not start, so callers cannot tell a
-        /// failed start from a successful one.
+        /// Returns whether the locator reports that it started listening.
         /// </summary>
         public async Task<bool> StartTrackingPositionAsync()
         {
@@ -93,7 +92,7 @@ namespace NORRATEC.Services.Xamarin
                     await GetCurrentLocationAsync();
                 }
 
-                return true;
+                return isStarted;
             }
             catch (Exception ex)
             {
