@@ -109,7 +109,10 @@ namespace NORRATEC.Services.Xamarin
                     DisposePageViewModel(poppedPage);
                 }
 
-                await InternalGoBackAsync();
+                if (wantedViewIndex < actualStack.Count - 1)
+                {
+                    await InternalGoBackAsync();
+                }
             }
             else
             {
