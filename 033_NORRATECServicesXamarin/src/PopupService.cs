@@ -228,11 +228,13 @@ namespace NORRATEC.Services.Xamarin
             {
                 if (cancelResultTask && cancellationToken != default)
                 {
-                    // Task.Run only wraps the wait so the token can cancel it; cancelling ends
+                    // The wait races a delay that only the token can end; cancelling ends
                     // this wait and lets the finally block close the popup, while the closing task
                     // itself stays pending. A default token cannot cancel, so it skips the
                     // wrapper.
-                    return await Task.Run(() => popupPage.PageClosingTaskCompletionSource.Task, cancellationToken);
+                    var closingTask = popupPage.PageClosingTaskCompletionSource.Task;
+                    await await Task.WhenAny(closingTask, Task.Delay(Timeout.Infinite, cancellationToken));
+                    return await closingTask;
                 }
 
                 return await popupPage.PageClosingTaskCompletionSource.Task;
