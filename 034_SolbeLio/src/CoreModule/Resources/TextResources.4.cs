@@ -985,7 +985,7 @@ namespace SolbeLio.CoreModule.Resources
 
         protected virtual string CheckoutPopupAsapDeliveryInMinutesTextInner { get; } = "Delivery in {0} min";
 
-        protected virtual string CheckoutPopupDeliveryTextInner { get; } = "Delivery in {0:h:mmtt} min";
+        protected virtual string CheckoutPopupDeliveryTextInner { get; } = "Delivery at {0:h:mmtt}";
 
         protected virtual string CheckoutPopupDeliveryNextDaysTextInner { get; } = "Delivery on {0}";
 
