@@ -352,12 +352,12 @@ public class SolbeLioPaymentService : BaseService, ISolbeLioPaymentService
 
     private async Task<IReadOnlyCollection<SolbeLioCreditCard>> InternalGetCardsAsync(CancellationToken cancellationToken, bool forceUpdate)
     {
+        // Only one refresh runs at a time, so the cache is never cleared, read and replaced by
+        // two overlapping calls; callers that arrive while a refresh is running wait here and
+        // can be cancelled through the token.
+        await _semaphoreSlim.WaitAsync(cancellationToken);
         try
         {
-            // Only one refresh runs at a time, so the cache is never cleared, read and replaced by
-            // two overlapping calls; callers that arrive while a refresh is running wait here and
-            // can be cancelled through the token.
-            await _semaphoreSlim.WaitAsync(cancellationToken);
             var solbeLioCreditCards = new List<SolbeLioCreditCard>();
             // The cache is read before any clear so that the RecentlyUsed flags can still be
             // copied onto the fresh list from the server further down.
