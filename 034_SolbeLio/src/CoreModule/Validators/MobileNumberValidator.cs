@@ -249,6 +249,7 @@ namespace SolbeLio.CoreModule.Validators
                     MobileNumberValidationState = ValidationState.NotValidated;
                     IsMobileNumberValid = false;
                     MobileNumberVerificationCodeSent = false;
+                    VerificationCodeValidationState = ValidationState.NotValidated;
                 })
                 .Throttle(TimeSpan.FromMilliseconds(500))
                 .Where(_ => MobileNumber != null && (MobileNumber != _defaultMobileNumberValue || SelectedCountryAssignment?.CountryId != _defaultCountryIdValue))
