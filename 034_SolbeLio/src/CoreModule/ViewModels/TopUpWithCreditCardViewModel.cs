@@ -281,7 +281,7 @@ public sealed class TopUpWithCreditCardViewModel : NorratecPopupViewModelBase, I
     private async Task OnSelectTopUpAmountCommandAsync(TopUpAmountDesignModel topUpAmount)
     {
         // A preset amount skips validation and goes straight to card selection.
-        TopUpAmount = topUpAmount.Amount.ToString(CultureInfo.InvariantCulture);
+        TopUpAmount = topUpAmount.Amount.ToString(CultureInfo.CurrentCulture);
         await StateChange.Handle(TopUpWithCreditCardPopupState.SelectCard);
     }
 
