@@ -189,9 +189,10 @@ public sealed class CurrentOrderStoreClosedBackgroundWorker : BackgroundWorkerBa
 		if (locationClosingDateTime <= DateTime.Now.Add(-this.futureOrderingConfiguration.EndBuffer))
 			return null;
 
-		// Only times of day are compared, so the date part is ignored. Example: closing 22:00, now
+		// Full date and time are compared, and a time already inside the buffer fires at once. Example: closing 22:00, now
 		// 21:30, buffer 10 min gives 20 min until the popup.
-		return locationClosingDateTime.TimeOfDay - DateTime.Now.TimeOfDay - this.futureOrderingConfiguration.EndBuffer;
+		var timeToClosingSoon = locationClosingDateTime - DateTime.Now - this.futureOrderingConfiguration.EndBuffer;
+		return timeToClosingSoon < TimeSpan.Zero ? TimeSpan.Zero : timeToClosingSoon;
 	}
 	#endregion
 
