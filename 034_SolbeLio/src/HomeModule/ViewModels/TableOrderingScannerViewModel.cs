@@ -325,7 +325,7 @@ public class TableOrderingScannerViewModel : NorratecPopupViewModelBase<TableOrd
 
     private void OnEnterCodeManuallyCommand()
     {
-        CurrentState = TableOrderingScannerState.EnterTableNumber;
+        CurrentState = OrderingLocation is null ? TableOrderingScannerState.LocationNotSet : TableOrderingScannerState.EnterTableNumber;
     }
 
     private async Task OnScanResultCommandAsync(ScanResult? scanResult)
