@@ -73,7 +73,7 @@ namespace SolbeLio.OrderingModule.Models.Product
 
         public void ResetExtras()
         {
-            Extras.Clear();
+            Extras?.Clear();
             RecalculateTotalPrice();
         }
 
