@@ -130,7 +130,7 @@ public sealed class SolbeLioReorderingService : BaseService, ISolbeLioReordering
                 }
 
                 case GenericPopupResult.Decline:
-                    return;
+                    break;
 
                 default:
                     // Popup results other than the three handled ones are rejected.
