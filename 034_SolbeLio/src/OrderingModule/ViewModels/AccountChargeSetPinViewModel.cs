@@ -41,7 +41,7 @@ public class AccountChargeSetPinViewModel : NorratecPopupViewModelBase, IDisposa
     public string? Pin
     {
         get => _pin;
-        set => SetProperty(ref _pin, value);
+        set => SetProperty(ref _pin, value, ValidateConfirmPin);
     }
     public ValidationState PinValidationState
     {
@@ -131,8 +131,7 @@ public class AccountChargeSetPinViewModel : NorratecPopupViewModelBase, IDisposa
             return;
         }
 
-        // Confirm is only rechecked when ConfirmPin changes; editing Pin afterwards leaves this
-        // state as it was.
+        // Confirm is rechecked whenever ConfirmPin or Pin changes.
         ConfirmPinValidationState = ConfirmPin == Pin ? ValidationState.Success : ValidationState.Error;
     }
 
