@@ -166,8 +166,8 @@ namespace SolbeLio.OrderingModule.ViewModels.ComponentViewModels
             SavedAddressSelectedCommand = new RelayCommand<AddressDesignModel>(OnToggleAddressSelectionCommand);
             SelectRecentAddressCommand = new RelayCommand<AddressDesignModel>(OnToggleAddressSelectionCommand);
             SelectAddressForEditCommand = new RelayCommand<AddressDesignModel>(OnSelectAddressForEditCommand);
-            // Adding a label only advances the state when not starting from Default.
-            AddLabelCommand = new RelayCommand(() => SetCurrentFlow(DeliveryAddressSelectorFlow.AddLabel, State == DeliveryAddressDetailsState.Default));
+            // Adding a label only advances the state when starting from Default.
+            AddLabelCommand = new RelayCommand(() => SetCurrentFlow(DeliveryAddressSelectorFlow.AddLabel, State != DeliveryAddressDetailsState.Default));
             FocusSearchCommand = new RelayCommand(OnFocusSearchCommand);
             ValidateBuildingNumberCommand = new RelayCommand<string>(OnBuildingNumberChanged);
             ValidateAddressNameCommand = new RelayCommand<string>(OnAddressNameChanged);
@@ -254,13 +254,12 @@ namespace SolbeLio.OrderingModule.ViewModels.ComponentViewModels
         {
             _solbeLioMemberSubject.Subscribe(member => IsMemberLogged = member.IsMemberLogged()).DisposeWith(_disposable);
 
-            // Addresses are sorted by LastUsed descending and then re-sorted ascending before
-            // filling the list. The later OrderBy decides the final order, so the oldest used
-            // address comes first.
+            // Addresses are sorted by LastUsed descending before filling the list, so the most
+            // recently used address comes first.
             _recentDeliveryAddressesSubject
                 .Select(addresses => addresses.OrderByDescending(address => address.LastUsed))
                 .Subscribe(recentAddresses => RecentAddresses.ReplaceWith(
-                    recentAddresses.OrderBy(recentAddress => recentAddress.LastUsed).Select(recentAddress => new AddressDesignModel(recentAddress.Address))))
+                    recentAddresses.Select(recentAddress => new AddressDesignModel(recentAddress.Address))))
                 .DisposeWith(_disposable);
 
             // DistinctUntilChanged runs before Throttle, so retyping the same text does not
