@@ -176,7 +176,7 @@ public sealed class GuestDataComponentViewModel : NotifyPropertyChanged, IDispos
             .Do(_ => GuestMobileNumberValidationState = ValidationState.NotValidated)
             .Throttle(TimeSpan.FromMilliseconds(500))
             .Select(_ => MobileNumber)
-            .Where(logInMobileNumber => !string.IsNullOrEmpty(logInMobileNumber))
+            .Where(logInMobileNumber => !string.IsNullOrEmpty(logInMobileNumber) && SelectedCountryAssignment != null)
             .Do(_ => GuestMobileNumberValidationState = ValidationState.Validating)
             .SelectTask(GuestValidateMobileNumberAsync, _cancellationTokenSource.Token)
             .Subscribe(validationState =>
