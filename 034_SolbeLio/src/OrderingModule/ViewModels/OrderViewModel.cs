@@ -325,6 +325,8 @@ public sealed class OrderViewModel : ShellViewModelBase, IDisposable
                     {
                         detailsViewNutritionalPreference.IsSelected = false;
                     }
+
+                    SubSearchText = string.Empty;
                 }
 
                 interaction.SetOutput(Unit.Default);
