@@ -138,10 +138,10 @@ public sealed class ProductViewModel : ProductCustomisationViewModelBase,
         _disposable.Add(_productSetSubject);
         _disposable.Add(PopupShownSubject);
 
-        // Both commands are gated on Product.IsSubmittable, so Product must be non-null whenever
-        // CanExecute is queried.
-        AddToOrderCommand = new RelayCommand(OnAddToOrderCommand, () => Product.IsSubmittable);
-        SaveEditedProductCommand = new RelayCommand(OnSaveEditedProductCommand, () => Product.IsSubmittable);
+        // Both commands are gated on Product.IsSubmittable and cannot execute while Product is
+        // still null.
+        AddToOrderCommand = new RelayCommand(OnAddToOrderCommand, () => Product?.IsSubmittable == true);
+        SaveEditedProductCommand = new RelayCommand(OnSaveEditedProductCommand, () => Product?.IsSubmittable == true);
     }
 
     /// <summary>
