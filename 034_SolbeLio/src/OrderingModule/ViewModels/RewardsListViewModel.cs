@@ -49,10 +49,10 @@ public class RewardsListViewModel : NorratecPopupViewModelBase, IDisposable
         _disposable = new CompositeDisposable();
         Rewards = new ConcurrentObservableList<NorratecRewardBase>();
 
-        // Concurrent executions are allowed, so several taps can each start a redemption before
+        // Concurrent executions are not allowed, so only one redemption can run at a time before
         // the popup closes.
         AddRewardCommand = new AsyncRelayCommand<NorratecRewardBase>(OnAddRewardCommandAsync,
-            AsyncRelayCommandOptions.AllowConcurrentExecutions);
+            AsyncRelayCommandOptions.None);
 
         SubscribeToObservables();
     }
