@@ -41,6 +41,9 @@ public sealed class MyPermissionViewModel : NorratecPopupViewModelBase, IDisposa
         // current member's changes are tracked.
         _memberChangedSubscription = memberSubject.Subscribe(member =>
         {
+            if (member is null)
+                return;
+
             _member = member;
             // Set before _member is compared in UpdateReceivePromoAllowed? No: _member is assigned
             // first, so the setter sees equal values and does not send an update back to the
