@@ -110,10 +110,16 @@ public class BottomViewTab : RelativeLayout
         {
             if (_selectedDrawable == null)
             {
-                // The callback writes the cache field; SetImageDrawable below only shows it if the
-                // callback has already run by then.
+                // The callback writes the cache field and shows it if the tab is still selected.
                 _selectedIcon.LoadImage(Application.Current!.MainPage!.Handler!.MauiContext, 
-                    result => _selectedDrawable = result?.Value);
+                    result =>
+                    {
+                        _selectedDrawable = result?.Value;
+                        if (_isSelected == true)
+                        {
+                            _iconView.SetImageDrawable(_selectedDrawable);
+                        }
+                    });
                 
             }
         }
@@ -122,7 +128,14 @@ public class BottomViewTab : RelativeLayout
             if (_unselectedDrawable == null)
             {
                 _unselectedIcon.LoadImage(Application.Current!.MainPage!.Handler!.MauiContext, 
-                    result => _unselectedDrawable = result?.Value);
+                    result =>
+                    {
+                        _unselectedDrawable = result?.Value;
+                        if (_isSelected == false)
+                        {
+                            _iconView.SetImageDrawable(_unselectedDrawable);
+                        }
+                    });
             }
         }
         
