@@ -113,8 +113,8 @@ public class ViewZoomingOutAnimationPressedBehavior : ViewPressedAnimationBehavi
     protected override void ClearDisposable()
     {
         base.ClearDisposable();
-        // Dispose, unlike the base Clear, leaves this container disposed. Anything added to it
-        // after a detach is disposed at once.
-        _disposable.Dispose();
+        // Clear, like the base, disposes the current animations but keeps this container usable
+        // for a later re-attach.
+        _disposable.Clear();
     }
 }
