@@ -345,7 +345,7 @@ public partial class AddCreditCardComponent
                   HouseNumberEntry.ValidationState == ValidationState.Success &&
                   CityEntry.ValidationState == ValidationState.Success &&
                   PostcodeEntry.ValidationState == ValidationState.Success &&
-                  State != null && Country != null;
+                  !string.IsNullOrEmpty(State) && Country != null;
     }
 
     private void ClearValidationState()
