@@ -44,7 +44,7 @@ public class ImageLottieComponent : ContentView
                 {
                     File = source.Path
                 },
-                IsAnimationEnabled = false,
+                IsAnimationEnabled = IsAnimating,
                 RepeatCount = -1,
                 RepeatMode = SkiaSharp.Extended.UI.Controls.SKLottieRepeatMode.Restart
             },
@@ -54,7 +54,7 @@ public class ImageLottieComponent : ContentView
 
     private void OnIsAnimatingChanged(bool isAnimating)
     {
-        // IsAnimating set before any Lottie source exists is dropped and not applied later.
+        // IsAnimating set before any Lottie source exists is applied when the view is created.
         if (_animationView is null)
             return;
 
