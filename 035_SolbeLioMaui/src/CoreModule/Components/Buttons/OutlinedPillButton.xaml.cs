@@ -139,9 +139,10 @@ public sealed partial class OutlinedPillButton : ContentView, IDisposable
                     );
         }
 
-        // Runs for both states, so on true it follows Start(); the Loader's AnimationCompleted
-        // handler then plays the fade back to the caption when the spinner stops.
-        Loader.IsAnimationEnabled = false;
+        // Runs for both states: while loading the spinner loops; when loading ends it finishes its
+        // current pass, and the Loader's AnimationCompleted handler then plays the fade back to the
+        // caption.
+        Loader.RepeatCount = isLoading ? -1 : 0;
     }
 
     /// <summary>
