@@ -81,8 +81,10 @@ public sealed partial class SecondaryPillButton : IDisposable
 
     private void OnIsLoadingChanged(bool isLoading)
     {
-        // Only a change to true is handled here. The label comes back only when the loader raises
-        // AnimationCompleted.
+        // A change to false only ends the loop after the current pass. The label comes back only
+        // when the loader raises AnimationCompleted.
+        Loader.RepeatCount = isLoading ? -1 : 0;
+
         if(isLoading)
         {
             // Restarts the loop from the beginning on each pass, together with the RepeatCount of
