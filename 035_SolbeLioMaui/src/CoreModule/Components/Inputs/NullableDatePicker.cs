@@ -17,6 +17,7 @@ namespace SolbeLio.Maui.CoreModule.Components.Inputs
                 propertyChanged: tuple => tuple.View.OnNullableDateChanged(tuple.NewValue));
 
         private bool _isDisposed;
+        private bool _isClearing;
 
         public DateTime? NullableDate
         {
@@ -38,8 +39,16 @@ namespace SolbeLio.Maui.CoreModule.Components.Inputs
             {
                 // Date is set to today before the clear so the picker shows a plain default
                 // instead of the last picked date.
-                Date = DateTime.Today;
-                this.ClearValue(DatePicker.DateProperty);
+                _isClearing = true;
+                try
+                {
+                    Date = DateTime.Today;
+                    this.ClearValue(DatePicker.DateProperty);
+                }
+                finally
+                {
+                    _isClearing = false;
+                }
                 return;
             }
 
@@ -50,6 +59,9 @@ namespace SolbeLio.Maui.CoreModule.Components.Inputs
         // Called when the native DatePicker changes the date
         private void OnDateSelected(object? sender, DateChangedEventArgs e)
         {
+            if (_isClearing)
+                return;
+
             // Writing back through the bindable property pushes the pick out through the two-way
             // binding.
             NullableDate = e.NewDate;
