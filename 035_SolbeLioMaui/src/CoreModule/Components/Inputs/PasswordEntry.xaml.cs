@@ -111,7 +111,7 @@ public partial class PasswordEntry : EntryBase
         // Only changes of IsEntryFocused are observed, and the current value is read when each
         // notification arrives.
         ContentPlaceholderEntry.GetPropertyChangedObservable(nameof(ContentPlaceholderEntry.IsEntryFocused))
-                               .ObserveOn(Scheduler.Default)
+                               .ObserveOn(Scheduler.Immediate)
                                .Select(_ => ContentPlaceholderEntry.IsEntryFocused)
                                .Subscribe(OnEntryFocusChanged)
                                .DisposeWith(_disposable);
