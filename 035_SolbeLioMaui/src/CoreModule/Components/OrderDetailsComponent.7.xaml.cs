@@ -298,6 +298,11 @@ public partial class OrderDetailsComponent : ContentView
                 }
             }
 
+            var lineViews = OrderLinesLayout.Children.ToList();
+            OrderLinesLayout.Children.Clear();
+            HorizontalStackLayout linesRow = new();
+            foreach (var lineView in lineViews) linesRow.Children.Add(lineView);
+
             SfExpander parentExpander = new()
             {
                 AnimationDuration = 500,
@@ -318,10 +323,7 @@ public partial class OrderDetailsComponent : ContentView
                         },
                         new Microsoft.Maui.Controls.ScrollView
                         {
-                            Content = new HorizontalStackLayout
-                            {
-                                Children = { OrderLinesLayout }
-                            },
+                            Content = linesRow,
                             Orientation = ScrollOrientation.Horizontal,
                             HorizontalScrollBarVisibility = ScrollBarVisibility.Never
                         }
@@ -427,8 +429,8 @@ public partial class OrderDetailsComponent : ContentView
                 }
 
             parentExpander.Header = headerTemplate;
-            // The parent expander is added to OrderLinesLayout after that same layout was placed
-            // inside the expander's scroll view.
+            // The parent expander is added to OrderLinesLayout after the line views were moved
+            // into the expander's scroll view.
             OrderLinesLayout.Children.Add(parentExpander);
         }
         catch (Exception error)
