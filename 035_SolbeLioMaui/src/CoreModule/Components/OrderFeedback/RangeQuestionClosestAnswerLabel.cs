@@ -40,7 +40,7 @@ public class RangeQuestionClosestAnswerLabel : ContentView
     {
         // The same text is not animated again, so repeated updates that resolve to one answer
         // cause no flicker.
-        if (_contentLabel.Text == closestSelectedAnswer.Answer)
+        if (closestSelectedAnswer == null || _contentLabel.Text == closestSelectedAnswer.Answer)
         {
             return;
         }
