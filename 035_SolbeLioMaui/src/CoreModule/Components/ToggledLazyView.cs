@@ -85,6 +85,11 @@ public class ToggledLazyView<TView, TToggledView> : ContentView, IDisposable
         }
 
         _isInitialized = true;
+
+        if (IsToggled != isToggled)
+        {
+            await OnIsToggledChangedAsync(IsToggled);
+        }
     }
 
     private async Task OnIsToggledChangedAsync(bool isToggled)
@@ -105,7 +110,7 @@ public class ToggledLazyView<TView, TToggledView> : ContentView, IDisposable
 
     private async Task SwitchViewAsync(LazyView viewToShow, VisualElement viewToHide)
     {
-        // Toggles before the first initialization finishes are ignored.
+        // Toggles before the first initialization finishes are applied once it completes.
         if (!_isInitialized)
         {
             return;
