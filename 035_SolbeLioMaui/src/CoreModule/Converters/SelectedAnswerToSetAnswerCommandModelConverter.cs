@@ -28,9 +28,9 @@ public class SelectedAnswerToSetAnswerCommandModelConverter : MultiValueConverte
 
         if (question == null || answer == null)
         {
-            // When the pair is incomplete, the raw values array is returned instead of null, so
-            // the command receives the array as its parameter.
-            return values;
+            // When the pair is incomplete, null is returned, so
+            // the command receives no parameter.
+            return null;
         }
         
         return new SetAnswerCommandModel(question, answer);
