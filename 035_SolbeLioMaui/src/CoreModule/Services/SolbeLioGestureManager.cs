@@ -146,7 +146,7 @@ public sealed class SolbeLioGestureManager
             case SelectionMode.Multiple:
                 // Toggles the tapped item. If SelectedItems is not an IList<object>, a new list
                 // holding only this item is used.
-                var selectedItems = parentCollectionView.SelectedItems as IList<object> ?? [];
+                var selectedItems = parentCollectionView.SelectedItems is IList<object> currentItems ? new List<object>(currentItems) : new List<object>();
                 if (!selectedItems.Remove(bindingContext))
                 {
                     selectedItems.Add(bindingContext);
