@@ -129,7 +129,17 @@ public sealed class CurrentOrderTimeoutBackgroundWorker : BackgroundWorkerBase, 
 
         // Both times are UTC, so local clock zone changes do not affect the elapsed time.
         var elapsed = DateTime.UtcNow - startTime.Value;
-        if (elapsed >= _futureOrderingConfiguration.OrderTimeout)
+        var remainingTime = _futureOrderingConfiguration.OrderTimeout - elapsed;
+        if (_solbeLioCurrentOrder.SelectedPickUpDate.HasValue)
+        {
+            var timeUntilOrderExpires = _solbeLioCurrentOrder.SelectedPickUpDate.Value - TimeSpan.FromMinutes(_solbeLioCurrentOrder.GetDefaultPickupTime()) - DateTime.Now;
+            if (timeUntilOrderExpires < remainingTime)
+            {
+                remainingTime = timeUntilOrderExpires;
+            }
+        }
+
+        if (remainingTime <= TimeSpan.Zero)
         {
             _logger.Information("Order expired on resume. Triggering expiration handler.");
             _asyncHelper.FireTaskAndForget(OnCurrentOrderExpiredAsync);
@@ -138,7 +148,6 @@ public sealed class CurrentOrderTimeoutBackgroundWorker : BackgroundWorkerBase, 
         {
             // Example: 30 minute timeout, 12 minutes elapsed, so the timer is rearmed for 18
             // minutes.
-            var remainingTime = _futureOrderingConfiguration.OrderTimeout - elapsed;
             _currentOrderExpiredTimer.Change(remainingTime, Timeout.InfiniteTimeSpan);
         }
     }
