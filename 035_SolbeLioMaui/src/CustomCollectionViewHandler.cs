@@ -123,9 +123,10 @@ public class CustomCollectionViewHandler : CollectionViewHandler
         }
         bool atBottom = !PlatformView.CanScrollVertically(1);
         bool atTop = !PlatformView.CanScrollVertically(-1);
-        // At either end the target may never reach the top, so it jumps straight to the position
-        // and stops.
-        if (atBottom || atTop)
+        int firstVisible = _layoutManager.FindFirstVisibleItemPosition();
+        // At the end the list must move toward, the target may never reach the top, so it jumps
+        // straight to the position and stops.
+        if ((atBottom && _selectedIndex > firstVisible) || (atTop && _selectedIndex <= firstVisible))
         {
             _layoutManager.ScrollToPositionWithOffset(_selectedIndex, 0);
             StopScroll();
