@@ -26,9 +26,9 @@ public partial class CurrentlyPlacedOrderSummaryOrderDetailsComponent : ContentV
         if (CurrentlyPlacedOrder?.OnlineOrder is null)
             return;
 
-        // A pickup date after today counts as a later day; the date of DesiredPickupDate is
-        // compared as given, so a later time today still counts as the same day.
-        bool isOrderForNextDays = DateTimeProvider.Today.Date < CurrentlyPlacedOrder.DesiredPickupDate;
+        // A pickup date after today counts as a later day; DesiredPickupDate is compared against
+        // the start of tomorrow, so a later time today still counts as the same day.
+        bool isOrderForNextDays = DateTimeProvider.Today.Date.AddDays(1) <= CurrentlyPlacedOrder.DesiredPickupDate;
         // Arm order matters: a table number means dine-in even when a seat is also set, a seat
         // alone means delivery, and anything else is pickup.
         PickUpTimeLabel.Text = CurrentlyPlacedOrder switch
