@@ -244,7 +244,6 @@ public class SlideView : ContentView, IDisposable
         if (e.StatusType is GestureStatus.Completed or GestureStatus.Canceled)
         {
             _isPanning = false;
-            AsyncHelper.FireTaskAndForget(() => _contentGrid.TranslateTo(-nearestPageOffset, 0));
             CurrentItemIndex = (int)Math.Round(nearestPageOffset / Width);
             _lastPageOffset = nearestPageOffset;
             if (WasAQuickSwipe(slideTriggerDistance) && CanChangeSlide(_recentRunningTotalX))
@@ -252,6 +251,10 @@ public class SlideView : ContentView, IDisposable
                 // After a quick swipe the view moves one page beyond the snapped page. A negative
                 // drag (finger moving left) goes to the next page.
                 ChangeSlide(_recentRunningTotalX < 0 ? CurrentItemIndex + 1 : CurrentItemIndex - 1);
+            }
+            else
+            {
+                AsyncHelper.FireTaskAndForget(() => _contentGrid.TranslateTo(-nearestPageOffset, 0));
             }
             return;
         }
