@@ -25,8 +25,13 @@ public partial class HomePageMemberView : ContentView
 	{
 		InitializeComponent();
 
-		// Runs once, when the view is constructed; if BindingContext is set only afterwards, the
-		// section stays hidden.
+		// Runs when the view is constructed and again whenever BindingContext changes.
+		BuildOffersView();
+	}
+
+	protected override void OnBindingContextChanged()
+	{
+		base.OnBindingContextChanged();
 		BuildOffersView();
 	}
 	#endregion Constructor
