@@ -144,7 +144,13 @@ public partial class ArrivalInfoPopup
             animation
                 .DisposeWith(_disposable)
                 .Commit(this, ChangeViewAnimationName, length: ChangeViewAnimationDuration, easing: Easing.SinIn,
-                    finished: (_, _) => { AreaComponent.IsVisible = false; });
+                    finished: (_, cancelled) =>
+                    {
+                        if (!cancelled)
+                        {
+                            AreaComponent.IsVisible = false;
+                        }
+                    });
         }
         else
         {
@@ -200,8 +206,13 @@ public partial class ArrivalInfoPopup
             animation
                 .DisposeWith(_disposable)
                 .Commit(this, ChangeViewAnimationName, length: ChangeViewAnimationDuration, easing: Easing.SinIn,
-                    finished: (_, _) =>
+                    finished: (_, cancelled) =>
                     {
+                        if (cancelled)
+                        {
+                            return;
+                        }
+
                         DetailsComponent.IsVisible = false;
                         BackButtonContent.IsVisible = false;
                     });
