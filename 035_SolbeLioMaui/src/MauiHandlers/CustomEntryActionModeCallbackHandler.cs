@@ -16,7 +16,7 @@ public class CustomEntryActionModeCallbackHandler : Java.Lang.Object, ActionMode
 
     public bool OnActionItemClicked(ActionMode mode, IMenuItem item)
     {
-        return _customEntryHandler.IsMenuVisible;
+        return false;
     }
 
     public bool OnCreateActionMode(ActionMode mode, IMenu menu)
