@@ -108,9 +108,9 @@ public sealed partial class MenuFlowPageContainer : ContentView, IDisposable
 		}
 		else
 		{
-			// A disabled model only blocks input here; the XAML already starts the expander at
-			// DisabledOpacity, so no fade is run.
-			ExpanderView.InputTransparent = true;
+			// A disabled model blocks input, resets the expansion and fades to DisabledOpacity,
+			// since a replaced model may have left the expander opaque.
+			OnIsEnabledChanged(false);
 		}
 
 		// IsEnabled is read again after the hop to the default scheduler, so the latest value
@@ -120,7 +120,7 @@ public sealed partial class MenuFlowPageContainer : ContentView, IDisposable
 			.ObserveOn(System.Reactive.Concurrency.Scheduler.Default)
 			.Select(_ => pageModel.IsEnabled)
 			.DistinctUntilChanged()
-			.Subscribe(isEnabled => MITAREL.Core.Abstractions.MitarelCoreStatics.AsyncHelper.FireAndForget(() => OnIsEnabledChanged(isEnabled)))
+			.Subscribe(isEnabled => MITAREL.Core.Abstractions.MitarelCoreStatics.Dispatcher.BeginInvokeOnMainThread(() => OnIsEnabledChanged(isEnabled)))
 			.DisposeWith(_disposable)
 			.DisposeWith(_pageCompositeDisposable);
 
