@@ -22,7 +22,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow {
                     pillButton.Margin = new Thickness(4, 3);
 
                     object zeroValue = FindStaticResource("ZeroValue");
-                    pillButton.SetBinding(SelectablePillButton.IsSelectedProperty, new Binding("Quantity", BindingMode.TwoWay, new IsNotEqualConverter(), zeroValue));
+                    pillButton.SetBinding(SelectablePillButton.IsSelectedProperty, new Binding("Quantity", BindingMode.OneWay, new IsNotEqualConverter(), zeroValue));
                     pillButton.SetBinding(SelectablePillButton.CommandParameterProperty, new Binding("."));
 
                     object host = FindReference(buttonScope, "MenuFlowPageContentHost");
