@@ -94,12 +94,12 @@ public partial class MenuFlowPageHeader : ContentView, IDisposable
             .ObserveOn(Scheduler.Default)
             .Select(_ => PageModel.IsEnabled)
             .DistinctUntilChanged()
-            .Subscribe(isEnabled => MitarelCoreStatics.AsyncHelper.FireAndForget(() => OnIsEnabledChanged(isEnabled)))
+            .Subscribe(isEnabled => MitarelCoreStatics.Dispatcher.BeginInvokeOnMainThread(() => OnIsEnabledChanged(isEnabled)))
             .DisposeWith(_disposable);
         
         PageModel.GetPropertyChangedObservable(nameof(PageModel.SelectedProducts))
             .ObserveOn(Scheduler.Default)
-            .Subscribe(_ => MitarelCoreStatics.AsyncHelper.FireAndForget(() =>
+            .Subscribe(_ => Dispatcher.Dispatch(() =>
             {
                 // Measured without constraints and doubled. For example, 25 gives a request of 50,
                 // while 31 gives 62, which is skipped and keeps the previous HeightRequest.
@@ -115,10 +115,13 @@ public partial class MenuFlowPageHeader : ContentView, IDisposable
     protected override void OnBindingContextChanged()
     {
         base.OnBindingContextChanged();
-        // Any other context, including null, returns early, so the subscriptions for the last
-        // model stay active.
+        // Any other context, including null, drops the subscriptions for the last model and
+        // returns early.
         if (BindingContext is not SolbeLioMenuFlowPageModel page)
+        {
+            _disposable.Clear();
             return;
+        }
 
         // Subscribe first, then apply the current values once, because the observables only report
         // later changes.
