@@ -107,6 +107,11 @@ public sealed partial class MenuFlowProductGridTile : IDisposable
             AdvancedButtonsGrid.IsVisible = true;
             AdvancedButtonsGrid.Opacity = 1;
         }
+        else
+        {
+            AdvancedButtonsGrid.IsVisible = false;
+            AdvancedButtonsGrid.Opacity = 0;
+        }
 
         // DistinctUntilChanged drops repeated notifications for the same quantity, so a change
         // from 2 to 2 does not restart the fade.
