@@ -23,7 +23,7 @@ public partial class MenuFlowProductGridTileAdvancedButtons
     public static readonly BindableProperty ProductProperty = BindablePropertyExtensions
         .CreateBindableProperty<MenuFlowProductGridTileAdvancedButtons, SolbeLioMenuFlowProduct>(
             host => host.Product,
-            propertyChanged: tuple => { tuple.Item1.ChangeMainGridVisibility(tuple.Item3.Quantity > 0, false); }
+            propertyChanged: tuple => { tuple.Item1.ChangeMainGridVisibility(tuple.Item3?.Quantity > 0, false); }
         );
 
     public static readonly BindableProperty CanAddMoreProperty = BindablePropertyExtensions
