@@ -114,6 +114,7 @@ public partial class OrderPageProductsCollectionComponent : ContentView
 				ev => ProductsCollectionComponent.Scrolled += ev,
 				ev => ProductsCollectionComponent.Scrolled -= ev)
 			.Delay(TimeSpan.FromSeconds(0.1))
+			.ObserveOn(SynchronizationContext.Current)
 			.Where(_ => ((IVisualTreeElement)this).GetVisualChildren().Any() && !ProductsGroups.IsNullOrEmpty() && !ProductsCollectionComponent.IsProgramaticallyScrolling);
 
 		scrollViewStateObservable
