@@ -134,8 +134,8 @@ public partial class VirtualBrandOnlineMenuContainer
         Name = onlineMenu?.Name ?? "";
 
         // Only the brand fields are written here; when a later model is not a
-        // VirtualBrandOnlineMenuModel, IsVirtualBrand, colour and logo keep their previous values,
-        // so the bar and badge stay shown.
+        // VirtualBrandOnlineMenuModel, IsVirtualBrand, colour and logo are cleared,
+        // so the bar and badge are hidden.
         if (onlineMenu is VirtualBrandOnlineMenuModel virtualOnlineMenu)
         {
             IsVirtualBrand = true;
@@ -144,6 +144,12 @@ public partial class VirtualBrandOnlineMenuContainer
             // as is.
             VirtualBrandColor = virtualOnlineMenu.VirtualBrandColor?.ToMauiColor();
             VirtualBrandLogo = virtualOnlineMenu.Logo;
+        }
+        else
+        {
+            IsVirtualBrand = false;
+            VirtualBrandColor = null;
+            VirtualBrandLogo = null;
         }
     }
 
