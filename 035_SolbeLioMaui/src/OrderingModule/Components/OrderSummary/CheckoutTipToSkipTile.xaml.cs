@@ -104,7 +104,7 @@ public partial class CheckoutTipToSkipTile : ContentView
         // 20 min no-tip wait and a 5 min minimum, a tip of 6 gives a ratio of 0.5, so (20 - 5) *
         // 0.5 + 5 = 12.5, shown as 12 min.
         var ratio = (Tip - TipToSkipConfig.MinimumGratuity) / (TipToSkipConfig.MaximumTip - TipToSkipConfig.MinimumGratuity);
-        var tip = (decimal) (TipToSkipConfig.NoTipWaitTime.Minutes - MinimumPickUpTime) * (1 - ratio) + MinimumPickUpTime;
+        var tip = (decimal) (TipToSkipConfig.NoTipWaitTime.TotalMinutes - MinimumPickUpTime) * (1 - ratio) + MinimumPickUpTime;
         TipToSkipLessTime = new TimeSpan(0, (int) Math.Floor(tip), 0);
     }
 }
