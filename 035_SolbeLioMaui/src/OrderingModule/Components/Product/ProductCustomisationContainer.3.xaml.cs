@@ -51,6 +51,8 @@ public partial class ProductCustomisationContainer : ContentView
     public static readonly BindableProperty HideSizingOptionsProperty =
         BindablePropertyExtensions.CreateBindableProperty<ProductCustomisationContainer, bool>(c => c.ShowSizingOptions);
 
+    public static readonly BindableProperty ShowSizingOptionsProperty = HideSizingOptionsProperty;
+
     /// <summary>
     /// The three ingredient commands are typed as RelayCommand&lt;IIngredientTappedModel?&gt;
     /// rather than ICommand. A bound command of any other type will not fit the property, and the
