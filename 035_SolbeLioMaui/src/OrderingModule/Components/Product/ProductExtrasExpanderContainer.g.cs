@@ -18,7 +18,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product
             tile.SetBinding(ProductIngredientTile.ProductIngredientTappedModelProperty, new Binding(".", converter: new SelectIngredientToProductExtraIngredientTappedModel()));
             tile.SetBinding(ProductIngredientTile.QuantityProperty, new Binding("Quantity"));
             tile.SetBinding(ProductIngredientTile.TileModeProperty, new Binding("Extras.TileMode", source: this));
-            tile.SetBinding(ProductIngredientTile.DecreaseIngredientQuantityCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: this));
+            tile.SetBinding(ProductIngredientTile.DecreaseIngredientQuantityCommandProperty, new Binding("DecreaseIngredientQuantityCommand", source: this));
             tile.SetBinding(ProductIngredientTile.IncreaseIngredientQuantityCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: this));
             tile.SetBinding(ProductIngredientTile.ToggleIngredientCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: this));
 
