@@ -14,7 +14,7 @@ public partial class ProductIngredientExpanderContainer : ContentView, IDisposab
     /// Copies the section's IsExpanded into ContainerIsExpanded whenever a new section is assigned.
     /// </summary>
     public static readonly BindableProperty ProductSectionProperty =
-        BindableProperty.Create(nameof(ProductSection), typeof(SolbeLioProductSection), typeof(ProductIngredientExpanderContainer), propertyChanged: (b, o, n) => ((ProductIngredientExpanderContainer)b).ContainerIsExpanded = ((SolbeLioProductSection)n).IsExpanded);
+        BindableProperty.Create(nameof(ProductSection), typeof(SolbeLioProductSection), typeof(ProductIngredientExpanderContainer), propertyChanged: (b, o, n) => ((ProductIngredientExpanderContainer)b).ContainerIsExpanded = ((SolbeLioProductSection?)n)?.IsExpanded ?? false);
 
     public static readonly BindableProperty ContainerIsExpandedProperty =
         BindableProperty.Create(nameof(ContainerIsExpanded), typeof(bool), typeof(ProductIngredientExpanderContainer));
