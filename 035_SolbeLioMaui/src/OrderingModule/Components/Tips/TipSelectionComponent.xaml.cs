@@ -132,6 +132,8 @@ public partial class TipSelectionComponent
            .DisposeWith(_textChangedDisposable)
            .DisposeWith(_disposable);
 
+        // Also held in _textChangedDisposable, so it is replaced together with the text
+        // subscription rather than stacked.
         CustomTipEntry.GetPropertyChangedObservable(nameof(CustomTipEntry.IsEntryFocused))
             .Select(_ => CustomTipEntry.IsEntryFocused)
             .Where(isFocused => !isFocused)
@@ -141,6 +143,7 @@ public partial class TipSelectionComponent
                 // change has finished.
                 MitarelCoreStatics.Dispatcher.BeginInvokeOnMainThread(OnEntryUnfocused);
             })
+            .DisposeWith(_textChangedDisposable)
             .DisposeWith(_disposable);
     }
 
