@@ -54,7 +54,7 @@ public partial class OrderSummaryCheckoutView : ContentView
         if (CheckoutScrollView.ScrollY > 0)
         {
             // Jumps without animation, unlike ScrollToStartAsync, so the reset is immediate.
-            CheckoutScrollView.SetScrolledPosition(0, 0);
+            _ = CheckoutScrollView.ScrollToAsync(0, 0, animated: false);
         }
     }
 }
