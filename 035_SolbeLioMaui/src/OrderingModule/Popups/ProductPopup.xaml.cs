@@ -170,6 +170,9 @@ public partial class ProductPopup : SolbeLioPopup<ProductViewModel>
 
     private void ResetToSmallHeader()
     {
+        RootContainer.Margin = new Thickness(0, 0, 0, 0);
+        MainGridView.Padding = new Thickness(0, _defaultPageTopMargin, 0, 0);
+        CloseButtonContainer.Opacity = 0;
         CustomisationComponent.SetProductHeaderOpacity(0);
         SmallHeader.Opacity = 1;
         SmallHeader.IsVisible = true;
