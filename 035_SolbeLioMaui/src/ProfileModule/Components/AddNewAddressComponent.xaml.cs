@@ -54,7 +54,7 @@ public partial class AddNewAddressComponent
             // Reusing one animation name on this owner makes a new commit abort a cross-fade still
             // in flight, so fast select/clear toggles do not leave two fades fighting.
             animation.Commit(this, "AddressSelectedAnimation", length: 300,
-                finished: (_, _) => { SearchContent.IsVisible = false; });
+                finished: (_, cancelled) => { if (!cancelled) SearchContent.IsVisible = false; });
         }
         else
         {
@@ -65,7 +65,7 @@ public partial class AddNewAddressComponent
             animation.Add(0.4, 1, new Animation(v => SearchContent.Opacity = v, SearchContent.Opacity, 1));
 
             animation.Commit(this, "AddressSelectedAnimation", length: 300,
-                finished: (_, _) => { DetailsStackLayout.IsVisible = false; });
+                finished: (_, cancelled) => { if (!cancelled) DetailsStackLayout.IsVisible = false; });
         }
     }
 }
