@@ -133,7 +133,7 @@ public partial  class LogInSignUpPopup : SolbeLioPopup<LogInSignUpViewModel>
         this.WhenAnyValue(x => x.IsInnerView)
             .ObserveOn(System.Reactive.Concurrency.Scheduler.Default)
             .DistinctUntilChanged()
-            .Subscribe(OnIsInnerViewChanged)
+            .Subscribe(isInnerView => MITAREL.Core.Abstractions.MitarelCoreStatics.Dispatcher.BeginInvokeOnMainThread(() => OnIsInnerViewChanged(isInnerView)))
             .DisposeWith(_disposable);
     }
 
