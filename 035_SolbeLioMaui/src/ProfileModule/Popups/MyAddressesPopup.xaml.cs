@@ -89,8 +89,9 @@ public partial class MyAddressesPopup : SolbeLioPopup<MyAddressesViewModel>
 				{ 0.4, 1, new Animation(v => MyAddressesCollectionView.Opacity = v, MyAddressesCollectionView.Opacity, 1) }
 			}
 				.DisposeWith(_disposable)
-				.Commit(this, "StateChangedAnimation", length: 300, finished: (_, _) =>
+				.Commit(this, "StateChangedAnimation", length: 300, finished: (_, cancelled) =>
 				{
+					if (cancelled) return;
 					// Hidden only after the fade, so the views stay visible while fading out.
 					AddNewAddressView.IsVisible = false;
 					GoBackArrow.IsVisible = false;
@@ -110,8 +111,9 @@ public partial class MyAddressesPopup : SolbeLioPopup<MyAddressesViewModel>
 				{ 0.4, 1, new Animation(v => GoBackArrow.Opacity = v, GoBackArrow.Opacity, 1) }
 			}
 				.DisposeWith(_disposable)
-				.Commit(this, "StateChangedAnimation", length: 300, finished: (_, _) =>
+				.Commit(this, "StateChangedAnimation", length: 300, finished: (_, cancelled) =>
 				{
+					if (cancelled) return;
 					MyAddressesCollectionView.IsVisible= false;
 				});
 		}
