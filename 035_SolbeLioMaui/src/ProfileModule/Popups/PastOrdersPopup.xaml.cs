@@ -88,8 +88,10 @@ public sealed partial class PastOrdersPopup : SolbeLioPopup<PastOrdersViewModel,
                 ChangeViewAnimationName,
                 length: ChangeViewAnimationDuration,
                 easing: Easing.SinIn,
-                finished: (_, _) =>
+                finished: (_, cancelled) =>
                 {
+                    if (cancelled)
+                        return;
                     OrderDetailsView.IsVisible = false;
                     GoBackIcon.IsVisible = false;
                     // Cleared only after the fade, so the details keep their content while
@@ -120,8 +122,10 @@ public sealed partial class PastOrdersPopup : SolbeLioPopup<PastOrdersViewModel,
                 ChangeViewAnimationName,
                 length: ChangeViewAnimationDuration,
                 easing: Easing.SinIn,
-                finished: (_, _) =>
+                finished: (_, cancelled) =>
                 {
+                    if (cancelled)
+                        return;
                     OrderListView.IsVisible = false;
                     CloseIcon.IsVisible = false;
                 });
