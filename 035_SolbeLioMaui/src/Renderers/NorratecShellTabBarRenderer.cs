@@ -132,9 +132,10 @@ public class NorratecShellTabBarRenderer : ShellItemRenderer
             return;
         }
         
-        // Assumes the tab positions match ShellItem.Items, as set up in OnCreateView.
+        // Assumes the tab positions match the visible tab items, as set up in OnCreateView.
         var selectedIndex = _tabs.IndexOf(clickedTab);
-        ChangeSection(ShellItem.Items[selectedIndex]);
+        var tabSections = ShellItem.Items.Where(item => item is ISolbeLioShellTabItem && item is not Microsoft.Maui.Controls.Tab { IsVisible: false }).ToList();
+        ChangeSection(tabSections[selectedIndex]);
     }
 
     /// <summary>
@@ -188,9 +189,9 @@ public class NorratecShellTabBarRenderer : ShellItemRenderer
 
     private async Task HandleNavigationAsync()
     {
-        // If the current item has no tab, the index is -1 and _tabs[index] throws.
-        var index = ShellItem.Items.IndexOf(ShellItem.CurrentItem);
-        await Task.WhenAll(_tabs.Select(tab => tab.UpdateIsSelectedAsync(tab == _tabs[index]))!);
+        // If the current item has no tab, the index is -1 and no tab is selected.
+        var index = ShellItem.Items.Where(item => item is ISolbeLioShellTabItem && item is not Microsoft.Maui.Controls.Tab { IsVisible: false }).ToList().IndexOf(ShellItem.CurrentItem);
+        await Task.WhenAll(_tabs.Select((tab, i) => tab.UpdateIsSelectedAsync(i == index))!);
     }
 
     private void AddToaster()
