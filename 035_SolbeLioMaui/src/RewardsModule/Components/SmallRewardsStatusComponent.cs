@@ -32,6 +32,7 @@ public class SmallRewardsStatusComponent : ContentView
     private ViewZoomingOutAnimationPressedBehavior? _viewZoomingOutAnimationPressedBehavior;
     private DateTime _interactionTime = DateTime.Now;
     private bool _userHasInteracted;
+    private bool _isAutomaticChange;
     private CarouselView? _carouselView;
     private Label? _rewardsLabel;
     private Label? _countLabel;
@@ -58,10 +59,14 @@ public class SmallRewardsStatusComponent : ContentView
 
     private void ItemChanged()
     {
-        // The auto-advance in ChangeItem records _interactionTime just before moving the carousel,
-        // so a position change stamped at exactly that time is treated as automatic; any other
-        // change marks the user as having interacted.
-        if (!_userHasInteracted && DateTime.Now != _interactionTime)
+        // The auto-advance in ChangeItem sets _isAutomaticChange just before moving the carousel,
+        // so the next position change is treated as automatic; any other change marks the user as
+        // having interacted.
+        if (_isAutomaticChange)
+        {
+            _isAutomaticChange = false;
+        }
+        else if (!_userHasInteracted)
         {
             _userHasInteracted = true;
         }
@@ -218,6 +223,7 @@ public class SmallRewardsStatusComponent : ContentView
         // rather than set from the timer callback.
         MitarelCoreStatics.AsyncHelper.FireAndForget(() =>
         {
+            _isAutomaticChange = true;
             // Wraps from the last program back to the first, so with 3 programs the positions
             // cycle 0, 1, 2, 0.
             if (_carouselView!.Position == LoyaltyPrograms.Count - 1)
