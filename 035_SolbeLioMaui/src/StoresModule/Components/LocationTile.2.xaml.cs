@@ -215,6 +215,7 @@ public partial class LocationTile : ContentView
             ColumnSpacing = 10d,
             ColumnDefinitions = new ColumnDefinitionCollection(
                 new ColumnDefinition(GridLength.Star),
+                new ColumnDefinition(GridLength.Auto),
                 new ColumnDefinition(GridLength.Auto)),
         };
         Grid.SetRow(footerGrid, 2);
@@ -236,6 +237,7 @@ public partial class LocationTile : ContentView
         footerGrid.Children.Add(virtualBrandsStack);
 
         var ellipsisLabel = new Label();
+        Grid.SetColumn(ellipsisLabel, 2);
         ellipsisLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding(
             "Location.VirtualBrands.Count",
             converter: new CompareConverter
