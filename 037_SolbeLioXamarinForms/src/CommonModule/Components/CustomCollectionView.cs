@@ -42,6 +42,19 @@ namespace SolbeLio.Xamarin.Forms.CommonModule.Components
                 return (false, _firstItemIndex);
             }
 
+            // Waits for programmatic scrolling to settle: events during a user pan are ignored,
+            // and 300 ms of quiet after subscribing or after the last event completes it.
+            // Cancellation ends the wait with a TaskCanceledException.
+            var settled = Observable.FromEventPattern<EventHandler<ItemsViewScrolledEventArgs>, ItemsViewScrolledEventArgs>(
+                    ev => Scrolled += ev,
+                    ev => Scrolled -= ev)
+                .Where(_ => !_isManuallyScrolled)
+                .Select(_ => true)
+                .StartWith(false)
+                .Throttle(TimeSpan.FromMilliseconds(300))
+                .FirstAsync()
+                .ToTask(cancellationToken);
+
             ScrollTo(index, groupIndex, scrollToPosition, animate);
             
             if (cancellationToken.IsCancellationRequested)
@@ -49,16 +62,7 @@ namespace SolbeLio.Xamarin.Forms.CommonModule.Components
                 return (false, _firstItemIndex);
             }
             
-            // Waits for programmatic scrolling to settle: events during a user pan are ignored,
-            // and the first event followed by 300 ms of quiet completes it. Cancellation ends the
-            // wait with a TaskCanceledException.
-            await Observable.FromEventPattern<EventHandler<ItemsViewScrolledEventArgs>, ItemsViewScrolledEventArgs>(
-                    ev => Scrolled += ev,
-                    ev => Scrolled -= ev)
-                .Where(_ => !_isManuallyScrolled)
-                .Throttle(TimeSpan.FromMilliseconds(300))
-                .FirstAsync()
-                .ToTask(cancellationToken);
+            await settled;
 
             // Counted as successful only when more than two Scrolled events fired since the reset.
             return (_onScrolledExecutionCount > 2, _firstItemIndex);
