@@ -149,7 +149,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons
                     defaultPadding.Left,
                     defaultPadding.Top,
                     defaultPadding.Right,
-                    defaultPadding.Top + additionalBottomPadding);
+                    defaultPadding.Bottom + additionalBottomPadding);
             }
         }
     }
