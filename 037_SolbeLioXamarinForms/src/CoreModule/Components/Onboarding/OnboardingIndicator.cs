@@ -101,8 +101,8 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Onboarding
         {
             var count = _elements.Count;
 
-            // A new position outside the range changes nothing. oldValue indexes the list
-            // directly, so it must lie in 0..count-1.
+            // A new position outside the range changes nothing. An oldValue outside the range
+            // has no dot to clear.
             if (newValue < 0 || newValue >= count || oldValue == newValue)
             {
                 return;
@@ -110,7 +110,10 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components.Onboarding
 
             // Only two dots are recoloured, which relies on all the others already being
             // unselected.
-            _elements[oldValue].Color = this.UnselectedColor;
+            if (oldValue >= 0 && oldValue < count)
+            {
+                _elements[oldValue].Color = this.UnselectedColor;
+            }
             _elements[newValue].Color = this.SelectedColor;
         }
 
