@@ -25,7 +25,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
 			BindableProperty.Create(nameof(CartItems), typeof(ConcurrentObservableList<INorratecCartItem>), typeof(OrderDetailsComponent));
 
 		public static readonly BindableProperty BalanceModelProperty =
-			BindableProperty.Create(nameof(BalanceModel), typeof(SolbeLioMemberBalanceModel), typeof(OrderDetailsComponent));
+			BindableProperty.Create(nameof(BalanceModel), typeof(SolbeLioMemberBalanceModel), typeof(OrderDetailsComponent), propertyChanged: (bindable, value, newValue) => ((OrderDetailsComponent)bindable).OnBalanceModelChanged());
 
 		/// <summary>
 		/// Also true when OnlineOrder is null.
