@@ -65,9 +65,9 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
 
 		void OnMenuFlowActivationChanged(OnlineOrderMenuFlowActivation menuFlowActivation)
 		{
-			NameLabel.Text = menuFlowActivation.Quantity > 1 ?
+			NameLabel.Text = menuFlowActivation?.Quantity > 1 ?
 				$"{menuFlowActivation.Quantity} x {menuFlowActivation.DisplayName}" :
-				menuFlowActivation.DisplayName;
+				menuFlowActivation?.DisplayName;
 			RefreshPriceLabel();
 			RefreshDescription();
 		}
