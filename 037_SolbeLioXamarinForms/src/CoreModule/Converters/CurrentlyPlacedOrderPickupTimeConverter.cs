@@ -21,7 +21,7 @@ public class CurrentlyPlacedOrderPickupTimeConverter : ValueConverterExtension, 
 
         // A pickup after today uses the next-days text with the date and time upper-cased. Today
         // or earlier uses the same-day text with the raw date.
-        if (currentlyPlacedOrder.DesiredPickupDate > DateTimeProvider.Today.Date)
+        if (currentlyPlacedOrder.DesiredPickupDate >= DateTimeProvider.Today.Date.AddDays(1))
         {
             // A dine-in order uses the delivery wording. A false or null IsDineInOrder uses the
             // pickup wording.
