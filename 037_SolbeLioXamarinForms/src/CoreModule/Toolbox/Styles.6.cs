@@ -5,7 +5,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
 /// <summary>
 /// Defines a styles resource
 /// </summary>
-public abstract record Styles {
+public abstract partial record Styles {
     /// <summary>
     /// Defines set of styles for <see cref="SolbeLioEntry"/> components
     /// </summary>
@@ -51,7 +51,7 @@ public abstract record Styles {
     /// <summary>
     /// Defines set of styles for <see cref="SolbeLioDatePicker"/> components
     /// </summary>
-    public record SolbeLioDatePickerStyle(
+    public partial record SolbeLioDatePickerStyle(
         string Format,
         Color PlaceholderTextColor,
         Color DateTextColor,
