@@ -7,7 +7,7 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
     /// This is a container only. Being abstract, it cannot be created. The nested records neither
     /// derive from it nor share its members; each is a separate type with its own value equality.
     /// </summary>
-    public abstract record Styles
+    public abstract partial record Styles
     {
         /// <summary>
         /// This record has no constructor, so it is built only with an object initializer. Any
