@@ -96,9 +96,12 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Workers
                 var timeToNextExpiryDateTime = _solbeLioCurrentOrder.SelectedPickUpDate.Value -
                                                TimeSpan.FromMinutes(_solbeLioCurrentOrder.GetDefaultPickupTime()) -
                                                DateTime.Now;
+                if (timeToNextExpiryDateTime < TimeSpan.Zero)
+                {
+                    timeToNextExpiryDateTime = TimeSpan.Zero;
+                }
                 // The earlier of the configured timeout and that deadline wins. A deadline already
-                // past gives a negative span, which Timer.Change rejects unless it is exactly -1
-                // ms; the exception is logged and the timer keeps its previous setting.
+                // past is treated as zero, so the order expires right away.
                 _currentOrderExpiredTimer.Change(_futureOrderingConfiguration.OrderTimeout <= timeToNextExpiryDateTime
                                                      ? _futureOrderingConfiguration.OrderTimeout
                                                      : timeToNextExpiryDateTime,
