@@ -47,6 +47,25 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components.CurrentlyPlacedOrderSumma
                 return;
             }
 
+            StartProgressAnimation();
+        }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+
+            if (Parent == null)
+            {
+                this.AbortAnimation("ProgressAnimation");
+            }
+            else if (ServiceProvider.ResolveService<ISolbeLioInstanceSettings>().IsUsingStepProgressBar && !this.AnimationIsRunning("ProgressAnimation"))
+            {
+                StartProgressAnimation();
+            }
+        }
+
+        private void StartProgressAnimation()
+        {
             // Each 1500 ms cycle fades the current bar to unselected in the first half and back to
             // selected in the second.
             var animation = new Animation();
