@@ -103,14 +103,17 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
         #region Methods
 
         /// <summary>
-        /// This subscribes to IsOpen of PageModel as it is at load time, and PageModel must be
-        /// non-null then.
+        /// This subscribes to IsOpen of the current PageModel and moves to each new PageModel
+        /// that is set later.
         /// </summary>
         private void SubscribeToObservables()
         {
             //Subscribe to PageModel IsOpen
-            PageModel.GetPropertyChangedObservable(nameof(SolbeLioMenuFlowPageModel.IsOpen))
-                     .Select(_ => PageModel)
+            this.WhenAnyValue(x => x.PageModel)
+                     .Where(pageModel => pageModel != null)
+                     .Select(pageModel => pageModel.GetPropertyChangedObservable(nameof(SolbeLioMenuFlowPageModel.IsOpen))
+                                                   .Select(_ => pageModel))
+                     .Switch()
                      .Subscribe(page =>
                      {
                          OnIsOpenChanged(page.IsOpen);
@@ -168,7 +171,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
                      .DisposeWith(_pageCompositeDisposable);
 
             pageModel.GetPropertyChangedObservable(nameof(SolbeLioMenuFlowPageModel.IsEnabled))
-                     .ObserveOn(Scheduler.Default)
+                     .ObserveOn(RxApp.MainThreadScheduler)
                      .Select(_ => pageModel.IsEnabled)
                      .DistinctUntilChanged()
                      .Subscribe(OnIsEnabledChanged)
@@ -210,8 +213,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 
         private void OnIsEnabledChanged(bool isEnabled)
         {
-            // InputTransparent is set on the main thread because the IsEnabled subscription
-            // delivers on Scheduler.Default, a background thread.
+            // InputTransparent is set on the main thread through the helper.
             AsyncHelper.FireAndForget(() => ExpanderView.InputTransparent = !isEnabled, CancellationToken.None, AsyncMode.MainThread);
 
             if (!isEnabled)
