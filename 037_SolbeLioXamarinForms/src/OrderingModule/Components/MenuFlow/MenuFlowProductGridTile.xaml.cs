@@ -72,12 +72,20 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 
             // Sets the selected state at once, without animation, so a tile bound to a product
             // already in the order does not fade in.
-            if (product.Quantity > 0)
+            if (product != null && product.Quantity > 0)
             {
                 SwitchSelection(true);
                 AdvancedButtonsGrid.IsVisible = true;
                 AdvancedButtonsGrid.Opacity = 1;
             }
+            else
+            {
+                SwitchSelection(false);
+                AdvancedButtonsGrid.IsVisible = false;
+                AdvancedButtonsGrid.Opacity = 0;
+            }
+            if (product == null)
+                return;
             // DistinctUntilChanged skips change notifications that leave the quantity the same, so
             // an unchanged value does not restart the fade.
             product.GetPropertyChangedObservable(nameof(product.Quantity))
