@@ -100,6 +100,9 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
             // drive this tile.
             _productCompositeDisposable.Clear();
 
+            if (product == null)
+                return;
+
             // Show the current selection state without animation...
             if (product.Quantity > 0)
             {
@@ -109,6 +112,12 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow
                 SwitchSelection(isSelected: true);
                 AdvancedButtonsGrid.IsVisible = true;
                 AdvancedButtonsGrid.Opacity = 1;
+            }
+            else
+            {
+                SwitchSelection(isSelected: false);
+                AdvancedButtonsGrid.IsVisible = false;
+                AdvancedButtonsGrid.Opacity = 0;
             }
 
             // Start observing product quantity changes...
