@@ -68,9 +68,6 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage
             InitializeComponent();
             _disposable = new System.Reactive.Disposables.CompositeDisposable();
             _groupsDisposable = new System.Reactive.Disposables.CompositeDisposable();
-            // Group subscriptions sit inside the main composite, so disposing the main one also
-            // ends every per-group subscription.
-            _disposable.Add(_groupsDisposable);
             
             SearchIconTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(ToggleSearchAsync);
             FilterIconTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(ToggleFiltersAsync);
@@ -217,6 +214,10 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage
                     AreFiltersVisible ? ToggleFiltersAsync() : Task.CompletedTask,
                     IsSearchMode ? ToggleSearchAsync() : Task.CompletedTask);
             }).DisposeWith(_disposable);
+
+            // Disposing the main composite clears every per-group subscription, while the group
+            // composite itself stays usable for the next load.
+            Disposable.Create(_groupsDisposable.Clear).DisposeWith(_disposable);
 
             // Groups can still be null at load. When it is set later, OnGroupsCollectionChanged
             // subscribes.
