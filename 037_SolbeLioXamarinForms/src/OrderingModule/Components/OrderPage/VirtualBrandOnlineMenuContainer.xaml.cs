@@ -163,13 +163,19 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage
             // Falls back to an empty title rather than null when there is no menu or no name.
             Name = onlineMenu?.Name ?? "";
 
-            // The colour and logo are only assigned for a VirtualBrandOnlineMenuModel. The badge
+            // The colour and logo come from a VirtualBrandOnlineMenuModel and are cleared otherwise. The badge
             // also needs a non-empty logo before it shows.
             if (onlineMenu is VirtualBrandOnlineMenuModel virtualBrand)
             {
                 IsVirtualBrand = true;
                 VirtualBrandColor = (global::Xamarin.Forms.Color?)virtualBrand.VirtualBrandColor;
                 VirtualBrandLogo = virtualBrand.Logo;
+            }
+            else
+            {
+                IsVirtualBrand = false;
+                VirtualBrandColor = null;
+                VirtualBrandLogo = null;
             }
         }
     }
