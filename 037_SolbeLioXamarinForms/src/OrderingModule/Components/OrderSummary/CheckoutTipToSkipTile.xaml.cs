@@ -76,7 +76,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderSummary
                 // Moves from the no-tip wait down to MinimumPickUpTime as the modifier rises. For
                 // example, a 30-minute wait, a minimum of 10 and a modifier of 0.5 give
                 // (30-10)*0.5+10 = 20 minutes.
-                decimal lessTimeMinutes = (TipToSkipConfig.NoTipWaitTime.Minutes - MinimumPickUpTime) * (1 - modifier) + MinimumPickUpTime;
+                decimal lessTimeMinutes = ((decimal)TipToSkipConfig.NoTipWaitTime.TotalMinutes - MinimumPickUpTime) * (1 - modifier) + MinimumPickUpTime;
                 TipToSkipLessTime = TimeSpan.FromMinutes( (double) Math.Floor(lessTimeMinutes) );
             }
         }
