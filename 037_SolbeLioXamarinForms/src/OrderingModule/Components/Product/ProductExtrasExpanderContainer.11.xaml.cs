@@ -31,6 +31,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 					var host = FindByName ("ProductExtrasExpanderContainerHost");
 
 					var tapGestureRecognizer = new TapGestureRecognizer();
+					NameScope.GetNameScope (mainStackLayout).RegisterName ("RowTapGesture", tapGestureRecognizer);
 					tapGestureRecognizer.SetBinding (TapGestureRecognizer.CommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: host));
 					var tapParameter = new MultiBinding
 					{
@@ -50,6 +51,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 					};
 					decreaseTrigger.Setters.Add (new Setter
 					{
+						TargetName = "RowTapGesture",
 						Property = TapGestureRecognizer.CommandProperty,
 						Value = new Binding("DecreaseIngredientQuantityCommand", source: host)
 					});
