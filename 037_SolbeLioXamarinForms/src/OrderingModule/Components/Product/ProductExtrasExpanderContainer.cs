@@ -62,7 +62,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
                 // change notifications.
                 ingredientTile.SetBinding(ProductIngredientTile.QuantityProperty, new Binding("Quantity"));
                 ingredientTile.SetBinding(ProductIngredientTile.TileModeProperty, new Binding("Extras.TileMode", source: ProductExtrasExpanderContainerHost));
-                ingredientTile.SetBinding(ProductIngredientTile.DecreaseIngredientQuantityCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: ProductExtrasExpanderContainerHost));
+                ingredientTile.SetBinding(ProductIngredientTile.DecreaseIngredientQuantityCommandProperty, new Binding("DecreaseIngredientQuantityCommand", source: ProductExtrasExpanderContainerHost));
                 ingredientTile.SetBinding(ProductIngredientTile.IncreaseIngredientQuantityCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: ProductExtrasExpanderContainerHost));
                 ingredientTile.SetBinding(ProductIngredientTile.ToggleIngredientCommandProperty, new Binding("IncreaseIngredientQuantityCommand", source: ProductExtrasExpanderContainerHost));
 
