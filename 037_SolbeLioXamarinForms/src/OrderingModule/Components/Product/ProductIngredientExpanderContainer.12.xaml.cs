@@ -104,14 +104,14 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
                 .Subscribe()
                 .DisposeWith(disposable);
 
-            // This has no DistinctUntilChanged, so every emission with the product flag set calls
-            // Add on the container again. Removal happens only when the flag is false and the
-            // container is present.
+            // DistinctUntilChanged keeps repeated values from adding the container twice. Removal
+            // happens only when the flag is true and the container is present.
             _ingredientContainer.SelectedSauceObs
                 .Select(s => s.Item1?.Product ?? false)
+                .DistinctUntilChanged()
                 .Do(p =>
                 {
-                    if (p)
+                    if (!p)
                         container.Add(ketchupSelectContainer);
                     else if (container.Children.Contains(ketchupSelectContainer))
                         container.Children.Remove(ketchupSelectContainer);
