@@ -48,7 +48,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 
             // The section gets this view's BindingContext because it is not a visual child and
             // would not inherit the context itself.
-            productIngredientExpanderContainer.ProductSection.UpdateBindingContextAndPassToDependencies(productIngredientExpanderContainer.BindingContext);
+            productIngredientExpanderContainer.ProductSection?.UpdateBindingContextAndPassToDependencies(productIngredientExpanderContainer.BindingContext);
         }
 
         #endregion
