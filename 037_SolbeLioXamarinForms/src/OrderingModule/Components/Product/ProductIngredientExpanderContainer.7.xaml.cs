@@ -20,7 +20,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 
             selectablePillButton.SetBinding(VisualElement.IsVisibleProperty, new Binding
             {
-                Converter = new EqualConverter(),
+                Converter = new NotEqualConverter(),
                 ConverterParameter = ProductExclusionState.Unavailable,
                 Path = nameof(SolbeLioProductIngredient.AvailabilityState),
             });
