@@ -88,7 +88,7 @@ public partial class TipSelectionComponent : ContentView
 
         Content.GetSizeChangedObservable()
             .ObserveOn(Scheduler.Default)
-            .Subscribe(size => RefreshTipTileWidth(size.Width))
+            .Subscribe(size => Device.BeginInvokeOnMainThread(() => RefreshTipTileWidth(size.Width)))
             .DisposeWith(_disposable);
 
         TippingOptionSelector.GetPropertyChangedObservable(nameof(TippingOptionSelector.SelectedTippingOption))
