@@ -152,7 +152,13 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Popups
                         this,
                         "ChangeStateAnimation",
                         length: 600,
-                        finished: (_, __) => LazyCheckoutView.IsVisible = false);
+                        finished: (_, cancelled) =>
+                        {
+                            if (!cancelled)
+                            {
+                                LazyCheckoutView.IsVisible = false;
+                            }
+                        });
 
                     break;
 
@@ -179,7 +185,13 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Popups
                         this,
                         "ChangeStateAnimation",
                         length: 600,
-                        finished: (_, __) => CartViewContent.IsVisible = false);
+                        finished: (_, cancelled) =>
+                        {
+                            if (!cancelled)
+                            {
+                                CartViewContent.IsVisible = false;
+                            }
+                        });
 
                     break;
 
