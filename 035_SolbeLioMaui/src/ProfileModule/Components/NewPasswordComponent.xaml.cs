@@ -102,6 +102,8 @@ namespace SolbeLio.Maui.ProfileModule.Components
                     ValidPasswordIndicator.HeightRequest = 0;
                 })
                 .DisposeWith(_disposable);
+
+            OnPasswordValidatorChanged(PasswordValidator);
         }
 
         private void OnPasswordValidatorChanged(PasswordValidator passwordValidator)
