@@ -37,9 +37,9 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Pages
 			// A null member counts as logged out.
 			if (memberModel?.IsMemberLogged == true)
 			{
-				// Only a header whose luminosity is exactly 0 gets white text; every other colour,
-				// dark ones included, gets black.
-				StatusBarContentColorStyle = ProfilePageMemberHeaderComponent.BackgroundColor.Luminosity <= 0.0 ? ColorStyle.White : ColorStyle.Black;
+				// A header whose luminosity is at most half gets white text; lighter colours
+				// get black.
+				StatusBarContentColorStyle = ProfilePageMemberHeaderComponent.BackgroundColor.Luminosity <= 0.5 ? ColorStyle.White : ColorStyle.Black;
 			}
             else
 			{
