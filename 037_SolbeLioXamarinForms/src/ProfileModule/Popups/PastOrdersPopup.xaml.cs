@@ -112,8 +112,13 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
                 name: ChangeViewAnimationName,
                 length: ChangeViewAnimationDuration,
                 easing: Easing.SinIn,
-                finished: (_, _) =>
+                finished: (_, cancelled) =>
                 {
+                    if (cancelled)
+                    {
+                        return;
+                    }
+
                     // The details are hidden only at the end, after their fade-out has completed.
                     OrderDetailsView.IsVisible = false;
                     GoBackIcon.IsVisible       = false;
@@ -164,8 +169,13 @@ namespace SolbeLio.Xamarin.Forms.ProfileModule.Popups
                 name: ChangeViewAnimationName,
                 length: ChangeViewAnimationDuration,
                 easing: Easing.SinIn,
-                finished: (_, _) =>
+                finished: (_, cancelled) =>
                 {
+                    if (cancelled)
+                    {
+                        return;
+                    }
+
                     // The list and close icon are hidden only after the fade-out, so taps go to
                     // the details view.
                     OrderListView.IsVisible = false;
