@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Tests.Jobs.Harness;
 
 namespace Tests.Jobs.Customisation;
@@ -9,6 +10,8 @@ public class OrderSummaryTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     {
         var phone = app.Phone;
         await Ordering.ToMenuAsync(app);
+        // The store that the set-up confirms is the one the menu names; which one that is depends on the stores' hours.
+        var store = Regex.Match(phone.Screen, @"Pick up at:\n\[\d+\] > (Demo Coffee [^\n]+)\n").Groups[1].Value;
         await phone.Tap("Bakery");
         await phone.Tap("Cookie");
         await phone.WaitFor("Chocolate chip");
@@ -21,7 +24,7 @@ public class OrderSummaryTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         await phone.WaitGone("popup: ProductPopup");
 
         var bag = await Ordering.ToBagAsync(phone);
-        Assert.Contains("[1] > Pick up\nDemo Coffee Petone\n", bag);
+        Assert.Contains($"[1] > Pick up\n{store}\n", bag);
         Assert.Contains("Cookie\n  $3.00\n", bag);
         Assert.Contains("Long Black\n  $4.50\n", bag);
         // Prices include 15% tax: 7.50 is 6.52 and 0.98 of tax.
