@@ -129,9 +129,12 @@ public partial class OrderSummaryPopup : SolbeLioSwipeToDismissPopupPage<OrderSu
                 // page, so starting one transition replaces a transition still running in the
                 // other direction.
                 toCartAnimation.DisposeWith(_disposable).Commit(this, "ChangeStateAnimation", length: 600,
-                    finished: (_, _) =>
+                    finished: (_, cancelled) =>
                     {
-                        CheckoutView.IsVisible = false;
+                        if (!cancelled)
+                        {
+                            CheckoutView.IsVisible = false;
+                        }
                     });
                 break;
             case OrderSummaryPopupState.Checkout:
@@ -152,9 +155,12 @@ public partial class OrderSummaryPopup : SolbeLioSwipeToDismissPopupPage<OrderSu
                         () => CheckoutView.InputTransparent = false));
 
                 toCheckoutAnimation.DisposeWith(_disposable).Commit(this, "ChangeStateAnimation", length: 600,
-                    finished: (_, _) =>
+                    finished: (_, cancelled) =>
                     {
-                        CartViewContent.IsVisible = false;
+                        if (!cancelled)
+                        {
+                            CartViewContent.IsVisible = false;
+                        }
                     });
                 break;
             default:
