@@ -47,13 +47,13 @@ public partial class ProfilePage : SolbeLioTabPage<ProfileViewModel>, IDisposabl
 
     private void OnMemberChanged(SolbeLioMember memberModel)
     {
-        // Member view's status-bar contrast follows the header's brightness; any header color with
-        // luminosity above zero gets dark content. A null member, or one not signed in, falls
+        // Member view's status-bar contrast follows the header's brightness; a header color with
+        // luminosity above half gets dark content. A null member, or one not signed in, falls
         // through to light content.
         if (memberModel?.IsMemberLogged == true)
         {
             // W przypadku zalogowanego uzytkownika sprawdzam, czy header profilu posiada jasny czy ciemny kolor i na tej podstawie ustalam jaki kolor ma miec statusbar
-            StatusBarContentColorStyle = ProfilePageMemberHeaderComponent.BackgroundColor.GetLuminosity() <= 0 ? NORRATEC.Mvvm.Interfaces.Enums.ColorStyle.Light : NORRATEC.Mvvm.Interfaces.Enums.ColorStyle.Dark;
+            StatusBarContentColorStyle = ProfilePageMemberHeaderComponent.BackgroundColor.GetLuminosity() <= 0.5 ? NORRATEC.Mvvm.Interfaces.Enums.ColorStyle.Light : NORRATEC.Mvvm.Interfaces.Enums.ColorStyle.Dark;
         }
         else
         {
