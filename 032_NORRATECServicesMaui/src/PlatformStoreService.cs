@@ -85,6 +85,7 @@ public class PlatformStoreService : IPlatformStoreService
         catch (ActivityNotFoundException)
         {
             using var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse($"https://play.google.com/store/apps/details?id={AppInfo.PackageName}"));
+            intent.SetFlags(ActivityFlags.NewTask);
             Application.Context.StartActivity(intent);
         }
         catch (Exception exception)
