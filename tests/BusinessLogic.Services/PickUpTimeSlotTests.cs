@@ -70,6 +70,19 @@ public class PickUpTimeSlotTests
         }, slots);
     }
 
+    [Fact]
+    public void A_location_with_no_end_offset_takes_pick_ups_up_to_closing()
+    {
+        var schema = new AvailablePickupTimeSchemaModel
+        {
+            NextTickInMinutes = 15, OrderingTimeStartOffsetInMinutes = 10, OrderingTimeEndOffsetInMinutes = 0, DelayFirstTickAfterAsapInMinutes = 5
+        };
+
+        var slots = Slots(new OrderType(true, 1, 3, new[] { Day(1, "08:00", "17:00") }, schema))!.ToList();
+
+        Assert.Equal(new[] { new FutureOrderingPickUpTimesModel(DateTime.Today.AddDays(1), new TimeSpan(8, 15, 0), new TimeSpan(17, 0, 0), 15) }, slots);
+    }
+
     [Theory]
     [InlineData(false, 1, 3, 15)]
     [InlineData(true, null, 3, 15)]
