@@ -198,6 +198,19 @@ public sealed class PaymentProviderTests : IAsyncLifetime
             providerName == "Stripe" ? firstCharge.Token : firstCharge.GooglePayToken?.RawData);
     }
 
+    [Fact]
+    public async Task A_wallet_token_the_provider_cannot_turn_into_a_payment_is_not_charged()
+    {
+        // The Google Pay answer carries no Stripe token id, so Stripe has nothing to charge.
+        var stripe = new StripePaymentProviderService(_logger, _internet, _requestHandler, new StripeTokenService(_requestHandler));
+        var request = new PlatformPaymentPurchaseRequest(OrderId, [new PlatformPaymentItem("Flat White", 4.50m)], 4.50m, null, null, null);
+
+        var paid = await Payments(stripe, new Wallet("""{"id":""}""")).PayByPlatformPayAsync(request);
+
+        Assert.False(paid.IsSuccess);
+        Assert.Empty(_listener.Charges);
+    }
+
     private static async Task WaitForAsync(Func<bool> condition)
     {
         for (var attempt = 0; attempt < 100 && !condition(); attempt++)
