@@ -212,7 +212,7 @@ namespace BusinessLogic.Core.Models.Product
             SelectedIngredients = Ingredients.Where(ingredient => ingredient.Quantity > 0).ToReadOnlyList();
 
             TotalPrice = SelectedIngredients.Where(ingredient => ingredient.Quantity > 0)
-                .Sum(ingredient => ingredient.Quantity * ingredient.Price!.Value);
+                .Sum(ingredient => ingredient.Quantity * ingredient.Price.GetValueOrDefault());
 
             AreAllSelectedIngredientsAvailable = Ingredients.Where(ingredient => ingredient.Quantity > 0)
                 .All(ingredient => ingredient.AvailabilityState == ProductExclusionState.Available);
