@@ -26,10 +26,10 @@ public class MenuFlowSelectionTests
         }
     });
 
-    private static MenuFlowProduct Item(int page, long productId, string name, decimal price, int? maximum = null) => new()
+    private static MenuFlowProduct Item(int page, long productId, string name, decimal price, int? maximum = null, int? linksToPage = null) => new()
     {
         PageProductIdentifier = (int)productId, ProductId = productId, Plu = 1000 + productId, ProductName = name,
-        OriginalPrice = price, MaximumQuantity = maximum, ProductFamilyIds = [], TerminalsAssignedToSchedule = []
+        OriginalPrice = price, MaximumQuantity = maximum, LinksToPage = linksToPage, ProductFamilyIds = [], TerminalsAssignedToSchedule = []
     };
 
     private static NorratecMenuFlowProduct Find(NorratecMenuFlowPageModel page, string name) => page.AvailableProducts.Single(product => product.Name == name);
@@ -77,5 +77,47 @@ public class MenuFlowSelectionTests
         deal.DecreaseProductQuantity(foods, Find(foods, "Muffin"));
         Assert.True(deal.IncreaseProductQuantity(foods, Find(foods, "Bacon Roll")));
         Assert.Equal(13.00m, deal.TotalPrice);
+    }
+
+    [Fact]
+    public void Changing_the_branching_choice_drops_the_skipped_page_and_its_price()
+    {
+        // A lunch deal at 12.00: a burger goes on to a side, a salad goes straight to the drink.
+        var deal = new TestMenuFlow(new MenuFlowDetailsModel
+        {
+            MenuFlowId = 2,
+            MenuFlowName = "Lunch deal",
+            OverridePrice = 12.00m,
+            Pages = new[]
+            {
+                new MenuFlowPage
+                {
+                    PageIdentifier = 21, PageNo = 1, PageName = "Main", PageMinQuantity = 1, PageMaxQuantity = 1,
+                    Products = new[] { Item(21, 301, "Burger", 0m, linksToPage: 2), Item(21, 302, "Salad", 0m, linksToPage: 3) }
+                },
+                new MenuFlowPage
+                {
+                    PageIdentifier = 22, PageNo = 2, PageName = "Side", PageMinQuantity = 0, PageMaxQuantity = 1,
+                    Products = new[] { Item(22, 401, "Fries", 2.00m) }
+                },
+                new MenuFlowPage
+                {
+                    PageIdentifier = 23, PageNo = 3, PageName = "Drink", PageMinQuantity = 0, PageMaxQuantity = 1,
+                    Products = new[] { Item(23, 501, "Cola", 0m) }
+                }
+            }
+        });
+        var mains = deal.Pages[0];
+        var sides = deal.Pages[1];
+
+        Assert.True(deal.SelectProduct(mains, Find(mains, "Burger")));
+        Assert.True(deal.SelectProduct(sides, Find(sides, "Fries")));
+        Assert.Equal(3, deal.VisiblePages.Count);
+        Assert.Equal(14.00m, deal.TotalPrice);
+
+        Assert.True(deal.SelectProduct(mains, Find(mains, "Salad")));
+        Assert.Equal(new[] { "Main", "Drink" }, deal.VisiblePages.Select(page => page.PageTitle));
+        Assert.Empty(sides.SelectedProducts);
+        Assert.Equal(12.00m, deal.TotalPrice);
     }
 }
