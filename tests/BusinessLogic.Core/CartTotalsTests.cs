@@ -8,7 +8,7 @@ namespace Tests.BusinessLogic.Core;
 
 public class CartTotalsTests
 {
-    private static TestProduct Product(string name, decimal price, params (string Name, decimal Price)[] extras) => new(new ProductRecipeModel
+    private static TestProduct Product(string name, decimal price, params (string Name, decimal? Price)[] extras) => new(new ProductRecipeModel
     {
         ProductId = name.Length,
         Plu = 100 + name.Length,
@@ -106,5 +106,16 @@ public class CartTotalsTests
         Assert.Null(cart.SaleDiscountReward);
         Assert.Equal(0m, cart.TotalPrice);
         Assert.Equal(new[] { "CartItemAddedArgs:1", "CartItemAddedArgs:2", "SaleDiscountAddedArgs:2", "CartItemRemovedArgs:1", "CartItemRemovedArgs:0" }, changes);
+    }
+
+    [Fact]
+    public void An_extra_without_a_price_is_free()
+    {
+        var flatWhite = Product("Flat White", 4.50m, ("Cinnamon", null), ("Extra shot", 0.80m));
+        flatWhite.IncreaseExtraIngredientQuantity(flatWhite.Extras.Ingredients[0]);
+        flatWhite.IncreaseExtraIngredientQuantity(flatWhite.Extras.Ingredients[1]);
+
+        Assert.Equal(2, flatWhite.Extras.SelectedIngredientsCount);
+        Assert.Equal(5.30m, flatWhite.TotalPrice);
     }
 }
