@@ -144,7 +144,7 @@ public sealed class GeoLocationService : IGeoLocationService, IDisposable
     /// <summary>
     /// Start to observe the position by permanent listener for down.
     /// </summary>
-    /// <returns>False if the position is already tracked or the permission is missing, otherwise true.</returns>
+    /// <returns>False if the position is already tracked, the permission is missing or listening did not start, otherwise true.</returns>
     public async Task<bool> StartTrackingPositionAsync()
     {
         // Unlocked early exit so the semaphore is skipped in the common case. The check is
@@ -159,14 +159,14 @@ public sealed class GeoLocationService : IGeoLocationService, IDisposable
         {
             if (!IsTrackingDevicePosition && _locationPermissionGrantedSubject.Value.HasGeolocationPermissions)
             {
-                // Success returns true even when no provider was chosen. In that case the initial
+                // Returns false when no provider was chosen. In that case the initial
                 // position fetch is skipped.
                 var isObservable = await StartListeningForegroundAsync(new GeolocationListeningRequest());
                 if (isObservable)
                 {
                     await GetCurrentLocationAsync();
                 }
-                return true;
+                return isObservable;
             }
             return false;
         }
