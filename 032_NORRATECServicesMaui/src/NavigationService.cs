@@ -105,7 +105,11 @@ public partial class NavigationService : INavigationService
                 DisposePageViewModel(page);
             }
 
-            await InternalGoBackAsync();
+            // When the target is already the top page there is nothing to pop.
+            if (foundSpecifiedPageIndex < stack.Count - 1)
+            {
+                await InternalGoBackAsync();
+            }
         }
         else
         {
