@@ -104,7 +104,9 @@ namespace NORRATEC.Services.Maui
                     return new FacebookLoginResult(NorratecFacebookActionStatus.Completed);
                 }
 
-                return new FacebookLoginResult(result);
+                return new FacebookLoginResult(result == NorratecFacebookActionStatus.Completed
+                    ? NorratecFacebookActionStatus.Canceled
+                    : result);
             }
             catch (Exception ex)
             {
