@@ -113,6 +113,22 @@ public class PopupServiceTests
         Assert.Null(await top);
     }
 
+    [Fact]
+    public async Task Cancelling_the_token_while_a_popup_is_shown_cancels_its_result_and_closes_it()
+    {
+        _container.Add(() => new TestPopup(new TestViewModel()));
+        using var cancellation = new CancellationTokenSource();
+
+        var result = (await _popupService.BeginShowPopupAsync<TestViewModel, string?>(cancellation.Token)).Invoke();
+        Assert.Single(_navigation.PopupStack);
+        // The popup has been shown for a moment when the caller gives up.
+        await Task.Delay(200);
+        cancellation.Cancel();
+
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => result.WaitAsync(TimeSpan.FromSeconds(5)));
+        Assert.Empty(_navigation.PopupStack);
+    }
+
     [MultipleParallelInstances]
     private sealed class ParallelPopup(OtherViewModel viewModel) : NorratecPopupPageBase<OtherViewModel, string?>(viewModel)
     {
