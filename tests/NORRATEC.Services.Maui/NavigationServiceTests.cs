@@ -86,6 +86,18 @@ public class NavigationServiceTests
     }
 
     [Fact]
+    public async Task Going_back_to_the_shown_view_model_keeps_its_page()
+    {
+        var target = new OtherViewModel();
+        var page = Resolving(target);
+        await _navigationService.NavigateByPageAsync<OtherViewModel>();
+
+        await _navigationService.GoBackToSpecifiedPageAsync<OtherViewModel>();
+
+        Assert.Same(page, _navigationPage.CurrentPage);
+    }
+
+    [Fact]
     public async Task Going_back_to_a_view_model_not_on_the_stack_navigates_to_it()
     {
         var viewModel = new OtherViewModel();
