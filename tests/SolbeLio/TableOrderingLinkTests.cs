@@ -56,4 +56,16 @@ public class TableOrderingLinkTests
         Assert.True(order.IsSet);
         Assert.Equal((12, 3, 7), (order.Location.LocationNo, order.OrderType.Id, order.TableNo));
     }
+
+    [Fact]
+    public async Task Entering_the_table_by_hand_before_a_store_is_known_asks_for_the_store_first()
+    {
+        using var app = new SolbeLioApp(_ => (404, "{}"));
+        app.Get<LocationsSubject>().OnNext([app.OpenLocation(12, 3, OrderTypeCategory.DineIn)]);
+        using var viewModel = app.Get<TableOrderingScannerViewModel>();
+        await viewModel.InitializeAsync(new TableOrderingScannerNavigationModel(TableOrderingType.StartOrder, false, null, 3));
+
+        viewModel.EnterCodeManuallyCommand.Execute(null);
+        Assert.Equal(TableOrderingScannerState.LocationNotSet, viewModel.CurrentState);
+    }
 }
