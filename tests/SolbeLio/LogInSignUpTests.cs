@@ -119,4 +119,21 @@ public class LogInSignUpTests
         viewModel.TermsAccepted = false;
         Assert.False(viewModel.CanSignUp);
     }
+
+    [Fact]
+    public async Task A_verified_number_that_is_then_changed_is_no_longer_verified()
+    {
+        using var app = new SolbeLioApp(Backend);
+        using var viewModel = app.Get<LogInSignUpViewModel>();
+        var mobile = viewModel.MobileNumberValidator;
+        mobile.SelectedCountryAssignment = Australia;
+        mobile.MobileNumber = "0499000000";
+        await UntilAsync(() => mobile.MobileNumberValidationState == ValidationState.Success);
+        mobile.SendMobileNumberVerificationCodeCommand.Execute(null);
+        mobile.VerificationCode = "1234";
+        await UntilAsync(() => mobile.IsValid);
+
+        mobile.MobileNumber = "0499000001";
+        Assert.False(mobile.IsValid);
+    }
 }
