@@ -2,6 +2,7 @@ using System.Globalization;
 using Microsoft.Maui.Controls;
 using ApiService.DTO.CustomerSurvey;
 using ApiService.DTO.Energy;
+using SolbeLio.CoreModule.Models.Survey;
 using SolbeLio.CoreModule.Models.Survey.Questions;
 using SolbeLio.CoreModule.Resources;
 using SolbeLio.Maui.CommonModule.Converters;
@@ -130,6 +131,15 @@ public class CoreConverterTests
         Assert.Same(selector.RangeTemplate, selector.SelectTemplate(new SolbeLioSurveyRangeQuestion(question), null));
         Assert.Same(selector.FreeTextTemplate, selector.SelectTemplate(new SolbeLioFreeTextSurveyQuestion(question), null));
         Assert.Throws<ArgumentOutOfRangeException>(() => selector.SelectTemplate("not a question", null));
+    }
+
+    [Fact]
+    public void A_survey_answer_gives_no_command_model_until_its_question_is_bound()
+    {
+        var converter = new SelectedAnswerToSetAnswerCommandModelConverter();
+        var answer = new SolbeLioSurveyQuestionAnswer(new CustomerSurveyQuestionPossibleAnswerModel { Id = 1, CustomerFriendlyAnswer = "Great" });
+
+        Assert.Null(converter.Convert([answer, null], typeof(object), null, Culture));
     }
 
     [Fact]
