@@ -64,7 +64,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderSummary
             }
             else
             {
-                MainContent.Padding = new Thickness(_defaultMainContentPadding.Value.Left, _defaultMainContentPadding.Value.Top, _defaultMainContentPadding.Value.Right, _defaultMainContentPadding.Value.Top + additionalBottomPadding);
+                MainContent.Padding = new Thickness(_defaultMainContentPadding.Value.Left, _defaultMainContentPadding.Value.Top, _defaultMainContentPadding.Value.Right, _defaultMainContentPadding.Value.Bottom + additionalBottomPadding);
             }
         }
 
