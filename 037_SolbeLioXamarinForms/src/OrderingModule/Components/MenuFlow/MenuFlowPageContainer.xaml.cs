@@ -91,10 +91,10 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 
             _disposable = new CompositeDisposable();
             _pageCompositeDisposable = new CompositeDisposable();
-            _disposable.Add(_pageCompositeDisposable);
 
             // Observables are subscribed on load and disposed on unload through the behaviour. The
-            // page subscriptions are nested in _disposable so they go with it.
+            // page subscriptions are also added to _disposable so they go with it, while
+            // _pageCompositeDisposable itself stays usable after an unload.
             Content.Behaviors.Add(new DisposeOnUnloadBehavior(_disposable, SubscribeToObservables));
         }
 
