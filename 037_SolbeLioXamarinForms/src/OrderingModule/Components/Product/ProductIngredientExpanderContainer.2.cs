@@ -7,6 +7,7 @@ using SolbeLio.Xamarin.Forms.CoreModule.Converters;
 using SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
 using Xamarin.CommunityToolkit.Converters;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using RadioButton = SolbeLio.Xamarin.Forms.CoreModule.Components.Buttons.RadioButton;
 
@@ -120,7 +121,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 
                         Setters =
                         {
-                            new Setter() { Property = TapGestureRecognizer.CommandProperty,
+                            new Setter() { TargetName = "RowTapGesture", Property = TapGestureRecognizer.CommandProperty,
                                            Value = new Binding("DecreaseIngredientQuantityCommand", source: ProductIngredientExpanderContainerHost)
                             },
                         }
@@ -133,6 +134,9 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
                     label
                 }
             };
+            // The setter above reaches the row's tap gesture by name through the row's own scope.
+            NameScope.SetNameScope(stackLayout, new NameScope());
+            NameScope.GetNameScope(stackLayout).RegisterName("RowTapGesture", tapGesture);
             // The row is visible only while AvailabilityState equals the enum's default value. Any
             // other state hides it.
             stackLayout.SetBinding(VisualElement.IsVisibleProperty,
