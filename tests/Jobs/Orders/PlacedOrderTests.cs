@@ -51,6 +51,8 @@ public class PlacedOrderTests(OpenStoresSelmeTraApp app) : IClassFixture<OpenSto
 
         var status = await phone.WaitFor($"Your order - #{id}");
         Assert.Contains("Has been received by the store and is being prepared", status);
+        // Picked up today: the same-day text, not a later day's.
+        Assert.Contains("Estimated pickup for ", status);
         Assert.Contains("Bacon Roll", status);
         await phone.Tap("Close");
         await phone.WaitGone($"Your order - #{id}");
