@@ -156,11 +156,14 @@ public sealed partial class MobileNumberValidationComponent : IDisposable
         // before the row collapses around it.
         animation.Add(0, 0.4, new Animation(v => VerificationCodeEntry.Opacity = v, VerificationCodeEntry.Opacity, 0));
         // The same animation name is used in both directions, so committing one replaces any run
-        // still going on this component. The finished callback runs whether or not the run was
-        // cancelled.
-        animation.DisposeWith(_disposable).Commit(this, VerificationCodeEntryAnimationName, length: VerificationCodeAnimationLength, easing: VerificationCodeAnimationEasing, finished: (_, _) =>
+        // still going on this component. A cancelled run leaves the entry visible for the show
+        // that replaced it; the finished action runs either way.
+        animation.DisposeWith(_disposable).Commit(this, VerificationCodeEntryAnimationName, length: VerificationCodeAnimationLength, easing: VerificationCodeAnimationEasing, finished: (_, wasCancelled) =>
         {
-            VerificationCodeEntry.IsVisible = false;
+            if (!wasCancelled)
+            {
+                VerificationCodeEntry.IsVisible = false;
+            }
             
             finishedAction?.Invoke();
         });
