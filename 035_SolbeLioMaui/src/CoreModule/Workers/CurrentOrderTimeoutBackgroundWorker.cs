@@ -88,9 +88,7 @@ public sealed class CurrentOrderTimeoutBackgroundWorker : BackgroundWorkerBase, 
                 return;
             }
 
-            // Time left before the pickup date minus the default pickup lead time. Example: pickup
-            // at 18:00, 20 minute lead, now 17:10 gives 30 minutes.
-            var timeUntilOrderExpires = _solbeLioCurrentOrder.SelectedPickUpDate.Value - TimeSpan.FromMinutes(_solbeLioCurrentOrder.GetDefaultPickupTime()) - DateTime.Now;
+            var timeUntilOrderExpires = GetTimeUntilPickUpDeadline();
             // Uses the shorter of the configured timeout and that time; with a 15 minute timeout
             // and 30 minutes left, 15 minutes is used.
             var remainingTime = _futureOrderingConfiguration.OrderTimeout <= timeUntilOrderExpires
@@ -132,7 +130,7 @@ public sealed class CurrentOrderTimeoutBackgroundWorker : BackgroundWorkerBase, 
         var remainingTime = _futureOrderingConfiguration.OrderTimeout - elapsed;
         if (_solbeLioCurrentOrder.SelectedPickUpDate.HasValue)
         {
-            var timeUntilOrderExpires = _solbeLioCurrentOrder.SelectedPickUpDate.Value - TimeSpan.FromMinutes(_solbeLioCurrentOrder.GetDefaultPickupTime()) - DateTime.Now;
+            var timeUntilOrderExpires = GetTimeUntilPickUpDeadline();
             if (timeUntilOrderExpires < remainingTime)
             {
                 remainingTime = timeUntilOrderExpires;
@@ -151,6 +149,13 @@ public sealed class CurrentOrderTimeoutBackgroundWorker : BackgroundWorkerBase, 
             _currentOrderExpiredTimer.Change(remainingTime, Timeout.InfiniteTimeSpan);
         }
     }
+
+    /// <summary>
+    /// Time left before the pickup date minus the default pickup lead time. Example: pickup at
+    /// 18:00, 20 minute lead, now 17:10 gives 30 minutes.
+    /// </summary>
+    private TimeSpan GetTimeUntilPickUpDeadline() =>
+        _solbeLioCurrentOrder.SelectedPickUpDate!.Value - TimeSpan.FromMinutes(_solbeLioCurrentOrder.GetDefaultPickupTime()) - DateTime.Now;
 
     private async Task OnCurrentOrderExpiredAsync()
     {

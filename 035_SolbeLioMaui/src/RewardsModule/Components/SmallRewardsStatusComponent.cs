@@ -30,7 +30,6 @@ public class SmallRewardsStatusComponent : ContentView
     private const int MinimalLoyaltyProgramsCount = 1;
     private readonly CompositeDisposable _disposable;
     private ViewZoomingOutAnimationPressedBehavior? _viewZoomingOutAnimationPressedBehavior;
-    private DateTime _interactionTime = DateTime.Now;
     private bool _userHasInteracted;
     private bool _isAutomaticChange;
     private CarouselView? _carouselView;
@@ -218,7 +217,6 @@ public class SmallRewardsStatusComponent : ContentView
             return;
         }
 
-        _interactionTime = DateTime.Now;
         // Observable.Interval ticks on a background thread, so the position change is dispatched
         // rather than set from the timer callback.
         MitarelCoreStatics.AsyncHelper.FireAndForget(() =>
