@@ -47,7 +47,7 @@ namespace SolbeLio.Xamarin.Forms.RewardsModule.Popups
                 .Subscribe(height =>
                 {
                     // Height changes are handed off rather than run on the size-changed callback.
-                    _asyncHelper.FireAndForget(() => OnBottomButtonHeightChanged(height));
+                    Device.BeginInvokeOnMainThread(() => OnBottomButtonHeightChanged(height));
                 })
                 .DisposeWith(_disposable);
 
