@@ -137,6 +137,8 @@ namespace SolbeLio.Xamarin.Forms.StoresModule.Components
             // Waits until the visible region has stopped changing for 500 ms, treating that as the
             // end of the move.
             await this.GetPropertyChangedObservable(nameof(VisibleRegion))
+                .Select(_ => Unit.Default)
+                .StartWith(Unit.Default)
                 .Throttle(TimeSpan.FromMilliseconds(500))
                 .FirstAsync()
                 .ToTask();
