@@ -14,6 +14,12 @@ public abstract class AggregatedCollectionCachedSubject<T, TCacheable>(
 {
 	public override void OnNext(IReadOnlyCollection<T> value)
 	{
+		if (value is null)
+		{
+			base.OnNext(value!);
+			return;
+		}
+
 		// Items already held are not disposed here, because they stay in the list.
 		var result = Value.Concat(value).ToList();
 		_cacheService.Add(value.Select(ConvertModelToCachedData));
