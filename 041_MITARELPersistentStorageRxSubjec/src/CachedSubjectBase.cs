@@ -33,9 +33,10 @@ public abstract class CachedSubjectBase<TData, T, TCacheable>(ICacheService cach
 
 	public void ClearCache()
 	{
-		// Already at default means nothing to dispose or delete.
+		// Already at default means nothing to dispose, but stored items may still exist.
 		if (ValueIsEqualTo(_defaultValue))
 		{
+			_cacheService.Delete<TCacheable>();
 			return;
 		}
 		

@@ -72,4 +72,15 @@ public sealed class CachedSubjectTests : IDisposable
         Assert.Empty(cache.Get<CachedName>());
         Assert.Empty(restored.Value);
     }
+
+    [Fact]
+    public void Clearing_a_subject_that_still_holds_its_default_deletes_the_stored_items()
+    {
+        using var cache = CreateService();
+        new NameSubject(cache).OnNext("Ada");
+
+        new NameSubject(cache).ClearCache();
+
+        Assert.Null(cache.FirstOrDefault<CachedName>());
+    }
 }
