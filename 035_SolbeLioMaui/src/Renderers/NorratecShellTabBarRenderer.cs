@@ -111,9 +111,9 @@ public class NorratecShellTabBarRenderer : ShellItemRenderer
         }.DisposeWith(_disposable);
         _tabs = new List<BottomViewTab>();
 
-        // Hidden tabs get no view, so _tabs indices line up with ShellItem.Items only while every
-        // item is visible and implements ISolbeLioShellTabItem.
-        foreach (var item in ShellItem.Items.OfType<ISolbeLioShellTabItem>().Where(item => item is not Microsoft.Maui.Controls.Tab { IsVisible: false }))
+        // Hidden tabs get no view, so _tabs indices line up with TabSections, not with
+        // ShellItem.Items.
+        foreach (var item in TabSections().Cast<ISolbeLioShellTabItem>())
         {
             SetUpTabView(item);
         }
@@ -134,8 +134,7 @@ public class NorratecShellTabBarRenderer : ShellItemRenderer
         
         // Assumes the tab positions match the visible tab items, as set up in OnCreateView.
         var selectedIndex = _tabs.IndexOf(clickedTab);
-        var tabSections = ShellItem.Items.Where(item => item is ISolbeLioShellTabItem && item is not Microsoft.Maui.Controls.Tab { IsVisible: false }).ToList();
-        ChangeSection(tabSections[selectedIndex]);
+        ChangeSection(TabSections()[selectedIndex]);
     }
 
     /// <summary>
@@ -187,10 +186,17 @@ public class NorratecShellTabBarRenderer : ShellItemRenderer
         }).DisposeWith(_disposable);
     }
 
+    /// <summary>
+    /// The sections that get a tab view, in tab order: the visible items that implement
+    /// ISolbeLioShellTabItem.
+    /// </summary>
+    private List<Microsoft.Maui.Controls.ShellSection> TabSections() =>
+        ShellItem.Items.Where(item => item is ISolbeLioShellTabItem && item is not Microsoft.Maui.Controls.Tab { IsVisible: false }).ToList();
+
     private async Task HandleNavigationAsync()
     {
         // If the current item has no tab, the index is -1 and no tab is selected.
-        var index = ShellItem.Items.Where(item => item is ISolbeLioShellTabItem && item is not Microsoft.Maui.Controls.Tab { IsVisible: false }).ToList().IndexOf(ShellItem.CurrentItem);
+        var index = TabSections().IndexOf(ShellItem.CurrentItem);
         await Task.WhenAll(_tabs.Select((tab, i) => tab.UpdateIsSelectedAsync(i == index))!);
     }
 
