@@ -15,7 +15,7 @@ public enum Feature
   [MinimumApiVersion(23, 4, 0)] Delivery = 4,
   [MinimumApiVersion(23,10,0)] JalriLor = 5,
   [MinimumApiVersion(23,4,0)] WalletPasses = 6,
-  // Requested by the brand apps (017, 019); no server version is known to gate them.
+  // Requested by the brand apps (SelmeTra.Maui, LorbeBex.Maui); no server version is known to gate them.
   [MinimumApiVersion(0, 0, 0)] AppleLogin = 7,
   [MinimumApiVersion(0, 0, 0)] HTTP_NETWORK_STACK = 8,
 }
