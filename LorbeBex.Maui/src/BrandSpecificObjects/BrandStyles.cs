@@ -170,7 +170,7 @@ public sealed record BrandStyles : Styles
             // The with-expression copies the base record first, so the values set in it change
             // only this copy and leave the object returned by the base getter untouched (the
             // record's properties are init-only). Every read of this property builds a fresh copy.
-            var result = base.TabBarBadgeTextStyleInner with
+            return base.TabBarBadgeTextStyleInner with
             {
                 FontFamily = "FontSecondaryAlt",
                 FontColor = Colors.ComponentSecondaryText,
@@ -179,7 +179,6 @@ public sealed record BrandStyles : Styles
                 // styles.
                 FontSize = 12
             };
-            return result;
         }
     }
 
