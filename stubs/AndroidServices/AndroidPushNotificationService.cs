@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IAndroidPushNotificationService (032 AndroidPushNotificationService, Firebase and the notification hub): registration hands out a token made on this machine, received notifications are shown as the phone stand-in shows what it opens: printed on its console.
+// Stand-in for the Android implementation of IAndroidPushNotificationService (NORRATEC.Services.Maui's AndroidPushNotificationService, Firebase and the notification hub): registration hands out a token made on this machine, received notifications are shown as the phone stand-in shows what it opens: printed on its console.
 using System.Collections;
 using System.Text.Json;
 using MITAREL.Agnostics.Abstractions.Interfaces;

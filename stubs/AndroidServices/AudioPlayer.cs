@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IAudioPlayer (032 AudioPlayer, Android's MediaPlayer): the sound is read from the app's resources and "played" by logging it.
+// Stand-in for the Android implementation of IAudioPlayer (NORRATEC.Services.Maui's AudioPlayer, Android's MediaPlayer): the sound is read from the app's resources and "played" by logging it.
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using NORRATEC.Interfaces;
 using NORRATEC.Mvvm.Tools;

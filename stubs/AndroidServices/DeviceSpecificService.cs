@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IDeviceSpecificService (032 DeviceSpecificService): the insets and tab bar of Android's standard system bars on this phone's display; the system settings are "opened" by logging.
+// Stand-in for the Android implementation of IDeviceSpecificService (NORRATEC.Services.Maui's DeviceSpecificService): the insets and tab bar of Android's standard system bars on this phone's display; the system settings are "opened" by logging.
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Models;

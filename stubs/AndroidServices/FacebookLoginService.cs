@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IFacebookLoginService (032 FacebookLoginService, Facebook's login): no Facebook on this machine, so every sign-in ends cancelled and nobody is signed in.
+// Stand-in for the Android implementation of IFacebookLoginService (NORRATEC.Services.Maui's FacebookLoginService, Facebook's login): no Facebook on this machine, so every sign-in ends cancelled and nobody is signed in.
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Interfaces.Models;

@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IPlatformLogger (032 PlatformLogger, Android's log): each event is written to the standard error in the Android log's "priority/tag: message" form.
+// Stand-in for the Android implementation of IPlatformLogger (NORRATEC.Services.Maui's PlatformLogger, Android's log): each event is written to the standard error in the Android log's "priority/tag: message" form.
 using MITAREL.Logging.Abstractions.Interfaces;
 using Serilog.Events;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IPlatformPayService (032 PlatformPayService, Google Pay): no wallet on this machine, so it cannot pay and every payment ends cancelled (no token).
+// Stand-in for the Android implementation of IPlatformPayService (NORRATEC.Services.Maui's PlatformPayService, Google Pay): no wallet on this machine, so it cannot pay and every payment ends cancelled (no token).
 using NORRATEC.Interfaces;
 using NORRATEC.Interfaces.Models.PlatformPay;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IPlatformStoreService (032 PlatformStoreService, the Play Store): no store on this machine; its latest version is the STORE_LATEST_VERSION setting, the store page opens through the launcher.
+// Stand-in for the Android implementation of IPlatformStoreService (NORRATEC.Services.Maui's PlatformStoreService, the Play Store): no store on this machine; its latest version is the STORE_LATEST_VERSION setting, the store page opens through the launcher.
 using NORRATEC.Interfaces;
 
 namespace AndroidServices;

@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IScreenService (032 ScreenService, the window's brightness): the brightness is kept here and logged when set.
+// Stand-in for the Android implementation of IScreenService (NORRATEC.Services.Maui's ScreenService, the window's brightness): the brightness is kept here and logged when set.
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using NORRATEC.Interfaces;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Android implementation of IStatusBarService (032 StatusBarService): the phone's status bar is Android's standard 24 dp one; showing, hiding and its colours are logged.
+// Stand-in for the Android implementation of IStatusBarService (NORRATEC.Services.Maui's StatusBarService): the phone's status bar is Android's standard 24 dp one; showing, hiding and its colours are logged.
 using MITAREL.Agnostics.Abstractions.Interfaces;
 using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Interfaces.Enums;

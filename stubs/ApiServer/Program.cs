@@ -1,4 +1,4 @@
-// Stand-in for the app's backend API (the /api/v3 paths that 003's services call) and for the CardConnect and Windcave card gateways; data in memory, seeded from seed.json.
+// Stand-in for the app's backend API (the /api/v3 paths that ApiService.Services calls) and for the CardConnect and Windcave card gateways; data in memory, seeded from seed.json.
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -132,7 +132,7 @@ api.MapPost("auth/member/validateLogin", async (HttpRequest request) =>
 {
     var validate = await Json.BodyAsync<ValidateLoginRequest>(request);
     var member = store.FindMember(validate.Login, validate.MobilePhoneCountryId);
-    // 004's MemberBusinessLogic goes on only after a 201.
+    // BusinessLogic.Services' MemberBusinessLogic goes on only after a 201.
     return new JsonAnswer(new ValidateMemberResult
     {
         Id = member?.Id,
@@ -147,7 +147,7 @@ api.MapPost("auth/temporaryCode", async (HttpRequest request) =>
     var codeRequest = await Json.BodyAsync<PhoneTemporaryCodeRequest>(request);
     var phone = Store.Digits(codeRequest.PhoneNumber);
     if (phone.Length < 6) throw new ApiError(400, "A mobile number is required");
-    // The app takes codes of 4 digits (034 MobileNumberValidator.VerificationCodeLength).
+    // The app takes codes of 4 digits (SolbeLio's MobileNumberValidator.VerificationCodeLength).
     var code = RandomNumberGenerator.GetInt32(0, 10_000).ToString("D4");
     store.PhoneCodes[phone] = code;
     Console.WriteLine($"[sms] to {codeRequest.PhoneNumber}: your verification code is {code}");
