@@ -432,13 +432,13 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                     switch (input)
                     {
                         case Entry entry:
-                            ((IEntryController)entry).SendCompleted();
+                            entry.SendCompleted();
                             break;
                         case SearchBar searchBar:
-                            ((ISearchBarController)searchBar).OnSearchButtonPressed();
+                            searchBar.OnSearchButtonPressed();
                             break;
                         case Editor editor:
-                            ((IEditorController)editor).SendCompleted();
+                            editor.SendCompleted();
                             break;
                     }
                 }

@@ -196,7 +196,7 @@ public sealed partial class ScreenPrinter(IPopupSource popups)
         // The shell's visible sections, and the action tabs (a section with no page, only a command)
         // that the app's tab bar draws beside them.
         var sections = item.Items.Where(section => section.IsVisible && (((IShellSectionController)section).GetItems().Count > 0 || CommandOf(section) is not null)).ToList();
-        if (sections.Count > 1 && Shell.GetTabBarIsVisible((BindableObject?)shell.CurrentPage ?? shell))
+        if (sections.Count > 1 && Shell.GetTabBarIsVisible(shell.CurrentPage ?? shell))
         {
             Line(0, "tabs: " + string.Join("  ", sections.Select(section =>
                 $"[{Add(new Target("tab", section))}] {section.Title}{(section == item.CurrentItem ? "*" : "")}")));
