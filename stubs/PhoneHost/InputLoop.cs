@@ -271,9 +271,9 @@ public sealed class InputLoop(Phone phone, ScreenPrinter printer)
                 {
                     _ = section.Navigation.PopToRootAsync();
                 }
-                else if (section.Parent is IShellItemController item2)
+                else if (section.Parent is IShellItemController itemController)
                 {
-                    item2.ProposeSection(section);
+                    itemController.ProposeSection(section);
                 }
 
                 return null;
