@@ -18,9 +18,8 @@ public class PlatformStoreService : IPlatformStoreService
     {
         // Android asks the store's page over the network: the answer never comes at once.
         await Task.Yield();
-        var latestVersion = Environment.GetEnvironmentVariable(LatestVersionVariable);
 
-        return Version.TryParse(latestVersion, out var version) ? version : null!;
+        return Version.TryParse(Environment.GetEnvironmentVariable(LatestVersionVariable), out var version) ? version : null!;
     }
 
     /// <summary>

@@ -30,7 +30,6 @@ public static class DeviceServices
         Invoke(typeof(MainThread), "SetCustomImplementation",
             (Func<bool>)(() => !dispatcher.IsDispatchRequired), (Action<Action>)(a => dispatcher.Dispatch(a)));
 
-        var appInfo = new PhoneAppInfo(appAssembly);
         Invoke(typeof(Preferences), "SetDefault", new PhonePreferences(folder));
         Invoke(typeof(SecureStorage), "SetDefault", new PhoneSecureStorage(Path.Combine(folder, "secure-storage.json")));
         Invoke(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(folder, appAssembly));
@@ -40,7 +39,7 @@ public static class DeviceServices
         var files = Directory.CreateDirectory(Path.Combine(folder, "files")).FullName;
         Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", files);
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", files);
-        Invoke(typeof(AppInfo), "SetCurrent", appInfo);
+        Invoke(typeof(AppInfo), "SetCurrent", new PhoneAppInfo(appAssembly));
         Invoke(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
         Invoke(typeof(DeviceDisplay), "SetCurrent", new PhoneDisplay());
         Invoke(typeof(Microsoft.Maui.Networking.Connectivity), "SetCurrent", Connectivity);
