@@ -3,7 +3,7 @@ using Styles = SolbeLio.Maui.CoreModule.Toolbox.Styles;
 
 namespace SolbeLio.Maui.OrderingModule.Components.Product;
 
-// Moved out of ProductIngredientExpanderContainer.2.xaml.cs and left out of the compile (see
+// Moved out of ProductIngredientExpanderContainer.Layout.xaml.cs and left out of the compile (see
 // SolbeLio.Maui.csproj): a foreign variant nothing calls, reading section members no model has
 // (CurrentSelectedCount, MaxItemsCount, Name, IsSaucesSection, IsEnabled, MinItemsCount, IsActive),
 // constants SectionTitleSuffix / SectionTitle and a style method GetSectionBackgroundColor that exist
