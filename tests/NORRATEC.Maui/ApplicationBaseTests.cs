@@ -76,7 +76,7 @@ public class ApplicationBaseTests
     public void Every_start_clears_the_start_caches_and_a_new_version_all_of_them()
     {
         var cacheService = DispatchProxy.Create<ICacheService, CacheService>();
-        var cleared = ((CacheService)(object)cacheService).Cleared;
+        var cleared = ((CacheService)cacheService).Cleared;
         var app = new App("1.0", cacheService, new ApplicationLifecycleSubject());
 
         app.Start();
