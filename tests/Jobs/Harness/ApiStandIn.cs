@@ -56,7 +56,8 @@ public sealed class ApiStandIn : IDisposable
     {
         for (var attempt = 1; ; attempt++)
         {
-            var info = StartInfo(FreePort(), arguments, out var port);
+            var port = FreePort();
+            var info = StartInfo(port, arguments);
             if (seedChanges is not null)
             {
                 info.ArgumentList.Add("--seed-changes");
@@ -214,9 +215,8 @@ public sealed class ApiStandIn : IDisposable
     /// The stand-in's dll as the solution builds it: the tests' own output folder is
     /// tests/bin/&lt;Configuration&gt;/&lt;framework&gt;/, the stand-in's is the same under stubs/ApiServer.
     /// </summary>
-    private static ProcessStartInfo StartInfo(int freePort, string[] arguments, out int port)
+    private static ProcessStartInfo StartInfo(int port, string[] arguments)
     {
-        port = freePort;
         var output = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
         var root = output;
         while (root is not null && !File.Exists(Path.Combine(root.FullName, "SolbeLio.slnx")))
