@@ -8,7 +8,7 @@ public class ChangeStoreTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     public async Task A_visitor_with_a_coffee_in_the_bag_changes_the_store_and_the_bag_is_cleared()
     {
         var phone = app.Phone;
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await phone.Do(MenuSteps.InWellington);
         await MenuSteps.ToMenuAsync(app);
         await phone.Tap("Coffee");

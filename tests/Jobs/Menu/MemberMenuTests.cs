@@ -13,7 +13,7 @@ public class MemberMenuTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     public async Task A_member_chooses_a_nutritional_preference_and_it_is_stored()
     {
         var phone = app.Phone;
-        await FromHomeLoggedInAsync();
+        await ToHomeLoggedInAsync();
         await phone.Tap("Account");
         await phone.Tap("cog_icon");
         await phone.Tap("Nutritional information");
@@ -30,7 +30,7 @@ public class MemberMenuTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     public async Task A_member_marks_a_favourite_store_and_lists_only_the_favourites()
     {
         var phone = app.Phone;
-        await FromHomeLoggedInAsync();
+        await ToHomeLoggedInAsync();
         await phone.Do(MenuSteps.InWellington);
         await phone.Tap("Order");
         await MenuSteps.PickUpAsync(app, await phone.WaitUntil("the order configuration", s => s.Contains("Schedule for later") || s.Contains("How do you want")));
@@ -50,11 +50,11 @@ public class MemberMenuTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         Assert.Equal(2, (int?)member!["FavoriteLocationNo"]);
     }
 
-    /// <summary>From the home page with the member logged in: signed up through the API and logged in through the app once.</summary>
-    private async Task FromHomeLoggedInAsync()
+    /// <summary>To the home page with the member logged in: signed up through the API and logged in through the app once.</summary>
+    private async Task ToHomeLoggedInAsync()
     {
         var phone = app.Phone;
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await phone.Tap("Account");
         if ((await phone.WaitUntil("the profile", s => s.Contains("Log in or sign up") || s.Contains("Nora Tester"))).Contains("Log in or sign up"))
         {

@@ -7,7 +7,7 @@ public class MenuFilterTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     [Fact]
     public async Task A_visitor_shows_only_the_vegetarian_items_of_the_menu()
     {
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await app.Phone.Do(MenuSteps.InWellington);
         await MenuSteps.ToMenuAsync(app);
         await app.Phone.Tap("order_page_unselected_filter_icon");

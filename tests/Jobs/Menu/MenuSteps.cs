@@ -25,7 +25,7 @@ public static class MenuSteps
     /// To the home page: on the app's first start through the introduction, later by closing what
     /// is open (dialogs, popups) and choosing the Home tab.
     /// </summary>
-    public static async Task FromHomeAsync(JobApp app)
+    public static async Task ToHomeAsync(JobApp app)
     {
         var phone = app.Phone;
         var screen = await phone.WaitUntil("a page", s => s.Contains("light_cross") || s.Contains("tabs:") || s.Contains("-- under the"));

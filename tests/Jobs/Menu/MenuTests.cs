@@ -7,7 +7,7 @@ public class MenuTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     [Fact]
     public async Task A_visitor_starts_a_pick_up_order_and_browses_the_menu()
     {
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await app.Phone.Do(MenuSteps.InWellington);
         var menu = await MenuSteps.ToMenuAsync(app);
         MenuSteps.ShowsInOrder(menu, "Pick up at:", "Demo Coffee Lambton Quay", "Drinks", "Coffee", "Food", "Bakery", "Breakfast", "Hot breakfast");
@@ -20,7 +20,7 @@ public class MenuTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     [Fact]
     public async Task A_visitor_opens_a_products_details()
     {
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await app.Phone.Do(MenuSteps.InWellington);
         await MenuSteps.ToMenuAsync(app);
         await app.Phone.Tap("Coffee");

@@ -7,7 +7,7 @@ public class StoresTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     [Fact]
     public async Task A_visitor_in_Wellington_sees_the_stores_nearest_first()
     {
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await app.Phone.Do(MenuSteps.InWellington);
         await MenuSteps.OpenStoresAsync(app);
 
@@ -18,7 +18,7 @@ public class StoresTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     [Fact]
     public async Task A_visitor_searches_the_stores_by_suburb_and_by_postcode()
     {
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await app.Phone.Do(MenuSteps.InWellington);
         await MenuSteps.OpenStoresAsync(app);
         await app.Phone.Tap("image magnifier");
@@ -36,7 +36,7 @@ public class StoresTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     [Fact]
     public async Task A_visitor_opens_a_stores_details_its_hours_and_calls_it()
     {
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await app.Phone.Do(MenuSteps.InWellington);
         await MenuSteps.OpenStoresAsync(app);
         await app.Phone.Tap("View details");
@@ -52,7 +52,7 @@ public class StoresTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
     [Fact]
     public async Task A_visitor_orders_from_a_store_of_the_list_and_gets_its_menu()
     {
-        await MenuSteps.FromHomeAsync(app);
+        await MenuSteps.ToHomeAsync(app);
         await app.Phone.Do(MenuSteps.InWellington);
         await MenuSteps.OpenStoresAsync(app);
         await MenuSteps.OrderHereAsync(app, "Cuba");
