@@ -32,27 +32,27 @@ public partial class HomePageMemberView
         internal HomePageMemberView root = null!;
     }
 
-    private sealed class mp : SectionLoader
+    private sealed class WelcomeSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => LoadMemberTemplate();
     }
 
-    private sealed class mq : SectionLoader
+    private sealed class PaymentFailedSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => CreateOrderPaymentFailedTemplate().CreateContent();
     }
 
-    private sealed class mr : SectionLoader
+    private sealed class LoyaltyProgramsSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => new HomePageMemberLoyaltyProgramsSection();
     }
 
-    private sealed class ms : SectionLoader
+    private sealed class WalletSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => CreateWalletTemplate().CreateContent();
     }
 
-    private sealed class mt : SectionLoader
+    private sealed class LastOrderSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => root.LoadDataTemplate().CreateContent();
     }
@@ -61,17 +61,17 @@ public partial class HomePageMemberView
     {
     }
 
-    private sealed class mv : SectionLoader
+    private sealed class VirtualBrandsSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => root.LoadVirtualBrandsSectionTemplate();
     }
 
-    private sealed class mx : SectionLoader
+    private sealed class SeatOrderingSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => CreateSeatOrderingTileTemplate().CreateContent();
     }
 
-    private sealed class my : SectionLoader
+    private sealed class OffersSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => new OffersSectionTemplate().LoadDataTemplate();
     }
@@ -81,7 +81,7 @@ public partial class HomePageMemberView
     /// and described by the ForYou design model, shown while it has tiles, holding a horizontal
     /// row of the tiles CreateForYouTileTemplate builds.
     /// </summary>
-    private sealed class na : SectionLoader
+    private sealed class ForYouSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate()
         {
@@ -135,7 +135,7 @@ public partial class HomePageMemberView
         }
     }
 
-    private sealed class nc : SectionLoader
+    private sealed class PromotionsSectionLoader : SectionLoader
     {
         internal object LoadDataTemplate() => new PromotionsSectionTemplate().LoadDataTemplate();
     }

@@ -27,7 +27,7 @@ public partial class HomePageMemberView : ContentView
 		HomePageMemberViewHost = this;
 
 		var welcomeTemplate = new DataTemplate();
-		var welcomeLoader = new mp
+		var welcomeLoader = new WelcomeSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -42,7 +42,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("WelcomeTemplate", welcomeTemplate);
 
 		var paymentFailedTemplate = new DataTemplate();
-		var paymentFailedLoader = new mq
+		var paymentFailedLoader = new PaymentFailedSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -57,7 +57,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("PaymentFailedTemplate", paymentFailedTemplate);
 
 		var loyaltyProgramsTemplate = new DataTemplate();
-		var loyaltyProgramsLoader = new mr
+		var loyaltyProgramsLoader = new LoyaltyProgramsSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -72,7 +72,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("LoyaltyProgramsTemplate", loyaltyProgramsTemplate);
 
 		var walletTemplate = new DataTemplate();
-		var walletLoader = new ms
+		var walletLoader = new WalletSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -87,7 +87,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("WalletTemplate", walletTemplate);
 
 		var lastOrderTemplate = new DataTemplate();
-		var lastOrderLoader = new mt
+		var lastOrderLoader = new LastOrderSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -117,7 +117,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("CurrentlyPlacedOrderTemplate", currentlyPlacedOrderTemplate);
 
 		var virtualBrandsTemplate = new DataTemplate();
-		var virtualBrandsLoader = new mv
+		var virtualBrandsLoader = new VirtualBrandsSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -132,7 +132,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("VirtualBrandsTemplate", virtualBrandsTemplate);
 
 		var seatOrderingTemplate = new DataTemplate();
-		var seatOrderingLoader = new mx
+		var seatOrderingLoader = new SeatOrderingSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -147,7 +147,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("SeatOrderingTemplate", seatOrderingTemplate);
 
 		var offersTemplate = new DataTemplate();
-		var offersLoader = new my
+		var offersLoader = new OffersSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -162,7 +162,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("OffersTemplate", offersTemplate);
 
 		var forYouTemplate = new DataTemplate();
-		var forYouLoader = new na
+		var forYouLoader = new ForYouSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
@@ -177,7 +177,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("ForYouTemplate", forYouTemplate);
 
 		var promotionsTemplate = new DataTemplate();
-		var promotionsLoader = new nc
+		var promotionsLoader = new PromotionsSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
