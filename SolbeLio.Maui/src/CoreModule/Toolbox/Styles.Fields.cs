@@ -3,7 +3,7 @@ namespace SolbeLio.Maui.CoreModule.Toolbox;
 public abstract partial record Styles
 {
     /// <summary>
-    /// The base styles the base constructor builds (Styles.4) and the copy constructor copies;
+    /// The base styles the base constructor builds and the copy constructor copies;
     /// the Inner members hand them out.
     /// </summary>
     private readonly Style lby;

@@ -7,7 +7,7 @@ using SolbeLio.CoreModule.Enums;
 namespace SolbeLio.Maui.CoreModule.Components.Inputs;
 
 /// <summary>
-/// The CLR side of the bindables of MobileNumberEntry.3 and what their changes do: the country
+/// The CLR side of the entry's bindable properties and what their changes do: the country
 /// picker lists the country codes of CountryAssignments and reports the chosen one through
 /// SelectedCountryAssignment; a state change fades the old state's parts out and the new one's in;
 /// the action button shows while HasButton, the padlock while IsLocked.

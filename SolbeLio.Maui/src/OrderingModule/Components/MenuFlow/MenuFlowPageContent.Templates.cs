@@ -18,9 +18,10 @@ public partial class MenuFlowPageContent
         CreateAvailableProductsTemplate(CreateProductTileTemplate()).CreateContent();
 
     /// <summary>
-    /// The single row of tags: the pills of .2.cs side by side in a row that scrolls sideways,
-    /// shaped as 037's single-row ingredient strip (ProductIngredientExpanderContainer.6: 8 between
-    /// items, 20 side padding, a horizontal ScrollView around the row).
+    /// The single row of tags: the pills of CreateProductPillButton side by side in a row that
+    /// scrolls sideways, shaped as the single-row ingredient strip of SolbeLio.Xamarin.Forms'
+    /// ProductIngredientExpanderContainer (8 between items, 20 side padding, a horizontal
+    /// ScrollView around the row).
     /// </summary>
     private object LoadTagsSingleRowTemplate()
     {

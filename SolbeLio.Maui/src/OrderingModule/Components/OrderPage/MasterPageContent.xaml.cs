@@ -156,8 +156,8 @@ public partial class MasterPageContent : ContentView
     {
         InitializeComponent();
 
-        // The favourites' item templates stand empty in the XAML; the cards are made by the
-        // builders of .3 (products) and .4 (menu flows).
+        // The favourites' item templates stand empty in the XAML; the cards are made by
+        // LoadDataTemplate (products) and FavouriteMenuItemTemplate (menu flows).
         ((DataTemplate)Resources["FavouriteProductTemplate"]).LoadTemplate = LoadDataTemplate;
         ((DataTemplate)Resources["FavouriteMenuFlowTemplate"]).LoadTemplate = new FavouriteMenuItemTemplate().LoadDataTemplate;
     }

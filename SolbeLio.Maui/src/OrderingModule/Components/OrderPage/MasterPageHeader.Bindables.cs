@@ -8,9 +8,10 @@ using SolbeLio.OrderingModule.Models.OnlineMenu;
 namespace SolbeLio.Maui.OrderingModule.Components.OrderPage;
 
 /// <summary>
-/// The bindable properties the header's CLR properties read (as 037's MasterPageHeader declares
-/// them), the VirtualBrand property that .3 declares for the toolkit's source generator, which the
-/// stand-in toolkit does not run, and the nutritional preference item template.
+/// The bindable properties the header's CLR properties read (as SolbeLio.Xamarin.Forms'
+/// MasterPageHeader declares them), the VirtualBrand property that the virtual brand template's
+/// piece declares for the toolkit's source generator, which the stand-in toolkit does not run,
+/// and the nutritional preference item template.
 /// </summary>
 public partial class MasterPageHeader
 {

@@ -4,8 +4,10 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product;
 
 /// <summary>
 /// The section templates the view's ProductSectionTemplateSelector hands out, made of the builders of
-/// this view's pieces: the wrapping layout of .4 filled with the ingredient tiles of .5 for the styles
-/// with pictures and tags, the list of .11 made of the selectable rows of .10 for the list styles.
+/// this view's pieces: the wrapping layout of CreateExtraSectionIngredientsLayout filled with the
+/// ingredient tiles of CreateExtraIngredientTemplate for the styles with pictures and tags, the list
+/// of CreateExtraSectionTemplate made of the selectable rows of CreateIngredientItemTemplate for the
+/// list styles.
 /// </summary>
 public partial class ProductExtrasExpanderContainer
 {

@@ -13,12 +13,14 @@ public partial class ProductIngredientExpanderContainer
     private object LoadTagsSingleRowTemplate() => CreateSectionIngredientsView();
 
     /// <summary>
-    /// The wrapping layout of .9 filled with the ingredient pills of .10 (the tags).
+    /// The wrapping layout of CreateIngredientsLayout filled with the ingredient pills of
+    /// CreateIngredientPillTemplate (the tags).
     /// </summary>
     private object LoadTagsMultipleRowsTemplate() => CreateIngredientsLayout(CreateIngredientPillTemplate());
 
     /// <summary>
-    /// The vertical list (brought over from 037) of the radio rows of .12.
+    /// The vertical list of CreateSectionIngredientsTemplate, made of the radio rows of
+    /// CreateIngredientItemView.
     /// </summary>
     private object LoadSelectableButtonsListTemplate() => CreateSectionIngredientsTemplate().CreateContent();
 
