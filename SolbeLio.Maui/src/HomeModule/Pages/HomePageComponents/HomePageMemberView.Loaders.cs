@@ -77,7 +77,7 @@ public partial class HomePageMemberView
     }
 
     /// <summary>
-    /// The For-You section, as HomePageMemberView.2.xaml lays it out: a section container titled
+    /// The For-You section, as HomePageMemberView.ForYouSection.xaml lays it out: a section container titled
     /// and described by the ForYou design model, shown while it has tiles, holding a horizontal
     /// row of the tiles CreateForYouTileTemplate builds.
     /// </summary>
