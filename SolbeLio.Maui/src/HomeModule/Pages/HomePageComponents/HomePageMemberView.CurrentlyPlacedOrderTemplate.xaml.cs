@@ -9,7 +9,7 @@ namespace SolbeLio.Maui.HomeModule.Pages.HomePageComponents;
 
 public partial class HomePageMemberView
 {
-    private sealed partial class mu
+    private sealed partial class CurrentlyPlacedOrderSectionLoader
     {
         internal object LoadDataTemplate()
         {

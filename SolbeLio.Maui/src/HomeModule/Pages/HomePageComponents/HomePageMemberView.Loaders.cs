@@ -57,7 +57,7 @@ public partial class HomePageMemberView
         internal object LoadDataTemplate() => root.LoadDataTemplate().CreateContent();
     }
 
-    private sealed partial class mu : SectionLoader
+    private sealed partial class CurrentlyPlacedOrderSectionLoader : SectionLoader
     {
     }
 

@@ -102,7 +102,7 @@ public partial class HomePageMemberView : ContentView
 		Resources.Add("LastOrderTemplate", lastOrderTemplate);
 
 		var currentlyPlacedOrderTemplate = new DataTemplate();
-		var currentlyPlacedOrderLoader = new mu
+		var currentlyPlacedOrderLoader = new CurrentlyPlacedOrderSectionLoader
 		{
 			_scope0 = scope, _scope1 = scope, _scope2 = scope, _scope3 = scope, _scope4 = scope, _scope5 = scope, _scope6 = scope, _scope7 = scope, _scope8 = scope, _scope9 = scope,
 			_scope10 = scope, _scope11 = scope, _scope12 = scope, _scope13 = scope, _scope14 = scope, _scope15 = scope, _scope16 = scope, _scope17 = scope, _scope18 = scope, _scope19 = scope,
