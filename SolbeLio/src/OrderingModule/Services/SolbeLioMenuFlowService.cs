@@ -310,7 +310,7 @@ namespace SolbeLio.OrderingModule.Services
                         // Only customizable products need their ingredient list fetched. The tuple
                         // keeps the order item, page and flow so the ingredient changes can be
                         // reapplied to the right selection after the download.
-                        productsToDownload.Add(((SolbeLioMenuFlowProduct)(object)productToSwitch, menuFlowItem, (SolbeLioMenuFlowPageModel)(object)page, menuFlow));
+                        productsToDownload.Add(((SolbeLioMenuFlowProduct)productToSwitch, menuFlowItem, (SolbeLioMenuFlowPageModel)page, menuFlow));
                     }
                 }
             }

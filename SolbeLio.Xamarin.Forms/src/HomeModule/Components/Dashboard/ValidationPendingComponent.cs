@@ -57,7 +57,7 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard {
         {
             get
             {
-                return (ICommand)(object)base.GetValue(ValidationPendingComponent.ResendCommandProperty);
+                return (ICommand)base.GetValue(ValidationPendingComponent.ResendCommandProperty);
             }
             set
             {
@@ -81,7 +81,7 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard {
         {
             get
             {
-                return (ICommand)(object)base.GetValue(ValidationPendingComponent.ChangeEmailCommandProperty);
+                return (ICommand)base.GetValue(ValidationPendingComponent.ChangeEmailCommandProperty);
             }
             set
             {
@@ -105,7 +105,7 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard {
         {
             get
             {
-                return (ICommand)(object)base.GetValue(ValidationPendingComponent.ContactSupportCommandProperty);
+                return (ICommand)base.GetValue(ValidationPendingComponent.ContactSupportCommandProperty);
             }
             set
             {
@@ -127,7 +127,7 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Components.Dashboard {
         
         public string Email {
             get {
-                return (string)(object)base.GetValue(ValidationPendingComponent.EmailProperty);
+                return (string)base.GetValue(ValidationPendingComponent.EmailProperty);
             }
             set {
                 base.SetValue(ValidationPendingComponent.EmailProperty, (object)value);
