@@ -7,37 +7,37 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         /// Each value in this catalogue has two halves. The protected virtual Inner member holds
         /// the value, and a derived record overrides it to restyle one element without touching the
         /// rest. This member and the other expression-bodied Inner members that return a stored
-        /// value hand back lcv, lcw and so on as they stand.
+        /// value hand back _linkLarge, _linkSmall and so on as they stand.
         /// </summary>
-        protected virtual Microsoft.Maui.Controls.Style LinkLargeInner => lcv;
+        protected virtual Microsoft.Maui.Controls.Style LinkLargeInner => _linkLarge;
         /// <summary>
         /// The static accessors read through _current, the active instance. The null-forgiving
         /// operator only silences the compiler. If _current is still null, reading any accessor
         /// throws NullReferenceException, so none of them may be read before _current is assigned.
         /// </summary>
         public static Microsoft.Maui.Controls.Style LinkSmall => _current!.LinkSmallInner;
-        protected virtual Microsoft.Maui.Controls.Style LinkSmallInner => lcw;
+        protected virtual Microsoft.Maui.Controls.Style LinkSmallInner => _linkSmall;
         public static Microsoft.Maui.Controls.Style TinyLabelBold => _current!.TinyLabelBoldInner;
-        protected virtual Microsoft.Maui.Controls.Style TinyLabelBoldInner => lcx;
+        protected virtual Microsoft.Maui.Controls.Style TinyLabelBoldInner => _tinyLabelBold;
         public static Microsoft.Maui.Controls.Style NavSelected => _current!.NavSelectedInner;
-        protected virtual Microsoft.Maui.Controls.Style NavSelectedInner => lcy;
+        protected virtual Microsoft.Maui.Controls.Style NavSelectedInner => _navSelected;
         public static Microsoft.Maui.Controls.Style DietaryTag => _current!.DietaryTagInner;
-        protected virtual Microsoft.Maui.Controls.Style DietaryTagInner => lcz;
+        protected virtual Microsoft.Maui.Controls.Style DietaryTagInner => _dietaryTag;
         /// <summary>
         /// The shadow levels are shared by many styles. Most component styles below take
         /// Styles.Shadow1, so overriding Shadow1Inner on the active instance changes every one of
         /// those tiles and cards the next time their style is read.
         /// </summary>
         public static Microsoft.Maui.Controls.Shadow NoShadow => _current!.NoShadowInner;
-        protected virtual Microsoft.Maui.Controls.Shadow NoShadowInner => lda;
+        protected virtual Microsoft.Maui.Controls.Shadow NoShadowInner => _noShadow;
         public static Microsoft.Maui.Controls.Shadow Shadow1 => _current!.Shadow1Inner;
-        protected virtual Microsoft.Maui.Controls.Shadow Shadow1Inner => ldb;
+        protected virtual Microsoft.Maui.Controls.Shadow Shadow1Inner => _shadow1;
         public static Microsoft.Maui.Controls.Shadow Shadow2 => _current!.Shadow2Inner;
-        protected virtual Microsoft.Maui.Controls.Shadow Shadow2Inner => ldc;
+        protected virtual Microsoft.Maui.Controls.Shadow Shadow2Inner => _shadow2;
         public static Microsoft.Maui.Controls.Shadow Shadow3 => _current!.Shadow3Inner;
-        protected virtual Microsoft.Maui.Controls.Shadow Shadow3Inner => ldd;
+        protected virtual Microsoft.Maui.Controls.Shadow Shadow3Inner => _shadow3;
         public static Microsoft.Maui.Controls.Shadow PopupShadow => _current!.PopupShadowInner;
-        protected virtual Microsoft.Maui.Controls.Shadow PopupShadowInner => lde;
+        protected virtual Microsoft.Maui.Controls.Shadow PopupShadowInner => _popupShadow;
         public static Styles.PlaceholderEntryStyle PlaceholderEntry => _current!.PlaceholderEntryInner;
         /// <summary>
         /// A getter with a body builds a new style object on every read, so two reads never return
@@ -266,15 +266,15 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         /// InitializeImplicitStyles. An override of one of them takes effect only if it is in place
         /// on the instance when that method runs.
         /// </summary>
-        protected virtual Microsoft.Maui.Controls.Style StackLayoutStyleInner => ldf;
-        protected virtual Microsoft.Maui.Controls.Style GridStyleInner => ldg;
-        protected virtual Microsoft.Maui.Controls.Style ScrollViewStyleInner => ldh;
-        protected virtual Microsoft.Maui.Controls.Style CollectionViewStyleInner => ldi;
-        protected virtual Microsoft.Maui.Controls.Style CarouselViewStyleInner => ldj;
-        protected virtual Microsoft.Maui.Controls.Style ButtonStyleInner => ldk;
-        protected virtual Microsoft.Maui.Controls.Style SliderStyleInner => ldl;
-        protected virtual Microsoft.Maui.Controls.Style SolbeLioShellStyleInner => ldm;
-        protected virtual Microsoft.Maui.Controls.Style ExtendedTimePickerStyleInner => ldn;
+        protected virtual Microsoft.Maui.Controls.Style StackLayoutStyleInner => _stackLayoutStyle;
+        protected virtual Microsoft.Maui.Controls.Style GridStyleInner => _gridStyle;
+        protected virtual Microsoft.Maui.Controls.Style ScrollViewStyleInner => _scrollViewStyle;
+        protected virtual Microsoft.Maui.Controls.Style CollectionViewStyleInner => _collectionViewStyle;
+        protected virtual Microsoft.Maui.Controls.Style CarouselViewStyleInner => _carouselViewStyle;
+        protected virtual Microsoft.Maui.Controls.Style ButtonStyleInner => _buttonStyle;
+        protected virtual Microsoft.Maui.Controls.Style SliderStyleInner => _sliderStyle;
+        protected virtual Microsoft.Maui.Controls.Style SolbeLioShellStyleInner => _solbeLioShellStyle;
+        protected virtual Microsoft.Maui.Controls.Style ExtendedTimePickerStyleInner => _extendedTimePickerStyle;
         public static Styles.MenuFlowProductTileStyle MenuFlowProductTile => _current!.MenuFlowProductTileInner;
         protected virtual Styles.MenuFlowProductTileStyle MenuFlowProductTileInner
         {
@@ -386,11 +386,11 @@ namespace SolbeLio.Maui.CoreModule.Toolbox
         /// TabBarBadgeTextStyleInner.
         /// </summary>
         public static Styles.TabBarBadgeStyle TabBarBadge => _current!.TabBarBadgeTextStyleInner;
-        protected virtual Styles.TabBarBadgeStyle TabBarBadgeTextStyleInner => ldo;
+        protected virtual Styles.TabBarBadgeStyle TabBarBadgeTextStyleInner => _tabBarBadgeTextStyle;
         public static Styles.TextStyle TabBarSelectedTextStyle => _current!.TabBarSelectedTextStyleInner;
-        protected virtual Styles.TextStyle TabBarSelectedTextStyleInner => ldp;
+        protected virtual Styles.TextStyle TabBarSelectedTextStyleInner => _tabBarSelectedTextStyle;
         public static Styles.TextStyle TabBarUnselectedTextStyle => _current!.TabBarUnselectedTextStyleInner;
-        protected virtual Styles.TextStyle TabBarUnselectedTextStyleInner => ldq;
+        protected virtual Styles.TextStyle TabBarUnselectedTextStyleInner => _tabBarUnselectedTextStyle;
         public static Styles.OnlineMenuItemComponentStyle OnlineMenuItemComponent => _current!.OnlineMenuItemComponentInner;
         protected virtual Styles.OnlineMenuItemComponentStyle OnlineMenuItemComponentInner
         {

@@ -16,51 +16,51 @@ public abstract partial record Styles
     /// </summary>
     protected Styles(Styles original)
     {
-        lby = original.lby;
-        lbz = original.lbz;
-        lca = original.lca;
-        lcb = original.lcb;
-        lcc = original.lcc;
-        lcd = original.lcd;
-        lce = original.lce;
-        lcf = original.lcf;
-        lcg = original.lcg;
-        lch = original.lch;
-        lci = original.lci;
-        lcj = original.lcj;
-        lck = original.lck;
-        lcl = original.lcl;
-        lcm = original.lcm;
-        lcn = original.lcn;
-        lco = original.lco;
-        lcp = original.lcp;
-        lcq = original.lcq;
-        lcr = original.lcr;
-        lcs = original.lcs;
-        lct = original.lct;
-        lcu = original.lcu;
-        lcv = original.lcv;
-        lcw = original.lcw;
-        lcx = original.lcx;
-        lcy = original.lcy;
-        lcz = original.lcz;
-        lda = original.lda;
-        ldb = original.ldb;
-        ldc = original.ldc;
-        ldd = original.ldd;
-        lde = original.lde;
-        ldf = original.ldf;
-        ldg = original.ldg;
-        ldh = original.ldh;
-        ldi = original.ldi;
-        ldj = original.ldj;
-        ldk = original.ldk;
-        ldl = original.ldl;
-        ldm = original.ldm;
-        ldn = original.ldn;
-        ldo = original.ldo;
-        ldp = original.ldp;
-        ldq = original.ldq;
+        _defaultProgressBarImageStyle = original._defaultProgressBarImageStyle;
+        _defaultLogoHeaderStyle = original._defaultLogoHeaderStyle;
+        _defaultMemberCardImage = original._defaultMemberCardImage;
+        _defaultOnboardingLogoImageStyle = original._defaultOnboardingLogoImageStyle;
+        _defaultXxLargeDisplayHeading = original._defaultXxLargeDisplayHeading;
+        _defaultXLargeDisplayHeading = original._defaultXLargeDisplayHeading;
+        _defaultLargeHeading = original._defaultLargeHeading;
+        _defaultHeading = original._defaultHeading;
+        _defaultSubHeading = original._defaultSubHeading;
+        _defaultMenuHeader = original._defaultMenuHeader;
+        _defaultModHeader = original._defaultModHeader;
+        _defaultModHeaderTimePicker = original._defaultModHeaderTimePicker;
+        _defaultModHeaderEntry = original._defaultModHeaderEntry;
+        _defaultSecondaryBodyText = original._defaultSecondaryBodyText;
+        _defaultSecondarySmallBody = original._defaultSecondarySmallBody;
+        _defaultSecondarySmallBodyEntry = original._defaultSecondarySmallBodyEntry;
+        _defaultSecondarySmallBodyEditor = original._defaultSecondarySmallBodyEditor;
+        _defaultSecondarySmallBodyPicker = original._defaultSecondarySmallBodyPicker;
+        _defaultSecondarySmallBodyDatePicker = original._defaultSecondarySmallBodyDatePicker;
+        _defaultTinyLabel = original._defaultTinyLabel;
+        _defaultNavText = original._defaultNavText;
+        _defaultSecondaryBodyTextBold = original._defaultSecondaryBodyTextBold;
+        _defaultSecondarySmallBodyBold = original._defaultSecondarySmallBodyBold;
+        _linkLarge = original._linkLarge;
+        _linkSmall = original._linkSmall;
+        _tinyLabelBold = original._tinyLabelBold;
+        _navSelected = original._navSelected;
+        _dietaryTag = original._dietaryTag;
+        _noShadow = original._noShadow;
+        _shadow1 = original._shadow1;
+        _shadow2 = original._shadow2;
+        _shadow3 = original._shadow3;
+        _popupShadow = original._popupShadow;
+        _stackLayoutStyle = original._stackLayoutStyle;
+        _gridStyle = original._gridStyle;
+        _scrollViewStyle = original._scrollViewStyle;
+        _collectionViewStyle = original._collectionViewStyle;
+        _carouselViewStyle = original._carouselViewStyle;
+        _buttonStyle = original._buttonStyle;
+        _sliderStyle = original._sliderStyle;
+        _solbeLioShellStyle = original._solbeLioShellStyle;
+        _extendedTimePickerStyle = original._extendedTimePickerStyle;
+        _tabBarBadgeTextStyle = original._tabBarBadgeTextStyle;
+        _tabBarSelectedTextStyle = original._tabBarSelectedTextStyle;
+        _tabBarUnselectedTextStyle = original._tabBarUnselectedTextStyle;
     }
     #endregion
 
@@ -74,7 +74,7 @@ public abstract partial record Styles
         #region Widgets Styles
         #region Image Style
         // Centred in both directions with a uniform margin of 4 on every side.
-        lby = new Style(typeof(Image))
+        _defaultProgressBarImageStyle = new Style(typeof(Image))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -86,9 +86,9 @@ public abstract partial record Styles
             }
         };
 
-        // Without ApplyToDerivedTypes this style, like lca, matches only plain Image when applied
+        // Without ApplyToDerivedTypes this style, like _defaultMemberCardImage, matches only plain Image when applied
         // implicitly, never a subclass.
-        lbz = new Style(typeof(Image))
+        _defaultLogoHeaderStyle = new Style(typeof(Image))
         {
             Setters =
             {
@@ -100,7 +100,7 @@ public abstract partial record Styles
 
         // The fixed 145 by 15 box with AspectFit scales the image to fit inside while keeping its
         // ratio. The top margin of 45 pushes it down from the element above.
-        lca = new Style(typeof(Image))
+        _defaultMemberCardImage = new Style(typeof(Image))
         {
             Setters =
             {
@@ -112,7 +112,7 @@ public abstract partial record Styles
         };
 
         // The request is 223 by 60. AspectFit can leave empty bands if the image ratio differs.
-        lcb = new Style(typeof(Image))
+        _defaultOnboardingLogoImageStyle = new Style(typeof(Image))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -126,7 +126,7 @@ public abstract partial record Styles
         #region Label Styles
         // The primary-font label styles cover sizes 40, 24, 22, 20, 16 and 14. The secondary-font
         // ones cover 18, 16, 14, 12 and 11.
-        lcg = new Style(typeof(Label))
+        _defaultSubHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -136,7 +136,7 @@ public abstract partial record Styles
             }
         };
 
-        lch = new Style(typeof(Label))
+        _defaultMenuHeader = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -146,7 +146,7 @@ public abstract partial record Styles
             }
         };
 
-        lcc = new Style(typeof(Label))
+        _defaultXxLargeDisplayHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -156,7 +156,7 @@ public abstract partial record Styles
             }
         };
 
-        lcd = new Style(typeof(Label))
+        _defaultXLargeDisplayHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -166,7 +166,7 @@ public abstract partial record Styles
             }
         };
 
-        lce = new Style(typeof(Label))
+        _defaultLargeHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -176,7 +176,7 @@ public abstract partial record Styles
             }
         };
 
-        lcf = new Style(typeof(Label))
+        _defaultHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -185,7 +185,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 20 }
             }
         };
-        lci = new Style(typeof(Label))
+        _defaultModHeader = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -194,7 +194,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 18 }
             }
         };
-        lcj = new Style(typeof(TimePicker))
+        _defaultModHeaderTimePicker = new Style(typeof(TimePicker))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -203,7 +203,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 18 }
             }
         };
-        lck = new Style(typeof(Entry))
+        _defaultModHeaderEntry = new Style(typeof(Entry))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -212,7 +212,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 18 }
             }
         };
-        lcl = new Style(typeof(Label))
+        _defaultSecondaryBodyText = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -221,7 +221,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 16 }
             }
         };
-        lcm = new Style(typeof(Label))
+        _defaultSecondarySmallBody = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -230,7 +230,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 14 }
             }
         };
-        lcn = new Style(typeof(Entry))
+        _defaultSecondarySmallBodyEntry = new Style(typeof(Entry))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -239,7 +239,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 14 }
             }
         };
-        lco = new Style(typeof(Editor))
+        _defaultSecondarySmallBodyEditor = new Style(typeof(Editor))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -248,7 +248,7 @@ public abstract partial record Styles
                 new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
             }
         };
-        lcp = new Style(typeof(Picker))
+        _defaultSecondarySmallBodyPicker = new Style(typeof(Picker))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -257,7 +257,7 @@ public abstract partial record Styles
                 new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
             }
         };
-        lcq = new Style(typeof(DatePicker))
+        _defaultSecondarySmallBodyDatePicker = new Style(typeof(DatePicker))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -266,7 +266,7 @@ public abstract partial record Styles
                 new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
             }
         };
-        lcr = new Style(typeof(Label))
+        _defaultTinyLabel = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -275,7 +275,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 12 }
             }
         };
-        lcs = new Style(typeof(Label))
+        _defaultNavText = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -284,7 +284,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 11 }
             }
         };
-        lct = new Style(typeof(Label))
+        _defaultSecondaryBodyTextBold = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -294,8 +294,8 @@ public abstract partial record Styles
             }
         };
 
-        // The same font and size as lct plus an underline, for text that reads as a link.
-        lcv = new Style(typeof(Label))
+        // The same font and size as _defaultSecondaryBodyTextBold plus an underline, for text that reads as a link.
+        _linkLarge = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -306,8 +306,8 @@ public abstract partial record Styles
             }
         };
 
-        // The underlined variant at 14, matching lcu without the decoration.
-        lcw = new Style(typeof(Label))
+        // The underlined variant at 14, matching _defaultSecondarySmallBodyBold without the decoration.
+        _linkSmall = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -317,7 +317,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.TextDecorationsProperty, Value  = TextDecorations.Underline }
             }
         };
-        lcu = new Style(typeof(Label))
+        _defaultSecondarySmallBodyBold = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -326,7 +326,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 14 }
             }
         };
-        lcx = new Style(typeof(Label))
+        _tinyLabelBold = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -335,7 +335,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 12 }
             }
         };
-        lcy = new Style(typeof(Label))
+        _navSelected = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -344,7 +344,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 12 }
             }
         };
-        lcz = new Style(typeof(Label))
+        _dietaryTag = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -357,7 +357,7 @@ public abstract partial record Styles
         #region Shadow Styles
         // This level has zero radius, zero opacity and a transparent brush, so setting it gives no
         // visible shadow. It still gives the control a real Shadow value instead of none at all.
-        lda = new Shadow
+        _noShadow = new Shadow
                      {
                          Radius  = 0.0f,
                          Opacity = 0,
@@ -367,7 +367,7 @@ public abstract partial record Styles
 
         // Three levels differ only in opacity (0.08, 0.1, 0.14) with the same radius and offset,
         // so they read as one graded scale.
-        ldb = new Shadow
+        _shadow1 = new Shadow
                          {
                              Radius  = 10.0f,
                              Opacity = 0.08f,
@@ -375,7 +375,7 @@ public abstract partial record Styles
                              Brush   = Microsoft.Maui.Graphics.Colors.Black
                          };
 
-        ldc = new Shadow
+        _shadow2 = new Shadow
                             {
                                 Radius  = 10.0f,
                                 Opacity = 0.14f,
@@ -383,7 +383,7 @@ public abstract partial record Styles
                                 Brush   = Microsoft.Maui.Graphics.Colors.Black
                             };
 
-        ldd = new Shadow
+        _shadow3 = new Shadow
                            {
                                Radius  = 10.0f,
                                Opacity = 0.1f,
@@ -392,7 +392,7 @@ public abstract partial record Styles
                            };
         // The negative Y offset throws the shadow 3 units above the element instead of below it,
         // unlike the 0, 3 offsets of the other levels.
-        lde = new Shadow
+        _popupShadow = new Shadow
                                   {
                                       Radius  = 10.0f,
                                       Opacity = 0.1f,
@@ -403,7 +403,7 @@ public abstract partial record Styles
         #region Layouts
         // Zero spacing on every stack, derived ones included. Any gap between children must then
         // be set in the layout or through child margins.
-        ldf = new Style(typeof(StackBase))
+        _stackLayoutStyle = new Style(typeof(StackBase))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -414,7 +414,7 @@ public abstract partial record Styles
 
         // Row and column spacing are both zeroed, for the same reason as stacks: gaps are set per
         // layout, never inherited from here.
-        ldg = new Style(typeof(Grid))
+        _gridStyle = new Style(typeof(Grid))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -427,7 +427,7 @@ public abstract partial record Styles
         #region Collection Viewes
         // Scroll bars are hidden in both directions. Content still scrolls; only the indicator is
         // gone.
-        ldh = new Style(typeof(ScrollView))
+        _scrollViewStyle = new Style(typeof(ScrollView))
         {
             ApplyToDerivedTypes = true,
             Setters =
@@ -439,7 +439,7 @@ public abstract partial record Styles
 
         // CollectionView and CarouselView share the ItemsView properties, so the same two setters
         // work for both.
-        ldi = new Style(typeof(CollectionView))
+        _collectionViewStyle = new Style(typeof(CollectionView))
         {
             ApplyToDerivedTypes = true,
             Setters =
@@ -449,7 +449,7 @@ public abstract partial record Styles
             }
         };
 
-        ldj = new Style(typeof(CarouselView))
+        _carouselViewStyle = new Style(typeof(CarouselView))
         {
             ApplyToDerivedTypes = true,
             Setters =
@@ -462,7 +462,7 @@ public abstract partial record Styles
         #region Buttons
         // A transparent background lets a button take the look of whatever is behind it or set on
         // it directly.
-        ldk = new Style(typeof(Button))
+        _buttonStyle = new Style(typeof(Button))
         {
             ApplyToDerivedTypes = true,
             Setters =
@@ -474,7 +474,7 @@ public abstract partial record Styles
         #region Sliders
         // The track left of the thumb uses the brand colour and the track to its right the minimal
         // surface colour, so the filled part stands out.
-        ldl = new Style(typeof(Slider))
+        _sliderStyle = new Style(typeof(Slider))
                                {
                                    ApplyToDerivedTypes = true,
                                    Setters = {
@@ -486,7 +486,7 @@ public abstract partial record Styles
         #region Shell Styles
         // No ApplyToDerivedTypes here, so this style matches SolbeLioShell exactly and no subclass
         // of it.
-        ldm = new Style(typeof(SolbeLioShell))
+        _solbeLioShellStyle = new Style(typeof(SolbeLioShell))
         {
             Setters =
             {
@@ -500,14 +500,14 @@ public abstract partial record Styles
         #region Existing Widgates Configuration
         // These arguments are positional. Keep their order as the constructors of TabBarBadgeStyle
         // and TextStyle expect: size, font, colours, then the flag.
-        ldo = new TabBarBadgeStyle(11, FontPrimaryAlias, Colors.TextInvert, Colors.BrandPrimary, false);
-        ldp = new TextStyle(11, FontPrimaryAlias, Colors.TextBrandPrimary, false);
-        ldq = new TextStyle(10, FontSecondaryAlias, Colors.TextPrimary, false);
+        _tabBarBadgeTextStyle = new TabBarBadgeStyle(11, FontPrimaryAlias, Colors.TextInvert, Colors.BrandPrimary, false);
+        _tabBarSelectedTextStyle = new TextStyle(11, FontPrimaryAlias, Colors.TextBrandPrimary, false);
+        _tabBarUnselectedTextStyle = new TextStyle(10, FontSecondaryAlias, Colors.TextPrimary, false);
         #endregion
         #region ExtendedTimePicker
         // No ApplyToDerivedTypes, so it matches ExtendedTimePicker exactly. The padding adds 16 +
         // 16 = 32 units across and 12 + 12 = 24 units down around the text.
-        ldn = new Style(typeof(ExtendedTimePicker))
+        _extendedTimePickerStyle = new Style(typeof(ExtendedTimePicker))
         {
             Setters = {
                           new Setter { Property = TimePicker.FontFamilyProperty, Value          = FontPrimaryAlias },
