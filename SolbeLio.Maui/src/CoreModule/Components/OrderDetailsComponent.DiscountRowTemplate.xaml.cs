@@ -6,7 +6,7 @@ namespace SolbeLio.Maui.CoreModule.Components;
 
 public partial class OrderDetailsComponent
 {
-    private sealed partial class ra
+    private sealed partial class DiscountRowTemplateLoader
     {
         internal object LoadDataTemplate()
         {

@@ -66,7 +66,7 @@ public partial class OrderDetailsComponent : ContentView
         BindableLayout.SetItemTemplate(ProductsStackLayout, CreateOrderItemTemplate());
         BindableLayout.SetItemTemplate(MenuFlowActivationsStackLayout, CreateMenuFlowActivationTemplate());
         BindableLayout.SetItemTemplate(SurchargesStackLayout, new DataTemplate(LoadDataTemplate));
-        BindableLayout.SetItemTemplate(DiscountSection, new DataTemplate(new ra().LoadDataTemplate));
+        BindableLayout.SetItemTemplate(DiscountSection, new DataTemplate(new DiscountRowTemplateLoader().LoadDataTemplate));
     }
 
     /// <summary>

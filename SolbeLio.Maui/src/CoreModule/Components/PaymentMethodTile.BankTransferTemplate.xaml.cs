@@ -6,7 +6,7 @@ namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile : ContentView
     {
-        private sealed partial class lo
+        private sealed partial class BankTransferTemplateLoader
         {
             internal object LoadDataTemplate()
             {

@@ -44,10 +44,10 @@ namespace SolbeLio.Maui.CoreModule.Components
             var accountChargeTemplate = CreateAccountChargeTemplate();
             templates.Add("AccountChargeTemplate", accountChargeTemplate);
 
-            var payPalTemplate = new DataTemplate(new ln { parentValues = new object[] { this } }.LoadDataTemplate);
+            var payPalTemplate = new DataTemplate(new PayPalTemplateLoader { parentValues = new object[] { this } }.LoadDataTemplate);
             templates.Add("PayPalTemplate", payPalTemplate);
 
-            var bankTransferTemplate = new DataTemplate(new lo { parentValues = new object[] { this }, root = this }.LoadDataTemplate);
+            var bankTransferTemplate = new DataTemplate(new BankTransferTemplateLoader { parentValues = new object[] { this }, root = this }.LoadDataTemplate);
             templates.Add("BankTransferTemplate", bankTransferTemplate);
 
             var templateSelector = new PaymentMethodTemplateSelector

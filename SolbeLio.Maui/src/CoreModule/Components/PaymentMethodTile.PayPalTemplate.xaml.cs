@@ -5,7 +5,7 @@ namespace SolbeLio.Maui.CoreModule.Components
 {
     public partial class PaymentMethodTile : ContentView
     {
-        private sealed partial class ln
+        private sealed partial class PayPalTemplateLoader
         {
             internal object[] parentValues;
 
@@ -72,11 +72,11 @@ namespace SolbeLio.Maui.CoreModule.Components
             }
         }
 
-        private sealed partial class lo
+        private sealed partial class BankTransferTemplateLoader
         {
             internal object[] parentValues;
             internal PaymentMethodTile root;
-            public lo()
+            public BankTransferTemplateLoader()
             {
             }
         }
