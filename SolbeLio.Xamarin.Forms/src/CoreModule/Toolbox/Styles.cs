@@ -26,20 +26,20 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
         /// </summary>
         private static Styles _current;
 
-        private readonly Style _additionalStyle1;
-        private readonly Style _additionalStyle2;
-        private readonly Style _additionalStyle3;
-        private readonly Style _additionalStyle4;
-        private readonly Style _additionalStyle5;
-        private readonly Style _additionalStyle6;
-        private readonly Style _additionalStyle7;
-        private readonly Style _additionalStyle8;
-        private readonly Style _additionalStyle9;
-        private readonly Style _additionalStyle10;
-        private readonly TabBarBadgeStyle _tabBarBadge;
-        private readonly TextStyle _textStyle1;
-        private readonly TextStyle _textStyle2;
-        private readonly Style _additionalStyle11;
+        private readonly Style _frameStyle;
+        private readonly Style _stackLayoutStyle;
+        private readonly Style _gridStyle;
+        private readonly Style _scrollViewStyle;
+        private readonly Style _collectionViewStyle;
+        private readonly Style _carouselViewStyle;
+        private readonly Style _buttonStyle;
+        private readonly Style _sliderStyle;
+        private readonly Style _solbeLioShellStyle;
+        private readonly Style _extendedTimePickerStyle;
+        private readonly TabBarBadgeStyle _tabBarBadgeTextStyle;
+        private readonly TextStyle _tabBarSelectedTextStyle;
+        private readonly TextStyle _tabBarUnselectedTextStyle;
+        private readonly Style _sideMarginImageStyle;
 
         #endregion
         #region Properties

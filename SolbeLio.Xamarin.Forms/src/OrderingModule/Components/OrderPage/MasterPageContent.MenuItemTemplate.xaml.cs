@@ -8,7 +8,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage
 {
 	public partial class MasterPageContent : ContentView
 	{
-		private sealed partial class gc
+		private sealed partial class MenuItemTemplateLoader
 		{
 			internal object LoadDataTemplate()
 			{

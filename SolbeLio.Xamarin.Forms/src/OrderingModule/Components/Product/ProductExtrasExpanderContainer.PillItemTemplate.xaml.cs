@@ -9,9 +9,9 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product;
 
 public partial class ProductExtrasExpanderContainer : global::Xamarin.Forms.ContentView
 {
-	private sealed partial class ef
+	private sealed partial class PillListTemplateLoader
 	{
-		internal sealed partial class eg
+		internal sealed partial class PillItemTemplateLoader
 		{
 			private const string HostName = "ProductExtrasExpanderContainerHost";
 			private const string ZeroValueKey = "ZeroValue";

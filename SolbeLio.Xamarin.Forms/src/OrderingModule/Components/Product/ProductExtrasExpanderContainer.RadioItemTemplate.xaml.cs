@@ -10,9 +10,9 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 {
 	public partial class ProductExtrasExpanderContainer : ContentView
 	{
-		private sealed partial class eh
+		private sealed partial class RadioListTemplateLoader
 		{
-			internal sealed partial class ei
+			internal sealed partial class RadioItemTemplateLoader
 			{
 				internal object LoadDataTemplate ()
 				{
