@@ -16,29 +16,29 @@ public abstract partial record Styles
     /// </summary>
     protected Styles(Styles original)
     {
-        _defaultProgressBarImageStyle = original._defaultProgressBarImageStyle;
-        _defaultLogoHeaderStyle = original._defaultLogoHeaderStyle;
-        _defaultMemberCardImage = original._defaultMemberCardImage;
-        _defaultOnboardingLogoImageStyle = original._defaultOnboardingLogoImageStyle;
-        _defaultXxLargeDisplayHeading = original._defaultXxLargeDisplayHeading;
-        _defaultXLargeDisplayHeading = original._defaultXLargeDisplayHeading;
-        _defaultLargeHeading = original._defaultLargeHeading;
-        _defaultHeading = original._defaultHeading;
-        _defaultSubHeading = original._defaultSubHeading;
-        _defaultMenuHeader = original._defaultMenuHeader;
-        _defaultModHeader = original._defaultModHeader;
-        _defaultModHeaderTimePicker = original._defaultModHeaderTimePicker;
-        _defaultModHeaderEntry = original._defaultModHeaderEntry;
-        _defaultSecondaryBodyText = original._defaultSecondaryBodyText;
-        _defaultSecondarySmallBody = original._defaultSecondarySmallBody;
-        _defaultSecondarySmallBodyEntry = original._defaultSecondarySmallBodyEntry;
-        _defaultSecondarySmallBodyEditor = original._defaultSecondarySmallBodyEditor;
-        _defaultSecondarySmallBodyPicker = original._defaultSecondarySmallBodyPicker;
-        _defaultSecondarySmallBodyDatePicker = original._defaultSecondarySmallBodyDatePicker;
-        _defaultTinyLabel = original._defaultTinyLabel;
-        _defaultNavText = original._defaultNavText;
-        _defaultSecondaryBodyTextBold = original._defaultSecondaryBodyTextBold;
-        _defaultSecondarySmallBodyBold = original._defaultSecondarySmallBodyBold;
+        _progressBarImageStyle = original._progressBarImageStyle;
+        _logoHeaderStyle = original._logoHeaderStyle;
+        _memberCardImage = original._memberCardImage;
+        _onboardingLogoImageStyle = original._onboardingLogoImageStyle;
+        _xxLargeDisplayHeading = original._xxLargeDisplayHeading;
+        _xLargeDisplayHeading = original._xLargeDisplayHeading;
+        _largeHeading = original._largeHeading;
+        _heading = original._heading;
+        _subHeading = original._subHeading;
+        _menuHeader = original._menuHeader;
+        _modHeader = original._modHeader;
+        _modHeaderTimePicker = original._modHeaderTimePicker;
+        _modHeaderEntry = original._modHeaderEntry;
+        _secondaryBodyText = original._secondaryBodyText;
+        _secondarySmallBody = original._secondarySmallBody;
+        _secondarySmallBodyEntry = original._secondarySmallBodyEntry;
+        _secondarySmallBodyEditor = original._secondarySmallBodyEditor;
+        _secondarySmallBodyPicker = original._secondarySmallBodyPicker;
+        _secondarySmallBodyDatePicker = original._secondarySmallBodyDatePicker;
+        _tinyLabel = original._tinyLabel;
+        _navText = original._navText;
+        _secondaryBodyTextBold = original._secondaryBodyTextBold;
+        _secondarySmallBodyBold = original._secondarySmallBodyBold;
         _linkLarge = original._linkLarge;
         _linkSmall = original._linkSmall;
         _tinyLabelBold = original._tinyLabelBold;
@@ -74,7 +74,7 @@ public abstract partial record Styles
         #region Widgets Styles
         #region Image Style
         // Centred in both directions with a uniform margin of 4 on every side.
-        _defaultProgressBarImageStyle = new Style(typeof(Image))
+        _progressBarImageStyle = new Style(typeof(Image))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -86,9 +86,9 @@ public abstract partial record Styles
             }
         };
 
-        // Without ApplyToDerivedTypes this style, like _defaultMemberCardImage, matches only plain Image when applied
+        // Without ApplyToDerivedTypes this style, like _memberCardImage, matches only plain Image when applied
         // implicitly, never a subclass.
-        _defaultLogoHeaderStyle = new Style(typeof(Image))
+        _logoHeaderStyle = new Style(typeof(Image))
         {
             Setters =
             {
@@ -100,7 +100,7 @@ public abstract partial record Styles
 
         // The fixed 145 by 15 box with AspectFit scales the image to fit inside while keeping its
         // ratio. The top margin of 45 pushes it down from the element above.
-        _defaultMemberCardImage = new Style(typeof(Image))
+        _memberCardImage = new Style(typeof(Image))
         {
             Setters =
             {
@@ -112,7 +112,7 @@ public abstract partial record Styles
         };
 
         // The request is 223 by 60. AspectFit can leave empty bands if the image ratio differs.
-        _defaultOnboardingLogoImageStyle = new Style(typeof(Image))
+        _onboardingLogoImageStyle = new Style(typeof(Image))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -126,7 +126,7 @@ public abstract partial record Styles
         #region Label Styles
         // The primary-font label styles cover sizes 40, 24, 22, 20, 16 and 14. The secondary-font
         // ones cover 18, 16, 14, 12 and 11.
-        _defaultSubHeading = new Style(typeof(Label))
+        _subHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -136,7 +136,7 @@ public abstract partial record Styles
             }
         };
 
-        _defaultMenuHeader = new Style(typeof(Label))
+        _menuHeader = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -146,7 +146,7 @@ public abstract partial record Styles
             }
         };
 
-        _defaultXxLargeDisplayHeading = new Style(typeof(Label))
+        _xxLargeDisplayHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -156,7 +156,7 @@ public abstract partial record Styles
             }
         };
 
-        _defaultXLargeDisplayHeading = new Style(typeof(Label))
+        _xLargeDisplayHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -166,7 +166,7 @@ public abstract partial record Styles
             }
         };
 
-        _defaultLargeHeading = new Style(typeof(Label))
+        _largeHeading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -176,7 +176,7 @@ public abstract partial record Styles
             }
         };
 
-        _defaultHeading = new Style(typeof(Label))
+        _heading = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -185,7 +185,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 20 }
             }
         };
-        _defaultModHeader = new Style(typeof(Label))
+        _modHeader = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -194,7 +194,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 18 }
             }
         };
-        _defaultModHeaderTimePicker = new Style(typeof(TimePicker))
+        _modHeaderTimePicker = new Style(typeof(TimePicker))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -203,7 +203,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 18 }
             }
         };
-        _defaultModHeaderEntry = new Style(typeof(Entry))
+        _modHeaderEntry = new Style(typeof(Entry))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -212,7 +212,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 18 }
             }
         };
-        _defaultSecondaryBodyText = new Style(typeof(Label))
+        _secondaryBodyText = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -221,7 +221,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 16 }
             }
         };
-        _defaultSecondarySmallBody = new Style(typeof(Label))
+        _secondarySmallBody = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -230,7 +230,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 14 }
             }
         };
-        _defaultSecondarySmallBodyEntry = new Style(typeof(Entry))
+        _secondarySmallBodyEntry = new Style(typeof(Entry))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -239,7 +239,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 14 }
             }
         };
-        _defaultSecondarySmallBodyEditor = new Style(typeof(Editor))
+        _secondarySmallBodyEditor = new Style(typeof(Editor))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -248,7 +248,7 @@ public abstract partial record Styles
                 new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
             }
         };
-        _defaultSecondarySmallBodyPicker = new Style(typeof(Picker))
+        _secondarySmallBodyPicker = new Style(typeof(Picker))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -257,7 +257,7 @@ public abstract partial record Styles
                 new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
             }
         };
-        _defaultSecondarySmallBodyDatePicker = new Style(typeof(DatePicker))
+        _secondarySmallBodyDatePicker = new Style(typeof(DatePicker))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -266,7 +266,7 @@ public abstract partial record Styles
                 new Setter { Property = Editor.FontSizeProperty, Value   = 14 }
             }
         };
-        _defaultTinyLabel = new Style(typeof(Label))
+        _tinyLabel = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -275,7 +275,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 12 }
             }
         };
-        _defaultNavText = new Style(typeof(Label))
+        _navText = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -284,7 +284,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.FontSizeProperty, Value   = 11 }
             }
         };
-        _defaultSecondaryBodyTextBold = new Style(typeof(Label))
+        _secondaryBodyTextBold = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
@@ -294,7 +294,7 @@ public abstract partial record Styles
             }
         };
 
-        // The same font and size as _defaultSecondaryBodyTextBold plus an underline, for text that reads as a link.
+        // The same font and size as _secondaryBodyTextBold plus an underline, for text that reads as a link.
         _linkLarge = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
@@ -306,7 +306,7 @@ public abstract partial record Styles
             }
         };
 
-        // The underlined variant at 14, matching _defaultSecondarySmallBodyBold without the decoration.
+        // The underlined variant at 14, matching _secondarySmallBodyBold without the decoration.
         _linkSmall = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
@@ -317,7 +317,7 @@ public abstract partial record Styles
                 new Setter { Property = Label.TextDecorationsProperty, Value  = TextDecorations.Underline }
             }
         };
-        _defaultSecondarySmallBodyBold = new Style(typeof(Label))
+        _secondarySmallBodyBold = new Style(typeof(Label))
         {
             ApplyToDerivedTypes = true,
             Setters             =
