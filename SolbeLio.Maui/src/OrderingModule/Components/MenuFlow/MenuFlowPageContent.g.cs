@@ -11,9 +11,9 @@ namespace SolbeLio.Maui.OrderingModule.Components.MenuFlow {
     
     public partial class MenuFlowPageContent : global::Microsoft.Maui.Controls.ContentView {
         
-        private sealed partial class lh {
+        private sealed partial class PillListTemplateLoader {
             
-            internal sealed partial class li {
+            internal sealed partial class PillItemTemplateLoader {
                 
                 internal object LoadDataTemplate() {
                     SelectablePillButton pillButton = new SelectablePillButton();

@@ -8,9 +8,9 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product;
 
 public partial class ProductExtrasExpanderContainer : ContentView
 {
-    private sealed partial class hn
+    private sealed partial class PillListTemplateLoader
     {
-        internal sealed partial class ho
+        internal sealed partial class PillItemTemplateLoader
         {
             /// <summary>
             /// Builds one extra's pill. Each binding without a source resolves against the extra

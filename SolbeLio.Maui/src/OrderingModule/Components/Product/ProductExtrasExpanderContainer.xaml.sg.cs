@@ -10,7 +10,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product {
     public partial class ProductExtrasExpanderContainer : global::Microsoft.Maui.Controls.ContentView
     {
 
-        private sealed partial class hj {
+        private sealed partial class SectionListTemplateLoader {
             /// <summary>
             /// Each call builds a new CollectionView, layout and template, so nothing is shared
             /// between instances of the section template.
@@ -55,7 +55,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product {
 				// would couple their spacing.
 				__SolbeLioMaui_CommonModule_Components_CustomCollectionView_1.SetValue(global::Microsoft.Maui.Controls.StructuredItemsView.ItemsLayoutProperty, __Linearitemslayout_1);
 				global::Microsoft.Maui.Controls.DataTemplate __mauiDataTemplate1 = __DataTemplate_1;
-				global::SolbeLio.Maui.OrderingModule.Components.Product.ProductExtrasExpanderContainer.hj.hk loader = new hk();
+				global::SolbeLio.Maui.OrderingModule.Components.Product.ProductExtrasExpanderContainer.SectionListTemplateLoader.SectionItemTemplateLoader loader = new SectionItemTemplateLoader();
 				loader._scope0 = _scope0;
 				loader._scope1 = _scope1;
 				loader._scope2 = _scope2;
@@ -233,7 +233,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product {
 				loader._scope171 = __nameScope;
 				loader._scope172 = __nameScope;
 				loader._scope173 = __nameScope;
-				global::SolbeLio.Maui.OrderingModule.Components.Product.ProductExtrasExpanderContainer.hj.hk __loader__ = loader;
+				global::SolbeLio.Maui.OrderingModule.Components.Product.ProductExtrasExpanderContainer.SectionListTemplateLoader.SectionItemTemplateLoader __loader__ = loader;
 				// The new template and collection view go in front of this level's parentValues,
 				// so the nested loader sees its nearest ancestors first. For example, if
 				// parentValues is [A, B], the loader receives [template, view, A, B].

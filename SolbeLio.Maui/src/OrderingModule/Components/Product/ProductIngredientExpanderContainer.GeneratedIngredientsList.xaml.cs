@@ -4,7 +4,7 @@ namespace SolbeLio.Maui.OrderingModule.Components.Product;
 
 public partial class ProductIngredientExpanderContainer : global::Microsoft.Maui.Controls.ContentView, global::System.IDisposable
 {
-	private sealed partial class id
+	private sealed partial class IngredientsListTemplateLoader
 	{
 		/// <summary>
 		/// Builds the ingredient list for one product section. It returns the layout as object so
@@ -58,7 +58,7 @@ public partial class ProductIngredientExpanderContainer : global::Microsoft.Maui
 			// BindableLayout creates one child per item, in list order. A null or empty list
 			// leaves the layout with no children.
 			layout.SetBinding(global::Microsoft.Maui.Controls.BindableLayout.ItemsSourceProperty, ingredientsBinding.TypedBinding);
-			var rowTemplate = new global::SolbeLio.Maui.OrderingModule.Components.Product.ProductIngredientExpanderContainer.id.ie();
+			var rowTemplate = new global::SolbeLio.Maui.OrderingModule.Components.Product.ProductIngredientExpanderContainer.IngredientsListTemplateLoader.IngredientRowTemplateLoader();
 			rowTemplate._scope0 = _scope0;
 			rowTemplate._scope1 = _scope1;
 			rowTemplate._scope2 = _scope2;
