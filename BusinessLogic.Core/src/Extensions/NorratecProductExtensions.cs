@@ -213,16 +213,16 @@ namespace BusinessLogic.Core.Extensions
         /// </summary>
         private static bool DoAdditionsMatch(IEnumerable<NorratecFavoriteProductModification> reference, IEnumerable<MemberFavouriteItemAdditionModel> toCheck)
         {
-            var due = reference.Select(removal => (removal.Plu, removal.Quantity)).OrderBy(removal => removal.Plu);
-            var bel = toCheck.Select(removal => (removal.IngredientPlu, (int?)removal.Qty)).OrderBy(removal => removal.IngredientPlu);
-            return due.SequenceEqual(bel);
+            var sortedReference = reference.Select(removal => (removal.Plu, removal.Quantity)).OrderBy(removal => removal.Plu);
+            var sortedToCheck = toCheck.Select(removal => (removal.IngredientPlu, (int?)removal.Qty)).OrderBy(removal => removal.IngredientPlu);
+            return sortedReference.SequenceEqual(sortedToCheck);
         }
 
         private static bool DoRemovalsMatch(IEnumerable<NorratecFavoriteProductModification> reference, IEnumerable<MemberFavouriteItemRemovalModel> toCheck)
         {
-            var due = reference.Select(removal => removal.Plu).OrderBy(plu => plu);
-            var bel = toCheck.Select(removal => removal.IngredientPlu).OrderBy(plu => plu);
-            return due.SequenceEqual(bel);
+            var sortedReference = reference.Select(removal => removal.Plu).OrderBy(plu => plu);
+            var sortedToCheck = toCheck.Select(removal => removal.IngredientPlu).OrderBy(plu => plu);
+            return sortedReference.SequenceEqual(sortedToCheck);
         }
 
         /// <summary>
@@ -231,9 +231,9 @@ namespace BusinessLogic.Core.Extensions
         /// </summary>
         private static bool DoSwapsMatch(IEnumerable<NorratecFavoriteProductSwap> reference, IEnumerable<MemberFavouriteItemSwapModel> toCheck)
         {
-            var due = reference.Select(swap => (swap.OldPlu, swap.NewPlu)).OrderBy(swap => swap.OldPlu);
-            var bel = toCheck.Select(swap => (swap.OldPlu, swap.NewPlu)).OrderBy(swap => swap.OldPlu);
-            return due.SequenceEqual(bel);
+            var sortedReference = reference.Select(swap => (swap.OldPlu, swap.NewPlu)).OrderBy(swap => swap.OldPlu);
+            var sortedToCheck = toCheck.Select(swap => (swap.OldPlu, swap.NewPlu)).OrderBy(swap => swap.OldPlu);
+            return sortedReference.SequenceEqual(sortedToCheck);
         }
 
         /// <summary>
@@ -242,9 +242,9 @@ namespace BusinessLogic.Core.Extensions
         /// </summary>
         private static bool DoModificationsMatch(IEnumerable<NorratecFavoriteProductModification> reference, IEnumerable<MemberFavouriteItemModificationModel> toCheck)
         {
-            var due = reference.Select(removal => (removal.Plu, removal.Quantity)).OrderBy(removal => removal.Plu);
-            var bel = toCheck.Select(removal => (removal.IngredientPlu, (int?)removal.Qty)).OrderBy(removal => removal.IngredientPlu);
-            return due.SequenceEqual(bel);
+            var sortedReference = reference.Select(removal => (removal.Plu, removal.Quantity)).OrderBy(removal => removal.Plu);
+            var sortedToCheck = toCheck.Select(removal => (removal.IngredientPlu, (int?)removal.Qty)).OrderBy(removal => removal.IngredientPlu);
+            return sortedReference.SequenceEqual(sortedToCheck);
         }
 
         /// <summary>
