@@ -159,8 +159,8 @@ namespace NORRATEC.Services.Xamarin
         private async Task InitializeAndNavigateAsync<TViewModel, TParam>(TParam initializeParameter,
                                                                           string route) where TViewModel : class, IShellViewModelBase, IInitializeWith<TParam>
         {
-            // Declared before Subscribe so the handler can dispose its own subscription after the
-            // first created view model.
+            // Declared before Subscribe so the handler can dispose its own subscription once the
+            // target view model is created.
             IDisposable subscription = null;
             subscription = _shellViewModelCreatedSubject.Subscribe(viewModel =>
             {
@@ -169,14 +169,16 @@ namespace NORRATEC.Services.Xamarin
                     // Initialization happens when the Shell creates the view model during
                     // GoToAsync, which is why the subscription is made before navigating.
                     _viewModelService.InitializeViewModel<TViewModel, TParam>(targetViewModel, initializeParameter);
-                }
 
-                // Unsubscribes on the first notification even when the type does not match, so a
-                // non-matching view model leaves the target uninitialized.
-                subscription?.Dispose();
+                    // Unsubscribes only on the target, so view models a route creates before it
+                    // (e.g. a multi-segment route) do not end the wait.
+                    subscription?.Dispose();
+                }
             });
 
             await NavigateAsync(route);
+            // Ended after the navigation too, so later creations are not initialized by this call.
+            subscription.Dispose();
         }
 
         private async Task InitializeAndNavigateAsync<TViewModel>(string route) where TViewModel : class, IShellViewModelBase
@@ -189,12 +191,12 @@ namespace NORRATEC.Services.Xamarin
                 if (viewModel is TViewModel targetViewModel && targetViewModel is IInitialize initializable)
                 {
                     _viewModelService.InitializeViewModel(initializable);
+                    subscription?.Dispose();
                 }
-
-                subscription?.Dispose();
             });
 
             await NavigateAsync(route);
+            subscription.Dispose();
         }
 
         private static async Task NavigateAsync(string route)
