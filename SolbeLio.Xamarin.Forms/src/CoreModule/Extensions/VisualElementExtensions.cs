@@ -43,13 +43,12 @@ public static class VisualElementExtensions
                 break;
             }
 
-            // The Y of the child directly under parent is not added, so the result excludes the
-            // element's offset within that child.
+            // The Y of each element up to and including the child directly under parent is added.
+            y += startElement.Y;
             isFoundParent = visualElement == parent;
 
             if (isFoundParent == false)
             {
-                y += startElement.Y;
                 startElement = visualElement;
             }
         }
