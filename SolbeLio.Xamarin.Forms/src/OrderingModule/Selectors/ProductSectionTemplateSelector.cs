@@ -22,11 +22,9 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Selectors
 
             switch (section.DisplayStyle)
             {
-                // SingleRow and a missing style both render as the plain list here, while Wrap
-                // gets the single-row tile template. MenuFlowPageTemplateSelector sends both tile
-                // styles to single-row tiles instead.
+                // A missing style renders as the plain list, while SingleRow and Wrap both get
+                // the single-row tile template, as in MenuFlowPageTemplateSelector.
                 case DisplayGroupDisplayStyle.ListNoPic:
-                case DisplayGroupDisplayStyle.NarrowTilesWithPicSingleRow:
                 // DisplayStyle is nullable on sections, so a section without a style still
                 // renders.
                 case null:
@@ -35,6 +33,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Selectors
                 case DisplayGroupDisplayStyle.NarrowTilesWithPicMultipleRows:
                     return NarrowTilesWithPicMultipleRowsTemplate;
                 
+                case DisplayGroupDisplayStyle.NarrowTilesWithPicSingleRow:
                 case DisplayGroupDisplayStyle.NarrowTilesWithPicWrap:
                     return NarrowTilesWithPicSingleRowTemplate;
                 
