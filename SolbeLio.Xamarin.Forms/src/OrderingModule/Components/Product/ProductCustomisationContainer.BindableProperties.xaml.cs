@@ -46,6 +46,8 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
         public static readonly BindableProperty HideSizingOptionsProperty = BindablePropertyExtensions.CreateBindableProperty<ProductCustomisationContainer, bool>(
             view => view.ShowSizingOptions, false);
 
+        public static readonly BindableProperty ShowSizingOptionsProperty = HideSizingOptionsProperty;
+
         /// <summary>
         /// Typed as RelayCommand of IIngredientTappedModel rather than ICommand, so the page must
         /// bind a command of exactly that type. Any other ICommand will not fit this property.
