@@ -95,13 +95,12 @@ namespace BusinessLogic.Services
                                         switch (imageTypeModel.Type)
                                         {
                                             case ImageType.ForList:
-                                                // image.Response is dereferenced without a check, so
-                                                // a failed image call throws here rather than
-                                                // returning a ServiceResult error.
-                                                freeProduct.TileImageUrl = image.Response.ToString();
+                                                // A failed image call has no response, so the url
+                                                // stays null and the fetch goes on.
+                                                freeProduct.TileImageUrl = image.Response?.ToString();
                                                 break;
                                             case ImageType.ForDetails:
-                                                freeProduct.HeroImageUrl = image.Response.ToString();
+                                                freeProduct.HeroImageUrl = image.Response?.ToString();
                                                 break;
                                         }
                                     }
@@ -109,7 +108,7 @@ namespace BusinessLogic.Services
                                 else
                                 {
                                     var image = await _imageService.GetMemberFreeProductImageAsync(freeProduct.ProductId, cancellationToken, ImageType.ForDetails);
-                                    freeProduct.HeroImageUrl = image.Response.ToString();
+                                    freeProduct.HeroImageUrl = image.Response?.ToString();
                                 }
 
                                 _cacheService.Update(freeProduct);
@@ -276,9 +275,8 @@ namespace BusinessLogic.Services
                 return await getTier<T>();
             }
             
-            // The cache is not filtered by memberTierId, so any cached tier is returned even when
-            // a different id is asked for.
-            var cachedTier = _cacheService.Get<T>().ToList();
+            // Only a cached tier with the asked id counts; another id is fetched.
+            var cachedTier = _cacheService.Get<T>(x => x.TierId == memberTierId).ToList();
             return cachedTier.Any() ? new ServiceResult<T>(cachedTier.FirstOrDefault()) : await getTier<T>();
 
             async Task<ServiceResult<TLocal>> getTier<TLocal>() where TLocal : CacheableLocalMemberTierModel
