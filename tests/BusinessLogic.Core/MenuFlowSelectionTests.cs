@@ -1,3 +1,4 @@
+using ApiService.DTO.Enums;
 using ApiService.DTO.MenuFlow;
 using BusinessLogic.Core.Models.MenuFlow;
 
@@ -77,6 +78,34 @@ public class MenuFlowSelectionTests
         deal.DecreaseProductQuantity(foods, Find(foods, "Muffin"));
         Assert.True(deal.IncreaseProductQuantity(foods, Find(foods, "Bacon Roll")));
         Assert.Equal(13.00m, deal.TotalPrice);
+    }
+
+    [Fact]
+    public void A_radio_page_takes_a_new_pick_in_place_of_the_old_one()
+    {
+        var drinks = new TestMenuFlowPage(new MenuFlowPage
+        {
+            PageIdentifier = 11, PageNo = 1, PageName = "Drink", PageMinQuantity = 1, PageMaxQuantity = 1, DisplayStyle = DisplayGroupDisplayStyle.RadioButtonsList,
+            Products = new[] { Item(11, 101, "Flat White", 0m), Item(11, 102, "Long Black", 0.50m) }
+        });
+
+        Assert.True(drinks.SelectProduct(Find(drinks, "Flat White")));
+        Assert.True(drinks.SelectProduct(Find(drinks, "Long Black")));
+
+        Assert.Equal(new[] { "Long Black" }, drinks.SelectedProducts.Select(product => product.Name));
+        Assert.Equal(0.50m, drinks.TotalPrice);
+    }
+
+    [Fact]
+    public void Picking_a_chosen_product_again_on_the_page_adds_to_its_entry()
+    {
+        var foods = BreakfastDeal().Pages[1];
+
+        Assert.True(foods.SelectProduct(Find(foods, "Bacon Roll")));
+        Assert.True(foods.SelectProduct(Find(foods, "Bacon Roll")));
+
+        Assert.Equal(2, Assert.Single(foods.SelectedProducts).Quantity);
+        Assert.Equal(3.00m, foods.TotalPrice);
     }
 
     [Fact]

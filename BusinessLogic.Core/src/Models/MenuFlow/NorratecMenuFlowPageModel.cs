@@ -268,10 +268,11 @@ public abstract class NorratecMenuFlowPageModel : NotifyPropertyChanged
         ThrowIfPageIdsNotMatch(product);
         
         // For radio-button pages, picking anything clears the earlier pick first, even if the new
-        // pick then fails the capacity check.
+        // pick then fails the capacity check, which counts the page without it.
         if (DisplayStyle == DisplayGroupDisplayStyle.RadioButtonsList && SelectedProducts.Any())
         {
             RemoveAllSelectedProducts();
+            OnSectionSelectedProductChanged();
         }
 
         if (!CanIncreaseProductQuantity(product, additionalQuantity))
@@ -355,12 +356,17 @@ public abstract class NorratecMenuFlowPageModel : NotifyPropertyChanged
     private void AddProduct(NorratecMenuFlowProduct product, int additionalQuantity = 1)
     {
         // When the available entry itself is passed, its quantity rises and a copy holding the new
-        // quantity is added to the selection.
+        // quantity is added to the selection, or a copy already selected rises with it.
         if (AvailableProducts.Contains(product))
         {
             product.IncreaseQuantity(additionalQuantity);
-            // If a copy with the same Id is already selected, this adds a second selected entry:
-            // Contains checks a fresh copy, so a match depends on the product type's equality.
+            var selectedProduct = GetSelectedProductById(product.Id);
+            if (selectedProduct is not null)
+            {
+                selectedProduct.IncreaseQuantity(additionalQuantity);
+                return;
+            }
+
             AddToSelectedProducts(product.Copy());
             return;
         }
@@ -392,7 +398,7 @@ public abstract class NorratecMenuFlowPageModel : NotifyPropertyChanged
         foreach (var selectedProduct in SelectedProducts.ToList())
         {
             DecreaseAvailableProductQuantity(selectedProduct.Id, selectedProduct.Quantity);
-            // No refresh happens here; the caller refreshes after adding the new pick.
+            // No refresh happens here; the caller refreshes once all are removed.
             SelectedProducts.Remove(selectedProduct);
         }
     }
