@@ -5,6 +5,7 @@ using BusinessLogic.Interfaces.FutureOrdering;
 using BusinessLogic.Services.FutureOrdering;
 using BusinessLogic.Shared.FutureOrdering;
 using MITAREL.Logging;
+using SolbeLio.CoreModule.Models;
 
 namespace Tests.BusinessLogic.Services;
 
@@ -44,7 +45,7 @@ public class PickUpTimeSlotTests
         NextTickInMinutes = 15, OrderingTimeStartOffsetInMinutes = 10, OrderingTimeEndOffsetInMinutes = 30, DelayFirstTickAfterAsapInMinutes = 5
     };
 
-    private static IEnumerable<FutureOrderingPickUpTimesModel>? Slots(OrderType orderType)
+    private static IEnumerable<FutureOrderingPickUpTimesModel>? Slots(IFutureOrderingOrderType orderType)
         => new FutureOrderingBusinessLogic(new MitarelLogger(), new Configuration()).GetFutureOrderingTimes(orderType);
 
     [Fact]
@@ -81,6 +82,20 @@ public class PickUpTimeSlotTests
         var slots = Slots(new OrderType(true, 1, 3, new[] { Day(1, "08:00", "17:00") }, schema))!.ToList();
 
         Assert.Equal(new[] { new FutureOrderingPickUpTimesModel(DateTime.Today.AddDays(1), new TimeSpan(8, 15, 0), new TimeSpan(17, 0, 0), 15) }, slots);
+    }
+
+    [Fact]
+    public void A_future_ordering_order_type_at_a_location_keeps_its_days_ahead()
+    {
+        var location = new SolbeLioLocationModel(new OnlineOrderingLocationModel
+        {
+            TimeZoneId = TimeZoneInfo.Local.Id, AvailablePickupTimes = Schema,
+            OrderTypes = [new TerminalLocationOrderTypeModel { Category = OrderTypeCategory.FutureOrdering, IsEnabledForFutureOrdering = true,
+                FutureOrderingMinDaysAhead = 1, FutureOrderingMaxDaysAhead = 3, OrderingTimeInfo = new[] { Day(1, "08:00", "17:00") } }]
+        }, new Configuration());
+
+        Assert.Equal(new[] { new FutureOrderingPickUpTimesModel(DateTime.Today.AddDays(1), new TimeSpan(8, 15, 0), new TimeSpan(16, 30, 0), 15) },
+            Slots(location.OrderTypes.Single()));
     }
 
     [Theory]

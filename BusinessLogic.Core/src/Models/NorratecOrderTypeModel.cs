@@ -61,16 +61,11 @@ namespace BusinessLogic.Core.Models
       AvailablePickupTimeSchema = orderTypeModel.AvailablePickupTimes ?? location.AvailablePickupTimeSchema;
       MessageOnArrival = GetMessageOnArrival(messageOnArrivalSetup);
 
-      // For a FutureOrdering-category type, the future-ordering flags and day limits stay at their
-      // defaults (false and null) rather than being copied.
-      if (Category != OrderTypeCategory.FutureOrdering)
-      {
-        IsEnabledForFutureOrdering = orderTypeModel.IsEnabledForFutureOrdering;
-        // Per-type day limits override the location's; for example a type with null min and 3 max,
-        // at a location with 1 and 7, ends up with 1 and 3.
-        FutureOrderingMinDaysAhead = orderTypeModel.FutureOrderingMinDaysAhead ?? location.FutureOrderingMinDaysAhead;
-        FutureOrderingMaxDaysAhead = orderTypeModel.FutureOrderingMaxDaysAhead ?? location.FutureOrderingMaxDaysAhead;
-      }
+      IsEnabledForFutureOrdering = orderTypeModel.IsEnabledForFutureOrdering;
+      // Per-type day limits override the location's; for example a type with null min and 3 max,
+      // at a location with 1 and 7, ends up with 1 and 3.
+      FutureOrderingMinDaysAhead = orderTypeModel.FutureOrderingMinDaysAhead ?? location.FutureOrderingMinDaysAhead;
+      FutureOrderingMaxDaysAhead = orderTypeModel.FutureOrderingMaxDaysAhead ?? location.FutureOrderingMaxDaysAhead;
     }
 
     /// <summary>
