@@ -204,14 +204,16 @@ public class ShellNavigationService : IShellNavigationService
             if (viewModel is TViewModel vm)
             {
                 _viewModelService.InitializeViewModel(vm, initializeParameter);
-            }
 
-            // Disposes after the first view model arrives, even one of a different type, so later
-            // creations are not initialized by this call.
-            subscription?.Dispose();
+                // Disposes once the target arrives, so view models a route creates before it do
+                // not end the wait.
+                subscription?.Dispose();
+            }
         });
 
         await NavigateAsync(route);
+        // Disposed after the navigation too, so later creations are not initialized by this call.
+        subscription.Dispose();
     }
 
     private async Task InternalInitializeAndNavigateAsync<TViewModel>(string route)
@@ -224,12 +226,12 @@ public class ShellNavigationService : IShellNavigationService
             if (viewModel is TViewModel vm && vm is IInitialize initViewModel)
             {
                 _viewModelService.InitializeViewModel(initViewModel);
+                subscription?.Dispose();
             }
-
-            subscription?.Dispose();
         });
 
         await NavigateAsync(route);
+        subscription.Dispose();
     }
 
     private async Task InternalNavigateAndClearAsync<TViewModel>(string route)

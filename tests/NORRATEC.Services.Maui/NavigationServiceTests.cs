@@ -6,6 +6,8 @@ using NORRATEC.Mvvm.Interfaces;
 using NORRATEC.Mvvm.Interfaces.Maui;
 using NORRATEC.Mvvm.Interfaces.Maui.Abstractions;
 using NORRATEC.Mvvm.Interfaces.Maui.Models;
+using NORRATEC.Mvvm.Maui.Services;
+using NORRATEC.Mvvm.Subjects;
 using NORRATEC.Services.Maui;
 
 namespace Tests.NORRATEC.Services.Maui;
@@ -130,6 +132,25 @@ public class NavigationServiceTests
         await Assert.ThrowsAsync<Exception>(() => _navigationService.NavigateByPageAsync<TestViewModel>());
     }
 
+    [Fact]
+    public async Task Shell_navigation_initializes_the_target_when_its_route_creates_another_shell_view_model_first()
+    {
+        var created = new ShellViewModelCreatedSubject();
+        var target = new ShellTargetViewModel();
+        Routing.RegisterRoute("firstShellPage", new CreatingRoute(created, new ShellTestViewModel()));
+        Routing.RegisterRoute("targetShellPage", new CreatingRoute(created, target));
+        var routes = new RouteService();
+        routes.RegisterRoute<ShellTargetPage>("firstShellPage/targetShellPage");
+        var pages = new PageResolver(new TestServiceContainer());
+        pages.RegisterShellPageMapping<ShellTargetPage, ShellTargetViewModel>();
+        Application.Current = new Application { MainPage = new Shell { Items = { new ShellContent { Content = new ContentPage() } } } };
+        ((IApplication)Application.Current).CreateWindow(null);
+
+        await new ShellNavigationService(new RecordingViewModelService(), routes, created, pages).NavigateToAsync<ShellTargetViewModel, string>("p");
+
+        Assert.Equal(["initialize p"], await CallsAsync(target, 1));
+    }
+
     private Page Resolving<TViewModel>(TViewModel viewModel) where TViewModel : class, IViewModelBase
     {
         var page = new TestPage<TViewModel>(viewModel);
@@ -149,6 +170,28 @@ public class NavigationServiceTests
         }
 
         return viewModel.Calls;
+    }
+
+    private sealed class ShellTargetViewModel : TestViewModel, IShellViewModelBase
+    {
+        public bool ViewModelCreatedCalled => true;
+        public void CallViewModelCreated() { }
+    }
+
+    private sealed class ShellTargetPage : NorratecShellPage<ShellTargetViewModel>;
+
+    /// <summary>
+    /// Tells the subject of its view model when the shell creates its page, as a shell page does.
+    /// </summary>
+    private sealed class CreatingRoute(ShellViewModelCreatedSubject created, IShellViewModelBase viewModel) : RouteFactory
+    {
+        public override Element GetOrCreate()
+        {
+            created.OnNext(viewModel);
+            return new ContentPage();
+        }
+
+        public override Element GetOrCreate(IServiceProvider services) => GetOrCreate();
     }
 
     /// <summary>
