@@ -33,16 +33,16 @@ public static class VisualElementExtensions
                 break;
             }
             
+            // Offsets are counted up to and including the child directly under the parent.
+            offset += element.Y;
             toSelectedParent = visualParent == parent;
             
             if (toSelectedParent)
             {
-                // Ends the loop. The direct child's own Y is not added.
+                // Ends the loop once the direct child's own Y is added.
                 continue;
             }
             
-            // Offsets are counted only up to the child of the parent.
-            offset += element.Y;
             element = visualParent;
         }
 
