@@ -14,6 +14,11 @@ public class ProductCustomisationTests(SelmeTraApp app) : IClassFixture<SelmeTra
         await phone.Tap("Milk");
         await phone.Tap("Oat milk");
         await phone.WaitFor("$5.80");
+        // Tapped again, the oat milk comes off (no milk chosen), and a third tap puts it back.
+        await phone.Tap("Oat milk + $0.80");
+        await phone.WaitFor("0/1");
+        await phone.Tap("Oat milk + $0.80");
+        await phone.WaitFor("$5.80");
         await phone.Tap("Extras");
         await Ordering.TapBelow(phone, "Extra shot");
         await phone.WaitFor("1/3");

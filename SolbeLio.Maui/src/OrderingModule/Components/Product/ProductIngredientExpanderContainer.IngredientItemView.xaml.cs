@@ -54,6 +54,10 @@ public partial class ProductIngredientExpanderContainer
         tapParameter.Bindings.Add(new Binding(nameof(ProductSection), source: this));
         tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, tapParameter);
         layout.GestureRecognizers.Add(tapGesture);
+        // The row's own name scope lets the trigger below find the gesture by name.
+        INameScope nameScope = new NameScope();
+        nameScope.RegisterName(nameof(tapGesture), tapGesture);
+        NameScope.SetNameScope(layout, nameScope);
 
         // The trigger's Value is the string "True", so it applies when the converter reports that
         // Quantity differs from zeroValue.
@@ -65,6 +69,7 @@ public partial class ProductIngredientExpanderContainer
         };
         hasQuantityTrigger.Setters.Add(new Setter
         {
+            TargetName = nameof(tapGesture),
             Property = TapGestureRecognizer.CommandProperty,
             Value = new Binding(nameof(DecreaseIngredientQuantityCommand), source: this)
         });
