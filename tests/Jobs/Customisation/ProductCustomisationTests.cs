@@ -34,4 +34,18 @@ public class ProductCustomisationTests(SelmeTraApp app) : IClassFixture<SelmeTra
         // At checkout the line is at its price too, the oat milk counted once.
         Assert.Contains("Flat White\n$6.80\n", await Ordering.ToCheckoutAsGuestAsync(phone));
     }
+
+    [Fact]
+    public async Task A_long_black_s_extra_tapped_again_comes_off()
+    {
+        var phone = app.Phone;
+        await Ordering.ToMenuAsync(app);
+        await phone.Tap("Coffee");
+        await phone.Tap("Long Black");
+        await phone.Tap("Add something else");
+        await phone.Tap("Cinnamon + $0.30");
+        await phone.WaitFor("1/2");
+        await phone.Tap("Cinnamon + $0.30");
+        Assert.Contains("20 kj\n$4.50", await phone.WaitFor("0/2"));
+    }
 }

@@ -1,4 +1,5 @@
 using CommunityToolkit.Maui.Converters;
+using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Controls.Shapes;
 using SolbeLio.Maui.CoreModule.Components.Buttons;
 using SolbeLio.Maui.CoreModule.Converters;
@@ -46,6 +47,7 @@ public partial class ProductExtrasExpanderContainer
                 {
                     new Setter
                     {
+                        TargetName = nameof(tapGesture),
                         Property = TapGestureRecognizer.CommandProperty,
                         Value = new Binding("DecreaseIngredientQuantityCommand", source: this)
                     }
@@ -104,6 +106,10 @@ public partial class ProductExtrasExpanderContainer
             // The gesture sits on the whole row, so tapping anywhere on the marker or the name
             // fires it.
             ingredientRow.GestureRecognizers.Add(tapGesture);
+            // The row's own name scope lets the decrease trigger find the gesture by name.
+            INameScope nameScope = new NameScope();
+            nameScope.RegisterName(nameof(tapGesture), tapGesture);
+            NameScope.SetNameScope(ingredientRow, nameScope);
             ingredientRow.Triggers.Add(decreaseTrigger);
             ingredientRow.Children.Add(selectionMarker);
             ingredientRow.Children.Add(nameLabel);
