@@ -1,3 +1,5 @@
+using Mopups.Services;
+using SolbeLio.Maui.OrderingModule.Popups;
 using Tests.Jobs.Harness;
 
 namespace Tests.Jobs.Orders;
@@ -28,6 +30,19 @@ public class DeliveryAddressTests(OpenStoresSelmeTraApp app) : IClassFixture<Ope
         {
             Assert.Matches(@"1 Willis Street\n *Meet at my door", await phone.WaitFor("1 Willis Street"));
             await phone.WaitFor("Delivery Total $05.00");
+            // The address chosen again, Confirm address and Check new address tapped in quick succession
+            // (within the popup's 150 ms fade, which the phone's taps wait out) show the last message alone.
+            await phone.Tap("Deliver to");
+            await phone.Tap("Search for an address");
+            await phone.Type("Search for an address", "Willis");
+            await phone.Tap("Willis Street");
+            await phone.WaitFor("Wellington 6011");
+            var popup = phone.Read(_ => (DeliveryAddressSelectorPopup)MopupService.Instance.PopupStack[^1]);
+            phone.Read(_ => { popup.ViewModel.ConfirmAddressCommand.Execute(null); return 0; });
+            await Task.Delay(50);
+            phone.Read(_ => { popup.ViewModel.CheckNewAddressCommand.Execute(null); return 0; });
+            Assert.DoesNotContain("Address needs to be", await phone.WaitFor("Continue with new address"));
+            await phone.Tap("Continue with new address");
         });
 
         await app.Api.WaitForOutputAsync($@"\[delivery\] order {id} booked");

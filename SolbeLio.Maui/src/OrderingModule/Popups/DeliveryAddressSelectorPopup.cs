@@ -85,6 +85,9 @@ public partial class DeliveryAddressSelectorPopup : SolbeLioPopup<DeliveryAddres
 
         // The old view is hidden at once; only the new one fades in, from 0 to 1 over 150 ms.
         viewToHide.IsVisible = false;
+        // The tracked view changes at once too, so a state change during the fade hides this view
+        // and a change back to the old one is not filtered out.
+        _currentStateView = viewConfigToShow.StateView;
 
         viewConfigToShow.StateView.Opacity = 0;
         viewConfigToShow.StateView.IsVisible = true;
@@ -98,13 +101,7 @@ public partial class DeliveryAddressSelectorPopup : SolbeLioPopup<DeliveryAddres
 
         animation
             .DisposeWith(_disposable)
-            .Commit(this, "PerformFadeAppearAnimation", length: 150, finished: (_, _) =>
-        {
-            // The tracked view changes only when the fade finishes. A state change during the 150
-            // ms still compares against the old view, so switching back to that view is not
-            // filtered out.
-            _currentStateView = viewConfigToShow.StateView;
-        });
+            .Commit(this, "PerformFadeAppearAnimation", length: 150);
     }
 
     protected override void Dispose(bool disposing)
