@@ -115,7 +115,7 @@ public partial class MapComponent : ContentView
             propertyChanged: tuple => tuple.Item1.OnRegionSearchModelChanged(tuple.Item3));
 
     /// <summary>
-    /// Disposed on unload and also owns the pin subscriptions and the map.
+    /// Cleared on unload and filled again on load.
     /// </summary>
     private readonly CompositeDisposable _disposable;
     private readonly CompositeDisposable _pinSubscriptions;
@@ -211,10 +211,6 @@ public partial class MapComponent : ContentView
         _disposable = [];
         _pinSubscriptions = [];
 
-        _disposable.Add(_pinSubscriptions);
-        // The map is disposed together with the subscriptions when the view unloads.
-        _disposable.Add(MapView);
-
         SearchButtonTapGestureRecognizer.Command = new Command(OnSearchButtonCommand);
         // A single-execution command ignores repeated taps while a re-centre is in progress.
         MapCenterTapGestureRecognizer.Command = new SingleExecutionAsyncCommand(OnMapCenterCommandAsync);
@@ -236,8 +232,8 @@ public partial class MapComponent : ContentView
             .AsyncSubscribe(_ => MitarelCoreStatics.AsyncHelper.FireAndForget(() => SearchAreaButton.IsVisible = true, AsyncMode.MainThread))
             .DisposeWith(_disposable);
 
-        // Only completion of MapReadyObservable matters, so the camera is positioned once, after
-        // the map is ready.
+        // Only completion of MapReadyObservable matters, so the camera is positioned once per load,
+        // after the map is ready.
         MapView.MapReadyObservable
             .Subscribe(_ => { }, () => MitarelCoreStatics.AsyncHelper.FireTaskAndForget(OnMapReadyCompletedAsync))
             .DisposeWith(_disposable);
@@ -247,6 +243,11 @@ public partial class MapComponent : ContentView
         Locations!.CollectionChangedObservable
             .Subscribe(_ => OnLocationsChanged())
             .DisposeWith(_disposable);
+
+        // The pins' subscriptions end on unload but their container stays usable, as the map does
+        // (its page disposes it), and the pins are rebuilt with new ones on each load.
+        Disposable.Create(_pinSubscriptions.Clear).DisposeWith(_disposable);
+        OnLocationsChanged();
     }
 
     private async Task OnMapReadyCompletedAsync()
