@@ -1,12 +1,16 @@
 using ApiService.DTO.Enums;
 using ApiService.DTO.OnlineOrder;
+using ApiService.DTO.Product;
 using ApiService.Services.Subjects;
 using BusinessLogic.Core.Models;
 using Newtonsoft.Json;
 using NORRATEC.Interfaces.Enums;
 using NORRATEC.Interfaces.Models;
+using SolbeLio.CommonModule.Enums;
 using SolbeLio.CoreModule.Models;
+using SolbeLio.CoreModule.Resources;
 using SolbeLio.OrderingModule.Models;
+using SolbeLio.OrderingModule.Models.Product;
 using SolbeLio.OrderingModule.ViewModels;
 using Tests.ApiService.Core;
 
@@ -15,7 +19,7 @@ namespace Tests.SolbeLio;
 /// <summary>
 /// The order summary as the app builds it, against a backend that prices the order it is sent:
 /// the items at their unit price, a service fee of 1.00 and, for a delivery, the courier's fee of
-/// 5.00.
+/// 5.00; it turns down every upsell.
 /// </summary>
 public class OrderSummaryTests
 {
@@ -30,6 +34,7 @@ public class OrderSummaryTests
             foreach (var item in order.Items)
             {
                 item.GrossValue = item.UnitPrice * item.Quantity;
+                item.UpsellValidationResult = item.UpsellMenuFlowId is null ? null : MenuFlowUpsellValidationResult.CannotActivateUpsell;
             }
 
             List<OnlineOrderSurchargeModel> surcharges = [new() { CustomerFriendlyName = "Service fee", SurchargeType = OrderSurchargeType.Product, Value = 1m, AmountApplied = 1m }];
@@ -87,5 +92,22 @@ public class OrderSummaryTests
         viewModel.IsJalriLorPaymentSelected = true;
         Assert.Equal(18.00m, viewModel.RedeemedJalriLorBalance);
         Assert.False(viewModel.IsPaymentMethodRequired);
+    }
+
+    [Fact]
+    public async Task An_upsell_the_server_turns_down_leaves_the_bag_and_an_error_says_so()
+    {
+        using var app = new SolbeLioApp(Backend);
+        var store = app.OpenLocation(12, 1, OrderTypeCategory.Pickup);
+        var order = app.Get<SolbeLioCurrentOrder>();
+        order.StartOrder(store, store.OrderTypes.OfType<NorratecOrderTypeModel>().Single(), deliveryAddress: null);
+        order.Cart.Add(SolbeLioApp.Product(6, "Muffin", 3.00m));
+        order.Cart.Add(new SolbeLioProduct(new ProductRecipeModel { ProductId = 5, Plu = 105, ProductName = "Flat White", Price = 4.50m, ProductSizeOptions = [] },
+            new SolbeLioUpsellProduct(9, new MenuFlowUpsellProductModel { ProductId = 5, Plu = 105, Price = 2.00m })));
+
+        using var viewModel = app.Get<OrderSummaryViewModel>();
+        await viewModel.OnAppearedAsync();
+        await SolbeLioApp.UntilAsync(() => order.Cart.TotalCount == 1);
+        await SolbeLioApp.UntilAsync(() => app.Toasts.Shown.Contains((ToasterState.Error, TextResources.CheckoutPlacingOrderErrorText)));
     }
 }

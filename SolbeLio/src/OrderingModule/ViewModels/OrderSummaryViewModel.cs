@@ -872,8 +872,9 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
                 CurrentOrder.Cart.Remove(item);
             }
 
-            // The toast shows only when a removed item is still marked valid.
-            if (cartUpsellsWithErrors.Exists(product => product is { UpsellValidationResult: MenuFlowUpsellValidationResult.UpsellValidated }))
+            // The toast shows only when the server turned down a removed item; one that was valid
+            // and lost its offer (its result cleared above) goes without it.
+            if (cartUpsellsWithErrors.Exists(product => product is { UpsellValidationResult: MenuFlowUpsellValidationResult.CannotActivateUpsell }))
             {
                 await _notificationToasterManager.ShowNotificationAsync(
                     ToasterState.Error,
