@@ -46,7 +46,10 @@ public class UpsellTests(SelmeTraApp app) : IClassFixture<SelmeTraApp>
         await Ordering.ToBagAsync(phone);
 
         await phone.WaitFor("Make it a Combo\nAdd a Long Black for 3.50?");
+        // A long black can be customised, so it opens in the product popup first.
         await phone.Tap("CircleIconButton");
+        await phone.WaitFor("popup: ProductPopup");
+        await phone.Tap("Add to order");
         var bag = await phone.WaitFor("Long Black\n  $3.50");
         Assert.DoesNotContain("Make it a Combo", bag);
 

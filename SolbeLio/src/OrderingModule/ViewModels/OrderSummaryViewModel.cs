@@ -1185,9 +1185,9 @@ public sealed class OrderSummaryViewModel : NorratecPopupViewModelBase, IDisposa
         using var _ = CurrentOrder.Cart.CartChangedObservable.Subscribe(_ =>
             RecommendedUpsells = RecommendedUpsells.Except(new [] { upsellProduct }));
 
-        // Branches on CanCustomize as it stands: true adds the product directly, false opens the
-        // product popup.
-        if (upsellProduct!.CanCustomize)
+        // A product that cannot be customised is added directly; one that can opens the product
+        // popup.
+        if (upsellProduct!.CanCustomize is false)
         {
             CurrentOrder.Cart.Add(product);
         }
