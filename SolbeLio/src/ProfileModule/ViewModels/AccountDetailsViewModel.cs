@@ -494,7 +494,7 @@ public sealed class AccountDetailsViewModel : NorratecPopupViewModelBase<Account
                 lastName: LastNameValidator.Value,
                 birthday: Birthday,
                 mobileNumber: MobileNumberValidator.MobileNumber,
-                mobilePhoneCountryId: MobileNumberValidator.SelectedCountryAssignment.CountryId);
+                mobilePhoneCountryId: MobileNumberValidator.SelectedCountryAssignment?.CountryId);
 
             var isSuccess =
                 await _solbeLioMemberService.UpdateCurrentMemberAsync(memberUpdateModel, _cancellationToken);
