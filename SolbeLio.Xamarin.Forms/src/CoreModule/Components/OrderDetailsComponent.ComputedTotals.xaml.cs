@@ -30,12 +30,6 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
         public IList<PointsRequestDtoV2>? PointsItems { get; set; }
 
         public bool? IsConfigExternalNote { get; set; }
-
-        public OrderDetailsComponent()
-        {
-            InitializeComponent();
-            OrderLinesColletionView.EmptyView = BindingContext;
-        }
     }
 
     public partial class OrderDetailsHelperComputed

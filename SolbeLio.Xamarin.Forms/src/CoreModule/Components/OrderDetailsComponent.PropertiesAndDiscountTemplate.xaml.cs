@@ -15,31 +15,6 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Components
     public partial class OrderDetailsComponent : ContentView
     {
         /// <summary>
-        /// Binding property the <see cref="OnlineOrder"/>.
-        /// </summary>
-        public static readonly BindableProperty OnlineOrderProperty = CreateBindableProperty<OrderDetailsComponent, OnlineOrderBusinessModel>(
-            propertyName: nameof(OnlineOrder),
-            defaultBindingMode: BindingMode.OneWay,
-            validateValue: null,
-            propertyChanged: (tuple) => tuple.bindable.OnOnlineOrderChanged(tuple.newValue));
-
-        /// <summary>
-        /// Binding property for the <see cref="CartItems"/>.
-        /// </summary>
-        public static readonly BindableProperty CartItemsProperty = CreateCollectionBindableProperty<OrderDetailsComponent, ConcurrentObservableList<INorratecCartItem>>(
-            propertyName: nameof(CartItems),
-            defaultBindingMode: BindingMode.OneWay);
-
-        /// <summary>
-        /// Binding property for the <see cref="BalanceModel"/> <see cref="BindableProperty"/>.
-        /// </summary>
-        public static readonly BindableProperty BalanceModelProperty = CreateBindableProperty<OrderDetailsComponent, SolbeLioMemberBalanceModel>(
-            view => view.BalanceModel,
-            defaultBindingMode: BindingMode.OneWay,
-            validateValue: null,
-            propertyChanged: (tuple) => tuple.bindable.OnBalanceModelChanged());
-
-        /// <summary>
         /// Creates the template that displays a redeemed reward discount.
         /// </summary>
         private static DataTemplate CreateDiscountTemplate()

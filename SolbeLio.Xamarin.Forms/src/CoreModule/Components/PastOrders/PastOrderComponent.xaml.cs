@@ -5,6 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.CoreModule.Components.PastOrders
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     [XamlFilePath("CoreModule/Components/PastOrders/PastOrderComponent.xaml")]
     public partial class PastOrderComponent : ContentView
     {

@@ -22,11 +22,6 @@ namespace SolbeLio.Xamarin.Forms.HomeModule.Pages.HomePageComponents
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomePageMemberView : ContentView
     {
-        public HomePageMemberView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Each call to the factory builds a fresh card, so no view is shared between items.
         /// </summary>

@@ -16,7 +16,6 @@ using SolbeLio.OrderingModule.Models.Dto;
 
 namespace SolbeLio.Xamarin.Forms.HomeModule.Pages.HomePageComponents
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomePageMemberView : ContentView
     {
     }

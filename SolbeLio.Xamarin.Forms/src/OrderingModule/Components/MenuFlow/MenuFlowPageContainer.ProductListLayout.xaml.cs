@@ -17,19 +17,8 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MenuFlowPageContainer : ContentView
     {
-        #region Construction
-
-        public MenuFlowPageContainer()
-        {
-            InitializeComponent();
-
-        }
-
-        #endregion
-
         #region Templates
 
         /// <summary>

@@ -3,14 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MenuFlowPageContainer : ContentView
     {
-        public MenuFlowPageContainer()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Each call of the factory builds a fresh row with its own bindings and trigger.
         /// </summary>

@@ -46,17 +46,5 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow {
 
             return pill;
         }
-
-        /// <summary>
-        /// Looks in this view's resources first, then the application's, returning null when
-        /// neither holds the key.
-        /// </summary>
-        private object FindResource(string key) {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value;
-            return null;
-        }
     }
 }

@@ -10,11 +10,6 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
     [XamlFilePath("OrderingModule/Components/MenuFlow/MenuFlowPageContainer.xaml")]
     public partial class MenuFlowPageContainer : ContentView
     {
-        public MenuFlowPageContainer()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateProductTemplate()
         {
             // Builds a fresh button for every item.

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 {
-    [XamlFilePath("OrderingModule/Components/MenuFlow/MenuFlowPageContainer.xaml")]
     public partial class MenuFlowPageContainer : ContentView
     {
         private DataTemplate CreateProductTileTemplate()
@@ -43,18 +42,6 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 
                 return tile;
             });
-        }
-
-        /// <summary>
-        /// A key in this view's resources takes precedence; otherwise the application resources are
-        /// indexed, which fails if the key is absent there too.
-        /// </summary>
-        private object FindResource(string key)
-        {
-            if (Resources.TryGetValue(key, out var value))
-                return value;
-
-            return Application.Current.Resources[key];
         }
     }
 }

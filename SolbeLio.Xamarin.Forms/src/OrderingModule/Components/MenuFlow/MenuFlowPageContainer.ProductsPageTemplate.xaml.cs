@@ -5,8 +5,6 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
     using SolbeLio.OrderingModule.Models.MenuFlow;
     using SolbeLio.Xamarin.Forms.OrderingModule.Selectors;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("OrderingModule/Components/MenuFlow/MenuFlowPageContainer.xaml")]
     public partial class MenuFlowPageContainer : ContentView
     {
         private DataTemplate CreateProductsPageTemplate()

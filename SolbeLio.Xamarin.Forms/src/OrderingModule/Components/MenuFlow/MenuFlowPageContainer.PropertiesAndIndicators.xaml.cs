@@ -21,16 +21,8 @@ using ReactiveUI;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.MenuFlow
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MenuFlowPageContainer : ContentView
     {
-        public SolbeLioMenuFlowPageModel PageModel { get => (SolbeLioMenuFlowPageModel)GetValue(PageModelProperty); set => SetValue(PageModelProperty, value); }
-        public ICommand ProductTappedCommand { get => (ICommand)GetValue(ProductTappedCommandProperty); set => SetValue(ProductTappedCommandProperty, value); }
-        public ICommand AddMoreCommand { get => (ICommand)GetValue(AddMoreCommandProperty); set => SetValue(AddMoreCommandProperty, value); }
-        public ICommand RemoveButtonCommand { get => (ICommand)GetValue(RemoveButtonCommandProperty); set => SetValue(RemoveButtonCommandProperty, value); }
-        public ICommand ProductSelectedCommand { get => (ICommand)GetValue(ProductSelectedCommandProperty); set => SetValue(ProductSelectedCommandProperty, value); }
-        public ICommand HeaderTappedCommand { get => (ICommand)GetValue(HeaderTappedCommandProperty); set => SetValue(HeaderTappedCommandProperty, value); }
-
         /// <summary>
         /// Only PageModel has a change callback: assigning it calls OnPageChanged with the new
         /// value (the third tuple item). The command properties have none, so replacing a command

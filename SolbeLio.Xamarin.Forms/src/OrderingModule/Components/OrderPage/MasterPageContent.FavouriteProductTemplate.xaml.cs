@@ -25,12 +25,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage
 {
     public partial class MasterPageContent : ContentView
     {
-        public MasterPageContent()
-        {
 #nullable disable
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the cell for one favourite product. Each cell binds to its own product item, so
         /// every value comes from that item's properties except the command.

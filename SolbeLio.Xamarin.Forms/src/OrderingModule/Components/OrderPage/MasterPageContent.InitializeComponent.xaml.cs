@@ -9,7 +9,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage;
-[XamlFilePath("OrderingModule/Components/OrderPage/MasterPageContent.xaml")]
 public partial class MasterPageContent : ContentView
 {
     /// <summary>
@@ -18,7 +17,7 @@ public partial class MasterPageContent : ContentView
     /// </summary>
     private void InitializeComponent()
     {
-        var favouriteProductTemplate = new DataTemplate(LoadFavouriteProductTemplate);
+        var favouriteProductTemplate = CreateFavouriteProductTemplate();
         var favouriteMenuFlowTemplate = new DataTemplate(LoadFavouriteMenuFlowTemplate);
         var favouritesItemTemplateSelector = new CartItemTemplateSelector
         {

@@ -31,7 +31,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage
 {
-    [XamlFilePath("OrderingModule/Components/OrderPage/MasterPageContent.xaml")]
     public partial class MasterPageContent : ContentView
     {
     }

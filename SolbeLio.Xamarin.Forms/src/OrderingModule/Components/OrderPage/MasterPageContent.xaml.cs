@@ -16,6 +16,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.OrderPage
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     [XamlFilePath("OrderingModule/Components/OrderPage/MasterPageContent.xaml")]
     public partial class MasterPageContent : ContentView
     {

@@ -11,15 +11,6 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
     public partial class ProductCustomisationContainer : ContentView
     {
         /// <summary>
-        /// Builds the child elements declared in the XAML part of this class. Nothing in this class
-        /// can touch them before this call.
-        /// </summary>
-        public ProductCustomisationContainer()
-        {
-            InitializeComponent();
-        }
-
-        /// <summary>
         /// These properties only wrap GetValue and SetValue. Bindings set the bindable property
         /// directly and skip these setters, so logic added to a setter would not run for bound
         /// values.

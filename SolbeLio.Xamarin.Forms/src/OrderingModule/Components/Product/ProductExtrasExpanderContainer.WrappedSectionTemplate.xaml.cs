@@ -5,13 +5,7 @@ using Xamarin.Forms.Xaml;
 using SolbeLio.OrderingModule.Components.Product.Interfaces;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductExtrasExpanderContainer : ContentView {
-
-        public ProductExtrasExpanderContainer()
-        {
-            InitializeComponent();
-        }
 
         private DataTemplate CreateSectionIngredientsTemplate()
         {

@@ -10,18 +10,6 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
     [XamlFilePath("OrderingModule/Components/Product/ProductExtrasExpanderContainer.xaml")]
     public partial class ProductExtrasExpanderContainer : ContentView
     {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="ProductExtrasExpanderContainer"/> class.
-        /// </summary>
-        public ProductExtrasExpanderContainer()
-        {
-            BindingContext = null;
-
-            InitializeComponent();
-
-            InitializeTemplates();
-        }
-
         /// <inheritdoc/>
         protected override void OnBindingContextChanged()
         {
