@@ -5,11 +5,6 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
 
 public abstract partial record Styles
 {
-    public partial record CardRewardItemTile(Style? ItemTextStyle, Color ItemTextColor,
-        Style? PriceTextStyle, Color PriceTextColor, Color FreeProductPriceTextColor,
-        Style? DescriptionTextStyle, Color DescriptionTextColor,
-        Color RedeemedRewardsBackgroundColor, Style? RedeemedRewardsTextStyle, Color RedeemedRewardsTextColor, Style? RedeemedRewardsItemTextStyle, Color RedeemedRewardsItemTextColor, Style? ItemQuantityTextStyle, Color ItemQuantityTextColor, Color BorderColor);
-
     public partial record OrderDetailsComponentStyle(Color BackgroundColor, DropShadow Shadow,
         Style? TitleTextStyle, Color TitleTextColor, Color BorderColor,
         Style? DiscountTextStyle, Color DiscountTextColor,

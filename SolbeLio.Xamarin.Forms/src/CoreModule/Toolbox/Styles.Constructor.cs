@@ -102,12 +102,5 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
             // the style at the top, this one keeps the image's own alignment.
             _sideMarginImageStyle = new Style(typeof(Image)) { ApplyToDerivedTypes = true, Setters = { new Setter { Property = Image.AspectProperty, Value = Aspect.AspectFit }, new Setter { Property = Image.MarginProperty, Value = new Thickness(6, 0) } } };
         }
-
-        /// <summary>
-        /// This is a positional record, so two instances are equal when all six components are
-        /// equal. Because Style and DropShadow are classes, those two components are compared by
-        /// reference, not by content.
-        /// </summary>
-        public record ProgressBarStyle(Color FilledColor, Color RewardFilledColor, Color EmptyColor, Color ThumbColor, DropShadow Shadow, Style IconStyle);
     }
 }

@@ -7,23 +7,6 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox;
 /// </summary>
 public abstract partial record Styles {
     /// <summary>
-    /// Defines set of styles for <see cref="SolbeLioEntry"/> components
-    /// </summary>
-    public record MainEntryStyle(
-        Color UnfocusedUnderlineColor,
-        Color FocusedUnderlineColor,
-        Color ErrorUnderlineColor,
-        Color SuccessUnderlineColor,
-        Color PrefixTextColor,
-        Style PrefixTextStyle,
-        Color ButtonBackgroundColor,
-        Color HintTextColor,
-        Style HintTextStyle,
-        Color ErrorTextColor,
-        Style ErrorTextStyle
-    );
-
-    /// <summary>
     /// Defines set of styles for <see cref="SolbeLioCheckBox"/> components
     /// </summary>
     public record CheckBoxStyle(

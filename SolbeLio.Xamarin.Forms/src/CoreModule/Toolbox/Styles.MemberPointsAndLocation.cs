@@ -9,48 +9,12 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
     /// </summary>
     public abstract partial record Styles
     {
-        /// <summary>
-        /// This record has no constructor, so it is built only with an object initializer. Any
-        /// property left out keeps its default: null for Style and DropShadow, default(Color) and
-        /// default(Thickness) for the structs.
-        /// </summary>
-        public record SmallRewardsStatusComponentStyle
-        {
-            public Color BackgroundColor { get; init; }
-            public DropShadow Shadow { get; init; }
-            public Thickness Padding { get; init; }
-            public Style TitleTextStyle { get; init; }
-            public Color TitleTextColor { get; init; }
-            public Style RewardsTextStyle { get; init; }
-            public Color RewardsTextColor { get; init; }
-            public Color BadgeColor { get; init; }
-            public Style BadgeTextStyle { get; init; }
-            public Color BadgeTextColor { get; init; }
-
-            /// <summary>
-            /// Positional deconstruction binds by position, so the out parameters must stay in the
-            /// same order as the tuple slots. Adding, removing or reordering a parameter silently
-            /// reassigns values at every call site that deconstructs this type.
-            /// </summary>
-            public void Deconstruct(out Color BackgroundColor, out DropShadow Shadow, out Thickness Padding,
-                out Style TitleTextStyle, out Color TitleTextColor, out Style RewardsTextStyle,
-                out Color RewardsTextColor, out Color BadgeColor, out Style BadgeTextStyle,
-                out Color BadgeTextColor)
-            {
-                (BackgroundColor, Shadow, Padding, TitleTextStyle, TitleTextColor) =
-                    (this.BackgroundColor, this.Shadow, this.Padding, this.TitleTextStyle, this.TitleTextColor);
-                (RewardsTextStyle, RewardsTextColor, BadgeColor, BadgeTextStyle, BadgeTextColor) =
-                    (this.RewardsTextStyle, this.RewardsTextColor, this.BadgeColor, this.BadgeTextStyle, this.BadgeTextColor);
-            }
-        }
-
         public record MemberPointsTileStyle
         {
             /// <summary>
             /// Parameter names match the property names exactly so that named arguments read the
-            /// same as the initializer form. Every value is required here, unlike
-            /// SmallRewardsStatusComponentStyle, but nothing rejects null Style or DropShadow
-            /// arguments.
+            /// same as the initializer form. Every value is required here, but nothing rejects null
+            /// Style or DropShadow arguments.
             /// </summary>
             public MemberPointsTileStyle(Color BackgroundColor, DropShadow Shadow,
                 Style TitleTextStyle, Color TitleTextColor, Style BalanceTextStyle,

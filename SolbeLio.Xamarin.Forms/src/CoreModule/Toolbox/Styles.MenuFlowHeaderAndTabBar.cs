@@ -14,26 +14,6 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
                 Style DescriptionTextStyle, Color DescriptionTextColor,
                 Style KilojoulesTextStyle, Color KilojoulesTextColor, Color BorderColor);
 
-        public partial record MenuFlowPageContainerStyle(
-            Color CollapsedHeaderUnselectedPageIndicatorBackgroundColor,
-            Color CollapsedHeaderSelectedPageIndicatorBackgroundColor,
-            Style CollapsedHeaderPageIndicatorTextStyle, Color CollapsedHeaderPageIndicatorTextColor,
-            Style CollapsedHeaderTitleTextStyle, Color CollapsedHeaderTitleTextColor,
-            Style CollapsedHeaderFriendlyNameTextStyle, Color CollapsedHeaderFriendlyNameTextColor,
-            Style CollapsedHeaderSelectedProductsTextStyle, Color CollapsedHeaderSelectedProductsTextColor,
-            Color ExpandedHeaderIndicatorBackgroundColor,
-            Style ExpandedHeaderPageIndicatorTextStyle, Color ExpandedHeaderPageIndicatorTextColor,
-            Color ExpandedHeaderPageIndicatorCompletedTextColor,
-            Color ExpandedHeaderPageIndicatorBackgroundColor,
-            Color ExpandedHeaderPageIndicatorCompletedBackgroundColor,
-            Style ExpandedHeaderTitleTextStyle, Color ExpandedHeaderTitleTextColor,
-            Style ExpandedHeaderSelectionIndicatorTextStyle, Color ExpandedHeaderSelectionIndicatorTextColor,
-            Color ExpandedHeaderSelectionIndicatorBackgroundColor,
-            Color ExpandedHeaderSelectionIndicatorCompletedBackgroundColor,
-            Style ExpandedHeaderLeftToChooseTextStyle, Color ExpandedHeaderLeftToChooseTextColor,
-            Color AddIconButtonBackgroundColor, Color AddIconButtonColor, DropShadow AddIconButtonShadow,
-            Color DividingLineColor);
-
         /// <summary>
         /// IsAllCaps is carried as a flag beside the font data; the text itself is not changed by
         /// this record.

@@ -68,24 +68,5 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
                                         , Style DescriptionTextStyle = default
                                         , Color DescriptionTextColor = default
             );
-
-        /// <summary>
-        /// The Style references are shared and not copied. Changing a Style's setters after it is
-        /// placed here affects every bundle and view that uses it, despite the record being
-        /// immutable.
-        /// </summary>
-        public record CurrentlyPlacedOrderStepProgressCardStyle( DropShadow Shadow = default
-                                                               , Style PickUpStepTextStyle = default
-                                                               , Color PickUpStepTextColor = default
-                                                               , Style RouteStepTextStyle = default
-                                                               , Color RouteStepTextColor = default
-                                                               , Style OrderAddressTextStyle = default
-                                                               , Color OrderAddressTextColor = default
-                                                               , Color SeparatorColor = default
-                                                               , Style VendorContactInformationTextStyle = default
-                                                               , Color VendorContactInformationTextColor = default
-                                                               , Style CourierContactInformationTextStyle = default
-                                                               , Color CourierContactInformationTextColor = default
-            );
     }
 }

@@ -44,14 +44,4 @@ public abstract partial record Styles
         Color PriceErrorTextColor,
         Style? DescriptionTextStyle,
         Color DescriptionTextColor);
-        
-    public partial record PaymentMethodTileStyle(
-        Style? TextStyle,
-        Color TextColor,
-        Style? NotEnoughPointsTextStyle,
-        Color NotEnoughPointsTextColor,
-        Color BorderColor,
-        Color BackgroundColor,
-        DropShadow? Shadow,
-        Style? PayByPointsImageStyle);
 }

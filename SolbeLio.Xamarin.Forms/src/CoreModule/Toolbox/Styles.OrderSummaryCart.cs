@@ -5,21 +5,6 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
 {
     public abstract partial record Styles
     {
-        public partial record CheckoutPaymentsComponentStyle
-        {
-            /// <summary>
-            /// The properties assigned here are declared in another part of this partial record;
-            /// this constructor is its only shown way to build it, so all four values must be
-            /// supplied together.
-            /// </summary>
-            public CheckoutPaymentsComponentStyle(Color BackgroundColor, DropShadow Shadow, Style AddPaymentTextStyle, Color AddPaymentTextColor) {
-                this.BackgroundColor = BackgroundColor; ;
-                this.Shadow = Shadow; ;
-                this.AddPaymentTextStyle = AddPaymentTextStyle; ;
-                this.AddPaymentTextColor = AddPaymentTextColor; 
-            }
-        }
-        
         /// <summary>
         /// A non-positional record with init-only properties: equality compares every property, so
         /// two instances with the same colors and styles compare equal and can serve as a cache key

@@ -40,19 +40,5 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
            Color DiscountInfoLabelColor,
            Style DiscountInfoLabelStyle
            );
-
-        public partial record MenuFlowProductTileStyle(
-            Color ImageBackgroundColor,
-            DropShadow CardShadow,
-            Color DefaultBorderColor,
-            Color SelectedBorderColor,
-            Color SurfaceColor,
-            Color ProductNameFontColor,
-            Style ProductNameFontStyle,
-            Color PriceFontColor,
-            Style PriceFontStyle,
-            Color CaloriesFontColor,
-            Style CaloriesFontStyle
-            );
     }
 }

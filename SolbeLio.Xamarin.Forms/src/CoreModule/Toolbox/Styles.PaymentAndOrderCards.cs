@@ -60,23 +60,6 @@ public abstract partial record Styles
     Style AddressTextStyle,
     Color AddressTextColor);
 
-    public record PastOrderCardComponentStyle(
-    Color BackgroundColor,
-    PancakeView.DropShadow Shadow,
-    Color SeparatorColor,
-    Style OrderIdTextStyle,
-    Color OrderIdTextColor,
-    Style TitleTextStyle,
-    Color TitleTextColor,
-    Style LocationTextStyle,
-    Color LocationTextColor,
-    Style AddressTextStyle,
-    Color AddressTextColor,
-    Style ItemsCountTextStyle,
-    Color ItemsCountTextColor,
-    Style TotalItemsTextStyle,
-    Color TotalItemsTextColor);
-
     #endregion
 
     #endregion

@@ -107,17 +107,5 @@ namespace SolbeLio.Xamarin.Forms.CoreModule.Toolbox
         public record IconBadgeStyle(
             Color BorderColor,
             DropShadow Shadow);
-
-        /// <summary>
-        /// A style for the lready used inline toaster view.
-        /// </summary>
-        /// <param name="BackgroundStyle">Background container that is filling total width of the screen.
-        /// In Prism, this has a Container class</param>
-        /// <param name="ToasterFrameStyle">Inner frame that aligns itself to the center. In Prism, this has a Frame class.</param>
-        /// <param name="ToasterMessageStyle">Text style for the inner text field. In prism, this has a Label class.</param>
-        public record ToasterStyle(
-            Style BackgroundStyle,
-            Style ToasterFrameStyle,
-            Style ToasterMessageStyle);
     }
 }

@@ -28,10 +28,6 @@ public abstract partial record Styles
         Style LinkSmallTextStyle,
         Style LinkLargeTextStyle);
 
-    public record CircleIconButtonStyle(
-        Color BackgroundColor,
-        DropShadow ShadowStyle);
-
     /// <summary>
     /// Text colour and style come in selected and unselected pairs, so a button can switch between
     /// states without changing its height or shape.
@@ -51,9 +47,8 @@ public abstract partial record Styles
     /// properties are assigned at construction, while a copy made through a with expression keeps
     /// whatever it does not reassign.
     /// </summary>
-    public record SmallPillButtonStyle : PillButtonStyle
+    public partial record SmallPillButtonStyle : PillButtonStyle
     {
-        public Color OutlinedBackgroundColor { get; init; }
         public Color OutlinedTextColor { get; init; }
         public Color BorderColor { get; init; }
         public Style OutlinedTextStyle { get; init; }
