@@ -169,6 +169,7 @@ public partial class AddCreditCardComponent
 
         CountryPicker.ItemsSource = GeographicalConstants.Countries.Values.ToList();
         HouseNumberEntryReturnCommand = new RelayCommand(OnHouseNumberEntryReturnCommand);
+        PostcodeEntry.ReturnCommand = new RelayCommand(PostcodeEntry.UnfocusEntry);
     }
 
     public void Clear()
@@ -379,19 +380,14 @@ public partial class AddCreditCardComponent
     }
 
     /// <summary>
-    /// Any non-empty postcode counts as valid. The keyboard is dismissed as soon as it becomes
-    /// valid.
+    /// Any non-empty postcode counts as valid. Having no set length, it keeps the keyboard until
+    /// its return key is pressed.
     /// </summary>
     private void ValidatePostcode()
     {
         PostcodeEntry.ValidationState = !PostcodeEntry.Text.IsNullOrEmpty()
             ? ValidationState.Success
             : ValidationState.Error;
-
-        if (PostcodeEntry.ValidationState == ValidationState.Success)
-        {
-            PostcodeEntry.UnfocusEntry();
-        }
     }
 
     private void ValidateState()
