@@ -223,9 +223,10 @@ namespace BusinessLogic.Services
                 return await getRewards();
             }
 
-            // The rewards cache holds a single response object; only the first entry is read.
+            // The rewards cache holds a single response object, fetched without redeemed or missed
+            // rewards; only the first entry is read, and a call asking for those is fetched.
             var cachedRewards = _cacheService.Get<CacheableGetMemberRewardsResponseModel>().ToList();
-            if (!cachedRewards.Any())
+            if (!cachedRewards.Any() || includeAlreadyRedeemed || includeMissedOpportunities)
             {
                 return await getRewards();
             }
@@ -252,10 +253,11 @@ namespace BusinessLogic.Services
                 var rewardsResponse = rewards.Response;
                 if (rewardsResponse is not null)
                 {
-                    // The cache stores a wrapped copy, and the raw service result is what gets
-                    // returned.
+                    // The cache stores a wrapped copy of a response without redeemed or missed
+                    // rewards, and the raw service result is what gets returned.
                     var reward = new CacheableGetMemberRewardsResponseModel(rewardsResponse);
-                    _cacheService.Add(reward);
+                    if (!includeAlreadyRedeemed && !includeMissedOpportunities)
+                        _cacheService.Add(reward);
                     return rewards;
                 }
 
