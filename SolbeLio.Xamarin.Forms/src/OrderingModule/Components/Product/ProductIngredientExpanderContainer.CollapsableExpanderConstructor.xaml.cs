@@ -192,10 +192,11 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
                 .Subscribe()
                 .DisposeWith(disposable);
 
-            // A null sauce adds the extra sauce price to the running total and switches the extra
-            // sauce off. A non-null sauce takes it back out. Example: NewPriceIncMeal of 15 moves
-            // tempTotal from 100 to 115 on null, then back to 100 on the next non-null.
-            // DistinctUntilChanged keeps each direction from being applied twice in a row.
+            // A null sauce switches the extra sauce off and takes its price out of the running total
+            // if it was on. A non-null sauce puts the price back while the extra sauce is on.
+            // Example: NewPriceIncMeal of 15 moves tempTotal from 115 to 100 on null with the extra
+            // sauce on; with it off the total stays. DistinctUntilChanged keeps each direction from
+            // being applied twice in a row.
             _ingredientContainer.SelectedSauceObs
                 .Select(d => d.Item1 is null)
                 .DistinctUntilChanged()
@@ -204,11 +205,12 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
                     if (assign)
                     {
                         // A missing Item counts as 0, so the total does not change.
-                        tempTotal += ketchupSauceIngredientComponent.Item?.NewPriceIncMeal ?? 0;
+                        if (ketchupSauceIngredientComponent.HasItemSelected.On)
+                            tempTotal -= ketchupSauceIngredientComponent.Item?.NewPriceIncMeal ?? 0;
                         ketchupSauceIngredientComponent.HasItemSelected.On = false;
                     }
-                    else
-                        tempTotal -= ketchupSauceIngredientComponent.Item?.NewPriceIncMeal ?? 0;
+                    else if (ketchupSauceIngredientComponent.HasItemSelected.On)
+                        tempTotal += ketchupSauceIngredientComponent.Item?.NewPriceIncMeal ?? 0;
                     UpdatePrice(tempTotal);
                 })
                 .Subscribe()
