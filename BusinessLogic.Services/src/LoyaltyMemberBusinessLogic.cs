@@ -217,6 +217,7 @@ namespace BusinessLogic.Services
         public async Task<ServiceResult<GetMemberRewardsResponseModel>> GetMemberRewardsAsync(CancellationToken cancellationToken,
             bool includeAlreadyRedeemed = false, bool includeMissedOpportunities = false, bool forceUpdate = false)
         {
+            var isPlainCall = !includeAlreadyRedeemed && !includeMissedOpportunities;
             if (forceUpdate)
             {
                 _cacheService.Delete<CacheableGetMemberRewardsResponseModel>();
@@ -225,8 +226,8 @@ namespace BusinessLogic.Services
 
             // The rewards cache holds a single response object, fetched without redeemed or missed
             // rewards; only the first entry is read, and a call asking for those is fetched.
-            var cachedRewards = _cacheService.Get<CacheableGetMemberRewardsResponseModel>().ToList();
-            if (!cachedRewards.Any() || includeAlreadyRedeemed || includeMissedOpportunities)
+            var cachedRewards = isPlainCall ? _cacheService.Get<CacheableGetMemberRewardsResponseModel>().ToList() : [];
+            if (!cachedRewards.Any())
             {
                 return await getRewards();
             }
@@ -256,7 +257,7 @@ namespace BusinessLogic.Services
                     // The cache stores a wrapped copy of a response without redeemed or missed
                     // rewards, and the raw service result is what gets returned.
                     var reward = new CacheableGetMemberRewardsResponseModel(rewardsResponse);
-                    if (!includeAlreadyRedeemed && !includeMissedOpportunities)
+                    if (isPlainCall)
                         _cacheService.Add(reward);
                     return rewards;
                 }
