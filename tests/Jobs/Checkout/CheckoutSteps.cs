@@ -43,8 +43,10 @@ public static partial class CheckoutSteps
         await phone.Tap("Log in with mobile number");
         await phone.Type("Mobile Number", mobile);
         await phone.Type("Password", Password);
-        // The tab heading and the button both read "Log In": the button is the last one.
-        await phone.Do($"tap {LastNumberOf(phone.Screen, "Log In")}");
+        // The tab heading and the button both read "Log In": the button is the last one, enabled once
+        // the typed details are checked.
+        var screen = await phone.WaitUntil("an enabled Log In button", s => s.Contains("Forgot password?") && !s.Contains("> Log In (disabled)"));
+        await phone.Do($"tap {LastNumberOf(screen, "Log In")}");
         await phone.WaitFor("Pat Payer");
         return (string)body!["AccessToken"]!;
     }

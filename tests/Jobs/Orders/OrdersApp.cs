@@ -31,10 +31,12 @@ public abstract class OpenStoresApp : JobApp
     {
         if (_loggedIn)
         {
-            // Popups a test left open are closed with the back button.
-            for (var i = 0; i < 4 && (await Phone.WaitUntil("the app settled", _ => true)).StartsWith("-- under the popup"); i++)
+            // Popups a test left open are closed with the back button, each waited out as it closes
+            // with an animation (a second press on a closing popup would reach the app's root).
+            for (var i = 0; i < 4 && Regex.Match(await Phone.WaitUntil("the app settled", _ => true), "^== popup: .* ==$", RegexOptions.Multiline) is { Success: true } top; i++)
             {
                 await Phone.Back();
+                await Phone.WaitGone(top.Value);
             }
 
             await Phone.Tap("Home");
@@ -49,8 +51,10 @@ public abstract class OpenStoresApp : JobApp
         await Phone.Tap("Log in with mobile number");
         await Phone.Type("Mobile Number", mobile);
         await Phone.Type("Password", password);
-        // The Log In button is the second "Log In" on the screen (the first is the popup's tab).
-        var logIn = Regex.Matches(await Phone.WaitFor("Forgot password?"), @"\[(\d+)\] > Log In").Last().Groups[1].Value;
+        // The Log In button is the second "Log In" on the screen (the first is the popup's tab); it is
+        // enabled once the typed details are checked.
+        var screen = await Phone.WaitUntil("an enabled Log In button", s => s.Contains("Forgot password?") && !s.Contains("> Log In (disabled)"));
+        var logIn = Regex.Matches(screen, @"\[(\d+)\] > Log In").Last().Groups[1].Value;
         await Phone.Do($"tap {logIn}");
         await Phone.WaitFor("== ProfilePage ==");
         await Phone.WaitFor("Pat Orders");

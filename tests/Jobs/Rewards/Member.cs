@@ -34,8 +34,9 @@ internal static class Member
         await phone.Tap("Log in with mobile number");
         await phone.Type("Mobile Number", Mobile);
         await phone.Type("Password", Password);
-        // The popup's tab is also named Log In: the button is the last one.
-        var button = System.Text.RegularExpressions.Regex.Matches(await phone.WaitFor("Forgot password?"), @"\[(\d+)\] > Log In").Last().Groups[1].Value;
+        // The popup's tab is also named Log In: the button is the last one, enabled once the typed details are checked.
+        var screen = await phone.WaitUntil("an enabled Log In button", s => s.Contains("Forgot password?") && !s.Contains("> Log In (disabled)"));
+        var button = System.Text.RegularExpressions.Regex.Matches(screen, @"\[(\d+)\] > Log In").Last().Groups[1].Value;
         await phone.Do($"tap {button}");
         await phone.Tap("Home");
         await phone.WaitFor("Welcome back, Rita");
