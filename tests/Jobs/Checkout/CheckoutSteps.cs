@@ -45,8 +45,7 @@ public static partial class CheckoutSteps
         await phone.Type("Password", Password);
         // The tab heading and the button both read "Log In": the button is the last one, enabled once
         // the typed details are checked.
-        var screen = await phone.WaitUntil("an enabled Log In button", s => s.Contains("Forgot password?") && !s.Contains("> Log In (disabled)"));
-        await phone.Do($"tap {LastNumberOf(screen, "Log In")}");
+        await phone.TapLast("Log In");
         await phone.WaitFor("Pat Payer");
         return (string)body!["AccessToken"]!;
     }
@@ -138,10 +137,6 @@ public static partial class CheckoutSteps
             }
         }
     }
-
-    /// <summary>The number of the last element labelled exactly with the text.</summary>
-    public static int LastNumberOf(string screen, string text) =>
-        Regex.Matches(screen, $@"\[(\d+)\] >? ?\(?{Regex.Escape(text)}\)?\s*$", RegexOptions.Multiline).Select(m => int.Parse(m.Groups[1].Value)).Last();
 
     [GeneratedRegex(@"Picker ""Day"": .*\(choices: ([^)]*)\)")]
     private static partial Regex DayChoices();

@@ -66,6 +66,14 @@ public sealed partial class JobPhone : IDisposable
     /// <summary>Taps the element showing the text (a button, tab, list item, dialog button...).</summary>
     public Task Tap(string text) => Act($"something showing \"{text}\"", (_, labels) => Find(labels, text, inputs: false), n => $"tap {n}");
 
+    /// <summary>
+    /// Taps the last element whose label is the text (a button named like a tab above it), once it is
+    /// enabled.
+    /// </summary>
+    public Task TapLast(string text) => Act($"the last \"{text}\" enabled", (_, labels) =>
+        labels.LastOrDefault(l => Normalize(l.Label).Replace(" (disabled)", "").Equals(text, StringComparison.OrdinalIgnoreCase)) is { } last
+        && !last.Label.EndsWith("(disabled)") ? last.Number : null, n => $"tap {n}");
+
     /// <summary>Types into the entry (or chooses in the picker) named by its placeholder, title or the label above it.</summary>
     public Task Type(string field, string text) => Act($"a field \"{field}\"", (_, labels) => Find(labels, field, inputs: true), n => $"type {n} {text}");
 

@@ -53,9 +53,7 @@ public abstract class OpenStoresApp : JobApp
         await Phone.Type("Password", password);
         // The Log In button is the second "Log In" on the screen (the first is the popup's tab); it is
         // enabled once the typed details are checked.
-        var screen = await Phone.WaitUntil("an enabled Log In button", s => s.Contains("Forgot password?") && !s.Contains("> Log In (disabled)"));
-        var logIn = Regex.Matches(screen, @"\[(\d+)\] > Log In").Last().Groups[1].Value;
-        await Phone.Do($"tap {logIn}");
+        await Phone.TapLast("Log In");
         await Phone.WaitFor("== ProfilePage ==");
         await Phone.WaitFor("Pat Orders");
         _loggedIn = true;

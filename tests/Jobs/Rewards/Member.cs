@@ -35,9 +35,7 @@ internal static class Member
         await phone.Type("Mobile Number", Mobile);
         await phone.Type("Password", Password);
         // The popup's tab is also named Log In: the button is the last one, enabled once the typed details are checked.
-        var screen = await phone.WaitUntil("an enabled Log In button", s => s.Contains("Forgot password?") && !s.Contains("> Log In (disabled)"));
-        var button = System.Text.RegularExpressions.Regex.Matches(screen, @"\[(\d+)\] > Log In").Last().Groups[1].Value;
-        await phone.Do($"tap {button}");
+        await phone.TapLast("Log In");
         await phone.Tap("Home");
         await phone.WaitFor("Welcome back, Rita");
     }
