@@ -27,6 +27,7 @@ public abstract class JobApp : IAsyncLifetime
     {
         Api = await ApiStandIn.StartAsync(SeedChanges, ApiArguments);
         Phone = await JobPhone.StartAsync(CreateMauiApp, AppAssembly, Api.AppUrl);
+        Phone.ApiOutput = () => Api.Output;
     }
 
     /// <summary>

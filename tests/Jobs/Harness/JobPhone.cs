@@ -28,6 +28,9 @@ public sealed partial class JobPhone : IDisposable
     /// <summary>How long a command waits for what it names to be on the screen.</summary>
     public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(60);
 
+    /// <summary>What the API stand-in has printed, whose last lines a timeout's message shows.</summary>
+    public Func<string> ApiOutput { get; set; } = () => "";
+
     private JobPhone(string name)
     {
         _folder = Path.Combine(Path.GetTempPath(), "solbelio-jobs", $"{name}-{Guid.NewGuid():N}");
@@ -111,11 +114,17 @@ public sealed partial class JobPhone : IDisposable
 
             if (DateTime.UtcNow > end)
             {
-                throw new TimeoutException($"waited {Timeout.TotalSeconds:0} s for {what}; the screen:\n{screen}\n{Log}");
+                throw TimedOut(what, screen);
             }
 
             await Task.Delay(100);
         }
+    }
+
+    private TimeoutException TimedOut(string what, string screen)
+    {
+        var calls = string.Join("\n", ApiOutput().Split('\n').TakeLast(30));
+        return new TimeoutException($"waited {Timeout.TotalSeconds:0} s for {what}; the screen:\n{screen}\n{Log}\nthe API stand-in's last lines:\n{calls}");
     }
 
     /// <summary>
@@ -151,7 +160,7 @@ public sealed partial class JobPhone : IDisposable
 
             if (DateTime.UtcNow > end)
             {
-                throw new TimeoutException($"waited {Timeout.TotalSeconds:0} s for {what}; the screen:\n{screen}\n{Log}");
+                throw TimedOut(what, screen);
             }
 
             Thread.Sleep(100);
@@ -253,6 +262,8 @@ public sealed partial class JobPhone : IDisposable
     {
         Environment.SetEnvironmentVariable("SOLBELIO_API_URL", apiUrl);
         Console.SetOut(new LogWriter(_log, _console));
+        // The app's own log is off on this phone: the errors it logs are printed to the phone's log.
+        Serilog.Log.Logger = new Serilog.LoggerConfiguration().WriteTo.Sink(new ErrorSink()).CreateLogger();
         // The phone's settings are process-wide: each app starts on a phone as it comes.
         PhoneDialogs.Open.Clear();
         PhoneDialogs.PromptText.Clear();
@@ -333,6 +344,18 @@ public sealed partial class JobPhone : IDisposable
         catch (IOException)
         {
             // A file the app still holds open; the temporary folder is cleared by the system.
+        }
+    }
+
+    /// <summary>Prints the errors the app logs.</summary>
+    private sealed class ErrorSink : Serilog.Core.ILogEventSink
+    {
+        public void Emit(Serilog.Events.LogEvent logEvent)
+        {
+            if (logEvent.Level >= Serilog.Events.LogEventLevel.Error)
+            {
+                Console.WriteLine($"[app log] {logEvent.RenderMessage()} {logEvent.Exception}");
+            }
         }
     }
 
