@@ -8,7 +8,6 @@ using SolbeLio.CoreModule.Toolbox;
 using SolbeLio.Xamarin.Forms.CoreModule.Converters;
 namespace SolbeLio.Xamarin.Forms.CoreModule.Components
 {
-    [XamlCompilation (XamlCompilationOptions.Compile)]
     [QueryProperty(nameof(CreditCard), nameof(CreditCard))]
     public partial class PaymentMethodTile : ContentView
     {

@@ -17,7 +17,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [SuppressMessage("Microsoft.Usage", "CA1806:Do not ignore method results",
         Justification = "We purposely does not want to dispose the Disposable, because the whole class will be disposed")]
     public partial class ProductIngredientExpanderContainer : ContentView

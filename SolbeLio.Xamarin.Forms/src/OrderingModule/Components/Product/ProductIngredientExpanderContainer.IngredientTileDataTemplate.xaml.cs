@@ -10,16 +10,14 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 {
 	public partial class ProductIngredientExpanderContainer : ContentView
     {
-        #region Constructors
-
-        public ProductIngredientExpanderContainer() => InitializeComponent();
+        #region Templates
 
         /// <summary>
         /// Builds one ingredient tile; its data context is expected to be a single ingredient item,
         /// while section-level state and commands come from the host view, so bindings mix implicit
         /// context paths with explicit host sources.
         /// </summary>
-        private object LoadDataTemplate()
+        private object LoadIngredientTileDataTemplate()
 		{
 			var host = FindByName("ProductIngredientExpanderContainerHost");
 			var tile = new ProductIngredientTile();

@@ -10,7 +10,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 		/// Builds the template for one product section; each instance binds against a
 		/// SolbeLioProductSection context, so ingredient items inherit it.
 		/// </summary>
-		private DataTemplate CreateSectionIngredientsTemplate()
+		private DataTemplate CreatePaddedSectionIngredientsTemplate()
 		{
 			return new DataTemplate(() =>
 			{

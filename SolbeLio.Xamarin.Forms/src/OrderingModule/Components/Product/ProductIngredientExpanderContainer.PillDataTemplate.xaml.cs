@@ -14,7 +14,7 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
         /// Builds a new pill on every call, so each ingredient in the list gets its own bindings
         /// and triggers.
         /// </summary>
-        private object LoadDataTemplate()
+        private object LoadPillDataTemplate()
         {
             var selectablePillButton = new SelectablePillButton();
 

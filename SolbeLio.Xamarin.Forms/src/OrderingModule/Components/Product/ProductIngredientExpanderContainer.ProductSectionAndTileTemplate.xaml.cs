@@ -55,15 +55,6 @@ namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 
         #endregion
 
-        #region Constructor
-
-        public ProductIngredientExpanderContainer()
-        {
-            InitializeComponent();
-        }
-
-        #endregion
-
         #region Methods
 
         private DataTemplate CreateIngredientTileTemplate()

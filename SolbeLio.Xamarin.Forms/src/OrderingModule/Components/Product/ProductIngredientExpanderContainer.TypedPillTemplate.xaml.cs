@@ -12,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductIngredientExpanderContainer : ContentView
     {
         /// <summary>

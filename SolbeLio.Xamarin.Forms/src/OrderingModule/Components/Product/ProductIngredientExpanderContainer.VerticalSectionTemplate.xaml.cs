@@ -4,14 +4,13 @@ using Xamarin.Forms.Xaml;
 using System.Runtime.CompilerServices;
 
 namespace SolbeLio.Xamarin.Forms.OrderingModule.Components.Product {
-	[XamlFilePath("OrderingModule/Components/Product/ProductIngredientExpanderContainer.xaml")]
 	public partial class ProductIngredientExpanderContainer : ContentView {
 		/// <summary>
 		/// Builds the per-section view; each section's ingredient rows stack 21 units apart with
 		/// 20-unit side margins, and the binding resolves against whichever section object becomes
 		/// the BindingContext.
 		/// </summary>
-		private DataTemplate CreateSectionIngredientsTemplate() {
+		private DataTemplate CreateVerticalSectionIngredientsTemplate() {
 			return new DataTemplate(() => {
 				var ingredientsLayout = new StackLayout {
 					Spacing = 21d,

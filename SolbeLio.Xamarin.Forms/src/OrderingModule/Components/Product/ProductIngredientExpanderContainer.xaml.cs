@@ -19,12 +19,6 @@ public partial class ProductIngredientExpanderContainer : ContentView
         ChangeButton.Command = new Command(ToggleExpander);
     }
 
-    public SolbeLioProductSection ProductSection
-    {
-        get => (SolbeLioProductSection)GetValue(ProductSectionProperty);
-        set => SetValue(ProductSectionProperty, value);
-    }
-
     public string Title
     {
         get => (string)GetValue(TitleProperty);
